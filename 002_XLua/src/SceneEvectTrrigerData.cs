@@ -1,0 +1,15 @@
+using UnityEngine;
+
+public class SceneEvectTrrigerData : GameTrrigerBase,IDataTableBase {
+	public int id;
+	public string eventName;
+	
+	
+	public EDatableType EDatableType
+	{
+		get
+		{
+			return EDatableType.SceneEvectTrriger;
+		}
+	}
+}

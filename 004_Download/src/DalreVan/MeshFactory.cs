@@ -1,0 +1,8 @@
+using UnityEngine;
+
+namespace DalreVan
+{
+    public class MeshFactory
+    {
+    }
+}
