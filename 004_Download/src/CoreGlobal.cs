@@ -32,7 +32,7 @@ public class CoreGlobal
     }
     /// <summary>
     /// Creates the shared object on first use and marks it to survive scene loads. With CheckExsit
-    /// set, it returns null if a component of that type is already there.
+    /// set, it returns the component of that type that is already there.
     /// </summary>
     public static Component AddDontDestroyOnLoadScript(System.Type script, bool CheckExsit)
     {
@@ -50,16 +50,16 @@ public class CoreGlobal
             {
                 return DontDestroyOnLoadScript.AddComponent(script);
             }
+            return comp;
         }
         else
         {
             return DontDestroyOnLoadScript.AddComponent(script);
         }
-        return null;
     }
 
     /// <summary>
-    /// Sets the layer on target only. Its children are not changed.
+    /// Sets the layer on target and on all its children.
     /// </summary>
     public static void SetLayerRecursively(GameObject target, int iLayer)
     {
@@ -68,7 +68,11 @@ public class CoreGlobal
             return;
         }
 
-        target.layer = iLayer;
+        var transforms = target.GetComponentsInChildren<Transform>(true);
+        for (int i = 0; i < transforms.Length; i++)
+        {
+            transforms[i].gameObject.layer = iLayer;
+        }
     }
 
     public delegate void RegisterUpdateDelegate(System.Action action, string _tag);

@@ -1,0 +1,51 @@
+// Stand-in for the Unity engine (a host that is not rebuilt): Application (paths from the host, the log callbacks, Quit).
+using System;
+
+namespace UnityEngine
+{
+    public enum RuntimePlatform
+    {
+        OSXEditor = 0, OSXPlayer = 1, WindowsPlayer = 2, WindowsEditor = 7, IPhonePlayer = 8, Android = 11,
+        LinuxPlayer = 13, LinuxEditor = 16, WebGLPlayer = 17
+    }
+    public enum NetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork }
+    public enum SystemLanguage { ChineseSimplified = 40, ChineseTraditional = 41, English = 10, Unknown = 43 }
+
+    public static class Application
+    {
+        public delegate void LogCallback(string condition, string stackTrace, LogType type);
+        public static event LogCallback logMessageReceived;
+        public static event LogCallback logMessageReceivedThreaded;
+
+        public static string dataPath { get { return EngineHost.dataPath; } }
+        public static string persistentDataPath { get { return EngineHost.persistentDataPath; } }
+        public static string streamingAssetsPath { get { return EngineHost.streamingAssetsPath; } }
+        public static string temporaryCachePath { get { return EngineHost.temporaryCachePath; } }
+        public static string version { get { return EngineHost.version; } }
+        public static string unityVersion { get { return "2019.4.0f1"; } }
+        public static string productName { get; set; } = "Game";
+        public static string companyName { get; set; } = "";
+        public static string identifier { get; set; } = "";
+        public static RuntimePlatform platform { get { return RuntimePlatform.LinuxPlayer; } }
+        public static NetworkReachability internetReachability { get { return EngineHost.internetReachability; } }
+        public static SystemLanguage systemLanguage { get { return SystemLanguage.English; } }
+        public static int targetFrameRate { get; set; } = -1;
+        public static bool runInBackground { get; set; }
+        public static bool isPlaying { get { return true; } }
+        public static bool isEditor { get { return false; } }
+        public static bool isMobilePlatform { get { return false; } }
+        public static bool isFocused { get { return true; } }
+        public static bool isBatchMode { get { return true; } }
+
+        /// <summary>Asks the host to stop after this frame.</summary>
+        public static void Quit() { EngineHost.quitRequested = true; }
+        public static void Quit(int exitCode) { Quit(); }
+        public static void OpenURL(string url) { Debug.Log("Application.OpenURL " + url); }
+
+        internal static void CallLogCallback(string condition, string stack, LogType type, bool mainThread)
+        {
+            logMessageReceivedThreaded?.Invoke(condition, stack, type);
+            if (mainThread) logMessageReceived?.Invoke(condition, stack, type);
+        }
+    }
+}

@@ -1,0 +1,131 @@
+// Stand-in for the Unity engine (a host that is not rebuilt): UnityEngine.Object with Unity's "fake null" after Destroy, Instantiate and the object registry.
+using System;
+using System.Collections.Generic;
+using System.Reflection;
+
+namespace UnityEngine
+{
+    [Flags]
+    public enum HideFlags
+    {
+        None = 0, HideInHierarchy = 1, HideInInspector = 2, DontSaveInEditor = 4, NotEditable = 8,
+        DontSaveInBuild = 16, DontUnloadUnusedAsset = 32, DontSave = 52, HideAndDontSave = 61
+    }
+
+    public class Object
+    {
+        static int s_NextId = 1;
+        int m_InstanceId = System.Threading.Interlocked.Increment(ref s_NextId);
+        internal bool m_Destroyed;
+        string m_Name = "";
+
+        public virtual string name { get { return m_Name; } set { m_Name = value ?? ""; } }
+        public HideFlags hideFlags { get; set; }
+        public int GetInstanceID() { return m_InstanceId; }
+        public override string ToString() { return name + " (" + GetType().FullName + ")"; }
+        public override int GetHashCode() { return m_InstanceId; }
+        public override bool Equals(object other) { return other is Object o ? this == o : (other == null && !IsAlive(this)); }
+
+        static bool IsAlive(Object o) { return !ReferenceEquals(o, null) && !o.m_Destroyed; }
+        public static implicit operator bool(Object exists) { return IsAlive(exists); }
+        public static bool operator ==(Object x, Object y)
+        {
+            bool xa = IsAlive(x), ya = IsAlive(y);
+            if (!xa && !ya) return true;
+            return ReferenceEquals(x, y);
+        }
+        public static bool operator !=(Object x, Object y) { return !(x == y); }
+
+        /// <summary>Destroys at the end of the frame (or after t seconds).</summary>
+        public static void Destroy(Object obj, float t = 0f)
+        {
+            if (!IsAlive(obj)) return;
+            EngineHost.ScheduleDestroy(obj, t);
+        }
+        public static void DestroyImmediate(Object obj, bool allowDestroyingAssets = false)
+        {
+            if (!IsAlive(obj)) return;
+            obj.DestroyNow();
+        }
+        public static void DontDestroyOnLoad(Object target)
+        {
+            GameObject go = target as GameObject ?? (target as Component)?.gameObject;
+            if (go != null) go.transform.root.gameObject.m_DontDestroyOnLoad = true;
+        }
+
+        internal virtual void DestroyNow() { m_Destroyed = true; }
+
+        /// <summary>A copy made for Instantiate; GameObject and Component copy their hierarchy instead.</summary>
+        internal virtual Object CloneObject()
+        {
+            var copy = (Object)MemberwiseClone();
+            copy.m_Destroyed = false;
+            copy.m_InstanceId = System.Threading.Interlocked.Increment(ref s_NextId);
+            return copy;
+        }
+
+        public static T Instantiate<T>(T original) where T : Object { return (T)Instantiate((Object)original); }
+        public static T Instantiate<T>(T original, Transform parent) where T : Object { return (T)Instantiate((Object)original, parent, false); }
+        public static T Instantiate<T>(T original, Transform parent, bool worldPositionStays) where T : Object { return (T)Instantiate((Object)original, parent, worldPositionStays); }
+        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object { return (T)Instantiate((Object)original, position, rotation); }
+        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object { return (T)Instantiate((Object)original, position, rotation, parent); }
+        public static Object Instantiate(Object original) { return Instantiate(original, null, false); }
+        public static Object Instantiate(Object original, Transform parent) { return Instantiate(original, parent, false); }
+        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
+        {
+            return Instantiate(original, position, rotation, null);
+        }
+        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation, Transform parent)
+        {
+            Object copy = Instantiate(original, parent, false);
+            GameObject go = copy as GameObject ?? (copy as Component)?.gameObject;
+            if (go != null) { go.transform.position = position; go.transform.rotation = rotation; }
+            return copy;
+        }
+        public static Object Instantiate(Object original, Transform parent, bool instantiateInWorldSpace)
+        {
+            if (!IsAlive(original)) throw new ArgumentException("The Object you want to instantiate is null.");
+            GameObject srcGo = original as GameObject ?? (original as Component)?.gameObject;
+            if (srcGo == null)
+            {
+                Object plain = original.CloneObject();
+                plain.name = original.name + "(Clone)";
+                return plain;
+            }
+            var map = new Dictionary<object, object>(ReferenceEqualityComparer.Instance);
+            GameObject go = srcGo.CloneHierarchy(map);
+            go.name = srcGo.name + "(Clone)";
+            if (parent != null) go.transform.SetParent(parent, instantiateInWorldSpace);
+            go.AwakeHierarchyAfterClone();
+            return original is Component ? (Object)map[original] : go;
+        }
+
+        /// <summary>Copies every field of src into dst, pointing references into the copied hierarchy at their copies.</summary>
+        internal static void CopyFields(object src, object dst, Type stopAt, Dictionary<object, object> map)
+        {
+            for (Type t = src.GetType(); t != null && t != stopAt && t != typeof(object); t = t.BaseType)
+            {
+                foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                {
+                    object v = f.GetValue(src);
+                    if (v != null && map.TryGetValue(v, out object mapped)) v = mapped;
+                    f.SetValue(dst, v);
+                }
+            }
+        }
+
+        public static T FindObjectOfType<T>() where T : Object { return (T)FindObjectOfType(typeof(T)); }
+        public static Object FindObjectOfType(Type type)
+        {
+            foreach (Object o in EngineHost.AllObjectsOfType(type, false)) return o;
+            return null;
+        }
+        public static T[] FindObjectsOfType<T>() where T : Object
+        {
+            var list = new List<T>();
+            foreach (Object o in EngineHost.AllObjectsOfType(typeof(T), false)) list.Add((T)o);
+            return list.ToArray();
+        }
+        public static Object[] FindObjectsOfType(Type type) { return new List<Object>(EngineHost.AllObjectsOfType(type, false)).ToArray(); }
+    }
+}

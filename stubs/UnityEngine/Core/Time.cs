@@ -1,0 +1,43 @@
+// Stand-in for the Unity engine (a host that is not rebuilt): Time, advanced by EngineHost once a frame.
+using System.Diagnostics;
+
+namespace UnityEngine
+{
+    public static class Time
+    {
+        static readonly Stopwatch s_Real = Stopwatch.StartNew();
+        static float s_TimeScale = 1f;
+
+        public static float time { get; private set; }
+        public static float deltaTime { get; private set; }
+        public static float unscaledTime { get; private set; }
+        public static float unscaledDeltaTime { get; private set; }
+        public static float smoothDeltaTime { get { return deltaTime; } }
+        public static float timeSinceLevelLoad { get { return time; } }
+        public static float fixedTime { get { return time; } }
+        public static float fixedDeltaTime { get; set; } = 0.02f;
+        public static float maximumDeltaTime { get; set; } = 0.3333333f;
+        public static int captureFramerate { get; set; }
+        public static int frameCount { get; internal set; }
+        public static float realtimeSinceStartup { get { return (float)s_Real.Elapsed.TotalSeconds; } }
+        public static float timeScale
+        {
+            get { return s_TimeScale; }
+            set { s_TimeScale = value < 0f ? 0f : value; }
+        }
+
+        internal static void Advance(float unscaled)
+        {
+            unscaledDeltaTime = unscaled;
+            unscaledTime += unscaled;
+            deltaTime = unscaled * s_TimeScale;
+            time += deltaTime;
+        }
+        internal static void ResetClock()
+        {
+            time = deltaTime = unscaledTime = unscaledDeltaTime = 0f;
+            frameCount = 0;
+            s_TimeScale = 1f;
+        }
+    }
+}
