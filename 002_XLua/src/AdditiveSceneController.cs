@@ -68,7 +68,7 @@ public class AdditiveSceneController : CoreSingleton<AdditiveSceneController>
                 {
                     m_AdditiveSceneLoadList[i].Unload();
                 }
-                else if (m_AdditiveSceneLoadList[i].State == AdditiveSceneState.Unloading || m_AdditiveSceneLoadList[i].State == AdditiveSceneState.Stop || m_AdditiveSceneLoadList[i].State == AdditiveSceneState.Node)
+                else if (m_AdditiveSceneLoadList[i].State == AdditiveSceneState.Unloading || m_AdditiveSceneLoadList[i].State == AdditiveSceneState.Stop || m_AdditiveSceneLoadList[i].State == AdditiveSceneState.None)
                 {
                     continue;
                 }

@@ -45,7 +45,7 @@ public class BuffTextureObject : IAsynLoadObject
     float m_FromFloat = 0.0f;
     float m_ToFloat = 0.0f;
     float m_curFloat = 0.0f;
-    EEaseType m_tweenType = EEaseType.Ease_InOutQuintic;
+    EEaseType m_tweenType = EEaseType.easeInOutQuint;
 
     private Material m_TempMat = null;
 
@@ -112,7 +112,7 @@ public class BuffTextureObject : IAsynLoadObject
 
         m_DataTweenDuration = 0f;
         m_DataTweenBeginTime = 0f;
-        m_tweenType = EEaseType.Ease_InOutQuintic;
+        m_tweenType = EEaseType.easeInOutQuint;
 
         m_ToDataDic.Clear();
         m_FromDataDic.Clear();

@@ -1,11 +1,6 @@
-using DataTable;
-using GameEntry.BattleDesertMap;
-using GameEntry.Logic.Manage;
 using GameEntry.SY;
-using Global;
 using InputSystem;
 using Memory;
-using Net;
 using Platform;
 using System;
 using System.Collections.Generic;

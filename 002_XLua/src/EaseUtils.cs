@@ -29,7 +29,7 @@ public class EaseUtils
     /// <param name="end">结束数值</param>
     /// <param name="currPercent">当前值占总（0~1）</param>
     /// <param name="type">插值缓动类型</param>
-    public float GetValue(float start, float end, float currPercent, EEaseType type = EEaseType.Linear)
+    public float GetValue(float start, float end, float currPercent, EEaseType type = EEaseType.linear)
     {
         // cur is not clamped, so values outside 0..1 extrapolate the curve instead of stopping at
         // start or end.
@@ -37,22 +37,22 @@ public class EaseUtils
         // Any type not handled below falls through and returns start unchanged.
         float result = start;
 
-        if (type == EEaseType.Linear)
+        if (type == EEaseType.linear)
         {
             // Linear example: start 2, end 10, cur 0.25 gives 0.25 * 8 + 2 = 4.
             result = cur * (end - start) + start;
         }
-        else if (type == EEaseType.InQuad)
+        else if (type == EEaseType.easeInQuad)
         {
             result = start + (end - start) * (cur * cur);
         }
-        else if (type == EEaseType.OutQuad)
+        else if (type == EEaseType.easeOutQuad)
         {
             // OutQuad mirrors InQuad. cur 0.5 gives 1 - 0.25 = 0.75 of the way, against 0.25 for
             // InQuad.
             result = start + (end - start) * (1 - (1 - cur) * (1 - cur));
         }
-        else if (type == EEaseType.InOutQuad)
+        else if (type == EEaseType.easeInOutQuad)
         {
             // The InOut curves split at 0.5. Both halves give 0.5 there, so the joined curve is
             // continuous.
@@ -61,30 +61,30 @@ public class EaseUtils
             else
                 result = start + (end - start) * (1 - 2 * (1 - cur) * (1 - cur));
         }
-        else if (type == EEaseType.InCubic)
+        else if (type == EEaseType.easeInCubic)
         {
             result = start + (end - start) * (cur * cur * cur);
         }
-        else if (type == EEaseType.OutCubic)
+        else if (type == EEaseType.easeOutCubic)
         {
             result = start + (end - start) * (1 - (1 - cur) * (1 - cur) * (1 - cur));
         }
-        else if (type == EEaseType.InOutCubic)
+        else if (type == EEaseType.easeInOutCubic)
         {
             if (cur < 0.5f)
                 result = start + (end - start) * (4 * cur * cur * cur);
             else
                 result = start + (end - start) * (1 - (2 * (1 - cur)) * (2 * (1 - cur)) * (2 * (1 - cur)) / 2);
         }
-        else if (type == EEaseType.InQuart)
+        else if (type == EEaseType.easeInQuart)
         {
             result = start + (end - start) * (cur * cur * cur * cur);
         }
-        else if (type == EEaseType.OutQuart)
+        else if (type == EEaseType.easeOutQuart)
         {
             result = start + (end - start) * (1 - (1 - cur) * (1 - cur) * (1 - cur) * (1 - cur));
         }
-        else if (type == EEaseType.InOutQuart)
+        else if (type == EEaseType.easeInOutQuart)
         {
             if (cur < 0.5f)
                 result = start + (end - start) * (8 * cur * cur * cur * cur);
@@ -92,22 +92,22 @@ public class EaseUtils
                 result = start + (end - start) * (1 - (2 * (1 - cur)) * (2 * (1 - cur)) * (2 * (1 - cur)) * (2 * (1 - cur)) / 2);
 
         }
-        else if (type == EEaseType.InQuint)
+        else if (type == EEaseType.easeInQuint)
         {
             result = start + (end - start) * (cur * cur * cur * cur * cur);
         }
-        else if (type == EEaseType.OutQuint)
+        else if (type == EEaseType.easeOutQuint)
         {
             result = start + (end - start) * (1 - (1 - cur) * (1 - cur) * (1 - cur) * (1 - cur) * (1 - cur));
         }
-        else if (type == EEaseType.InOutQuint)
+        else if (type == EEaseType.easeInOutQuint)
         {
             if (cur < 0.5f)
                 result = start + (end - start) * (16 * cur * cur * cur * cur * cur);
             else
                 result = start + (end - start) * (1 - (2 * (1 - cur)) * (2 * (1 - cur)) * (2 * (1 - cur)) * (2 * (1 - cur)) * (2 * (1 - cur)) / 2);
         }
-        else if (type == EEaseType.InExpo)
+        else if (type == EEaseType.easeInExpo)
         {
             // The exponential term never reaches its end value, so cur 1 is mapped exactly to end.
             // At cur 0 InExpo still gives 2^-10, about 0.001 of the span.
@@ -116,7 +116,7 @@ public class EaseUtils
             else
                 result = start + (end - start) * (float)(Math.Pow(2, 10 * cur - 10));
         }
-        else if (type == EEaseType.OutExpo)
+        else if (type == EEaseType.easeOutExpo)
         {
             // Without this branch, cur 1 would give 1 - 2^-10, about 0.999, and the value would
             // never land on end.
@@ -125,7 +125,7 @@ public class EaseUtils
             else
                 result = start + (end - start) * (float)(1 - Math.Pow(2, -10 * cur));
         }
-        else if (type == EEaseType.InOutExpo)
+        else if (type == EEaseType.easeInOutExpo)
         {
             // Only the upper bound is pinned here. At cur 0 the first half gives 2^-10 / 2, about
             // 0.0005 of the span.
@@ -136,36 +136,36 @@ public class EaseUtils
             else
                 result = start + (end - start) * (float)((2 - Math.Pow(2, -20 * cur + 10)) / 2);
         }
-        else if (type == EEaseType.InSine)
+        else if (type == EEaseType.easeInSine)
         {
             result = start + (end - start) * (float)(1 - Math.Cos(cur * Math.PI / 2));
         }
-        else if (type == EEaseType.OutSine)
+        else if (type == EEaseType.easeOutSine)
         {
             result = start + (end - start) * (float)Math.Sin(cur * Math.PI / 2);
         }
-        else if (type == EEaseType.InOutSine)
+        else if (type == EEaseType.easeInOutSine)
         {
             result = start + (end - start) * (float)(-(Math.Cos(Math.PI * cur) - 1) / 2);
         }
-        else if (type == EEaseType.InCirc)
+        else if (type == EEaseType.easeInCirc)
         {
             // Math.Sqrt of a negative gives NaN, so the Circ curves need cur within 0..1 in
             // magnitude.
             result = start + (end - start) * (float)(1 - Math.Sqrt(1 - Math.Pow(cur, 2)));
         }
-        else if (type == EEaseType.OutCirc)
+        else if (type == EEaseType.easeOutCirc)
         {
             result = start + (end - start) * (float)Math.Sqrt(1 - Math.Pow(cur - 1, 2));
         }
-        else if (type == EEaseType.InOutCirc)
+        else if (type == EEaseType.easeInOutCirc)
         {
             if (cur < 0.5f)
                 result = start + (end - start) * (float)((1 - Math.Sqrt(1 - Math.Pow(2 * cur, 2))) / 2);
             else
                 result = start + (end - start) * (float)((Math.Sqrt(1 - Math.Pow(-2 * cur + 2, 2)) + 1) / 2);
         }
-        else if (type == EEaseType.InElastic)
+        else if (type == EEaseType.easeInElastic)
         {
             // c4 sets the oscillation period. The sine repeats every 0.3 of cur, because 2π / (10
             // * c4) = 0.3.
@@ -180,7 +180,7 @@ public class EaseUtils
             else
                 result = start + (end - start) * (float)(-Math.Pow(2, 10 * cur - 10) * Math.Sin((cur * 10 - 10.75) * c4));
         }
-        else if (type == EEaseType.OutElastic)
+        else if (type == EEaseType.easeOutElastic)
         {
             var c4 = (2 * Math.PI) / 3;
 
@@ -191,7 +191,7 @@ public class EaseUtils
             else
                 result = start + (end - start) * (float)(Math.Pow(2, -10 * cur) * Math.Sin((cur * 10 - 0.75) * c4) + 1);
         }
-        else if (type == EEaseType.InOutElastic)
+        else if (type == EEaseType.easeInOutElastic)
         {
             // A longer period for InOut, because 20 * cur doubles the rate in each half.
             var c5 = (2 * Math.PI) / 4.5;
@@ -205,7 +205,7 @@ public class EaseUtils
             else
                 result = start + (end - start) * (float)(Math.Pow(2, -20 * cur + 10) * Math.Sin((20 * cur - 11.125) * c5) / 2 + 1);
         }
-        else if (type == EEaseType.InBack)
+        else if (type == EEaseType.easeInBack)
         {
             // c1 controls how far the value first pulls back, against the direction of travel,
             // before heading to end. With 1.70158 the dip is about 10% of the span.
@@ -215,7 +215,7 @@ public class EaseUtils
 
             result = (end - start) * formula + start;
         }
-        else if (type == EEaseType.OutBack)
+        else if (type == EEaseType.easeOutBack)
         {
             float c1 = 1.70158f;
             float c3 = c1 + 1;
@@ -225,7 +225,7 @@ public class EaseUtils
 
             result = (end - start) * formula + start;
         }
-        else if (type == EEaseType.InOutBack)
+        else if (type == EEaseType.easeInOutBack)
         {
             var c1 = 1.70158;
             // c2 = 1.70158 * 1.525, about 2.595. The InOut version overshoots more because each
@@ -240,13 +240,13 @@ public class EaseUtils
             result = (end - start) * (float)formula + start;
         }
 
-        else if (type == EEaseType.InBounce)
+        else if (type == EEaseType.easeInBounce)
         {
             // InBounce is OutBounce run backwards: it samples OutBounce at 1 - cur and flips the
             // result.
-            result = (end - start) * (1 - EaseUtils.Instance.GetValue(0f, 1f, 1 - cur, EEaseType.OutBounce)) + start;
+            result = (end - start) * (1 - EaseUtils.Instance.GetValue(0f, 1f, 1 - cur, EEaseType.easeOutBounce)) + start;
         }
-        else if (type == EEaseType.OutBounce)
+        else if (type == EEaseType.easeOutBounce)
         {
             // n1 = 7.5625 = 2.75². The first parabola therefore reaches 1 exactly at cur = 1 / d1.
             var n1 = 7.5625f;
@@ -263,13 +263,13 @@ public class EaseUtils
             else
                 result = start + (end - start) * (float)(n1 * (cur - 2.625 / d1) * (cur - 2.625 / d1) + 0.984375);
         }
-        else if (type == EEaseType.InOutBounce)
+        else if (type == EEaseType.easeInOutBounce)
         {
             // Each half runs OutBounce over a doubled cur and is scaled to half the span.
             if (cur < 0.5f)
-                result = (end - start) * (0.5f * (1 - EaseUtils.Instance.GetValue(0f, 1f, 1 - 2 * cur, EEaseType.OutBounce))) + start;
+                result = (end - start) * (0.5f * (1 - EaseUtils.Instance.GetValue(0f, 1f, 1 - 2 * cur, EEaseType.easeOutBounce))) + start;
             else
-                result = (end - start) * (0.5f * (1 + EaseUtils.Instance.GetValue(0f, 1f, 2 * cur - 1, EEaseType.OutBounce))) + start;
+                result = (end - start) * (0.5f * (1 + EaseUtils.Instance.GetValue(0f, 1f, 2 * cur - 1, EEaseType.easeOutBounce))) + start;
         }
 
         // A separate if rather than part of the else chain. It gives the same result as InQuad.

@@ -1,5 +1,4 @@
 using Part;
-using GameLogic;
 using Logic.Component;
 using UnityEngine;
 

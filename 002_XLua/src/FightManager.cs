@@ -1,4 +1,3 @@
-using GameLogic;
 
     //战斗管理类
 

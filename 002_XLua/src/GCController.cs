@@ -51,15 +51,15 @@ public class GCController
         AmmoSystem.Instance.ClearPool();
         SkillCompPool.Instance.ClearPool();
         CoreSingleton<MonoDispatch.AsynLoadMonoPool>.Instance.ClearAllData();
-        Logic.HeadInfo.HeadItemBase.ClearPool();
-        Logic.HeadInfo.HeadInfoComponent.Clear();
+        HeadInfo.HeadItemBase.ClearPool();
+        HeadInfo.HeadInfoComponent.Clear();
         CoreSingleton<BuffTextureController>.Instance.ClearMemory();
 
-        Logic.Mono.ShadowPanelSphereCom.ClearMemory();
-        CoreSingleton<Logic.Mono.MountObjectController>.Instance.ClearMemory();
+        ShadowPanelSphereCom.ClearMemory();
+        CoreSingleton<MountObjectController>.Instance.ClearMemory();
 		Logic.Component.DissolveComponent.Clear();
-		Logic.Component.StepSpeedComponent.Clear();
-		Logic.Component.WillRenderObjectComponent.Clear();
+		StepSpeedComponent.Clear();
+		WillRenderObjectComponent.Clear();
 		MapDraw.MapDrawComp.Clear();
 		CoreSingleton<MapDrawMgr>.Instance.ClearMemory();
 		Automation.AutoSceneMove.Instance.ClearMemory();
@@ -102,6 +102,6 @@ public class GCController
         GameObjectPool.Instance.iMaxGames = 20;
         ActionPool.Instance.iMaxObjectCache = 100;
         CoreSingleton<MonoDispatch.AsynLoadMonoPool>.Instance.Data.iMaxAmount = 20;
-        Logic.HeadInfo.HeadItemBase.RevoerPool();
+        HeadInfo.HeadItemBase.RevoerPool();
     }
 }

@@ -470,28 +470,28 @@ public class GameTrrigerManager
     private GameObject LoadSlipStartRes(SlipPointTrrigerData sptData)
     {
         ResourceLoad.AsyncLoadInterface.Instance.LoadResource(ResLoadManifest.SCENE_ASSETBUNDLE_ROOT, sptData.startRes, string.Empty, typeof(UnityEngine.GameObject), 0, m_OnSlipLoaded1,
-                   sptData, null);
+                   sptData, null, null);
         return null;
     }
 
     private GameObject LoadSlipToRes(SlipPointTrrigerData sptData)
     {
         ResourceLoad.AsyncLoadInterface.Instance.LoadResource(ResLoadManifest.SCENE_ASSETBUNDLE_ROOT, sptData.toRes, string.Empty, typeof(UnityEngine.GameObject), 0, m_OnSlipLoaded2,
-                   sptData, null);
+                   sptData, null, null);
         return null;
     }
 
     private GameObject LoadSlipLineRes(SlipPointTrrigerData sptData)
     {
         ResourceLoad.AsyncLoadInterface.Instance.LoadResource(ResLoadManifest.SCENE_ASSETBUNDLE_ROOT, sptData.slipLineRes, string.Empty, typeof(UnityEngine.GameObject), 0, m_OnSlipLoaded3,
-                   sptData, null);
+                   sptData, null, null);
         return null;
     }
 
     private GameObject LoadSlipHookRes(SlipPointTrrigerData sptData)
     {
         ResourceLoad.AsyncLoadInterface.Instance.LoadResource(ResLoadManifest.SCENE_ASSETBUNDLE_ROOT, sptData.hookRes, string.Empty, typeof(UnityEngine.GameObject), 0, m_OnSlipLoaded4,
-                   sptData, null);
+                   sptData, null, null);
         return null;
     }
 

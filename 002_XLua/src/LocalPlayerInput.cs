@@ -1,4 +1,3 @@
-using GamePlay;
 using InputSystem;
 using System;
 using UI;
@@ -90,7 +89,7 @@ public class LocalPlayerInput : CoreSingleton<LocalPlayerInput>
     /// </summary>
     /// <param name="timer"></param>
     /// <param name="paramList"></param>
-    public void OnTimer(UIGUpdate.TimerHandler timer, object paramList)
+    public void OnTimer(UI.UIGUpdate.TimerHandler timer, object paramList)
     {
         ReferCursor();
     }

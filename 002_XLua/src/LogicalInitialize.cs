@@ -1,7 +1,6 @@
 using System;
 using UnityEngine;
 using GameEntry.SY;
-using GameEntry.SY.Loading;
 using Platform;
 using Download;
 

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 
 using UnityEngine;
 using NetFrameWork;
-using Common;
 
 /// <summary>
 /// Fixed-length text: written as len bytes padded with zeros.

@@ -1,8 +1,6 @@
 using System;
 using Action;
-using GamePlay.Def;
 using UnityEngine;
-using AssetPipeline;
 
 
 public class NpcObject : RoleObject

@@ -1,8 +1,5 @@
 using Action;
-using GamePlay.Def;
 using UnityEngine;
-using AssetPipeline;
-using GamePlay;
 using Action.SubAction;
 
 /// <summary>

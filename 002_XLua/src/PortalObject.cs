@@ -1,4 +1,3 @@
-using GamePlay.Def;
 using UnityEngine;
 
 public class PortalObject : SceneObject

@@ -52,8 +52,7 @@ public class ResLoadBatch : CoreSingleton<ResLoadBatch>
 		data.onSucc = onSucc;
 		data.onErr = onErr;
 		data.callbackP = p;
-		// The path-based overload marks the item running; the bytes overload sets no state, so its
-		// callbacks only count if a pooled node already holds the running state.
+		// Both overloads mark the item running, so its callbacks count.
 		data.isLoadFromNytes = false;
         data.state = ResloadBatchDataState.running;
 		m_ltResloadList.Add(data);
@@ -74,6 +73,7 @@ public class ResLoadBatch : CoreSingleton<ResLoadBatch>
 		data.onErr = onErr;
 		data.callbackP = p;
 		data.isLoadFromNytes = true;	
+		data.state = ResloadBatchDataState.running;
 		m_ltResloadList.Add(data);
 		return this;	
 	}

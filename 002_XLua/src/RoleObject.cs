@@ -1,5 +1,4 @@
 using UnityEngine;
-using AssetPipeline;
 using MountPoint;
 
 using UI;

@@ -122,7 +122,7 @@ public class SceneSearchTransportPath
         int l = 0;
         foreach (SearchData item in open)
         {
-            isCh = m_Finder.SearchPath(item.tn.EndV2Pos, ptend, 60000, ref l);
+            isCh = m_Finder.SearchPath(item.tn.EndV2Pos, ptend, 60000, out l);
             if (!isCh)
             {
                 tempList.Add(item);
@@ -197,7 +197,7 @@ public class SceneSearchTransportPath
         int l = 0;
         for (int i=0; i< transportNodeList.Count;++i)
         {
-            isCh = m_Finder.SearchPath(pos, transportNodeList[i].StartV2Pos, 60000, ref l);
+            isCh = m_Finder.SearchPath(pos, transportNodeList[i].StartV2Pos, 60000, out l);
             if (isCh)
             {
                 canList.Add(transportNodeList[i]);

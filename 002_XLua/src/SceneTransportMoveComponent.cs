@@ -2,7 +2,6 @@ using Action;
 using Action.Base;
 using Action.Controller;
 using Action.SubAction;
-using GameCmd;
 using Logic;
 using Logic.Component;
 using System.Collections.Generic;

@@ -2,7 +2,6 @@ using System;
 using UnityEngine;
 using System.Collections.Generic;
 using Logic;
-using Action.ObjectState;
 using Logic.Component;
 using Action;
 using Action.SubAction;
@@ -257,13 +256,13 @@ public class SearchPathManager
             // is started over it.
             if (idle)
             {
-                ActionInterface.Instance.Idle(co, false);
+                ActionInterface.Instance.Idle(co);
             }
             
         }
         // During an event move, the search starts from the position IsOnEventMove reports, not
         // from the current position.
-        if (Action.ActionInterface.Instance.IsOnEventMove(co, ref postion))
+        if (Action.ActionInterface.Instance.IsOnEventMove(co, out postion))
         {
             AsyncSearchPath(co, postion, endPos, AsyncSearchPathEnd, m_TargetID, offDis, endCall, endCallParam, attachObj, co == PlayerObject.LocalPlayer, true);
         }

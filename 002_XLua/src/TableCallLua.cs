@@ -1,4 +1,3 @@
-using DataTable;
 using System.Collections.Generic;
 using XLua;
 
@@ -36,8 +35,8 @@ public class TableCallLua : CoreSingleton<TableCallLua>
         LuaManager.Instance.Global.Get("__OnTableDataGetEntryIndexFromKey", out getEntryIndexFromKey);
         // One name, dictionary and list slot is created per EDatableType, indexed by the enum's
         // integer value.
-        m_TableNames = new string[(int)EDatableType.DATA_MAX];
-        for(int i = 0; i < (int)EDatableType.DATA_MAX; ++i)
+        m_TableNames = new string[(int)EDatableType.Count];
+        for(int i = 0; i < (int)EDatableType.Count; ++i)
         {
             m_DataTableDics.Add(new Dictionary<object, IDataTableBase>());
             m_DataTableLists.Add(null);

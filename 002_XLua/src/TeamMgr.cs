@@ -1,5 +1,4 @@
 using System;
-using GameLogic;
 
 public class TeamMgr : CoreSingleton<TeamMgr>
 {

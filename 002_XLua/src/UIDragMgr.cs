@@ -128,7 +128,7 @@ public class UIDragMgr : CoreSingleton<UIDragMgr>
             m_ReceiverUI = target.GetComponent<MUIInterActiveBase>();
             if (m_ReceiverUI != null)
             {
-                m_ReceiverUI.DispatchEvent(m_ReceiverUI.GetEvtData<UiEvtDataBase>().SetEvtData(UiEvtEnum.DragIn, m_DragUI, true));
+                m_ReceiverUI.DispatchEvent(m_ReceiverUI.GetEvtData<UiEvtDataBase>().SetEvtData(UiEvtEnum.ReceiveDragFrom, m_DragUI, true));
                 // Nearest MPanel above the receiver; null when the receiver sits outside any
                 // panel.
                 m_ToPanel = GIU.uiUtil.FindInParents<MPanel>(m_ReceiverUI.transform);

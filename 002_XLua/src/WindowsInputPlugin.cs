@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Runtime.InteropServices;
-using NetMessage;
 
 
 class WindowsInputPlugin:InputSystem.InputPlugin

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Game.UI.Common;
 
 /// <summary>
 /// Adds no behaviour beyond MonoBehaviour.

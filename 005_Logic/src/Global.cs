@@ -38,7 +38,9 @@ public enum EEaseType
     easeInOutBack,
     easeInElastic,
     easeOutElastic,
-    easeInOutElastic
+    easeInOutElastic,
+    InQuadCustom,
+    LoopPingPong
 }
 
 /// <summary>

@@ -42,7 +42,7 @@ public class LogicBaseGlobal
     /// <summary>
     /// Both hooks stay null until assigned; calling one before then throws NullReferenceException.
     /// </summary>
-    public delegate void RegisterUpdateDelegate(Action action, string _tag);
+    public delegate void RegisterUpdateDelegate(System.Action action, string _tag);
     public static RegisterUpdateDelegate RegisterUpdate;
 
     public static RegisterUpdateDelegate RegisterLateUpdate;

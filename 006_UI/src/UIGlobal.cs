@@ -93,24 +93,6 @@ namespace UI
 
 namespace UI.MUI
 {
-    #region 宫格类型
-    /// <summary>
-    /// Nine regions of a 3x3 grid, in row-major order from top left, so index = row * 3 + column.
-    /// </summary>
-    public enum FS9GDirEnmu
-    {
-        TopLeft,
-        TopCenter,
-        TopRight,
-        MidLeft,
-        MidCenter,
-        MidRight,
-        BotLeft,
-        BotCenter,
-        BotRight,
-    }
-    #endregion
-
     #region 资源加载状态
     public enum ResLoadState
     {

@@ -113,9 +113,9 @@ public class StruggleAction : IObjectAction
     {
         if (action.__Type == "_Die")
         {
-            return EActionCancelType.ECT_Continue;
+            return EActionCancelType.DontCancel;
         }
-        return  EActionCancelType.ECT_Cancle;
+        return  EActionCancelType.Cancel;
     }
 
 }
@@ -186,9 +186,9 @@ public class TalkAction : IObjectAction
     {
         if (action.__Type == "_Idle")
         {
-            return EActionCancelType.ECT_Cancle;
+            return EActionCancelType.Cancel;
         }
-        return EActionCancelType.ECT_Continue;
+        return EActionCancelType.DontCancel;
     }
 }
 
@@ -257,9 +257,9 @@ public class PickAction : IObjectAction
     {
         if (action.__Type == "_Idle")
         {
-            return EActionCancelType.ECT_Cancle;
+            return EActionCancelType.Cancel;
         }
-        return EActionCancelType.ECT_Continue;
+        return EActionCancelType.DontCancel;
     }
 }
 
@@ -317,8 +317,8 @@ public class SitAction : IObjectAction
     {
         if (action.__Type == "_Idle")
         {
-            return EActionCancelType.ECT_Cancle;
+            return EActionCancelType.Cancel;
         }
-        return EActionCancelType.ECT_Continue;
+        return EActionCancelType.DontCancel;
     }
 }

@@ -2,7 +2,6 @@
 
 using System.Collections.Generic;
 using System.Text;
-using CSharpStd;
 using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.Profiling;

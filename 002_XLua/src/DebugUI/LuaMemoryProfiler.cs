@@ -1,8 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 using System.Text;
-using GameFramework;
-using EvriRen.XLua;
 
 namespace DebugUI
 {

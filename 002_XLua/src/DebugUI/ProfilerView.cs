@@ -42,8 +42,8 @@ namespace DebugUI
 
             m_ProfilerList = new List<ProfilerBase>();
 
-            // Slots are filled with null up to ProfilerMax so each type can be used as an index.
-            for (int i = 0; i < (int) ProfilerType.ProfilerMax; i++)
+            // Slots are filled with null up to Count so each type can be used as an index.
+            for (int i = 0; i < (int) ProfilerType.Count; i++)
             {
                 m_ProfilerList.Add(null);
             }
@@ -110,7 +110,7 @@ namespace DebugUI
         /// </summary>
         protected void ChangeType(ProfilerType type)
         {
-            for (int i = 0; i < (int) ProfilerType.ProfilerMax; i++)
+            for (int i = 0; i < (int) ProfilerType.Count; i++)
             {
                 if (i == (int) type)
                 {

@@ -140,21 +140,6 @@ public enum ResloadBatchDataState
     none,
 }
 
-public enum AdditiveSceneState
-{
-    /// <summary>
-    /// Values 1 to 5 follow a scene through load and unload in rising order. Stop (6) sits outside
-    /// that sequence.
-    /// </summary>
-    None = 0,
-    LoadingBundle = 1,
-    LoadingAsset = 2,
-    loadEnd = 3,
-    Unloading = 4,
-    UnLoadEnd = 5,
-    Stop = 6,
-}
-
 //////////////////////////////////////////////////////////////////////////
 //寻路相关
 public enum SearchPathDataState
@@ -182,6 +167,14 @@ public enum EhurtPointType
     useMountID = 1,
     CapsuleCollider = 2,
     Annular = 3,       //圆环状区域
+}
+
+/// <summary>
+/// Kind of move sent with StarMoveEvent (LogicSourceNotifyData1.type).
+/// </summary>
+public enum EActionType
+{
+    ActSubChangeHigh,       // jump or slide that changes height
 }
 
 public enum EGender
@@ -252,26 +245,13 @@ public enum StandardMaterialBlendMode
     Transparent
 }
 
-public delegate void LoadMountCallBack(MountObject mi);
 //加载人物模型的委托
 
 public delegate void BuffTextureComplete(BuffTextureObject data);
 
 public delegate void OnAdditiveSceneUnLoadEnd();
-public delegate void OnAdditiveSceneObjectLoadEnd(AdditiveSceneObject obj);
-public delegate void OnAdditiveSceneObjectUnLoadEnd(AdditiveSceneObject obj);
-public delegate void ResloadBatchSuccess();
-/// <summary>
-/// The return value is a bool, so whoever passes this callback reports back per file whether the
-/// loaded object was accepted.
-/// </summary>
-public delegate bool ResloadBatchDataSuccess(object resObj, string strFileName, object attachObject);
-public delegate void ResloadBatchError(string errorInfo);
-public delegate void ResloadBatchDataError(string strFileName, object attachObject, string strErrorInfo);
-public delegate void ResloadBatchProgress(int progress, int total);
 
 // general
-public delegate void SceneBlockLoadEnd();
 
 //////////////////////////////////////////////////////////////////////////
 //寻路相关
@@ -480,7 +460,6 @@ namespace Voice
         OnVoicePermissionsDenied = 7,     // 录音未授权
     }
 
-    public delegate void VoicePlayEndCallback(object param);
 }
 
 /// <summary>
@@ -537,7 +516,6 @@ namespace DebugUI
 public delegate void SetAdditiveSceneData(GameObject go, string assetPath, string sceneAssetName, string sceneBaseName);
 public delegate void SetSceneMonoData(GameObject go, string assetPath, float visionField, string[] monoAssets, Vector3[] monoPostion);
 public delegate void LoadSceneByAssetPath(string sceneAssetPath);
-public delegate void SceneBundleLoadEnd2();
 
 
 namespace Algorithm

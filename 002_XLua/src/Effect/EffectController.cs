@@ -1,15 +1,11 @@
 using System.Collections;
 using UnityEngine;
-using GF.ImageEffect;
-using Radical.Effect.Layering;
-using Region = Radical.Effect.Layering.Region;
-using Layer = Radical.Effect.Layering.Layer;
 using XLua;
 
 namespace Effect
 {
-    //特效文件夹的路径
-    public delegate string GetEffectName(string effectName);
+    // Called when the close button of an effect is clicked, with callbackParamOnClickCloseBtn.
+    public delegate void OnClickCloseBtnCallback(object param);
 
     #region 数据结构定义
     /// <summary>
@@ -150,7 +146,7 @@ namespace Effect
             // blocked calls never load anything.
             if (bShowOrHideAllEffect == false)
             {
-                Log.Info("effect controller is overide setting to show or hide all effect!!!");
+                LogSystem.Instance.Log("effect controller is overide setting to show or hide all effect!!!");
                 return null;
             }
 
@@ -160,7 +156,7 @@ namespace Effect
             var effect = FindPool(effectName);
             if (effect == null)
             {
-                Log.Warning("effect is missing {0}", effectName);
+                LogSystem.Instance.LogWarning(string.Format("effect is missing {0}", effectName));
                 return null;
             }
             // PlayEffect2 differs from PlayEffect only in calling Play2. The leading false is the
@@ -181,7 +177,7 @@ namespace Effect
         {
             if (bShowOrHideAllEffect == false)
             {
-                Log.Info("effect controller is overide setting to show or hide all effect!!!");
+                LogSystem.Instance.Log("effect controller is overide setting to show or hide all effect!!!");
                 return null;
             }
 
@@ -189,7 +185,7 @@ namespace Effect
             var effect = FindPool(effectName);
             if (effect == null)
             {
-                Log.Warning("effect is missing {0}", effectName);
+                LogSystem.Instance.LogWarning(string.Format("effect is missing {0}", effectName));
                 return null;
             }
             return effect.Play(false, pos, euler, factor, callback, callbackParam, setForceRenderingOff);

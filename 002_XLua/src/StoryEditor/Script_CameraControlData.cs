@@ -21,7 +21,7 @@ namespace StoryEditor
         /// <summary>
         /// 缓慢度
         /// </summary>
-        public EEaseType mEaseType = EEaseType.TL_easeOut;
+        public EEaseType mEaseType = EEaseType.easeOutQuad;
         /// <summary>
         /// 循环类型
         /// </summary>
@@ -85,7 +85,7 @@ namespace StoryEditor
                     path.LoopType = mLoopType;
                     path.EaseType = mEaseType;
                     path.LookType = mLookType;
-                    if (path.LookType == PathLookType.PathLookType_LookTarget)
+                    if (path.LookType == PathLookType.LookAt)
                     {
                         LogicObjectBase ob = LogicObjectManager.Instance.FindObjectFromClientGUID(mModelGameID);
                         if (ob != null)
@@ -96,9 +96,9 @@ namespace StoryEditor
                             path.LookTarget = ((Logic.Mono.ModelObject)ob).RenderGameObject;
                         }
                     }
-                    else if (path.LookType == PathLookType.PathLookType_Stack)
+                    else if (path.LookType == PathLookType.Fixed)
                     {
-                        // In Stack mode the saved rotation is applied once, before the path
+                        // In Fixed mode the saved rotation is applied once, before the path
                         // starts.
                         Camera.main.transform.localEulerAngles = mRotation;
                     }

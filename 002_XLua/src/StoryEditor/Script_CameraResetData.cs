@@ -44,9 +44,9 @@ namespace StoryEditor
                             vePathList.Add(ThirdPersonCamera.Instance.GetPositionForData(ThirdPersonCameraLerp.Instance.GetInitData()));
                         }
 
-                        path.LoopType = PathLoopType.PathLoopType_StandBy;
-                        path.EaseType = EEaseType.TL_easeOut;
-                        path.LookType = PathLookType.PathLookType_Stack;
+                        path.LoopType = PathLoopType.Once;
+                        path.EaseType = EEaseType.easeOutQuad;
+                        path.LookType = PathLookType.Fixed;
                         path.Start(true, vePathList, null, mDelay, mDuration);
                         path.SetCompleted(m_PathRunCompleted, null);
                     }

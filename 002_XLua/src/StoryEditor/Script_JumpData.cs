@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.IO;
 using UnityEngine.UI;
-using DataCenter;
 
 namespace StoryEditor
 {

@@ -17,7 +17,7 @@ namespace StoryEditor
         public string mStoryName = string.Empty;
 
         //添加传入特效的类型 
-        public EStoryModelType mEStoryModelType = EStoryModelType.GameObject;
+        public EStoryModelType mEStoryModelType = EStoryModelType.Model;
 
         //添加总时间 
         public float mAllTime = 0;
@@ -49,7 +49,7 @@ namespace StoryEditor
             // is then cached until the next Start.
             if (null == m_Obj)
             {
-                if (mEStoryModelType == EStoryModelType.GameObject)
+                if (mEStoryModelType == EStoryModelType.Model)
                 {
                     m_Obj = LogicObjectManager.Instance.FindObjectFromClientGUID(mModelGameID);
                     if (null != m_Obj)
@@ -74,7 +74,7 @@ namespace StoryEditor
                 // and the step ends at once.
                 if (time < mAllTime)
                 {
-                    if (mEStoryModelType == EStoryModelType.GameObject)
+                    if (mEStoryModelType == EStoryModelType.Model)
                     {
                         (m_Obj as LogicObjectBase).SetPosition(PathUtils.Interp(m_PathArr, time / mAllTime));
                     }

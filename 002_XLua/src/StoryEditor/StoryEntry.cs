@@ -1,5 +1,4 @@
 using System;
-using EntityModule;
 using UnityEngine;
 
 namespace StoryEditor

@@ -11,8 +11,8 @@ namespace Updater
     public class UpdaterManager : MonoBehaviour
     {
         public static UpdaterManager Instance;
-        protected List<Action> m_listUpdater = new List<Action>();
-        protected List<Action> m_listLateUpdater = new List<Action>();
+        protected List<System.Action> m_listUpdater = new List<System.Action>();
+        protected List<System.Action> m_listLateUpdater = new List<System.Action>();
 
         protected List<bool> m_listUpdaterEnable = new List<bool>();
         protected List<bool> m_listLateUpdaterEnable = new List<bool>();
@@ -20,7 +20,7 @@ namespace Updater
         protected List<string> m_listUpdaterTags = new List<string>();
         protected List<string> m_listLateUpdaterTags = new List<string>();
 
-        public void RegisterUpdater(Action updater, string _tag = "")
+        public void RegisterUpdater(System.Action updater, string _tag = "")
         {
             if (null == updater)
                 return;
@@ -43,7 +43,7 @@ namespace Updater
         /// Only disables the entry; RemoveUnenables must be called outside the update loops to
         /// actually drop it.
         /// </summary>
-        public void UnregisetrUpdater(Action updater)
+        public void UnregisetrUpdater(System.Action updater)
         {
             if (null == updater)
                 return;
@@ -56,7 +56,7 @@ namespace Updater
             }
         }
 
-        public void RegisterLateUpdater(Action updater, string _tag = "")
+        public void RegisterLateUpdater(System.Action updater, string _tag = "")
         {
             if (null == updater)
                 return;
@@ -75,7 +75,7 @@ namespace Updater
             }
         }
 
-        public void UnregisterLateUpdater(Action updater)
+        public void UnregisterLateUpdater(System.Action updater)
         {
             if (null == updater)
                 return;

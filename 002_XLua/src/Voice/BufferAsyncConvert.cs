@@ -1,6 +1,5 @@
 using Memory;
 using System;
-using UIWidgets;
 using UnityEngine;
 
 namespace Voice

@@ -1,6 +1,5 @@
 using System;
 using Memory;
-using UIWidgets;
 using UnityEngine;
 
 namespace Voice

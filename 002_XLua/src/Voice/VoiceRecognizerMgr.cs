@@ -1,11 +1,9 @@
 using UnityEngine;
 using System;
 using System.Collections;
-using Login;
 using Voice;
 using System.Collections.Generic;
 using Download;
-using Developer;
 
 
 namespace Voice

@@ -27,7 +27,7 @@ namespace Download
             get
             {
                 if (m_Instance == null)
-                    m_Instance = CoreGlobal.AddDontDestroyOnLoadScript(typeof(AsyncCheckFileMD5)) as AsyncCheckFileMD5;
+                    m_Instance = CoreGlobal.AddDontDestroyOnLoadScript(typeof(AsyncCheckFileMD5), true) as AsyncCheckFileMD5;
                 return m_Instance;
             }
         }
@@ -48,20 +48,21 @@ namespace Download
         public void Begin(AsyncCheckMD5Complete complete, AsyncCheckMD5Progress progress)
         {
             NowIndex = 0;
+            CheckEndNum = 0;
             m_ProgressFun = progress;
             m_CompleteFun = complete;
             CheckCount = DownloadResVersion.Instance.ServerListCount;
         }
 
         /// <summary>
-        /// When CheckCount is zero nothing is started and the complete callback never fires. The
-        /// callback is cleared once called so it runs only once.
+        /// An empty list completes at once. The callback is cleared once called so it runs only
+        /// once.
         /// </summary>
         public bool CheckCanRun()
         {
             if (CheckCount < 0)
                 return false;
-            else if (CheckCount > 0)
+            else
             {
                 if (CheckEndNum >= CheckCount)//验证完毕
                 {
@@ -87,11 +88,11 @@ namespace Download
             int uiCount = 1;
             while (true)
             {
-                if (m_stkIdles.Count == 0 || uiCount > FrameMaxChecker) break;//当前没有空闲的验证对象
-                AsyncCheckMD5Data data = m_stkIdles.Dequeue();
-                // A job dequeued here when every file is already started is not returned to the
-                // idle queue.
-                if (data == null || NowIndex >= CheckCount) break;
+                if (m_stkIdles.Count == 0 || uiCount > FrameMaxChecker || NowIndex >= CheckCount) break;//当前没有空闲的验证对象
+                AsyncCheckMD5Data data;
+                // Workers give jobs back under the same lock.
+                lock (m_completedLock) { data = m_stkIdles.Dequeue(); }
+                if (data == null) break;
                 ++uiCount;
                 DownloadResVersion.stFileVersion version = DownloadResVersion.Instance.GetFileVersion(NowIndex);
                 data.Start(version.FileName, NowIndex, version.md5);

@@ -82,8 +82,8 @@ namespace Download
         //下载请求重试
         protected internal void RequestRetry()
         {
-            // Resume is enabled only here, so a timeout or error retry continues from the bytes
-            // already in the temp file.
+            // Resume is enabled only here, so a timeout retry continues from the bytes already in
+            // the temp file (HappenError turns it off again).
             if(m_state == EDownloadState.Running)
             {
                 LogSystem.Instance.Assert(m_loader != null, "download retry loader is empty.");
@@ -144,6 +144,8 @@ namespace Download
             }
             else
             {
+                // Without a range nothing can be resumed: a retry writes the whole body anew.
+                m_Data.m_bIsContinue = false;
                 if(m_Data.m_bIsUseNet && DownloadGlobal.OpenLog)
                 {
                     LogSystem.Instance.Log(DownloadGlobal.s_StringBuffer.Append("RequestDownload:").Append(m_Data.URL).ToString());
@@ -255,6 +257,8 @@ namespace Download
             else
             {
                 RequestRetry();
+                // RequestRetry turns resume on; after an error the temp file may hold a bad body.
+                m_Data.m_bIsContinue = false;
             }
         }
 

@@ -117,7 +117,7 @@ namespace InputSystem
 
         /// <summary>
         /// Does nothing while Lock is set. Keys with no callback are skipped before the input
-        /// query, so unused keys cost only the null check.
+        /// query (all keys are queried while listeners for all keys exist).
         /// </summary>
         public void Notify()
         {
@@ -126,10 +126,12 @@ namespace InputSystem
             for (int i = 0; i < m_ltCodes.Count; i++)
             {
                 KeyCode code = m_ltCodes[i];
-                if (m_ltKeyDown[i] != null)
+                if (m_ltKeyDown[i] != null || m_KeyList.Count > 0)
                 {
                     bool IsKeyDown = InputManager.Instance.GetKeyDown(code);
-                    if (IsKeyDown) m_ltKeyDown[i](code);
+                    if (IsKeyDown && m_ltKeyDown[i] != null) m_ltKeyDown[i](code);
+                    // The listeners for all keys hear every key that goes down.
+                    for (int j = 0; IsKeyDown && j < m_KeyList.Count; j++) m_KeyList[j](code);
                 }
 
                 if (m_ltKeyUp[i] != null)

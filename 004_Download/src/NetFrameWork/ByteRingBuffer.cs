@@ -166,8 +166,8 @@ namespace NetFrameWork
         }
         public int Read(MemoryStream stream)
         {
-            // Fewer than 4 buffered bytes returns -1 and consumes nothing.
-            if (m_iDataSize < 4)
+            // Fewer than 2 buffered bytes (no whole length prefix) returns -1 and consumes nothing.
+            if (m_iDataSize < 2)
                 //ringbuffer中数据不足以构成一个数据包，直接返回
                 return -1;
             //保存读指针，如果该数据包还未收完，将数据插入到ringbuffer队首，数据大小也需要做相应调整

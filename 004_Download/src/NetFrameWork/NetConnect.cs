@@ -115,10 +115,11 @@ namespace NetFrameWork
         byte[] m_ReceiveBuffer = new byte[65535];
         byte[] m_SendBuffer = new byte[65535];
         bool m_bDispose = false;
+        volatile bool m_bSending = false;
         ICryptDecoder m_Decoder = null;
         ICryptEncoder m_Encoder = null;
 
-        private Object m_NetEventslocker = new Object();
+        private object m_NetEventslocker = new object();
         private List<int> m_NetEvents = new List<int>();
         private OnReceiveDatas m_ReceiveFirstPacket = null;
         public NetConnect()
@@ -237,6 +238,7 @@ namespace NetFrameWork
                 }
                 m_ReceiveBuffer = new byte[65535];
                 m_SendBuffer = new byte[65535];
+                m_bSending = false;
                 m_ClientSocket.BeginConnect(m_ipAddress, m_IPPort, AsyncConnectLoginCallback, m_ClientSocket);
             }
             catch (SocketException er)
@@ -247,20 +249,25 @@ namespace NetFrameWork
         }
         private bool UpdateSend()
         {
-            if (m_ClientSocket.Poll(-1, SelectMode.SelectError) && !m_ClientSocket.Connected)
+            if (m_ClientSocket.Poll(0, SelectMode.SelectError) && !m_ClientSocket.Connected)
             {
                 LogSystem.Instance.Log("send message error because connection is down");
                 return true;
             }
+            // While a send is in flight its callback sends the rest, so m_SendBuffer is not refilled here.
+            if (m_bSending)
+                return true;
             int iSendSize = NetPacketMessage.Send.ReadSendData(m_SendBuffer);
             if (iSendSize > 0)
             {
                 try
                 {
+                    m_bSending = true;
                     m_ClientSocket.BeginSend(m_SendBuffer, 0, iSendSize, SocketFlags.None, AsyncSendCallback, m_ClientSocket);
                 }
                 catch (SocketException er)
                 {
+                    m_bSending = false;
                     LogSystem.Instance.LogError(string.Format("reconnected is {0} error", er.ErrorCode));
                 }
             }
@@ -268,20 +275,33 @@ namespace NetFrameWork
         }
         private void AsyncSendCallback(IAsyncResult result)
         {
+            // CloseConnect has dropped this socket: nothing more to send on it.
+            Socket socket = result.AsyncState as Socket;
+            byte[] sendBuffer = m_SendBuffer;
+            if (socket != m_ClientSocket || sendBuffer == null)
+                return;
             try
             {
                 // Each completed send starts the next one while NetPacketMessage.Send still has
                 // data, so the queue drains without waiting for Update.
-                m_ClientSocket.EndSend(result);
-                int iSendSize = NetPacketMessage.Send.ReadSendData(m_SendBuffer);
+                socket.EndSend(result);
+                int iSendSize = NetPacketMessage.Send.ReadSendData(sendBuffer);
                 if (iSendSize > 0)
                 {
-                    m_ClientSocket.BeginSend(m_SendBuffer, 0, iSendSize, SocketFlags.None, AsyncSendCallback, m_ClientSocket);
+                    socket.BeginSend(sendBuffer, 0, iSendSize, SocketFlags.None, AsyncSendCallback, socket);
+                }
+                else
+                {
+                    m_bSending = false;
                 }
 
             }
+            catch (ObjectDisposedException)
+            {
+            }
             catch (SocketException er)
             {
+                m_bSending = false;
                 LogSystem.Instance.LogError("网络中断");
                 SetNetState(ENetConnectState.OffseLine);
                 LogSystem.Instance.Log(er.SocketErrorCode.ToString());
@@ -298,13 +318,20 @@ namespace NetFrameWork
         {
             LogSystem.Instance.Log("Connect Result" + result);
             Socket socket = result.AsyncState as Socket;
+            byte[] receiveBuffer = m_ReceiveBuffer;
+            // CloseConnect has dropped this socket while it was connecting.
+            if (socket != m_ClientSocket || receiveBuffer == null)
+                return;
             try
             {
                 socket.EndConnect(result);
                 LogSystem.Instance.Log("Connect Success...");
                 SetNetState(NetFrameWork.ENetConnectState.ConnectOK);
                 // The receive loop starts only after a successful connect.
-                socket.BeginReceive(m_ReceiveBuffer, 0, m_ReceiveBuffer.Length, SocketFlags.None, ReceiveDatas, m_ClientSocket);
+                socket.BeginReceive(receiveBuffer, 0, receiveBuffer.Length, SocketFlags.None, ReceiveDatas, socket);
+            }
+            catch (ObjectDisposedException)
+            {
             }
             catch (SocketException er)
             {
@@ -318,31 +345,48 @@ namespace NetFrameWork
         }
         private void ReceiveDatas(IAsyncResult result)
         {
-            // A socket that is readable but no longer Connected means the peer closed. Receiving
-            // is not re-armed after that.
-            if (m_ClientSocket.Poll(50, SelectMode.SelectRead) && !m_ClientSocket.Connected)
-            {
-                LogSystem.Instance.Log("connection is error down");
-                SetNetState(ENetConnectState.OffseLine);
+            // CloseConnect has dropped this socket: the receive loop ends here.
+            Socket socket = result.AsyncState as Socket;
+            byte[] receiveBuffer = m_ReceiveBuffer;
+            if (socket != m_ClientSocket || receiveBuffer == null)
                 return;
-            }
             try
             {
-                int size = m_ClientSocket.EndReceive(result);
+                // A socket that is readable but no longer Connected means the peer closed.
+                // Receiving is not re-armed after that.
+                if (socket.Poll(50, SelectMode.SelectRead) && !socket.Connected)
+                {
+                    LogSystem.Instance.Log("connection is error down");
+                    SetNetState(ENetConnectState.OffseLine);
+                    return;
+                }
+                int size = socket.EndReceive(result);
                 if (size > 0)
                 {
-                    if (m_ReceiveFirstPacket != null)
+                    OnReceiveDatas firstPacket = m_ReceiveFirstPacket;
+                    if (firstPacket != null)
                     {
-                        m_ReceiveFirstPacket(m_ReceiveBuffer, size);
+                        firstPacket(receiveBuffer, size);
                     }
                     else
                     {
-                        NetPacketMessage.Receive.ReceiveData(m_ReceiveBuffer, size);
+                        NetPacketMessage.Receive.ReceiveData(receiveBuffer, size);
                     }
+                }
+                else
+                {
+                    // 0 bytes: the peer has closed the connection, and receiving again would only
+                    // return 0 at once, forever.
+                    LogSystem.Instance.Log("connection is closed by the peer");
+                    SetNetState(ENetConnectState.OffseLine);
+                    return;
                 }
                 // Re-armed only after the handler returns, because the same m_ReceiveBuffer is
                 // reused. Handlers must consume or copy the bytes before returning.
-                m_ClientSocket.BeginReceive(m_ReceiveBuffer, 0, m_ReceiveBuffer.Length, SocketFlags.None, ReceiveDatas, m_ClientSocket);
+                socket.BeginReceive(receiveBuffer, 0, receiveBuffer.Length, SocketFlags.None, ReceiveDatas, socket);
+            }
+            catch (ObjectDisposedException)
+            {
             }
             catch (SocketException er)
             {

@@ -12,7 +12,7 @@ namespace NetFrameWork
             public byte[] PackDatas;
         }
 
-        protected const int c_iPackHeaderSize = 4;
+        protected const int c_iPackHeaderSize = 2;
         public const int c_MaxWaitCount = 128;
         static private NetPacketMessage s_SendInstance = null;
         static private NetPacketMessage s_ReceiveInstance = null;

@@ -276,7 +276,7 @@ namespace FootHalo
             for (int i = 0; i < m_vertices.Length; i++)
             {
                 worldpos = m_halo.transform.localToWorldMatrix.MultiplyPoint(m_vertices[i]);
-                groundheight = PhysicsUtil.GetGroundHeight(worldpos, out isportal);
+                groundheight = PhysicsUtil.GetGroundHeight(worldpos, ref isportal);
                 groundheight = groundheight - lineground;
                 
                 m_vertices[i].y = groundheight;

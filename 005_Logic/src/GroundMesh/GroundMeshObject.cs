@@ -379,7 +379,7 @@ namespace GroundMesh
             for(int i = 0;i<m_vertices.Length;i++)
             {
                 worldpos = m_MainBody.transform.localToWorldMatrix.MultiplyPoint(m_vertices[i]);
-                groundheight = PhysicsUtil.GetGroundHeight(worldpos,out isportal);
+                groundheight = PhysicsUtil.GetGroundHeight(worldpos,ref isportal);
                 groundheight -= lineground;
 
                 // Height is written in local y while sampling uses the body's world transform.

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using Effect;
 using MountPoint;
-using Common;
 
 namespace LineEffect
 {

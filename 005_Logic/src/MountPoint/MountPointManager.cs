@@ -5,7 +5,6 @@ using System.Text.RegularExpressions;
 using Logic;
 using Logic.Component;
 using Logic.Mono;
-using Common;
 
 namespace MountPoint
 {

@@ -79,11 +79,4 @@ namespace SkillComponents
         /// </summary>
         Count
     }
-    public interface SkillCompBase
-    {
-        void Init();
-        bool Update();
-        void Recovery();
-        ESkillCompType GetCompType();
-    }
 }

@@ -22,35 +22,16 @@ namespace Skill
 					// The table is filled only on first access to Instance and is indexed by the
 					// enum value, so every ESkillExecuteFuncType value must be below 24.
 					s_ScriptParamCount = new int[ 24 ];
-					s_ScriptParamCount[(int)ESkillExecuteFuncType.PlayAnimation] = 1;			// objectID_actionName
-					s_ScriptParamCount[(int)ESkillExecuteFuncType.PlayMoveAni] = 1;				// objectID_actionName
-					s_ScriptParamCount[(int)ESkillExecuteFuncType.PlayRelaxAni] = 1;			// objectID_actionName
+					s_ScriptParamCount[(int)ESkillExecuteFuncType.PlayAnimation] = 4;			// objectID_actionName
 
-					s_ScriptParamCount[(int)ESkillExecuteFuncType.PlayEffect] = 3;				// objectID_helpPointPath_url_playTime
+					s_ScriptParamCount[(int)ESkillExecuteFuncType.PlayEffect] = 6;				// objectID_helpPointPath_url_playTime
 					s_ScriptParamCount[(int)ESkillExecuteFuncType.PlayS2CEffect] = 4;				// time_url_duringtime(0原位RotateType)_postion
 
-					s_ScriptParamCount[(int)ESkillExecuteFuncType.PlayScreenEffect] = 5;		// objectID_sTargetType_url_actionName_StandardDelay
-					s_ScriptParamCount[(int)ESkillExecuteFuncType.BreakScreenEffect] = 6;		// objectID_sTargetType_url_actionName_StandardDelay
 
-					s_ScriptParamCount[(int)ESkillExecuteFuncType.PlaySound] = 4;				// objectID_soundPath_url_playTime
-					s_ScriptParamCount[(int)ESkillExecuteFuncType.ChargeAni]= 5;
+					s_ScriptParamCount[(int)ESkillExecuteFuncType.PlaySound] = 3;				// objectID_soundPath_url_playTime
 
-					s_ScriptParamCount[(int)ESkillExecuteFuncType.HitBack] = 11;				// objectID_sTargetType_actionName_time_angle_standdy_radius_speed
-					s_ScriptParamCount[(int)ESkillExecuteFuncType.Attract] = 4;					// objectID_sTargetType_time_radius
-					s_ScriptParamCount[(int)ESkillExecuteFuncType.PlayerMoveToTarget]=2;	// objectID_actionName
-					s_ScriptParamCount[(int)ESkillExecuteFuncType.Buff]  = 1;					// buff_iBuffID
 
-					s_ScriptParamCount[(int)ESkillExecuteFuncType.ShowBody] = 17;					// index_posx_posy_posz_duringTime(s)__standyTime(s)_Delay_iNum
-					s_ScriptParamCount[(int)ESkillExecuteFuncType.Cartoon] = 10;				//11.0f, "Cartoon(trail,2.1,0,1,1,0.8,1,-2,0,2,null)"
-					s_ScriptParamCount[(int)ESkillExecuteFuncType.Throw] = 13;					// url_path_bind_duringTime_startOffsetX_startOffsetY_startOffsetZ_targetOffsetX_targetOffsetY_iHeight_iTargetType_iMark_			                	
-					s_ScriptParamCount[(int)ESkillExecuteFuncType.Block] = 10;					// iflag_selfTargetType_moveDistance_duringTimeMove_standyTime_onceMoveTime_iSpeedStandard_iStopMove_sTargetType_pos		
-					s_ScriptParamCount[(int)ESkillExecuteFuncType.Release]= 2;                  // objectID_sTargetType
-					s_ScriptParamCount[(int)ESkillExecuteFuncType.Shock]= 1;                    // iShockTimes
-					s_ScriptParamCount[(int)ESkillExecuteFuncType.BackFace]= 5;
-					s_ScriptParamCount[(int)ESkillExecuteFuncType.PreAnimation] = 1;
-					s_ScriptParamCount[(int)ESkillExecuteFuncType.Flip] = 4;                
-					s_ScriptParamCount[(int)ESkillExecuteFuncType.ShiftSkill] = 2;                
-					s_ScriptParamCount[(int)ESkillExecuteFuncType.ClearSkill] = 2;                
+					s_ScriptParamCount[(int)ESkillExecuteFuncType.PreAnimation] = 4;
 				}
 				return s_instance;
 				

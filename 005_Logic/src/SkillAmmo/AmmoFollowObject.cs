@@ -1,10 +1,6 @@
-using Common.ResourceManager;
-using Common.Path;
 using Logic;
 using Object = UnityEngine.Object;
 using UnityEngine;
-using Common.Utils;
-using Common.Serializer;
 using Effect;
 using MountPoint;
 
@@ -111,7 +107,7 @@ namespace SkillAmmo
             {
                 if (!string.IsNullOrEmpty(m_sHitEffectName))
                 {
-                    EffectController.Instance.PlayEffect2(m_sHitEffectName, ammoEffet.Position, Vector3.zero);
+                    EffectController.Instance.PlayEffect2(m_sHitEffectName, ammoEffet.Position, Vector3.zero, 1f);
                 }
                 Releaser();
                 return;

@@ -1,10 +1,6 @@
-using Common.ResourceManager;
-using Common.Path;
 using Logic;
 using Object = UnityEngine.Object;
 using UnityEngine;
-using Common.Utils;
-using Common.Serializer;
 using Effect;
 
 namespace SkillAmmo

@@ -3,6 +3,7 @@ using UnityEngine;
 using Action.SubAction;
 using SkillComponents;
 using Action;
+using Skill;
 
 //取消技能连续攻击showID不能发动
 namespace SkillCmd

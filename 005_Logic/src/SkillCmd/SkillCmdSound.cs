@@ -62,7 +62,7 @@ namespace SkillCmd
                 {
                     if (!SoundController.Instance.MuteAllSound)
                     {
-                        SoundObject soundObject = SoundController.Instance.PlaySound(m_data.sSoundName, m_Action.GetOwner().GetPosition(), m_data.Duration);
+                        SoundObject soundObject = SoundController.Instance.PlaySound(m_data.sSoundName, m_Action.GetOwner().GetPosition(), m_data.Duration, null, null);
                         // Every skill sound uses the shared static volume, which starts at 0.5.
                         soundObject.Data.Volume = SkillCmdDataSound.SoundVolume;
                     }

@@ -14,7 +14,7 @@ namespace UI.MUI
 
 		public MButton()
 		{
-			m_uiType = (int)UiType.Button;
+			m_uiType = (int)UiTypeEnmu.button;
 			m_canBeQuickFound =true;
 			m_uiCfgTag= ButtonUiCfgTag;
 			// Default sound is read at construction; setting ButtonDefaultSoundID later does not

@@ -12,7 +12,7 @@ namespace UI.MUI
 
 		public MCamera()
 		{
-			m_uiType = (int)UiType.Camera;
+			m_uiType = (int)UiTypeEnmu.camera;
 		}
 		protected override void OnAwake() {
 			base.OnAwake();

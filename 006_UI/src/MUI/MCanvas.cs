@@ -13,7 +13,7 @@ namespace UI.MUI
 
 		public MCanvas()
 		{
-			m_uiType = (int)UiType.Canvas;
+			m_uiType = (int)UiTypeEnmu.canvas;
 		}
 		protected override void OnAwake() {
 			base.OnAwake();

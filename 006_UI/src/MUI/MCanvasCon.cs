@@ -16,7 +16,7 @@ namespace UI.MUI
 
 		public MCanvasCon()
 		{
-			m_uiType = (int)UiType.CanvasCon;
+			m_uiType = (int)UiTypeEnmu.canvascon;
 		}
 		protected override void OnAwake() {
 			base.OnAwake();

@@ -9,7 +9,7 @@ namespace UI.MUI
 	{
 		public MCon()
 		{
-			m_uiType = (int)UiType.Con;
+			m_uiType = (int)UiTypeEnmu.con;
 		}
 	}
 }

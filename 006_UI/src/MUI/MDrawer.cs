@@ -13,7 +13,7 @@ namespace UI.MUI
 
 		public MDrawer()
 		{
-			m_uiType = (int)UiType.Drawer;
+			m_uiType = (int)UiTypeEnmu.drawer;
 			m_canBeQuickFound =true;
 		}
 		protected override void OnAwake() {

@@ -27,7 +27,7 @@ namespace UI.MUI
         protected List<object> m_dirtyDrawers = new List<object>();
         public MDrawerGroup()
         {
-            m_uiType = UIType.DrawerGroup;
+            m_uiType = (int)UiTypeEnmu.drawergroup;
         }
         protected override void OnAwake()
         {

@@ -2,8 +2,6 @@ using UI.UGUI;
 using UI.UGUI.FAnimation;
 using UI.UiEvent;
 using UI.UIRes;
-using UI.UTable;
-using UI.UTable.Conf;
 using UnityEngine;
 namespace UI.MUI
 {
@@ -24,7 +22,7 @@ namespace UI.MUI
         protected float m_updateFrequence = 0;
         public MFAni()
         {
-            m_uiType = UIType.FAni;
+            m_uiType = (int)UiTypeEnmu.fani;
             // Registered for quick lookup by default.
             m_canBeQuickFound = true;//默认情况下需求注册快速查找
         }

@@ -31,7 +31,7 @@ namespace UI.MUI
         protected MUIBase[] m_grids = new MUIBase[FS9GDirMaxNum];
         public MFS9GCon()
         {
-            m_uiType = UIType.FS9GCon;
+            m_uiType = (int)UiTypeEnmu.fs9gcon;
         }
         /// <summary>
         /// No bounds check: MAX or a value cast from an out-of-range int will throw.

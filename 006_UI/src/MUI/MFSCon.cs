@@ -12,7 +12,7 @@ namespace UI.MUI
         public static bool AutoStartListen = true;
         public MFSCon()
         {
-            m_uiType = UIType.FSCon;
+            m_uiType = (int)UiTypeEnmu.fscon;
         }
         protected override void Awake()
         {

@@ -24,7 +24,7 @@ namespace UI.MUI
         protected MImage m_sprite = null;//图片
         public MFloatCon()
         {
-            m_uiType = UIType.FloatCon;
+            m_uiType = (int)UiTypeEnmu.floatcon;
         }
         
         public virtual MSpritesDrawer drawer

@@ -5,7 +5,7 @@ namespace UI.MUI
     {
         public MGraphicCon()
         {
-            m_uiType = UIType.GraphicCon;
+            m_uiType = (int)UiTypeEnmu.graphiccon;
             // Registered for quick lookup by default.
             m_canBeQuickFound = true;//默认情况下需求注册快速查找
         }

@@ -14,7 +14,7 @@ namespace UI.MUI
         protected Image m_uImage;//image组件
         public MImage()
         {
-            m_uiType = UIType.UImage;
+            m_uiType = (int)UiTypeEnmu.image;
         }
         protected override void OnAwake()
         {

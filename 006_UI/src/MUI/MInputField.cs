@@ -1,7 +1,6 @@
 using UI.UKit;
 using UI.UiEvent;
 using UI.UIGUpdate;
-using UI.UTable.Conf;
 using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.UI;
@@ -23,7 +22,7 @@ namespace UI.MUI
         protected InputField m_uInputField;
         public MInputField()
         {
-            m_uiType = UIType.InputField;
+            m_uiType = (int)UiTypeEnmu.inputfield;
             m_canBeQuickFound = true;//默认情况下需求注册快速查找
             // Sets the config tag these fields use in place of the default.
             m_uiCfgTag = InputFieldUiCfgTag;

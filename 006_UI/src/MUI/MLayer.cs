@@ -9,7 +9,7 @@ namespace UI.MUI
     {
         public MLayer()
         {
-            m_uiType = UIType.Layer;
+            m_uiType = (int)UiTypeEnmu.mlayer;
         }
         public override MPanel mParentPanel
         {

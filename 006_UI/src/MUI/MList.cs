@@ -60,7 +60,7 @@ namespace UI.MUI
 
         public MList()
         {
-            m_uiType = (int)MUIType.List;
+            m_uiType = (int)UiTypeEnmu.list;
             m_canBeQuickFound = true;
             m_uiCfgTag = ListUiCfgTag;
         }

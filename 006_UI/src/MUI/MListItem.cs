@@ -10,7 +10,7 @@ namespace UI.MUI
 
         public MListItem()
         {
-            m_uiType = (int)MUIType.ListItem;
+            m_uiType = (int)UiTypeEnmu.listItem;
         }
     }
 }

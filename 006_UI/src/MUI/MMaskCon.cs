@@ -11,7 +11,7 @@ namespace UI.MUI
 
         public MMaskCon() 
         {
-            m_uiType = (int)MUIType.MaskCon;
+            m_uiType = (int)UiTypeEnmu.maskcon;
         }
     }
 

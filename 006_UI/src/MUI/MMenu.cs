@@ -58,7 +58,7 @@ namespace UI.MUI
 
         public MMenu() 
         {
-            m_uiType = (int)MUIType.Menu;
+            m_uiType = (int)UiTypeEnmu.menu;
             m_canBeQuickFound = true;
             m_uiCfgTag = MenuUiCfgTag;
         }

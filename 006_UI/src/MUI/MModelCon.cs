@@ -26,7 +26,7 @@ namespace UI.MUI
 
         public MModelCon()
         {
-            m_uiType = (int)MUIType.ModelCon;
+            m_uiType = (int)UiTypeEnmu.mmodelcon;
             m_canBeQuickFound = true;
         }
 

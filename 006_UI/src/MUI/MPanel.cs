@@ -34,7 +34,7 @@ namespace UI.MUI
         public MPanel()
             : base()
         {
-            m_uiType = EUIType.Panel;
+            m_uiType = (int)UiTypeEnmu.panel;
             m_uiCfgTag = PanelUiCfgTag;
         }
 

@@ -11,7 +11,7 @@ namespace UI.MUI
         public MPanelTab()
             : base()
         {
-            m_uiType = EUIType.PanelTab;
+            m_uiType = (int)UiTypeEnmu.paneltab;
             m_canBeQuickFound = true;
         }
 

@@ -15,7 +15,7 @@ namespace UI.MUI
         public MParticleCon()
             : base()
         {
-            m_uiType = EUIType.ParticleCon;
+            m_uiType = (int)UiTypeEnmu.particlecon;
             m_canBeQuickFound = true;
         }
 

@@ -16,7 +16,7 @@ namespace UI.MUI
         public MRawImage()
             : base()
         {
-            m_uiType = EUIType.UnityImage;
+            m_uiType = (int)UiTypeEnmu.rawimage;
         }
 
         protected override void OnAwake()

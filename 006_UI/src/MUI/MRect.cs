@@ -9,7 +9,7 @@ namespace UI.MUI
     {
         public MRect():base()
         {
-            m_uiType = EUIType.Rect;
+            m_uiType = (int)UiTypeEnmu.rect;
         }
     }
 }

@@ -11,7 +11,7 @@ namespace UI.MUI
 		public MRenderCon()
             : base()
         {
-            m_uiType = EUIType.RenderCon;
+            m_uiType = (int)UiTypeEnmu.mrendercon;
             m_canBeQuickFound = true;
         }
 

@@ -30,7 +30,7 @@ namespace UI.MUI
         public MRichText()
             : base()
         {
-            m_uiType = EUIType.RichText;
+            m_uiType = (int)UiTypeEnmu.richtext;
         }
         protected override void OnAwake()
         {

@@ -23,7 +23,7 @@ namespace UI.MUI
         public MScrollView()
             : base()
         {
-            m_uiType = EUIType.Scrollview;
+            m_uiType = (int)UiTypeEnmu.scrollview;
             m_uiCfgTag = ScrollviewUiCfgTag;
         }
 

@@ -17,7 +17,7 @@ namespace UI.MUI
         public MScrollbar()
             : base()
         {
-            m_uiType = EUIType.Scrollbar;
+            m_uiType = (int)UiTypeEnmu.scrollbar;
             m_uiCfgTag = ScrollbarUiCfgTag;
         }
 

@@ -1,7 +1,7 @@
 using System;
 using UnityEngine;
 using UnityEngine.UI;
-using IU;
+using static IU;
 using UI.UiEvent;
 
 namespace UI.MUI

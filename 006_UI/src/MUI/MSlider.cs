@@ -19,7 +19,7 @@ namespace UI.MUI
         public MSlider()
             : base()
         {
-            m_uiType = EUIType.Slider;
+            m_uiType = (int)UiTypeEnmu.slider;
             m_uiCfgTag = SliderUiCfgTag;
         }
 

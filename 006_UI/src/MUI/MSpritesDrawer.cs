@@ -51,7 +51,7 @@ namespace UI.MUI
 
 		public MSpritesDrawer ()
 		{
-			m_uiType = MUIInterActiveType.SpritesDrawer;
+			m_uiType = (int)UiTypeEnmu.spritesdrawer;
 			m_canBeQuickFound = true;
 		}
 
@@ -117,8 +117,7 @@ namespace UI.MUI
 			{
 				if(m_Alignment == value) return ;
 				m_Alignment = value ;
-				Reposition();
-				Repaint();
+				DrawContent();
 			}
 		}
 		public Anchor spriteAlignment
@@ -128,8 +127,7 @@ namespace UI.MUI
 			{
 				if(m_SpriteAlignment == value) return ;
 				m_SpriteAlignment = value ;
-				Reposition();
-				Repaint();
+				DrawContent();
 			}
 		}
 

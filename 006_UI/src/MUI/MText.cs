@@ -31,7 +31,7 @@ namespace UI.MUI
 
 		public MText()
 		{
-			m_uiType = MUIInterActiveType.Text;
+			m_uiType = (int)UiTypeEnmu.text;
 		}
 
 		protected override void Awake ()

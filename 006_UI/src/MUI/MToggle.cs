@@ -32,7 +32,7 @@ namespace UI.MUI
 		#region Funcs
 		public MToggle()
 		{
-			m_uiType = MUIInterActiveType.Toggle;
+			m_uiType = (int)UiTypeEnmu.toggle;
 			m_uiCfgTag = ToggleUiCfgTag;
 		}
 
@@ -153,8 +153,8 @@ namespace UI.MUI
 			OnMStateChange();
 			// The group is told only about changes that did not come from the group itself, which
 			// keeps the group's update loop from re-entering.
-			if( m_Group!=null && !fromGroup)
-				m_Group.OnValueChanged( this );
+			if( m_Group!=null && !fromGroup && ( m_IsOn || m_Group.ActiveToggle == this ))
+				m_Group.OnValueChanged( m_IsOn ? this : null );
 		}
 		public virtual string isOnStr
 		{
@@ -171,8 +171,7 @@ namespace UI.MUI
 			get { return m_Group ;}
 			set
 			{
-				m_Group = value ;
-				SetToggleGroup(m_Group, true ); 
+				SetToggleGroup(value, true ); 
 			}
 		}
 		/// <summary>

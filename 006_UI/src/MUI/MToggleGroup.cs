@@ -30,7 +30,7 @@ namespace UI.MUI
 		#region all other methods
 		public MToggleGroup()
 		{
-			m_uiType = MUIInterActiveType.ToggleGroup;
+			m_uiType = (int)UiTypeEnmu.togglegroup;
 		}
 
 		protected override void OnDestroy ()

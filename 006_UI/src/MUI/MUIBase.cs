@@ -1,7 +1,7 @@
 using UnityEngine;
 using System;
 using UI.UIRes;
-using IU;
+using static IU;
 using UI.UiCfg;
 using UI.UiEvent;
 

@@ -1,7 +1,6 @@
 using UnityEngine;
 using UI.UIRes;
-using IU;
-using UI.Res;
+using static IU;
 using UI.UiCfg;
 
 namespace UI.MUI
@@ -516,7 +515,7 @@ namespace UI.MUI
         /// <param name="resName"></param>
         /// <param name="ext"></param>
         /// <returns></returns>
-        public override T GetSkinResObj<T>(string resName, string ext)
+        public override T GetSkinResObj<T>(string resName = null, string ext = null)
         {
             return GetSkinResObj<T>(m_curSkinResData, resName, ext);
         }

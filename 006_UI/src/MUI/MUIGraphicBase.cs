@@ -2,13 +2,11 @@ using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.Events;
 using UnityEngine.EventSystems;
-using UI.Boot;
 using UI.UGUI;
 using UI.UICtrl;
 using UI.UIRes;
 using UI.UiCfg;
 using UI.UiEvent;
-using UI.UiLoading;
 using UI.UiEffect;
 
 namespace UI.MUI

@@ -3,13 +3,11 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.EventSystems;
-using UI.Boot;
 using UI.UGUI;
 using UI.UICtrl;
 using UI.UIRes;
 using UI.UiCfg;
 using UI.UiEvent;
-using UI.UiLoading;
 namespace UI.MUI
 {
 

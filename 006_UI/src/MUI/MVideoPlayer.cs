@@ -26,7 +26,7 @@ namespace UI.MUI
         {
             // The type tag is set in the constructor so lookups by widget type can find this
             // control.
-            m_uiType = UiTypeEnmu.videoplayer;
+            m_uiType = (int)UiTypeEnmu.videoplayer;
             m_canBeQuickFound = true;
         }
 

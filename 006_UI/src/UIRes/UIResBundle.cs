@@ -17,8 +17,8 @@ namespace UI.UIRes {
 	public class UIResBundle:IListCompareData<string> {
 
 		/// <summary>
-		/// TryLoad only acts on Empty, Loading and LoadedSuccess; a request made in LoadError
-		/// registers nothing and gets no callback.
+		/// TryLoad starts loading from Empty, queues while Loading, and answers at once when
+		/// LoadedSuccess or LoadError.
 		/// </summary>
 		public enum BundleState { Empty, Loading, LoadedSuccess, LoadError }
 
@@ -166,6 +166,10 @@ namespace UI.UIRes {
 				// When already loaded, the success callback runs at once and is never queued.
 				if(successFunc != null)
 					successFunc();
+				break;
+			case BundleState.LoadError:
+				if(errorFunc != null)
+					errorFunc();
 				break;
 			}
 		}

@@ -39,6 +39,12 @@ namespace UnityEngine
         public void SendMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver) { m_GameObject.SendMessage(methodName, value, options); }
         public void BroadcastMessage(string methodName, object parameter = null, SendMessageOptions options = SendMessageOptions.RequireReceiver) { m_GameObject.BroadcastMessage(methodName, parameter, options); }
 
+        /// <summary>Called by AddComponent before Awake (UI components add the RectTransform they need).</summary>
+        internal virtual void OnAddedByAddComponent() { }
+
+        /// <summary>Called on a copy made by Instantiate after its fields were copied, to give it its own state.</summary>
+        internal virtual void AfterClone() { }
+
         internal override void DestroyNow()
         {
             if (m_Destroyed) return;
@@ -52,7 +58,7 @@ namespace UnityEngine
     public class Behaviour : Component
     {
         bool m_Enabled = true;
-        internal bool m_Awoken, m_Started, m_EnabledCalled;
+        [NonSerialized] internal bool m_Awoken, m_Started, m_EnabledCalled;
 
         public bool enabled
         {
@@ -96,8 +102,8 @@ namespace UnityEngine
 
     public class MonoBehaviour : Behaviour
     {
-        internal readonly List<Coroutine> m_Coroutines = new List<Coroutine>();
-        readonly List<EngineHost.InvokeEntry> m_Invokes = new List<EngineHost.InvokeEntry>();
+        [NonSerialized] internal readonly List<Coroutine> m_Coroutines = new List<Coroutine>();
+        [NonSerialized] readonly List<EngineHost.InvokeEntry> m_Invokes = new List<EngineHost.InvokeEntry>();
 
         public bool useGUILayout { get; set; } = true;
 

@@ -10,7 +10,7 @@ using System.Threading;
 
 namespace UnityEngine
 {
-    public static class EngineHost
+    public static partial class EngineHost
     {
         internal sealed class InvokeEntry
         {
@@ -58,6 +58,7 @@ namespace UnityEngine
         {
             s_LastFrameClock = s_Clock.Elapsed.TotalSeconds;
             Time.Advance(deltaTime);
+            OnFrameStart();
             Behaviour[] list = s_Behaviours.ToArray();
             foreach (Behaviour b in list)
             {
@@ -75,6 +76,7 @@ namespace UnityEngine
             StepCoroutines(false);
             foreach (Behaviour b in list)
                 if (Runs(b) && b.m_Started) SendMessage(b, "LateUpdate");
+            beforeRender?.Invoke();
             StepCoroutines(true);
             DoDestroys();
             Time.frameCount++;
@@ -115,10 +117,18 @@ namespace UnityEngine
             s_Behaviours.Clear();
             s_Destroys.Clear();
             quitRequested = false;
+            OnReset();
             s_LastFrameClock = 0;
             Time.ResetClock();
             SetMainThread();
         }
+
+        /// <summary>Implemented by the rest of the stand-in: input edges, pending async work; and clearing its state.</summary>
+        static partial void OnFrameStart();
+        static partial void OnReset();
+
+        /// <summary>Raised after LateUpdate, where Unity renders (canvases rebuild their graphics).</summary>
+        internal static event Action beforeRender;
 
         static bool Runs(Behaviour b) { return b && b.m_Awoken && b.isActiveAndEnabled; }
 

@@ -94,6 +94,7 @@ namespace UnityEngine
                 return nt;
             }
             m_Components.Add(c);
+            c.OnAddedByAddComponent();
             if (c is Behaviour b)
             {
                 EngineHost.Register(b);
@@ -252,7 +253,7 @@ namespace UnityEngine
             var pairs = new List<KeyValuePair<Component, Component>>();
             GameObject root = CloneTree(map, pairs);
             foreach (var pair in pairs)
-                if (!(pair.Key is Transform)) CopyFields(pair.Key, pair.Value, typeof(Component), map);
+                if (!(pair.Key is Transform)) { CopyFields(pair.Key, pair.Value, typeof(Component), map); pair.Value.AfterClone(); }
             return root;
         }
         GameObject CloneTree(Dictionary<object, object> map, List<KeyValuePair<Component, Component>> pairs)

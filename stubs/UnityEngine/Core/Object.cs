@@ -12,6 +12,9 @@ namespace UnityEngine
         DontSaveInBuild = 16, DontUnloadUnusedAsset = 32, DontSave = 52, HideAndDontSave = 61
     }
 
+    /// <summary>A serialized field value that Instantiate copies instead of sharing (UnityEvent, FontData).</summary>
+    internal interface IInstantiateCopy { object InstantiateCopy(); }
+
     public class Object
     {
         static int s_NextId = 1;
@@ -107,8 +110,10 @@ namespace UnityEngine
             {
                 foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
+                    if (f.IsDefined(typeof(NonSerializedAttribute), false)) continue; // as in Unity, the copy keeps its own initial value
                     object v = f.GetValue(src);
                     if (v != null && map.TryGetValue(v, out object mapped)) v = mapped;
+                    else if (v is IInstantiateCopy ic) v = ic.InstantiateCopy();
                     f.SetValue(dst, v);
                 }
             }

@@ -29,14 +29,17 @@ namespace UnityEngine
                 foreach (Transform d in c.SelfAndDescendants()) yield return d;
         }
 
-        public Vector3 localPosition { get { return m_LocalPosition; } set { m_LocalPosition = value; hasChanged = true; } }
+        public Vector3 localPosition { get { return GetLocalPosition(); } set { SetLocalPosition(value); hasChanged = true; } }
+        // RectTransform derives x and y from its anchoredPosition.
+        internal virtual Vector3 GetLocalPosition() { return m_LocalPosition; }
+        internal virtual void SetLocalPosition(Vector3 v) { m_LocalPosition = v; }
         public Quaternion localRotation { get { return m_LocalRotation; } set { m_LocalRotation = value; hasChanged = true; } }
         public Vector3 localScale { get { return m_LocalScale; } set { m_LocalScale = value; hasChanged = true; } }
         public Vector3 localEulerAngles { get { return m_LocalRotation.eulerAngles; } set { localRotation = Quaternion.Euler(value); } }
 
         public Vector3 position
         {
-            get { return m_Parent == null ? m_LocalPosition : m_Parent.localToWorldMatrix.MultiplyPoint3x4(m_LocalPosition); }
+            get { return m_Parent == null ? localPosition : m_Parent.localToWorldMatrix.MultiplyPoint3x4(localPosition); }
             set { localPosition = m_Parent == null ? value : m_Parent.worldToLocalMatrix.MultiplyPoint3x4(value); }
         }
         public Quaternion rotation
@@ -58,7 +61,7 @@ namespace UnityEngine
         {
             get
             {
-                Matrix4x4 local = Matrix4x4.TRS(m_LocalPosition, m_LocalRotation, m_LocalScale);
+                Matrix4x4 local = Matrix4x4.TRS(localPosition, m_LocalRotation, m_LocalScale);
                 return m_Parent == null ? local : m_Parent.localToWorldMatrix * local;
             }
         }
@@ -130,6 +133,9 @@ namespace UnityEngine
                 localScale = new Vector3(Div(scale.x, ps.x), Div(scale.y, ps.y), Div(scale.z, ps.z));
             }
             GameObject.NotifyActivation(before);
+            foreach (Transform t in SelfAndDescendants())
+                foreach (Component c in t.gameObject.m_Components.ToArray())
+                    if (c is Behaviour b && b.m_Awoken) EngineHost.SendMessage(b, "OnTransformParentChanged");
         }
         static float Div(float a, float b) { return b == 0f ? a : a / b; }
         internal void SetParentRaw(Transform p)
@@ -188,11 +194,11 @@ namespace UnityEngine
         /// <summary>Hands this transform's place in the hierarchy to a replacement of a derived type (RectTransform).</summary>
         internal void ReplaceWith(Transform nt)
         {
-            nt.CopyLocalFrom(this);
             nt.m_Parent = m_Parent;
             if (m_Parent != null) m_Parent.m_Children[m_Parent.m_Children.IndexOf(this)] = nt;
             nt.m_Children = m_Children;
             foreach (Transform c in m_Children) c.m_Parent = nt;
+            nt.CopyLocalFrom(this);
             m_Children = new List<Transform>();
             m_Parent = null;
             m_Destroyed = true;

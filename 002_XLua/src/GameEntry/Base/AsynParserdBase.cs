@@ -14,8 +14,8 @@ namespace GameEntry.Base
 
         protected Action<string> m_callback = null;
 
-        protected Action m_RunAsyncAction;
-        protected Action m_RunAsyncActionCompleted;
+        protected System.Action m_RunAsyncAction;
+        protected System.Action m_RunAsyncActionCompleted;
 
         protected string runInfo = string.Empty;
 

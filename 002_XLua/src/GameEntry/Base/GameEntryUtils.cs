@@ -67,7 +67,7 @@ namespace GameEntry.Base
                     fullPath = SystemSetting.AppPath + fileName;
                     LogSystem.Instance.Log("Try Get File: " + fullPath);
                 }
-                else if (_fileVersion.eFileFlag == Download.DownloadResVersion.EFileFlag.EFF_Download)
+                else if (_fileVersion.eFileFlag == Download.DownloadResVersion.EFileFlag.DowmLoadFile)
                 {
                     fullPath = SystemSetting.AppPath + fileName;
                 }

@@ -16,11 +16,11 @@ namespace GameEntry.SY
                 UI.SimpleMesBox m_MessageBox = new UI.SimpleMesBox();
                 m_MessageBox.SetTipsText("连接网络超时！！！").SetOkBtnText("重试").SetCancleBtnText("退出").OkCallBack( Retry).CancleCallBack( Quit);
                 InitImage.Instance.Destory();
-                GameEntry.Platform.MobileCommunicator.Instance.CallStringMethod("HideSplash");
+                Platform.MobileCommunicator.Instance.CallStringMethod("HideSplash");
                 return;
             }
             isError = false;
-            string url = "http://" + GameEntry.SY.GlobalConfig.GetValue("APK_CONFIG_URL") + "/LuaE.bytes.md5?v=" + Random.value.ToString();
+            string url = "http://" + GlobalConfig.GetValue("APK_CONFIG_URL") + "/LuaE.bytes.md5?v=" + Random.value.ToString();
             DownloadModel.DownloadBatch.Instance.AddDownloadURL(url, true, true, false).OnSuccess(Downloaded).OnError(DownloadedError).Start(OnParser, 3);
         }
 
@@ -36,7 +36,7 @@ namespace GameEntry.SY
                 isError = true;
                 return;
             }
-            if (!string.IsNullOrEmpty(GameEntry.Base.AsynUncompressLua.Instance.ParserByMemory(buffer)))
+            if (!string.IsNullOrEmpty(GameEntry.Base.AsynUncompressLua.Instance.ParserByMemory(ret_buffer)))
             {
                 isError = true;
                 return;
@@ -68,7 +68,7 @@ namespace GameEntry.SY
             UI.SimpleMesBox m_MessageBox = new UI.SimpleMesBox();
             m_MessageBox.SetTipsText("连接网络超时！！！").SetOkBtnText("重试").SetCancleBtnText("退出").OkCallBack( Retry).CancleCallBack( Quit);
             InitImage.Instance.Destory();
-            GameEntry.Platform.MobileCommunicator.Instance.CallStringMethod("HideSplash");
+            Platform.MobileCommunicator.Instance.CallStringMethod("HideSplash");
         }
 
         protected void Retry()

@@ -6,7 +6,7 @@ using UI.UICtrl;
 namespace UI.DynDraw
 {
 	//动态绘制动态文本的，因为要根据文本内容
-	public class DynItemBase : ObjPool.IRecyclable
+	public class DynItemBase : UI.UICtrl.ObjPool.IRecyclable
 	{
 		/// <summary>
 		/// A null url together with IsShow false is the recycled, idle state.

@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using CoreObject;
 using UI.MUI;
 
 namespace UI.DynDraw

@@ -1,7 +1,6 @@
 using System;
 using XLua;
 using UnityEngine;
-using Common.UI;
 
 
 namespace XLua.CSObjectWrap

@@ -2,6 +2,8 @@ using System;
 using UnityEngine;
 using XLua;
 using LuaAPI = XLua.LuaDLL.Lua;
+using RealStatePtr = System.IntPtr;
+using XLua.LuaDLL;
 using System.IO;
 
 namespace XLua.CSObjectWrap

@@ -5,6 +5,7 @@ using XLua;
 namespace XLua.CSObjectWrap
 {
     using Utils = XLua.Utils;
+    using LuaAPI = XLua.LuaDLL.Lua;
     /// <summary>
     /// Lua binding for Skill.SkillUtil; each entry point reads its arguments from the Lua stack of
     /// state L and returns how many values it pushed back.

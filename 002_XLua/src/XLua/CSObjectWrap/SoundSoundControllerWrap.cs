@@ -5,6 +5,7 @@ using XLua;
 namespace XLua.CSObjectWrap
 {
     using Utils = XLua.Utils;
+    using LuaAPI = XLua.LuaDLL.Lua;
     /// <summary>
     /// Lua binding for Sound.SoundController: instance methods, the IsLoadEnable and MuteAllSound
     /// properties, and the static Instance getter.

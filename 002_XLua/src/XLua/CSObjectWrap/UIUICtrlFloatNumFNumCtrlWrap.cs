@@ -1,9 +1,12 @@
 using System;
 using XLua;
+using RealStatePtr = System.IntPtr;
+using LuaAPI = XLua.LuaDLL.Lua;
 
 
 namespace XLua.CSObjectWrap
 {
+    using LuaDLL = XLua.LuaDLL.Lua;
     /// <summary>
     /// Binds FNumCtrl to Lua. Each callback reads its arguments from the Lua stack, calls the C#
     /// member, and returns the number of values it pushed.
@@ -18,11 +21,11 @@ namespace XLua.CSObjectWrap
         	// registrations below. Keep them in step when a member is added or removed.
         	Utils.BeginObjectRegister(type, L, translator, 0, 5, 1, 1);
         	
-			Utils.RegisterFunc(L, Utils.OBJ_META_IDX, "GetFNCfg", _m_GetFNCfg);
-			Utils.RegisterFunc(L, Utils.OBJ_META_IDX, "Play", _m_Play);
-			Utils.RegisterFunc(L, Utils.OBJ_META_IDX, "OnFnItemEnd", _m_OnFnItemEnd);
-			Utils.RegisterFunc(L, Utils.OBJ_META_IDX, "CalScaleByDistance", _m_CalScaleByDistance);
-			Utils.RegisterFunc(L, Utils.OBJ_META_IDX, "StopAll", _m_StopAll);
+			Utils.RegisterFunc(L, Utils.METHOD_IDX, "GetFNCfg", _m_GetFNCfg);
+			Utils.RegisterFunc(L, Utils.METHOD_IDX, "Play", _m_Play);
+			Utils.RegisterFunc(L, Utils.METHOD_IDX, "OnFnItemEnd", _m_OnFnItemEnd);
+			Utils.RegisterFunc(L, Utils.METHOD_IDX, "CalScaleByDistance", _m_CalScaleByDistance);
+			Utils.RegisterFunc(L, Utils.METHOD_IDX, "StopAll", _m_StopAll);
 			
 			
 			Utils.RegisterFunc(L, Utils.GETTER_IDX, "fnCfgs", _g_get_fnCfgs);
@@ -57,7 +60,7 @@ namespace XLua.CSObjectWrap
         /// The attribute lets an AOT build call this static method back from native Lua code. Every
         /// callback here needs it.
         /// </summary>
-        [MonoPInvokeCallbackAttribute(typeof(LuaDLL.lua_CSFunction))]
+        [MonoPInvokeCallbackAttribute(typeof(XLua.LuaDLL.lua_CSFunction))]
         private static int __CreateInstance(RealStatePtr L)
         {
             
@@ -83,7 +86,7 @@ namespace XLua.CSObjectWrap
             
         }
         
-        [MonoPInvokeCallbackAttribute(typeof(LuaDLL.lua_CSFunction))]
+        [MonoPInvokeCallbackAttribute(typeof(XLua.LuaDLL.lua_CSFunction))]
         private static int _m_Init_xlua_st_(RealStatePtr L)
         {
             try {
@@ -107,7 +110,7 @@ namespace XLua.CSObjectWrap
             }
         }
         
-        [MonoPInvokeCallbackAttribute(typeof(LuaDLL.lua_CSFunction))]
+        [MonoPInvokeCallbackAttribute(typeof(XLua.LuaDLL.lua_CSFunction))]
         private static int _m_GetFNCfg(RealStatePtr L)
         {
             try {
@@ -134,7 +137,7 @@ namespace XLua.CSObjectWrap
             }
         }
         
-        [MonoPInvokeCallbackAttribute(typeof(LuaDLL.lua_CSFunction))]
+        [MonoPInvokeCallbackAttribute(typeof(XLua.LuaDLL.lua_CSFunction))]
         private static int _m_Play(RealStatePtr L)
         {
             try {
@@ -160,7 +163,7 @@ namespace XLua.CSObjectWrap
             }
         }
         
-        [MonoPInvokeCallbackAttribute(typeof(LuaDLL.lua_CSFunction))]
+        [MonoPInvokeCallbackAttribute(typeof(XLua.LuaDLL.lua_CSFunction))]
         private static int _m_OnFnItemEnd(RealStatePtr L)
         {
             try {
@@ -180,7 +183,7 @@ namespace XLua.CSObjectWrap
             }
         }
         
-        [MonoPInvokeCallbackAttribute(typeof(LuaDLL.lua_CSFunction))]
+        [MonoPInvokeCallbackAttribute(typeof(XLua.LuaDLL.lua_CSFunction))]
         private static int _m_CalScaleByDistance(RealStatePtr L)
         {
             try {
@@ -206,7 +209,7 @@ namespace XLua.CSObjectWrap
             }
         }
         
-        [MonoPInvokeCallbackAttribute(typeof(LuaDLL.lua_CSFunction))]
+        [MonoPInvokeCallbackAttribute(typeof(XLua.LuaDLL.lua_CSFunction))]
         private static int _m_StopAll(RealStatePtr L)
         {
             try {
@@ -225,7 +228,7 @@ namespace XLua.CSObjectWrap
             }
         }
         
-		[MonoPInvokeCallbackAttribute(typeof(LuaDLL.lua_CSFunction))]
+		[MonoPInvokeCallbackAttribute(typeof(XLua.LuaDLL.lua_CSFunction))]
         static int _g_get_instance(RealStatePtr L)
         {
             try {
@@ -240,7 +243,7 @@ namespace XLua.CSObjectWrap
             return 1;
         }
         
-        [MonoPInvokeCallbackAttribute(typeof(LuaDLL.lua_CSFunction))]
+        [MonoPInvokeCallbackAttribute(typeof(XLua.LuaDLL.lua_CSFunction))]
         static int _g_get_fnCfgs(RealStatePtr L)
         {
 		    try {
@@ -255,7 +258,7 @@ namespace XLua.CSObjectWrap
         }
         
         
-        [MonoPInvokeCallbackAttribute(typeof(LuaDLL.lua_CSFunction))]
+        [MonoPInvokeCallbackAttribute(typeof(XLua.LuaDLL.lua_CSFunction))]
         static int _g_get_maxDisWhenScale1(RealStatePtr L)
         {
 		    try {
@@ -266,7 +269,7 @@ namespace XLua.CSObjectWrap
             return 1;
         }
         
-        [MonoPInvokeCallbackAttribute(typeof(LuaDLL.lua_CSFunction))]
+        [MonoPInvokeCallbackAttribute(typeof(XLua.LuaDLL.lua_CSFunction))]
         static int _g_get_minDisWhenMinScale(RealStatePtr L)
         {
 		    try {
@@ -277,7 +280,7 @@ namespace XLua.CSObjectWrap
             return 1;
         }
         
-        [MonoPInvokeCallbackAttribute(typeof(LuaDLL.lua_CSFunction))]
+        [MonoPInvokeCallbackAttribute(typeof(XLua.LuaDLL.lua_CSFunction))]
         static int _g_get_minScaleByDis(RealStatePtr L)
         {
 		    try {
@@ -288,7 +291,7 @@ namespace XLua.CSObjectWrap
             return 1;
         }
         
-        [MonoPInvokeCallbackAttribute(typeof(LuaDLL.lua_CSFunction))]
+        [MonoPInvokeCallbackAttribute(typeof(XLua.LuaDLL.lua_CSFunction))]
         static int _g_get_posOnStop(RealStatePtr L)
         {
 		    try {
@@ -304,7 +307,7 @@ namespace XLua.CSObjectWrap
             return 1;
         }
         
-        [MonoPInvokeCallbackAttribute(typeof(LuaDLL.lua_CSFunction))]
+        [MonoPInvokeCallbackAttribute(typeof(XLua.LuaDLL.lua_CSFunction))]
         static int _s_set_fnCfgs(RealStatePtr L)
         {
 		    try {
@@ -319,7 +322,7 @@ namespace XLua.CSObjectWrap
             return 0;
         }
         
-        [MonoPInvokeCallbackAttribute(typeof(LuaDLL.lua_CSFunction))]
+        [MonoPInvokeCallbackAttribute(typeof(XLua.LuaDLL.lua_CSFunction))]
         static int _s_set_maxDisWhenScale1(RealStatePtr L)
         {
 		    try {
@@ -332,7 +335,7 @@ namespace XLua.CSObjectWrap
             return 0;
         }
         
-        [MonoPInvokeCallbackAttribute(typeof(LuaDLL.lua_CSFunction))]
+        [MonoPInvokeCallbackAttribute(typeof(XLua.LuaDLL.lua_CSFunction))]
         static int _s_set_minDisWhenMinScale(RealStatePtr L)
         {
 		    try {
@@ -343,7 +346,7 @@ namespace XLua.CSObjectWrap
             return 0;
         }
         
-        [MonoPInvokeCallbackAttribute(typeof(LuaDLL.lua_CSFunction))]
+        [MonoPInvokeCallbackAttribute(typeof(XLua.LuaDLL.lua_CSFunction))]
         static int _s_set_minScaleByDis(RealStatePtr L)
         {
 		    try {
@@ -354,7 +357,7 @@ namespace XLua.CSObjectWrap
             return 0;
         }
         
-        [MonoPInvokeCallbackAttribute(typeof(LuaDLL.lua_CSFunction))]
+        [MonoPInvokeCallbackAttribute(typeof(XLua.LuaDLL.lua_CSFunction))]
         static int _s_set_posOnStop(RealStatePtr L)
         {
 		    try {

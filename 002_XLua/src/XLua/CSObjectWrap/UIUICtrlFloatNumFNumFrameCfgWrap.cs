@@ -1,9 +1,12 @@
 using System;
 using XLua;
+using RealStatePtr = System.IntPtr;
+using LuaAPI = XLua.LuaDLL.Lua;
 
 
 namespace XLua.CSObjectWrap
 {
+    using LuaDLL = XLua.LuaDLL.Lua;
     /// <summary>
     /// Binds FNumFrameCfg to Lua with two methods and read/write access to duration and proCfgs. No
     /// static members are exposed.
@@ -18,8 +21,8 @@ namespace XLua.CSObjectWrap
         	// the registrations below. Keep them matching when members change.
         	Utils.BeginObjectRegister(type, L, translator, 0, 2, 2, 2);
         	
-			Utils.RegisterFunc(L, Utils.OBJ_META_IDX, "Init", _m_Init);
-			Utils.RegisterFunc(L, Utils.OBJ_META_IDX, "RefreshPros", _m_RefreshPros);
+			Utils.RegisterFunc(L, Utils.METHOD_IDX, "Init", _m_Init);
+			Utils.RegisterFunc(L, Utils.METHOD_IDX, "RefreshPros", _m_RefreshPros);
 			
 			
 			Utils.RegisterFunc(L, Utils.GETTER_IDX, "duration", _g_get_duration);
@@ -39,7 +42,7 @@ namespace XLua.CSObjectWrap
 			Utils.EndClassRegister(type, L, translator);
         }
         
-        [MonoPInvokeCallbackAttribute(typeof(LuaDLL.lua_CSFunction))]
+        [MonoPInvokeCallbackAttribute(typeof(XLua.LuaDLL.lua_CSFunction))]
         private static int __CreateInstance(RealStatePtr L)
         {
             
@@ -62,7 +65,7 @@ namespace XLua.CSObjectWrap
             
         }
         
-        [MonoPInvokeCallbackAttribute(typeof(LuaDLL.lua_CSFunction))]
+        [MonoPInvokeCallbackAttribute(typeof(XLua.LuaDLL.lua_CSFunction))]
         private static int _m_Init(RealStatePtr L)
         {
             try {
@@ -82,7 +85,7 @@ namespace XLua.CSObjectWrap
             }
         }
         
-        [MonoPInvokeCallbackAttribute(typeof(LuaDLL.lua_CSFunction))]
+        [MonoPInvokeCallbackAttribute(typeof(XLua.LuaDLL.lua_CSFunction))]
         private static int _m_RefreshPros(RealStatePtr L)
         {
             try {
@@ -103,7 +106,7 @@ namespace XLua.CSObjectWrap
             }
         }
         
-        [MonoPInvokeCallbackAttribute(typeof(LuaDLL.lua_CSFunction))]
+        [MonoPInvokeCallbackAttribute(typeof(XLua.LuaDLL.lua_CSFunction))]
         static int _g_get_duration(RealStatePtr L)
         {
 		    try {
@@ -118,7 +121,7 @@ namespace XLua.CSObjectWrap
             return 1;
         }
         
-        [MonoPInvokeCallbackAttribute(typeof(LuaDLL.lua_CSFunction))]
+        [MonoPInvokeCallbackAttribute(typeof(XLua.LuaDLL.lua_CSFunction))]
         static int _g_get_proCfgs(RealStatePtr L)
         {
 		    try {
@@ -132,7 +135,7 @@ namespace XLua.CSObjectWrap
             return 1;
         }
         
-        [MonoPInvokeCallbackAttribute(typeof(LuaDLL.lua_CSFunction))]
+        [MonoPInvokeCallbackAttribute(typeof(XLua.LuaDLL.lua_CSFunction))]
         static int _s_set_duration(RealStatePtr L)
         {
 		    try {
@@ -148,7 +151,7 @@ namespace XLua.CSObjectWrap
             return 0;
         }
         
-        [MonoPInvokeCallbackAttribute(typeof(LuaDLL.lua_CSFunction))]
+        [MonoPInvokeCallbackAttribute(typeof(XLua.LuaDLL.lua_CSFunction))]
         static int _s_set_proCfgs(RealStatePtr L)
         {
 		    try {

@@ -22,27 +22,27 @@ namespace XLua.CSObjectWrap
 			
 			
             
-			// Instance methods live on the object metatable, so scripts call them with ':' and the
+			// Instance methods live in the method table, so scripts call them with ':' and the
 			// manager arrives in slot 1 of every handler below.
-			Utils.RegisterFunc(L, Utils.OBJ_META_IDX, "StartUpdate", _m_StartUpdate);
-            Utils.RegisterFunc(L, Utils.OBJ_META_IDX, "StopUpdate", _m_StopUpdate);
-            Utils.RegisterFunc(L, Utils.OBJ_META_IDX, "ClearTimer", _m_ClearTimer);
-            Utils.RegisterFunc(L, Utils.OBJ_META_IDX, "Update", _m_Update);
-            Utils.RegisterFunc(L, Utils.OBJ_META_IDX, "DoOnce", _m_DoOnce);
-            Utils.RegisterFunc(L, Utils.OBJ_META_IDX, "DoLoop", _m_DoLoop);
-            Utils.RegisterFunc(L, Utils.OBJ_META_IDX, "DoFrameOnce", _m_DoFrameOnce);
-            Utils.RegisterFunc(L, Utils.OBJ_META_IDX, "DoFrameNext", _m_DoFrameNext);
-            Utils.RegisterFunc(L, Utils.OBJ_META_IDX, "DoFrameLoop", _m_DoFrameLoop);
-            Utils.RegisterFunc(L, Utils.OBJ_META_IDX, "ClearUpdateTimer", _m_ClearUpdateTimer);
-            Utils.RegisterFunc(L, Utils.OBJ_META_IDX, "ClearUpdateTimerFunc", _m_ClearUpdateTimerFunc);
-            Utils.RegisterFunc(L, Utils.OBJ_META_IDX, "LateUpdate", _m_LateUpdate);
-            Utils.RegisterFunc(L, Utils.OBJ_META_IDX, "DoLateOnce", _m_DoLateOnce);
-            Utils.RegisterFunc(L, Utils.OBJ_META_IDX, "DoLateLoop", _m_DoLateLoop);
-            Utils.RegisterFunc(L, Utils.OBJ_META_IDX, "DoLateFrameOnce", _m_DoLateFrameOnce);
-            Utils.RegisterFunc(L, Utils.OBJ_META_IDX, "DoLateFrameNext", _m_DoLateFrameNext);
-            Utils.RegisterFunc(L, Utils.OBJ_META_IDX, "DoLateFrameLoop", _m_DoLateFrameLoop);
-            Utils.RegisterFunc(L, Utils.OBJ_META_IDX, "ClearLateTimer", _m_ClearLateTimer);
-            Utils.RegisterFunc(L, Utils.OBJ_META_IDX, "ClearLateTimerFunc", _m_ClearLateTimerFunc);
+			Utils.RegisterFunc(L, Utils.METHOD_IDX, "StartUpdate", _m_StartUpdate);
+            Utils.RegisterFunc(L, Utils.METHOD_IDX, "StopUpdate", _m_StopUpdate);
+            Utils.RegisterFunc(L, Utils.METHOD_IDX, "ClearTimer", _m_ClearTimer);
+            Utils.RegisterFunc(L, Utils.METHOD_IDX, "Update", _m_Update);
+            Utils.RegisterFunc(L, Utils.METHOD_IDX, "DoOnce", _m_DoOnce);
+            Utils.RegisterFunc(L, Utils.METHOD_IDX, "DoLoop", _m_DoLoop);
+            Utils.RegisterFunc(L, Utils.METHOD_IDX, "DoFrameOnce", _m_DoFrameOnce);
+            Utils.RegisterFunc(L, Utils.METHOD_IDX, "DoFrameNext", _m_DoFrameNext);
+            Utils.RegisterFunc(L, Utils.METHOD_IDX, "DoFrameLoop", _m_DoFrameLoop);
+            Utils.RegisterFunc(L, Utils.METHOD_IDX, "ClearUpdateTimer", _m_ClearUpdateTimer);
+            Utils.RegisterFunc(L, Utils.METHOD_IDX, "ClearUpdateTimerFunc", _m_ClearUpdateTimerFunc);
+            Utils.RegisterFunc(L, Utils.METHOD_IDX, "LateUpdate", _m_LateUpdate);
+            Utils.RegisterFunc(L, Utils.METHOD_IDX, "DoLateOnce", _m_DoLateOnce);
+            Utils.RegisterFunc(L, Utils.METHOD_IDX, "DoLateLoop", _m_DoLateLoop);
+            Utils.RegisterFunc(L, Utils.METHOD_IDX, "DoLateFrameOnce", _m_DoLateFrameOnce);
+            Utils.RegisterFunc(L, Utils.METHOD_IDX, "DoLateFrameNext", _m_DoLateFrameNext);
+            Utils.RegisterFunc(L, Utils.METHOD_IDX, "DoLateFrameLoop", _m_DoLateFrameLoop);
+            Utils.RegisterFunc(L, Utils.METHOD_IDX, "ClearLateTimer", _m_ClearLateTimer);
+            Utils.RegisterFunc(L, Utils.METHOD_IDX, "ClearLateTimerFunc", _m_ClearLateTimerFunc);
             
 			
 			

@@ -31,7 +31,7 @@ namespace XLua.CSObjectWrap
             // assigns CreatureDataIsInit as a plain field.
             Utils.RegisterFunc(L, -2, "CreatureDataIsInit", (LuaCSFunction)(_g_get_CreatureDataIsInit));
             Utils.RegisterFunc(L, -1, "CreatureDataIsInit", (LuaCSFunction)(_s_set_CreatureDataIsInit));
-            Utils.EndObjectRegister(type, L, translator, (LuaCSFunction)(null), (LuaCSFunction)(null), (System.Type[])(null), (System.Type[])(null), (LuaCSFunction)(null));
+            Utils.EndObjectRegister(type, L, translator, (LuaCSFunction)(null), (LuaCSFunction)(null), (System.Type)(null), (LuaCSFunction)(null), (LuaCSFunction)(null));
             Utils.BeginClassRegister(type, L, (LuaCSFunction)(__CreateInstance), 1, 0, 0);
             Utils.EndClassRegister(type, L, translator);
         }
@@ -190,7 +190,7 @@ namespace XLua.CSObjectWrap
             Utils.RegisterFunc(L, -3, "AddNotify2", (LuaCSFunction)(_m_AddNotify2));
             Utils.RegisterFunc(L, -3, "RemoveNotify2", (LuaCSFunction)(_m_RemoveNotify2));
             Utils.RegisterFunc(L, -3, "Notify", (LuaCSFunction)(_m_Notify));
-            Utils.EndObjectRegister(type, L, translator, (LuaCSFunction)(null), (LuaCSFunction)(null), (System.Type[])(null), (System.Type[])(null), (LuaCSFunction)(null));
+            Utils.EndObjectRegister(type, L, translator, (LuaCSFunction)(null), (LuaCSFunction)(null), (System.Type)(null), (LuaCSFunction)(null), (LuaCSFunction)(null));
             // One constructor and one class-level getter. No setter is registered, so Instance is
             // read-only from Lua.
             Utils.BeginClassRegister(type, L, (LuaCSFunction)(__CreateInstance), 1, 1, 0);

@@ -1,10 +1,5 @@
-using ClientService;
-using Common;
-using Net;
-using Table;
 using UnityEngine;
 using System;
-using Global;
 
 namespace Action.SubAction
 {

@@ -1,6 +1,4 @@
-using Table;
 using UnityEngine;
-using Global;
 using Action.Base;
 using Action.Controller;
 using System;

@@ -1,8 +1,5 @@
-using Table;
 using UnityEngine;
-using Global;
 using Skill;
-using SkillSystem;
 using Action.Controller;
 using Action.Base;
 
@@ -67,9 +64,9 @@ namespace Action.SubAction
             m_MoveController.SetNeedTellServer(m_bIsTellServer);
             m_MoveController.ClearPath();
             m_MoveController.AddMovePoint(m_Owner.GetPosition());
-            // Only targets other than Fixed and LockOrNone follow the target object's current
+            // Only targets other than None (a point) and LockOrNone follow the target object's current
             // position; the rest go to the stored point.
-            if (m_ScriptData.targetType != ESkillTargetType.Fixed && m_ScriptData.targetType != ESkillTargetType.LockOrNone)
+            if (m_ScriptData.targetType != ESkillTargetType.None && m_ScriptData.targetType != ESkillTargetType.LockOrNone)
             {
                 if (m_target != null)
                 {

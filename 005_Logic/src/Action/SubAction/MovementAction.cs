@@ -1,4 +1,3 @@
-using Table;
 using UnityEngine;
 using System.Collections.Generic;
 using Action.Controller;

@@ -1,6 +1,5 @@
 using UnityEngine;
 using Action.Base;
-using Global;
 
 namespace Action.SubAction
 {

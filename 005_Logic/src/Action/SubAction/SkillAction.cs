@@ -3,7 +3,6 @@ using UnityEngine;
 using System.Collections.Generic;
 using Skill;
 using Action.Base;
-using UI.Combat;
 using Effect;
 using Action.Controller;
 

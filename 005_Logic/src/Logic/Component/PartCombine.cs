@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using Common;
 using Logic.Mono;
 
 namespace Logic.Component

@@ -1,8 +1,5 @@
-using Common.ResLoader;
 
-using Protocol;
 using UnityEngine;
-using Common;
 
 namespace Logic.Component
 {

@@ -1,6 +1,5 @@
 using Effect;
 using Logic.Component;
-using Logic.Map;
 using MountPoint;
 using UnityEngine;
 

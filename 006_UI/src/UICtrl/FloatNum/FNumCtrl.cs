@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
-using UI.UiData;
 using UI.MUI;
 using UI.UIGUpdate;
 using UI.UICtrl.ObjPool;

@@ -139,7 +139,7 @@ namespace UI.UICtrl.Tween
         {
             if (!CanGoOn()) return;
             // The eased fraction is computed once here and shared by every track of this object.
-            float p = EaseUtils.Instance.GetValue(0, 1, tweenLite.pct, easeType);
+            float p = EaseUtils.Instance.GetValue(0, 1, tweenLite.pct, (global::EEaseType)easeType);
             foreach (var pd in tweenPros)
             {
                 if (pd != null)

@@ -1,0 +1,6 @@
+/// <summary>
+/// Screen blur image effect registered for Lua (by reflection); the commit uses none of its members.
+/// </summary>
+public class AFTScreenBlur
+{
+}

@@ -1,0 +1,9 @@
+namespace Anima2D
+{
+    /// <summary>
+    /// Registered for Lua (by reflection); the commit uses none of its members.
+    /// </summary>
+    public class Anima2DObjControl
+    {
+    }
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// Registered for Lua (by reflection); the commit uses none of its members.
+/// </summary>
+public class FollowCameraControl
+{
+}

@@ -1,0 +1,9 @@
+namespace UIEditor.MUI
+{
+    /// <summary>
+    /// Registered for Lua (by reflection); the commit uses none of its members.
+    /// </summary>
+    public class MScrollNumber
+    {
+    }
+}

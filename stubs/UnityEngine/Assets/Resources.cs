@@ -1,0 +1,269 @@
+// Stand-in for the Unity engine (a host that is not rebuilt): Resources over the files under EngineHost.resourcesPath (an asset is the file
+// named by its path with any extension: .txt/.bytes/.xml/.json/.lua/.csv/none -> TextAsset, images -> Texture2D (or a Sprite when one is
+// asked for), .prefab -> a GameObject of that name whose lines name child paths, .mat -> Material whose first line names the shader,
+// .wav -> AudioClip); TextAsset, ScriptableObject, and the asset factory that AssetBundle shares.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Reflection;
+using System.Text;
+
+namespace UnityEngine
+{
+    public class TextAsset : Object
+    {
+        readonly byte[] m_Bytes;
+        public TextAsset() : this("") { }
+        public TextAsset(string text) { m_Bytes = Encoding.UTF8.GetBytes(text ?? ""); Resources.Track(this); }
+        internal TextAsset(byte[] bytes, string name) { m_Bytes = bytes; this.name = name; Resources.Track(this); }
+        public string text
+        {
+            get
+            {
+                int bom = m_Bytes.Length >= 3 && m_Bytes[0] == 0xEF && m_Bytes[1] == 0xBB && m_Bytes[2] == 0xBF ? 3 : 0;
+                return Encoding.UTF8.GetString(m_Bytes, bom, m_Bytes.Length - bom);
+            }
+        }
+        public byte[] bytes { get { return (byte[])m_Bytes.Clone(); } }
+        public override string ToString() { return text; }
+    }
+
+    public class ScriptableObject : Object
+    {
+        public ScriptableObject() { Resources.Track(this); }
+        public static ScriptableObject CreateInstance(string className)
+        {
+            foreach (Assembly a in AppDomain.CurrentDomain.GetAssemblies())
+                foreach (Type t in a.GetTypes())
+                    if ((t.Name == className || t.FullName == className) && typeof(ScriptableObject).IsAssignableFrom(t)) return CreateInstance(t);
+            Debug.LogWarning("Instance of " + className + " couldn't be created because there is no script with that name.");
+            return null;
+        }
+        public static ScriptableObject CreateInstance(Type type)
+        {
+            var so = (ScriptableObject)Activator.CreateInstance(type, true);
+            so.name = "";
+            foreach (string m in new[] { "Awake", "OnEnable" })
+            {
+                MethodInfo mi = type.GetMethod(m, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null);
+                mi?.Invoke(so, null);
+            }
+            return so;
+        }
+        public static T CreateInstance<T>() where T : ScriptableObject { return (T)CreateInstance(typeof(T)); }
+        public void SetDirty() { }
+    }
+
+    public class ResourceRequest : AsyncOperation
+    {
+        internal Object m_Asset;
+        internal Func<bool> m_Step;
+        /// <summary>Reading it before the load is done finishes the load at once, as Unity does.</summary>
+        public Object asset { get { if (!isDone) AsyncWork.RunNow(m_Step); return m_Asset; } }
+    }
+
+    /// <summary>Makes assets from file bytes, by extension (shared by Resources and AssetBundle).</summary>
+    internal static class AssetFactory
+    {
+        static readonly HashSet<string> s_Text = new HashSet<string>(StringComparer.OrdinalIgnoreCase) { "", ".txt", ".bytes", ".xml", ".json", ".lua", ".csv", ".html", ".htm", ".yaml", ".fnt", ".md5" };
+        static readonly HashSet<string> s_Image = new HashSet<string>(StringComparer.OrdinalIgnoreCase) { ".png", ".jpg", ".jpeg", ".tga", ".bmp", ".psd", ".gif", ".tif", ".tiff", ".exr" };
+
+        internal static Object Create(string fileName, byte[] data)
+        {
+            string ext = Path.GetExtension(fileName), name = Path.GetFileNameWithoutExtension(fileName);
+            if (s_Text.Contains(ext)) return new TextAsset(data, name);
+            if (s_Image.Contains(ext))
+            {
+                var t = new Texture2D(2, 2) { name = name };
+                t.LoadImage(data);
+                return t;
+            }
+            switch (ext.ToLowerInvariant())
+            {
+                case ".prefab": return Prefab(name, Lines(data));
+                case ".mat":
+                    string[] lines = Lines(data);
+                    return new Material(Shader.Find(lines.Length > 0 ? lines[0] : "Standard")) { name = name };
+                case ".wav":
+                    AudioClip clip = AudioClip.FromWav(data, name);
+                    return clip;
+            }
+            return null;
+        }
+        internal static string[] Lines(byte[] data)
+        {
+            var list = new List<string>();
+            foreach (string l in Encoding.UTF8.GetString(data).Split('\n')) if (l.Trim().Length > 0) list.Add(l.Trim().TrimStart('\uFEFF'));
+            return list.ToArray();
+        }
+        /// <summary>A GameObject kept out of the scene (an asset to Instantiate), with a child for each path line "a/b".</summary>
+        internal static GameObject Prefab(string name, string[] childPaths)
+        {
+            var root = new GameObject(name);
+            EngineHost.Unregister(root);
+            foreach (string path in childPaths) AddPath(root.transform, path, false);
+            Resources.Track(root);
+            return root;
+        }
+        /// <summary>Creates the missing objects along path "a/b/c" under parent (or as roots when parent is null); returns the last.</summary>
+        internal static Transform AddPath(Transform parent, string path, bool inScene)
+        {
+            Transform cur = parent;
+            foreach (string part in path.Split('/'))
+            {
+                if (part.Length == 0) continue;
+                Transform next = cur != null ? cur.Find(part) : null;
+                if (next == null)
+                {
+                    var go = new GameObject(part);
+                    if (!inScene) EngineHost.Unregister(go);
+                    if (cur != null) go.transform.SetParent(cur, false);
+                    next = go.transform;
+                }
+                cur = next;
+            }
+            return cur;
+        }
+        /// <summary>The asset as the asked type: itself, or a Sprite made from a texture through the type's static Create(Texture2D, Rect, Vector2).</summary>
+        internal static Object As(Object asset, Type type)
+        {
+            if (asset == null || type == null || type.IsInstanceOfType(asset)) return asset;
+            if (asset is Texture2D tex)
+            {
+                MethodInfo create = type.GetMethod("Create", BindingFlags.Public | BindingFlags.Static, null, new[] { typeof(Texture2D), typeof(Rect), typeof(Vector2) }, null);
+                if (create != null && type.IsAssignableFrom(create.ReturnType))
+                {
+                    var o = (Object)create.Invoke(null, new object[] { tex, new Rect(0f, 0f, tex.width, tex.height), new Vector2(0.5f, 0.5f) });
+                    if (o != null) o.name = tex.name;
+                    return o;
+                }
+            }
+            return null;
+        }
+    }
+
+    public static class Resources
+    {
+        static readonly List<WeakReference<Object>> s_Tracked = new List<WeakReference<Object>>();
+        static readonly Dictionary<string, Object> s_Cache = new Dictionary<string, Object>(StringComparer.OrdinalIgnoreCase);
+        static readonly Dictionary<string, Object> s_Converted = new Dictionary<string, Object>(StringComparer.OrdinalIgnoreCase);
+
+        /// <summary>Remembers an asset-like object for FindObjectsOfTypeAll.</summary>
+        internal static void Track(Object o)
+        {
+            lock (s_Tracked)
+            {
+                if (s_Tracked.Count > 4096) s_Tracked.RemoveAll(w => !w.TryGetTarget(out Object t) || !t);
+                s_Tracked.Add(new WeakReference<Object>(o));
+            }
+        }
+
+        static string FindFile(string path)
+        {
+            string root = EngineHost.resourcesPath;
+            string full = Path.Combine(root, path.Replace('\\', '/'));
+            if (File.Exists(full)) return full;
+            string dir = Path.GetDirectoryName(full), file = Path.GetFileName(full);
+            if (!Directory.Exists(dir)) return null;
+            foreach (string f in Directory.GetFiles(dir, file + ".*"))
+                if (string.Equals(Path.GetFileNameWithoutExtension(f), file, StringComparison.OrdinalIgnoreCase) && !f.EndsWith(".meta")) return f;
+            return null;
+        }
+        static Object LoadFile(string file)
+        {
+            lock (s_Cache)
+            {
+                if (s_Cache.TryGetValue(file, out Object o) && o) return o;
+                o = AssetFactory.Create(file, File.ReadAllBytes(file));
+                if (o != null) s_Cache[file] = o;
+                return o;
+            }
+        }
+
+        public static Object Load(string path) { return Load(path, typeof(Object)); }
+        public static T Load<T>(string path) where T : Object { return (T)Load(path, typeof(T)); }
+        public static Object Load(string path, Type systemTypeInstance)
+        {
+            if (string.IsNullOrEmpty(path)) return null;
+            string file = FindFile(path);
+            if (file == null) return null;
+            Object asset = LoadFile(file);
+            if (asset == null || systemTypeInstance.IsInstanceOfType(asset)) return asset;
+            string key = file + "|" + systemTypeInstance.FullName;
+            lock (s_Converted)
+            {
+                if (s_Converted.TryGetValue(key, out Object c) && c) return c;
+                c = AssetFactory.As(asset, systemTypeInstance);
+                if (c != null) s_Converted[key] = c;
+                return c;
+            }
+        }
+        public static Object[] LoadAll(string path) { return LoadAll(path, typeof(Object)); }
+        public static T[] LoadAll<T>(string path) where T : Object { return Array.ConvertAll(LoadAll(path, typeof(T)), o => (T)o); }
+        public static Object[] LoadAll(string path, Type systemTypeInstance)
+        {
+            var list = new List<Object>();
+            string dir = Path.Combine(EngineHost.resourcesPath, path ?? "");
+            if (Directory.Exists(dir))
+            {
+                string[] files = Directory.GetFiles(dir, "*", SearchOption.AllDirectories);
+                Array.Sort(files, StringComparer.Ordinal);
+                foreach (string f in files)
+                {
+                    if (f.EndsWith(".meta")) continue;
+                    string rel = Path.GetRelativePath(EngineHost.resourcesPath, f);
+                    Object o = Load(Path.Combine(Path.GetDirectoryName(rel), Path.GetFileNameWithoutExtension(rel)), systemTypeInstance);
+                    if (o != null) list.Add(o);
+                }
+            }
+            else
+            {
+                Object o = Load(path, systemTypeInstance);
+                if (o != null) list.Add(o);
+            }
+            return list.ToArray();
+        }
+        public static ResourceRequest LoadAsync(string path) { return LoadAsync(path, typeof(Object)); }
+        public static ResourceRequest LoadAsync<T>(string path) where T : Object { return LoadAsync(path, typeof(T)); }
+        public static ResourceRequest LoadAsync(string path, Type type)
+        {
+            var r = new ResourceRequest();
+            r.m_Step = AsyncWork.NextFrame(r, () => r.m_Asset = Load(path, type));
+            return r;
+        }
+
+        /// <summary>Drops the asset from the cache so that the next Load reads the file again (GameObjects and components are refused, as in Unity).</summary>
+        public static void UnloadAsset(Object assetToUnload)
+        {
+            if (assetToUnload is GameObject || assetToUnload is Component || assetToUnload is AssetBundle)
+                throw new ArgumentException("UnloadAsset may only be used on individual assets and can not be used on GameObject's / Components / AssetBundles or GameManagers");
+            lock (s_Cache) foreach (var p in new List<KeyValuePair<string, Object>>(s_Cache)) if (ReferenceEquals(p.Value, assetToUnload)) s_Cache.Remove(p.Key);
+            lock (s_Converted) foreach (var p in new List<KeyValuePair<string, Object>>(s_Converted)) if (ReferenceEquals(p.Value, assetToUnload)) s_Converted.Remove(p.Key);
+        }
+        public static AsyncOperation UnloadUnusedAssets()
+        {
+            var op = new AsyncOperation();
+            AsyncWork.NextFrame(op, () => GC.Collect());
+            return op;
+        }
+
+        /// <summary>Every live object of the type: assets made so far, prefabs, and scene objects (active or not).</summary>
+        public static Object[] FindObjectsOfTypeAll(Type type)
+        {
+            var seen = new HashSet<Object>(ReferenceEqualityComparer.Instance);
+            var list = new List<Object>();
+            lock (s_Tracked)
+                foreach (WeakReference<Object> w in s_Tracked)
+                    if (w.TryGetTarget(out Object o) && o && type.IsInstanceOfType(o) && seen.Add(o)) list.Add(o);
+            foreach (Object o in EngineHost.AllObjectsOfType(type, true)) if (seen.Add(o)) list.Add(o);
+            return list.ToArray();
+        }
+        public static T[] FindObjectsOfTypeAll<T>() where T : Object { return Array.ConvertAll(FindObjectsOfTypeAll(typeof(T)), o => (T)o); }
+        public static T GetBuiltinResource<T>(string path) where T : Object { return (T)GetBuiltinResource(typeof(T), path); }
+        public static Object GetBuiltinResource(Type type, string path)
+        {
+            if (type == typeof(Shader)) return Shader.Find(Path.GetFileNameWithoutExtension(path));
+            return null;
+        }
+    }
+}

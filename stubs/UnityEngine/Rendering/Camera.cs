@@ -1,0 +1,171 @@
+// Stand-in for the Unity engine (a host that is not rebuilt): Camera with its settings and real projection maths (nothing is drawn).
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+    public enum CameraClearFlags { Skybox = 1, Color = 2, SolidColor = 2, Depth = 3, Nothing = 4 }
+    public enum RenderingPath { UsePlayerSettings = -1, VertexLit = 0, Forward = 1, DeferredLighting = 2, DeferredShading = 3 }
+    [System.Flags] public enum DepthTextureMode { None = 0, Depth = 1, DepthNormals = 2, MotionVectors = 4 }
+
+    public class Camera : Behaviour
+    {
+        public enum StereoscopicEye { Left, Right }
+        public enum MonoOrStereoscopicEye { Left, Right, Mono }
+
+        bool m_Ortho;
+        Matrix4x4? m_Projection, m_WorldToCamera;
+        float m_Aspect = -1f;
+
+        public float fieldOfView { get; set; } = 60f;
+        public float nearClipPlane { get; set; } = 0.3f;
+        public float farClipPlane { get; set; } = 1000f;
+        public bool orthographic { get { return m_Ortho; } set { m_Ortho = value; } }
+        public float orthographicSize { get; set; } = 5f;
+        public int cullingMask { get; set; } = -1;
+        public int eventMask { get; set; } = -1;
+        public CameraClearFlags clearFlags { get; set; } = CameraClearFlags.Skybox;
+        public Color backgroundColor { get; set; } = new Color(0.19f, 0.3f, 0.47f, 0f);
+        public float depth { get; set; }
+        public RenderTexture targetTexture { get; set; }
+        public int targetDisplay { get; set; }
+        public Rect rect { get; set; } = new Rect(0f, 0f, 1f, 1f);
+        public RenderingPath renderingPath { get; set; } = RenderingPath.UsePlayerSettings;
+        public DepthTextureMode depthTextureMode { get; set; }
+        public bool allowHDR { get; set; } = true;
+        public bool allowMSAA { get; set; } = true;
+        public bool useOcclusionCulling { get; set; } = true;
+        public bool stereoEnabled { get { return false; } }
+        /// <summary>The shader and tag set by SetReplacementShader, kept for the host.</summary>
+        public Shader replacementShader { get; private set; }
+        public string replacementTag { get; private set; }
+        /// <summary>How many times Render was called (nothing is drawn).</summary>
+        public int renderCount { get; private set; }
+
+        public static Camera main
+        {
+            get
+            {
+                foreach (Object o in EngineHost.AllObjectsOfType(typeof(Camera), false))
+                    if (((Camera)o).enabled && ((Camera)o).CompareTag("MainCamera")) return (Camera)o;
+                return null;
+            }
+        }
+        public static Camera current { get { return null; } }
+        public static Camera[] allCameras
+        {
+            get
+            {
+                var list = new List<Camera>();
+                foreach (Object o in EngineHost.AllObjectsOfType(typeof(Camera), false)) if (((Camera)o).enabled) list.Add((Camera)o);
+                return list.ToArray();
+            }
+        }
+        public static int allCamerasCount { get { return allCameras.Length; } }
+
+        public Rect pixelRect
+        {
+            get
+            {
+                float w = targetTexture != null ? targetTexture.width : Screen.width, h = targetTexture != null ? targetTexture.height : Screen.height;
+                Rect r = rect;
+                return new Rect(r.x * w, r.y * h, r.width * w, r.height * h);
+            }
+            set
+            {
+                float w = targetTexture != null ? targetTexture.width : Screen.width, h = targetTexture != null ? targetTexture.height : Screen.height;
+                rect = new Rect(value.x / w, value.y / h, value.width / w, value.height / h);
+            }
+        }
+        public int pixelWidth { get { return (int)pixelRect.width; } }
+        public int pixelHeight { get { return (int)pixelRect.height; } }
+        public float aspect
+        {
+            get { return m_Aspect > 0f ? m_Aspect : (pixelHeight > 0 ? (float)pixelWidth / pixelHeight : 1f); }
+            set { m_Aspect = value; }
+        }
+        public void ResetAspect() { m_Aspect = -1f; }
+
+        public Matrix4x4 projectionMatrix
+        {
+            get
+            {
+                if (m_Projection.HasValue) return m_Projection.Value;
+                if (!m_Ortho) return Matrix4x4.Perspective(fieldOfView, aspect, nearClipPlane, farClipPlane);
+                float h = orthographicSize, w = h * aspect;
+                return Matrix4x4.Ortho(-w, w, -h, h, nearClipPlane, farClipPlane);
+            }
+            set { m_Projection = value; }
+        }
+        public void ResetProjectionMatrix() { m_Projection = null; }
+        /// <summary>World to view space: the transform without scale, looking down -z (OpenGL convention, as Unity).</summary>
+        public Matrix4x4 worldToCameraMatrix
+        {
+            get
+            {
+                if (m_WorldToCamera.HasValue) return m_WorldToCamera.Value;
+                Transform t = transform;
+                return Matrix4x4.Scale(new Vector3(1f, 1f, -1f)) * Matrix4x4.TRS(t.position, t.rotation, Vector3.one).inverse;
+            }
+            set { m_WorldToCamera = value; }
+        }
+        public void ResetWorldToCameraMatrix() { m_WorldToCamera = null; }
+        public Matrix4x4 cameraToWorldMatrix { get { return worldToCameraMatrix.inverse; } }
+        public Matrix4x4 previousViewProjectionMatrix { get { return projectionMatrix * worldToCameraMatrix; } }
+
+        public Vector3 WorldToScreenPoint(Vector3 position)
+        {
+            Vector3 view = worldToCameraMatrix.MultiplyPoint3x4(position);
+            Vector4 clip = projectionMatrix * new Vector4(view.x, view.y, view.z, 1f);
+            float w = clip.w == 0f ? 1f : clip.w;
+            Rect pr = pixelRect;
+            return new Vector3(pr.x + (clip.x / w + 1f) * 0.5f * pr.width, pr.y + (clip.y / w + 1f) * 0.5f * pr.height, -view.z);
+        }
+        public Vector3 WorldToViewportPoint(Vector3 position)
+        {
+            Vector3 s = WorldToScreenPoint(position);
+            Rect pr = pixelRect;
+            return new Vector3((s.x - pr.x) / pr.width, (s.y - pr.y) / pr.height, s.z);
+        }
+        public Vector3 ViewportToScreenPoint(Vector3 p)
+        {
+            Rect pr = pixelRect;
+            return new Vector3(pr.x + p.x * pr.width, pr.y + p.y * pr.height, p.z);
+        }
+        public Vector3 ScreenToViewportPoint(Vector3 p)
+        {
+            Rect pr = pixelRect;
+            return new Vector3((p.x - pr.x) / pr.width, (p.y - pr.y) / pr.height, p.z);
+        }
+        /// <summary>The world point at depth p.z in front of the camera under the screen point.</summary>
+        public Vector3 ScreenToWorldPoint(Vector3 p)
+        {
+            Rect pr = pixelRect;
+            Matrix4x4 proj = projectionMatrix;
+            Vector4 cz = proj * new Vector4(0f, 0f, -p.z, 1f);
+            float ndcZ = cz.w == 0f ? 0f : cz.z / cz.w;
+            var ndc = new Vector4((p.x - pr.x) / pr.width * 2f - 1f, (p.y - pr.y) / pr.height * 2f - 1f, ndcZ, 1f);
+            Vector4 world = (proj * worldToCameraMatrix).inverse * ndc;
+            return world.w == 0f ? (Vector3)world : new Vector3(world.x / world.w, world.y / world.w, world.z / world.w);
+        }
+        public Vector3 ViewportToWorldPoint(Vector3 p) { return ScreenToWorldPoint(ViewportToScreenPoint(p)); }
+        public Ray ScreenPointToRay(Vector3 p)
+        {
+            Vector3 a = ScreenToWorldPoint(new Vector3(p.x, p.y, nearClipPlane));
+            Vector3 b = ScreenToWorldPoint(new Vector3(p.x, p.y, nearClipPlane + 1f));
+            return new Ray(a, b - a);
+        }
+        public Ray ViewportPointToRay(Vector3 p) { return ScreenPointToRay(ViewportToScreenPoint(p)); }
+
+        public void Render() { renderCount++; }
+        public void SetReplacementShader(Shader shader, string replacementTag) { replacementShader = shader; this.replacementTag = replacementTag; }
+        public void ResetReplacementShader() { replacementShader = null; replacementTag = null; }
+        public void CopyFrom(Camera other)
+        {
+            fieldOfView = other.fieldOfView; nearClipPlane = other.nearClipPlane; farClipPlane = other.farClipPlane;
+            m_Ortho = other.m_Ortho; orthographicSize = other.orthographicSize; cullingMask = other.cullingMask;
+            clearFlags = other.clearFlags; backgroundColor = other.backgroundColor; depth = other.depth; rect = other.rect;
+            targetTexture = other.targetTexture; renderingPath = other.renderingPath; allowHDR = other.allowHDR; allowMSAA = other.allowMSAA;
+            transform.position = other.transform.position; transform.rotation = other.transform.rotation;
+        }
+    }
+}

@@ -1,0 +1,29 @@
+// Stand-in for the Unity engine (a host that is not rebuilt): Light, keeping its settings (no lighting is computed).
+namespace UnityEngine
+{
+    public enum LightType { Spot = 0, Directional = 1, Point = 2, Area = 3, Rectangle = 3, Disc = 4 }
+    public enum LightShadows { None = 0, Hard = 1, Soft = 2 }
+    public enum LightRenderMode { Auto = 0, ForcePixel = 1, ForceVertex = 2 }
+
+    public class Light : Behaviour
+    {
+        public LightType type { get; set; } = LightType.Point;
+        public Color color { get; set; } = Color.white;
+        public float intensity { get; set; } = 1f;
+        public float bounceIntensity { get; set; } = 1f;
+        public float range { get; set; } = 10f;
+        public float spotAngle { get; set; } = 30f;
+        public LightShadows shadows { get; set; } = LightShadows.None;
+        public float shadowStrength { get; set; } = 1f;
+        public float shadowBias { get; set; } = 0.05f;
+        public float shadowNormalBias { get; set; } = 0.4f;
+        public float shadowNearPlane { get; set; } = 0.2f;
+        public LightRenderMode renderMode { get; set; } = LightRenderMode.Auto;
+        public int cullingMask { get; set; } = -1;
+        public Texture cookie { get; set; }
+        public float cookieSize { get; set; } = 10f;
+        public Flare flare { get; set; }
+    }
+
+    public sealed class Flare : Object { }
+}

@@ -1,0 +1,228 @@
+// Stand-in for the Unity engine (a host that is not rebuilt): Mesh with real vertex/index arrays, bounds, normals and CombineMeshes;
+// MeshFilter (with Unity's rule that .mesh makes an instance), CombineInstance, BoneWeight.
+using System;
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+    public struct BoneWeight
+    {
+        public int boneIndex0 { get; set; }
+        public int boneIndex1 { get; set; }
+        public int boneIndex2 { get; set; }
+        public int boneIndex3 { get; set; }
+        public float weight0 { get; set; }
+        public float weight1 { get; set; }
+        public float weight2 { get; set; }
+        public float weight3 { get; set; }
+    }
+
+    public struct CombineInstance
+    {
+        public Mesh mesh { get; set; }
+        public int subMeshIndex { get; set; }
+        public Matrix4x4 transform { get; set; }
+        public Vector4 lightmapScaleOffset { get; set; }
+        public Vector4 realtimeLightmapScaleOffset { get; set; }
+    }
+
+    public sealed class Mesh : Object
+    {
+        Vector3[] m_Vertices = new Vector3[0], m_Normals = new Vector3[0];
+        Vector4[] m_Tangents = new Vector4[0];
+        Vector2[] m_Uv = new Vector2[0], m_Uv2 = new Vector2[0], m_Uv3 = new Vector2[0], m_Uv4 = new Vector2[0];
+        Color[] m_Colors = new Color[0];
+        BoneWeight[] m_BoneWeights = new BoneWeight[0];
+        Matrix4x4[] m_BindPoses = new Matrix4x4[0];
+        List<int[]> m_SubMeshes = new List<int[]> { new int[0] };
+        List<MeshTopology> m_Topology = new List<MeshTopology> { MeshTopology.Triangles };
+
+        public Mesh() { Resources.Track(this); }
+
+        static T[] Copy<T>(T[] a) { return a == null ? new T[0] : (T[])a.Clone(); }
+        public Vector3[] vertices { get { return Copy(m_Vertices); } set { m_Vertices = Copy(value); } }
+        public Vector3[] normals { get { return Copy(m_Normals); } set { m_Normals = Copy(value); } }
+        public Vector4[] tangents { get { return Copy(m_Tangents); } set { m_Tangents = Copy(value); } }
+        public Vector2[] uv { get { return Copy(m_Uv); } set { m_Uv = Copy(value); } }
+        public Vector2[] uv2 { get { return Copy(m_Uv2); } set { m_Uv2 = Copy(value); } }
+        public Vector2[] uv3 { get { return Copy(m_Uv3); } set { m_Uv3 = Copy(value); } }
+        public Vector2[] uv4 { get { return Copy(m_Uv4); } set { m_Uv4 = Copy(value); } }
+        public Color[] colors { get { return Copy(m_Colors); } set { m_Colors = Copy(value); } }
+        public Color32[] colors32 { get { return Array.ConvertAll(m_Colors, c => (Color32)c); } set { m_Colors = value == null ? new Color[0] : Array.ConvertAll(value, c => (Color)c); } }
+        public BoneWeight[] boneWeights { get { return Copy(m_BoneWeights); } set { m_BoneWeights = Copy(value); } }
+        public Matrix4x4[] bindposes { get { return Copy(m_BindPoses); } set { m_BindPoses = Copy(value); } }
+        public int vertexCount { get { return m_Vertices.Length; } }
+        public Bounds bounds { get; set; }
+        public bool isReadable { get { return true; } }
+        public bool isDynamic { get; private set; }
+        public int blendShapeCount { get { return 0; } }
+
+        /// <summary>Every submesh's indices in one array; setting makes one submesh.</summary>
+        public int[] triangles
+        {
+            get { var all = new List<int>(); foreach (int[] s in m_SubMeshes) all.AddRange(s); return all.ToArray(); }
+            set { m_SubMeshes = new List<int[]> { Copy(value) }; m_Topology = new List<MeshTopology> { MeshTopology.Triangles }; RecalculateBounds(); }
+        }
+        public int subMeshCount
+        {
+            get { return m_SubMeshes.Count; }
+            set
+            {
+                while (m_SubMeshes.Count < value) { m_SubMeshes.Add(new int[0]); m_Topology.Add(MeshTopology.Triangles); }
+                if (value < m_SubMeshes.Count) { m_SubMeshes.RemoveRange(value, m_SubMeshes.Count - value); m_Topology.RemoveRange(value, m_Topology.Count - value); }
+            }
+        }
+        public int[] GetTriangles(int submesh) { return Copy(m_SubMeshes[submesh]); }
+        public int[] GetIndices(int submesh) { return Copy(m_SubMeshes[submesh]); }
+        public MeshTopology GetTopology(int submesh) { return m_Topology[submesh]; }
+        public uint GetIndexCount(int submesh) { return (uint)m_SubMeshes[submesh].Length; }
+        public void SetTriangles(int[] triangles, int submesh) { SetIndices(triangles, MeshTopology.Triangles, submesh, true); }
+        public void SetTriangles(int[] triangles, int submesh, bool calculateBounds) { SetIndices(triangles, MeshTopology.Triangles, submesh, calculateBounds); }
+        public void SetTriangles(List<int> triangles, int submesh) { SetTriangles(triangles.ToArray(), submesh); }
+        public void SetIndices(int[] indices, MeshTopology topology, int submesh) { SetIndices(indices, topology, submesh, true); }
+        public void SetIndices(int[] indices, MeshTopology topology, int submesh, bool calculateBounds)
+        {
+            if (submesh >= m_SubMeshes.Count) subMeshCount = submesh + 1;
+            m_SubMeshes[submesh] = Copy(indices);
+            m_Topology[submesh] = topology;
+            if (calculateBounds) RecalculateBounds();
+        }
+
+        public void SetVertices(List<Vector3> inVertices) { m_Vertices = inVertices.ToArray(); }
+        public void GetVertices(List<Vector3> vertices) { vertices.Clear(); vertices.AddRange(m_Vertices); }
+        public void SetNormals(List<Vector3> inNormals) { m_Normals = inNormals.ToArray(); }
+        public void GetNormals(List<Vector3> normals) { normals.Clear(); normals.AddRange(m_Normals); }
+        public void SetTangents(List<Vector4> inTangents) { m_Tangents = inTangents.ToArray(); }
+        public void SetColors(List<Color> inColors) { m_Colors = inColors.ToArray(); }
+        public void SetColors(List<Color32> inColors) { colors32 = inColors.ToArray(); }
+        public void SetUVs(int channel, List<Vector2> uvs)
+        {
+            Vector2[] a = uvs.ToArray();
+            switch (channel) { case 0: m_Uv = a; break; case 1: m_Uv2 = a; break; case 2: m_Uv3 = a; break; default: m_Uv4 = a; break; }
+        }
+        public void GetUVs(int channel, List<Vector2> uvs)
+        {
+            uvs.Clear();
+            uvs.AddRange(channel == 0 ? m_Uv : channel == 1 ? m_Uv2 : channel == 2 ? m_Uv3 : m_Uv4);
+        }
+
+        public void Clear() { Clear(true); }
+        public void Clear(bool keepVertexLayout)
+        {
+            m_Vertices = new Vector3[0]; m_Normals = new Vector3[0]; m_Tangents = new Vector4[0]; m_Colors = new Color[0];
+            m_Uv = new Vector2[0]; m_Uv2 = new Vector2[0]; m_Uv3 = new Vector2[0]; m_Uv4 = new Vector2[0];
+            m_BoneWeights = new BoneWeight[0];
+            m_SubMeshes = new List<int[]> { new int[0] }; m_Topology = new List<MeshTopology> { MeshTopology.Triangles };
+            bounds = default(Bounds);
+        }
+        public void MarkDynamic() { isDynamic = true; }
+        public void UploadMeshData(bool markNoLongerReadable) { }
+        public void Optimize() { }
+        public void RecalculateTangents() { }
+        public void RecalculateBounds()
+        {
+            if (m_Vertices.Length == 0) { bounds = default(Bounds); return; }
+            var b = new Bounds(m_Vertices[0], Vector3.zero);
+            foreach (Vector3 v in m_Vertices) b.Encapsulate(v);
+            bounds = b;
+        }
+        /// <summary>Area-weighted vertex normals from the triangles.</summary>
+        public void RecalculateNormals()
+        {
+            var n = new Vector3[m_Vertices.Length];
+            for (int s = 0; s < m_SubMeshes.Count; s++)
+            {
+                if (m_Topology[s] != MeshTopology.Triangles) continue;
+                int[] t = m_SubMeshes[s];
+                for (int i = 0; i + 2 < t.Length; i += 3)
+                {
+                    Vector3 f = Vector3.Cross(m_Vertices[t[i + 1]] - m_Vertices[t[i]], m_Vertices[t[i + 2]] - m_Vertices[t[i]]);
+                    n[t[i]] += f; n[t[i + 1]] += f; n[t[i + 2]] += f;
+                }
+            }
+            for (int i = 0; i < n.Length; i++) n[i] = n[i].normalized;
+            m_Normals = n;
+        }
+
+        /// <summary>Joins the meshes (transformed by their matrices) into this one, as one submesh or one per instance.</summary>
+        public void CombineMeshes(CombineInstance[] combine) { CombineMeshes(combine, true, true, false); }
+        public void CombineMeshes(CombineInstance[] combine, bool mergeSubMeshes) { CombineMeshes(combine, mergeSubMeshes, true, false); }
+        public void CombineMeshes(CombineInstance[] combine, bool mergeSubMeshes, bool useMatrices) { CombineMeshes(combine, mergeSubMeshes, useMatrices, false); }
+        public void CombineMeshes(CombineInstance[] combine, bool mergeSubMeshes, bool useMatrices, bool hasLightmapData)
+        {
+            var v = new List<Vector3>(); var n = new List<Vector3>(); var t = new List<Vector4>(); var c = new List<Color>();
+            var uv = new List<Vector2>(); var uv2 = new List<Vector2>(); var bw = new List<BoneWeight>();
+            var subs = new List<int[]>(); var merged = new List<int>();
+            foreach (CombineInstance ci in combine)
+            {
+                Mesh m = ci.mesh;
+                if (m == null) continue;
+                int baseIndex = v.Count, count = m.m_Vertices.Length;
+                Matrix4x4 mat = ci.transform;
+                bool use = useMatrices && mat != default(Matrix4x4);
+                foreach (Vector3 p in m.m_Vertices) v.Add(use ? mat.MultiplyPoint3x4(p) : p);
+                Fill(n, m.m_Normals, count, x => use ? mat.MultiplyVector(x).normalized : x);
+                Fill(t, m.m_Tangents, count, x => x);
+                Fill(c, m.m_Colors, count, x => x);
+                Fill(uv, m.m_Uv, count, x => x);
+                Vector4 so = ci.lightmapScaleOffset;
+                Fill(uv2, m.m_Uv2, count, x => hasLightmapData ? new Vector2(x.x * so.x + so.z, x.y * so.y + so.w) : x);
+                Fill(bw, m.m_BoneWeights, count, x => x);
+                int[] src = m.m_SubMeshes[Mathf.Clamp(ci.subMeshIndex, 0, m.m_SubMeshes.Count - 1)];
+                var idx = new int[src.Length];
+                for (int i = 0; i < src.Length; i++) idx[i] = src[i] + baseIndex;
+                if (mergeSubMeshes) merged.AddRange(idx); else subs.Add(idx);
+            }
+            Clear();
+            m_Vertices = v.ToArray();
+            if (n.Count == v.Count) m_Normals = n.ToArray();
+            if (t.Count == v.Count) m_Tangents = t.ToArray();
+            if (c.Count == v.Count) m_Colors = c.ToArray();
+            if (uv.Count == v.Count) m_Uv = uv.ToArray();
+            if (uv2.Count == v.Count) m_Uv2 = uv2.ToArray();
+            if (bw.Count == v.Count) m_BoneWeights = bw.ToArray();
+            m_SubMeshes = mergeSubMeshes ? new List<int[]> { merged.ToArray() } : (subs.Count > 0 ? subs : new List<int[]> { new int[0] });
+            m_Topology = new List<MeshTopology>();
+            foreach (int[] s in m_SubMeshes) m_Topology.Add(MeshTopology.Triangles);
+            RecalculateBounds();
+        }
+        // Adds a source channel (or defaults when the source lacks it) so that channels stay aligned with the vertices.
+        static void Fill<T>(List<T> dst, T[] src, int count, Func<T, T> map)
+        {
+            for (int i = 0; i < count; i++) dst.Add(src.Length == count ? map(src[i]) : default(T));
+        }
+
+        internal override Object CloneObject()
+        {
+            var copy = (Mesh)base.CloneObject();
+            copy.m_SubMeshes = new List<int[]>(m_SubMeshes.ConvertAll(Copy));
+            copy.m_Topology = new List<MeshTopology>(m_Topology);
+            Resources.Track(copy);
+            return copy;
+        }
+        internal Mesh Instance()
+        {
+            var copy = (Mesh)CloneObject();
+            copy.name = name + " Instance";
+            return copy;
+        }
+    }
+
+    public sealed class MeshFilter : Component
+    {
+        Mesh m_Mesh;
+        bool m_Instanced;
+
+        public Mesh sharedMesh { get { return m_Mesh; } set { m_Mesh = value; m_Instanced = false; } }
+        /// <summary>This filter's own copy of the shared mesh, made on first use (Unity's rule).</summary>
+        public Mesh mesh
+        {
+            get
+            {
+                if (!m_Instanced) { m_Mesh = m_Mesh != null ? m_Mesh.Instance() : new Mesh(); m_Instanced = true; }
+                return m_Mesh;
+            }
+            set { m_Mesh = value; m_Instanced = true; }
+        }
+    }
+}

@@ -1,0 +1,300 @@
+// Stand-in for the Unity engine (a host that is not rebuilt): Texture, Texture2D with real pixel arrays (LoadImage keeps the
+// file bytes and reads a PNG's size, it does not decode), RenderTexture holding pixels for Graphics.Blit.
+using System;
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+    public enum TextureFormat
+    {
+        Alpha8 = 1, ARGB4444 = 2, RGB24 = 3, RGBA32 = 4, ARGB32 = 5, RGB565 = 7, R16 = 9, DXT1 = 10, DXT5 = 12, RGBA4444 = 13,
+        BGRA32 = 14, RHalf = 15, RGHalf = 16, RGBAHalf = 17, RFloat = 18, RGFloat = 19, RGBAFloat = 20, YUY2 = 21,
+        PVRTC_RGB2 = 30, PVRTC_RGBA2 = 31, PVRTC_RGB4 = 32, PVRTC_RGBA4 = 33, ETC_RGB4 = 34, ETC2_RGB = 45, ETC2_RGBA8 = 47,
+        ASTC_RGB_4x4 = 48, ASTC_RGBA_4x4 = 54, R8 = 63
+    }
+    public enum RenderTextureFormat
+    {
+        ARGB32 = 0, Depth = 1, ARGBHalf = 2, Shadowmap = 3, RGB565 = 4, ARGB4444 = 5, ARGB1555 = 6, Default = 7, ARGB2101010 = 8,
+        DefaultHDR = 9, ARGBFloat = 11, RGFloat = 12, RGHalf = 13, RFloat = 14, RHalf = 15, R8 = 16, ARGBInt = 17, BGRA32 = 20
+    }
+    public enum RenderTextureReadWrite { Default = 0, Linear = 1, sRGB = 2 }
+    public enum FilterMode { Point = 0, Bilinear = 1, Trilinear = 2 }
+    public enum TextureWrapMode { Repeat = 0, Clamp = 1, Mirror = 2, MirrorOnce = 3 }
+
+    public class Texture : Object
+    {
+        protected int m_Width, m_Height;
+        /// <summary>Pixels of mip level 0, row by row from the bottom (Unity's order); null when the texture holds none.</summary>
+        internal Color[] m_Pixels;
+
+        protected Texture() { Resources.Track(this); }
+
+        public virtual int width { get { return m_Width; } set { m_Width = value; } }
+        public virtual int height { get { return m_Height; } set { m_Height = value; } }
+        public FilterMode filterMode { get; set; } = FilterMode.Bilinear;
+        public TextureWrapMode wrapMode { get; set; } = TextureWrapMode.Repeat;
+        public TextureWrapMode wrapModeU { get { return wrapMode; } set { wrapMode = value; } }
+        public TextureWrapMode wrapModeV { get { return wrapMode; } set { wrapMode = value; } }
+        public int anisoLevel { get; set; } = 1;
+        public float mipMapBias { get; set; }
+        public virtual int mipmapCount { get { return 1; } }
+        public virtual bool isReadable { get { return true; } }
+        public Vector2 texelSize { get { return new Vector2(1f / Mathf.Max(1, m_Width), 1f / Mathf.Max(1, m_Height)); } }
+        public IntPtr GetNativeTexturePtr() { return IntPtr.Zero; }
+        public static int masterTextureLimit { get; set; }
+
+        internal static Color[] Resample(Color[] src, int sw, int sh, int dw, int dh)
+        {
+            if (sw == dw && sh == dh) return (Color[])src.Clone();
+            var dst = new Color[dw * dh];
+            for (int y = 0; y < dh; y++)
+                for (int x = 0; x < dw; x++)
+                    dst[y * dw + x] = src[Math.Min(sh - 1, y * sh / dh) * sw + Math.Min(sw - 1, x * sw / dw)];
+            return dst;
+        }
+        internal override Object CloneObject()
+        {
+            var copy = (Texture)base.CloneObject();
+            if (m_Pixels != null) copy.m_Pixels = (Color[])m_Pixels.Clone();
+            Resources.Track(copy);
+            return copy;
+        }
+    }
+
+    public class Texture2D : Texture
+    {
+        static Texture2D s_White, s_Black;
+        readonly bool m_MipChain;
+        Color[][] m_Mips;
+        byte[] m_Raw;
+
+        public Texture2D(int width, int height) : this(width, height, TextureFormat.RGBA32, true, false) { }
+        public Texture2D(int width, int height, TextureFormat textureFormat, bool mipChain) : this(width, height, textureFormat, mipChain, false) { }
+        public Texture2D(int width, int height, TextureFormat textureFormat, bool mipChain, bool linear)
+        {
+            m_Width = width; m_Height = height; format = textureFormat; m_MipChain = mipChain;
+            m_Pixels = new Color[width * height];
+            for (int i = 0; i < m_Pixels.Length; i++) m_Pixels[i] = new Color(0.804f, 0.804f, 0.804f, 1f);
+        }
+
+        public TextureFormat format { get; private set; }
+        public override int mipmapCount { get { return m_MipChain ? (int)Math.Floor(Math.Log(Math.Max(1, Math.Max(m_Width, m_Height)), 2)) + 1 : 1; } }
+        /// <summary>The bytes given to LoadImage (kept undecoded).</summary>
+        public byte[] imageBytes { get; private set; }
+
+        public static Texture2D whiteTexture { get { return s_White ?? (s_White = Solid(Color.white, "UnityWhite")); } }
+        public static Texture2D blackTexture { get { return s_Black ?? (s_Black = Solid(Color.black, "UnityBlack")); } }
+        static Texture2D Solid(Color c, string n)
+        {
+            var t = new Texture2D(4, 4, TextureFormat.RGBA32, false) { name = n };
+            for (int i = 0; i < t.m_Pixels.Length; i++) t.m_Pixels[i] = c;
+            return t;
+        }
+
+        Color[] Level(int mip)
+        {
+            if (mip == 0) return m_Pixels;
+            if (mip < 0 || mip >= mipmapCount) throw new ArgumentException("Invalid mip level " + mip);
+            if (m_Mips == null) m_Mips = new Color[mipmapCount][];
+            return m_Mips[mip] ?? (m_Mips[mip] = Resample(m_Pixels, m_Width, m_Height, MipSize(m_Width, mip), MipSize(m_Height, mip)));
+        }
+        static int MipSize(int s, int mip) { return Math.Max(1, s >> mip); }
+
+        public Color GetPixel(int x, int y)
+        {
+            x = Mathf.Clamp(x, 0, m_Width - 1); y = Mathf.Clamp(y, 0, m_Height - 1);
+            return m_Pixels[y * m_Width + x];
+        }
+        public Color GetPixelBilinear(float u, float v) { return GetPixel((int)(u * m_Width), (int)(v * m_Height)); }
+        public void SetPixel(int x, int y, Color color)
+        {
+            if (x < 0 || y < 0 || x >= m_Width || y >= m_Height) return;
+            m_Pixels[y * m_Width + x] = color;
+        }
+        public Color[] GetPixels() { return GetPixels(0); }
+        public Color[] GetPixels(int miplevel) { return (Color[])Level(miplevel).Clone(); }
+        public Color[] GetPixels(int x, int y, int blockWidth, int blockHeight) { return GetPixels(x, y, blockWidth, blockHeight, 0); }
+        public Color[] GetPixels(int x, int y, int blockWidth, int blockHeight, int miplevel)
+        {
+            Color[] src = Level(miplevel);
+            int w = MipSize(m_Width, miplevel);
+            var r = new Color[blockWidth * blockHeight];
+            for (int j = 0; j < blockHeight; j++) Array.Copy(src, (y + j) * w + x, r, j * blockWidth, blockWidth);
+            return r;
+        }
+        public void SetPixels(Color[] colors) { SetPixels(colors, 0); }
+        public void SetPixels(Color[] colors, int miplevel)
+        {
+            Color[] dst = Level(miplevel);
+            if (colors.Length != dst.Length) throw new ArgumentException("Array size must be at least width*height");
+            Array.Copy(colors, dst, dst.Length);
+        }
+        public void SetPixels(int x, int y, int blockWidth, int blockHeight, Color[] colors) { SetPixels(x, y, blockWidth, blockHeight, colors, 0); }
+        public void SetPixels(int x, int y, int blockWidth, int blockHeight, Color[] colors, int miplevel)
+        {
+            Color[] dst = Level(miplevel);
+            int w = MipSize(m_Width, miplevel);
+            for (int j = 0; j < blockHeight; j++) Array.Copy(colors, j * blockWidth, dst, (y + j) * w + x, blockWidth);
+        }
+        public Color32[] GetPixels32() { return GetPixels32(0); }
+        public Color32[] GetPixels32(int miplevel) { return Array.ConvertAll(Level(miplevel), c => (Color32)c); }
+        public void SetPixels32(Color32[] colors) { SetPixels32(colors, 0); }
+        public void SetPixels32(Color32[] colors, int miplevel) { SetPixels(Array.ConvertAll(colors, c => (Color)c), miplevel); }
+
+        public void Apply() { Apply(true, false); }
+        public void Apply(bool updateMipmaps) { Apply(updateMipmaps, false); }
+        public void Apply(bool updateMipmaps, bool makeNoLongerReadable) { if (updateMipmaps) m_Mips = null; }
+        public bool Resize(int width, int height)
+        {
+            m_Width = width; m_Height = height; m_Pixels = new Color[width * height]; m_Mips = null;
+            return true;
+        }
+        public bool Resize(int width, int height, TextureFormat format, bool hasMipMap) { this.format = format; return Resize(width, height); }
+
+        /// <summary>Fills the pixels from raw data in the texture's format (8-bit and float formats); other formats are only kept.</summary>
+        public void LoadRawTextureData(byte[] data)
+        {
+            m_Raw = (byte[])data.Clone();
+            int n = m_Width * m_Height;
+            Func<int, float> b = i => data[i] / 255f;
+            switch (format)
+            {
+                case TextureFormat.RGBA32: for (int i = 0; i < n && i * 4 + 3 < data.Length; i++) m_Pixels[i] = new Color(b(i * 4), b(i * 4 + 1), b(i * 4 + 2), b(i * 4 + 3)); break;
+                case TextureFormat.ARGB32: for (int i = 0; i < n && i * 4 + 3 < data.Length; i++) m_Pixels[i] = new Color(b(i * 4 + 1), b(i * 4 + 2), b(i * 4 + 3), b(i * 4)); break;
+                case TextureFormat.BGRA32: for (int i = 0; i < n && i * 4 + 3 < data.Length; i++) m_Pixels[i] = new Color(b(i * 4 + 2), b(i * 4 + 1), b(i * 4), b(i * 4 + 3)); break;
+                case TextureFormat.RGB24: for (int i = 0; i < n && i * 3 + 2 < data.Length; i++) m_Pixels[i] = new Color(b(i * 3), b(i * 3 + 1), b(i * 3 + 2), 1f); break;
+                case TextureFormat.Alpha8: for (int i = 0; i < n && i < data.Length; i++) m_Pixels[i] = new Color(1f, 1f, 1f, b(i)); break;
+                case TextureFormat.R8: for (int i = 0; i < n && i < data.Length; i++) m_Pixels[i] = new Color(b(i), 0f, 0f, 1f); break;
+                case TextureFormat.RGBAFloat:
+                    for (int i = 0; i < n && i * 16 + 15 < data.Length; i++)
+                        m_Pixels[i] = new Color(BitConverter.ToSingle(data, i * 16), BitConverter.ToSingle(data, i * 16 + 4), BitConverter.ToSingle(data, i * 16 + 8), BitConverter.ToSingle(data, i * 16 + 12));
+                    break;
+            }
+            m_Mips = null;
+        }
+        public void LoadRawTextureData(IntPtr data, int size)
+        {
+            var bytes = new byte[size];
+            System.Runtime.InteropServices.Marshal.Copy(data, bytes, 0, size);
+            LoadRawTextureData(bytes);
+        }
+        public byte[] GetRawTextureData()
+        {
+            var list = new List<byte>();
+            foreach (Color c in m_Pixels)
+            {
+                Color32 p = c;
+                switch (format)
+                {
+                    case TextureFormat.ARGB32: list.Add(p.a); list.Add(p.r); list.Add(p.g); list.Add(p.b); break;
+                    case TextureFormat.BGRA32: list.Add(p.b); list.Add(p.g); list.Add(p.r); list.Add(p.a); break;
+                    case TextureFormat.RGB24: list.Add(p.r); list.Add(p.g); list.Add(p.b); break;
+                    case TextureFormat.Alpha8: list.Add(p.a); break;
+                    case TextureFormat.R8: list.Add(p.r); break;
+                    case TextureFormat.RGBA32: list.Add(p.r); list.Add(p.g); list.Add(p.b); list.Add(p.a); break;
+                    default: return m_Raw != null ? (byte[])m_Raw.Clone() : new byte[0];
+                }
+            }
+            return list.ToArray();
+        }
+
+        /// <summary>Keeps the image bytes; a PNG's width and height are read from its header (the pixels are not decoded).</summary>
+        public bool LoadImage(byte[] data) { return LoadImage(data, false); }
+        public bool LoadImage(byte[] data, bool markNonReadable)
+        {
+            if (data == null || data.Length == 0) return false;
+            imageBytes = (byte[])data.Clone();
+            if (data.Length >= 24 && data[0] == 0x89 && data[1] == (byte)'P' && data[2] == (byte)'N' && data[3] == (byte)'G')
+            {
+                int w = (data[16] << 24) | (data[17] << 16) | (data[18] << 8) | data[19];
+                int h = (data[20] << 24) | (data[21] << 16) | (data[22] << 8) | data[23];
+                Resize(w, h);
+                for (int i = 0; i < m_Pixels.Length; i++) m_Pixels[i] = Color.white;
+            }
+            return true;
+        }
+
+        /// <summary>Copies the pixels of RenderTexture.active in the source rect to (destX, destY).</summary>
+        public void ReadPixels(Rect source, int destX, int destY) { ReadPixels(source, destX, destY, true); }
+        public void ReadPixels(Rect source, int destX, int destY, bool recalculateMipMaps)
+        {
+            RenderTexture rt = RenderTexture.active;
+            if (rt == null || rt.m_Pixels == null) return;
+            for (int y = 0; y < (int)source.height; y++)
+                for (int x = 0; x < (int)source.width; x++)
+                {
+                    int sx = (int)source.x + x, sy = (int)source.y + y;
+                    if (sx < rt.width && sy < rt.height) SetPixel(destX + x, destY + y, rt.m_Pixels[sy * rt.width + sx]);
+                }
+        }
+
+        /// <summary>Packs the textures into this one in rows (no rotation) and returns their UV rects.</summary>
+        public Rect[] PackTextures(Texture2D[] textures, int padding) { return PackTextures(textures, padding, 2048, false); }
+        public Rect[] PackTextures(Texture2D[] textures, int padding, int maximumAtlasSize) { return PackTextures(textures, padding, maximumAtlasSize, false); }
+        public Rect[] PackTextures(Texture2D[] textures, int padding, int maximumAtlasSize, bool makeNoLongerReadable)
+        {
+            var pos = new Vector2Int[textures.Length];
+            int x = 0, y = 0, rowH = 0, w = 0;
+            for (int i = 0; i < textures.Length; i++)
+            {
+                Texture2D t = textures[i];
+                if (x > 0 && x + t.width > maximumAtlasSize) { x = 0; y += rowH + padding; rowH = 0; }
+                pos[i] = new Vector2Int(x, y);
+                x += t.width + padding; rowH = Math.Max(rowH, t.height); w = Math.Max(w, x - padding);
+            }
+            int h = y + rowH;
+            Resize(Mathf.Max(1, w), Mathf.Max(1, h));
+            var rects = new Rect[textures.Length];
+            for (int i = 0; i < textures.Length; i++)
+            {
+                Texture2D t = textures[i];
+                SetPixels(pos[i].x, pos[i].y, t.width, t.height, t.m_Pixels);
+                rects[i] = new Rect((float)pos[i].x / m_Width, (float)pos[i].y / m_Height, (float)t.width / m_Width, (float)t.height / m_Height);
+            }
+            return rects;
+        }
+    }
+
+    public class RenderTexture : Texture
+    {
+        static readonly List<RenderTexture> s_Pool = new List<RenderTexture>();
+        bool m_Created;
+
+        public RenderTexture(int width, int height, int depth) : this(width, height, depth, RenderTextureFormat.Default, RenderTextureReadWrite.Default) { }
+        public RenderTexture(int width, int height, int depth, RenderTextureFormat format) : this(width, height, depth, format, RenderTextureReadWrite.Default) { }
+        public RenderTexture(int width, int height, int depth, RenderTextureFormat format, RenderTextureReadWrite readWrite)
+        {
+            m_Width = width; m_Height = height; this.depth = depth; this.format = format;
+        }
+        public RenderTexture(RenderTexture textureToCopy) : this(textureToCopy.width, textureToCopy.height, textureToCopy.depth, textureToCopy.format) { }
+
+        public static RenderTexture active { get; set; }
+        public override int width { get { return m_Width; } set { m_Width = value; m_Pixels = null; } }
+        public override int height { get { return m_Height; } set { m_Height = value; m_Pixels = null; } }
+        public int depth { get; set; }
+        public RenderTextureFormat format { get; set; }
+        public int antiAliasing { get; set; } = 1;
+        public bool useMipMap { get; set; }
+        public bool autoGenerateMips { get; set; } = true;
+        public bool enableRandomWrite { get; set; }
+        public bool isPowerOfTwo { get; set; }
+
+        public bool Create() { m_Created = true; if (m_Pixels == null) m_Pixels = new Color[m_Width * m_Height]; return true; }
+        public bool IsCreated() { return m_Created; }
+        public void Release() { m_Created = false; m_Pixels = null; }
+        public void DiscardContents() { }
+        public void DiscardContents(bool discardColor, bool discardDepth) { }
+        public void MarkRestoreExpected() { }
+
+        public static RenderTexture GetTemporary(int width, int height, int depthBuffer = 0, RenderTextureFormat format = RenderTextureFormat.Default, RenderTextureReadWrite readWrite = RenderTextureReadWrite.Default, int antiAliasing = 1)
+        {
+            lock (s_Pool)
+            {
+                foreach (RenderTexture rt in s_Pool)
+                    if (rt && rt.m_Width == width && rt.m_Height == height && rt.depth == depthBuffer && rt.format == format) { s_Pool.Remove(rt); return rt; }
+            }
+            return new RenderTexture(width, height, depthBuffer, format, readWrite) { antiAliasing = antiAliasing };
+        }
+        public static void ReleaseTemporary(RenderTexture temp) { if (temp) lock (s_Pool) if (!s_Pool.Contains(temp)) s_Pool.Add(temp); }
+    }
+}
