@@ -116,7 +116,7 @@ public class AdditiveSceneController : CoreSingleton<AdditiveSceneController>
 			{
 				m_AdditiveSceneLoadList.Remove(m_AdditiveSceneRemoveList[i]);
 				m_AdditiveSceneRemoveList[i].Release();
-                m_AdditiveSceneRemoveList[i].Recover();
+                AdditiveSceneObject.Recover(m_AdditiveSceneRemoveList[i]);
 			}
 		}
 		m_AdditiveSceneRemoveList.Clear();

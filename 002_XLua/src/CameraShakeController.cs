@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Produces a shaken position from per-axis offset and rotation sample arrays. Shaking is off while
-/// m_shaketime is zero or less.
+/// Produces a shaken position from per-axis offset and rotation sample arrays, one sample a frame.
+/// Shaking is off while m_shaketime, counted down by Update, is zero or less.
 /// </summary>
 public class CameraShakeController
 {
@@ -26,6 +26,10 @@ public class CameraShakeController
     float[] m_drz = null;
 
     float m_shaketime = 0f;
+    /// <summary>
+    /// The sample in use: one step a frame, then the last (most damped) one until the time ends.
+    /// </summary>
+    int m_index = 0;
 
 	public void SetData(float dampingSpeed, float amount, float shakeSpeed, float shakeTime = 2f)
     {
@@ -40,6 +44,7 @@ public class CameraShakeController
         m_dry = RandomShockVectors(dampingSpeed, amount, 0, num);
         m_drz = RandomShockVectors(dampingSpeed, amount, 0, num);
         m_shaketime = shakeTime;
+        m_index = 0;
     }
 
     public void SetData(float[] shockVectorsX, float[] shockVectorsY, float[] shockVectorsRX, float[] shockVectorsRY ,float shakeTime = 2f)
@@ -51,6 +56,7 @@ public class CameraShakeController
         m_dry = shockVectorsRY;
         m_drz = shockVectorsRX;
         m_shaketime = shakeTime;
+        m_index = 0;
     }
    
     public Vector3 Update(ref Vector3 lastPos, Transform trans)
@@ -69,13 +75,15 @@ public class CameraShakeController
             return lastPos;
         }
 
+        m_shaketime -= Time.deltaTime;
         // Offset and rotation are applied relative to the transform's position, so the shake
         // pivots around it.
         Vector3 dvt = lastPos - trans.position;
         applyVectorData(ref dvt, m_pox, m_poy, m_poz);
-        Quaternion shockQuat = Quaternion.Euler(m_drx[0], m_dry[0], m_drz[0]);
+        Quaternion shockQuat = Quaternion.Euler(m_drx[m_index], m_dry[m_index], m_drz[m_index]);
         Vector3 result = shockQuat * dvt;
         result += trans.position;
+        m_index = Mathf.Min(m_index + 1, m_pox.Length - 1);
         return result;
     }
 
@@ -123,9 +131,9 @@ public class CameraShakeController
 
     private void applyVectorData(ref Vector3 pos, float[] dataX, float[] dataY, float[] dataZ)
     {
-        pos.x += dataX[0];
-        pos.y += dataY[0];
-        pos.z += dataZ[0];
+        pos.x += dataX[m_index];
+        pos.y += dataY[m_index];
+        pos.z += dataZ[m_index];
     }
     #endregion
 }

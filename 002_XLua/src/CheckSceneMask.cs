@@ -31,14 +31,14 @@ public class CheckSceneMask : MonoBehaviour
 
     protected void TryChangeMaterial(GameObject go)
     {
-        // Records each object once, so its blend mode is switched only on the first hit and later
-        // hits just keep it in the fading-out set.
+        // Records each object once, so its blend mode is switched (and its material saved for
+        // ResetMaterial) only on the first hit; later hits just keep it in the fading-out set.
         if (m_RecordGameObject.Contains(go))
         {
             return;
         }
         m_RecordGameObject.Add(go);
-        StandardMaterialController.Instance.SetGameObjectBlendMode(go, StandardMaterialBlendMode.FadeMinus);
+        StandardMaterialController.Instance.SetGameObjectBlendMode(go, StandardMaterialBlendMode.FadeMinus, true);
     }
 
     protected void ResetMaterial(GameObject go)

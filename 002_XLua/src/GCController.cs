@@ -101,6 +101,7 @@ public class GCController
         Memory.MemoryAllocator.Instance.RecoverData();
         GameObjectPool.Instance.iMaxGames = 20;
         ActionPool.Instance.iMaxObjectCache = 100;
+        SimpleObjectPollGlobal.iMaxNodeCount = 100;
         CoreSingleton<MonoDispatch.AsynLoadMonoPool>.Instance.Data.iMaxAmount = 20;
         HeadInfo.HeadItemBase.RevoerPool();
     }

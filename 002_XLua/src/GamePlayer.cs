@@ -19,8 +19,12 @@ public class GamePlayer
         LocalPlayerInput.Instance.Init();
         SceneEvtInput.Instance.Init();
         GameTrrigerManager.Instance.Init();
+        AdditiveSceneController.Instance.Init();
         ShadowManager.Instance.init();
         DissolveManager.Instance.Init();
+        MountObjectController.Instance.Init();
+        Logic.Mono.GameObjectPool.Instance.Init();
+        SkillAmmo.AmmoSystem.Instance.Init();
         MaterialTween.Instance.Init();
         StoryEditor.StoryController.Instance.Init();
         PhoneStateMgr.Instance.Init();

@@ -475,12 +475,12 @@ public class MountComponent : ComponentBase
 		}
 		if (mi.ani != null) {
 			string animationName =animation;  
-			// Unlike CrossFade, this passes the owner's clip name on without removing the "mount"
-			// part.
+			// As in CrossFade, the mount's clip is the owner's clip name without "mount".
 			if (animationName.Contains("mount") == false)
 			{
 				return;
 			}
+			animationName = animationName.Substring(5);
 			if (mi.ani.GetClip(animationName) != null)
 			{
 				mi.ani.CrossFadeQueued(animationName, fadeLength, queue);

@@ -78,6 +78,7 @@ public class NpcObject : RoleObject
 		if (!isDeath)
 		{
 			m_iUniquely = 0;
+			dieTime = Time.time;
 			// Without a pending delay, a non-death release runs at once.
 			if (delTime <=0)
 				Release();
@@ -88,7 +89,7 @@ public class NpcObject : RoleObject
         base.Update();
 		if (delTime > 0)
 		{
-			// dieTime is 0 unless isDeath was set, so the delay then counts from game start.
+			// The delay counts from the setRelese call.
 			float ctime = Time.time - dieTime;
 			if (ctime > delTime)
 			{

@@ -186,6 +186,8 @@ public class ProfilerManager: CoreSingleton<ProfilerManager>
                          .Append("    Line = ").Append(d.lineNum.ToString()).ToString();
             sw.WriteLine(str);
         }
+        sw.Close();
+        FileSystem.Instance.CloseOpeningFile(location, null);
 
         // Clearing after writing keeps each sample to one entry in the file.
         data.Clear();

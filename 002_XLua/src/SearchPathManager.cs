@@ -310,8 +310,8 @@ public class SearchPathManager
                     data.m_EndCallParam,
                     data.m_AttachObj);
                 // The transport path is handed over after the normal move has started, with the
-                // same target, distance and callbacks.
-                CheckTransportPath(data.m_Co, transportPath, data.m_OffDis, data.m_TargerId, data.m_EndCall, data.m_EndCallParam);
+                // same target, distance, callbacks and attach object.
+                CheckTransportPath(data.m_Co, transportPath, data.m_OffDis, data.m_TargerId, data.m_EndCall, data.m_EndCallParam, data.m_AttachObj);
             }
         }
     }

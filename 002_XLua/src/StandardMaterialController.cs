@@ -223,9 +223,9 @@ public class StandardMaterialController
                     {
                         data.AlphaMode.Add(mat.GetFloat("_SmoothnessTextureChannel"));
                         data.Colors.Add(mat.GetColor("_Color"));
-						// The stored _Mode float is cast straight to the enum, so the enum's
-						// values must match the GetMode numbers.
-						data.Modes.Add((StandardMaterialBlendMode)mat.GetFloat("_Mode"));
+						// The stored _Mode float is the GetMode number: 3 is Transparent, the others
+						// match the enum.
+						data.Modes.Add(mat.GetFloat("_Mode") == 3f ? StandardMaterialBlendMode.Transparent : (StandardMaterialBlendMode)mat.GetFloat("_Mode"));
                         data.shader.Add(mat.shader);
                     }
 

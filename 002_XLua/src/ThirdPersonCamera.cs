@@ -2,8 +2,9 @@ using UnityEngine;
 
 /// <summary>
 /// Put on the local player's model: every LateUpdate it places Camera.main behind and above the
-/// target from the current follow settings of ThirdPersonCameraLerp. fFollowFactor (0..1) picks
-/// the point between each Min and Max: distance, pitch and look-at height.
+/// target from the current follow settings of ThirdPersonCameraLerp, shaken by
+/// CameraShakeController. fFollowFactor (0..1) picks the point between each Min and Max: distance,
+/// pitch and look-at height.
 /// </summary>
 public class ThirdPersonCamera : MonoBehaviour
 {
@@ -65,7 +66,9 @@ public class ThirdPersonCamera : MonoBehaviour
             return;
         }
         ThirdPersonCameraData data = ThirdPersonCameraLerp.Instance.GetCurData();
-        camera.transform.position = GetPositionForData(data);
+        Vector3 position = GetPositionForData(data);
+        // A running shake (CameraShakeController.SetData) moves the camera about the target.
+        camera.transform.position = CameraShakeController.Instance.Update(ref position, m_Target);
         camera.transform.eulerAngles = GetEulerForData(data);
     }
 

@@ -577,7 +577,7 @@ public class SceneObjectManager
     /// Returns the server ids of matching objects within radius in 3D, each ending in "|", for
     /// example "12|57|". Returns an empty string when none match and null when obj is null.
     /// </summary>
-    public string GetSceneObjectByRange(SceneObject obj, ELogicalClass classType, int radius)
+    public string GetSceneObjectByRange(SceneObject obj, string classType, int radius)
     {
         if (obj == null || classType == null)
         {

@@ -192,6 +192,7 @@ public class AStarPathFinder
                 }
             }
 
+            ResetBlockData();
             bSucess = InnerSearchPath(ptRealStart, ptend, iMaxStep);
             //找不到那就用离目标最近的点
             Vector2 ptClose = ptstart;

@@ -39,7 +39,7 @@ public class PathComponent : MonoBehaviour
         {
             nodeTime.Add(nodes[i]);
         }
-        m_player.Start(!Flash, nodeTime , null,Delay,Duration);
+        m_player.Start(Flash, nodeTime , null,Delay,Duration);
     }
 
     /// <summary>

@@ -1,8 +1,9 @@
 // Stand-in for the game's update/CDN HTTP server (a server that is not rebuilt): serves a folder over
-// HTTP on 127.0.0.1 with byte ranges (Range: -> 206), stores the uploads the client makes under
-// uploads/ and answers with their URL, and packs the folder's LuaE/*.lua into LuaE.bytes.md5 in the
-// layout the client reads: BinaryWriter string (lowercase hex MD5 of the rest), then 5 LZMA property
-// bytes, an Int32 unpacked length and the LZMA stream of {Int32 count; (string name, Int32 length, bytes)}.
+// HTTP on 127.0.0.1 with byte ranges (Range: -> 206), stores each upload the client makes under a
+// name of its own in uploads/ and answers with its path there ("uploads/<name>"), and packs the
+// folder's LuaE/*.lua into LuaE.bytes.md5 in the layout the client reads: BinaryWriter string
+// (lowercase hex MD5 of the rest), then 5 LZMA property bytes, an Int32 unpacked length and the
+// LZMA stream of {Int32 count; (string name, Int32 length, bytes)}.
 using System;
 using System.IO;
 using System.Net;
@@ -119,7 +120,8 @@ namespace UpdateServer
             }
         }
 
-        /// <summary>Stores the body (or, for multipart/form-data, each file part) under uploads/ and answers with its URL.</summary>
+        /// <summary>Stores the body (or, for multipart/form-data, each file part) under uploads/ and answers with its URL
+        /// relative to the server's root, as the voice server does (the client puts its root URL in front).</summary>
         void Upload(HttpListenerContext ctx, string rel)
         {
             var ms = new MemoryStream();
@@ -148,8 +150,11 @@ namespace UpdateServer
                     body = Encoding.Latin1.GetBytes(content);
                 }
             }
+            // Each upload keeps its own file, as a voice server names each voice: a taken name gets a number in front.
+            string given = name;
+            for (int n = 2; File.Exists(Path.Combine(dir, name)); n++) name = n + "_" + given;
             File.WriteAllBytes(Path.Combine(dir, name), body);
-            byte[] answer = Encoding.UTF8.GetBytes("http://127.0.0.1:" + Port + "/uploads/" + Uri.EscapeDataString(name));
+            byte[] answer = Encoding.UTF8.GetBytes("uploads/" + Uri.EscapeDataString(name));
             ctx.Response.ContentLength64 = answer.Length;
             ctx.Response.OutputStream.Write(answer, 0, answer.Length);
             ctx.Response.Close();

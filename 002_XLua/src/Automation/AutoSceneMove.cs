@@ -114,9 +114,7 @@ namespace Automation
 
         private void ClickObject(System.Object value, System.Object attachParam)
         {
-            // A click is ignored while a move is running; when no move is running, Stop returns at
-            // once anyway.
-            if (m_bIsStart)
+            if (!m_bIsStart)
             {
                 return;
             }
@@ -350,6 +348,11 @@ namespace Automation
             
             // Passing `this` as the attach object lets OnSelfActionChanged recognise the
             // MovementAction it produces. The portal id comes back later as the endMove parameter.
+            // TryMove retries each second until that movement begins.
+            if (null == m_Timer)
+            {
+                m_Timer = CustomTimerController.Instance.AddListener(m_TryMove, null, 1f);
+            }
             SearchPathManager.Instance.StartAsyncFindPath(PlayerObject.LocalPlayer, m_curSceneMovePos, 0, m_curOffSetDis, m_EndMove, m_curMovePortalID, this, true);
         }
 

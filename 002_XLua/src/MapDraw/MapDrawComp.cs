@@ -98,7 +98,8 @@ namespace MapDraw
                     item = ctrl.CreateImgItem(m_resData.resUrl);
                     m_itemDatas[mapDrawID] = item;
                 }
-                vec2 = GIU.screenMgr.CalcScenePointToUIPos((Owner as SceneObject).GetHeadPosition(true), mc, null);
+                UnityEngine.Vector3 pos = (Owner as SceneObject).GetPosition();
+                vec2 = ctrl.CalcDrawCoordinate(pos.x, pos.z);
             }
             
             if(item!=null)

@@ -31,11 +31,10 @@ namespace Voice
 
         public static bool SaveVoiceData(AudioClip clip)
         {
-            if (clip == null) { return false; }
+            // A clip with more sample values than the fixed 120000-float buffer cannot be packed.
+            if (clip == null || clip.samples * clip.channels > m_maxSize) { return false; }
             try
             {
-                // GetData copies from the clip's first sample into the fixed 120000-float buffer;
-                // a clip with more sample values than that is not copied into it.
                 return 
                 clip.GetData(m_clipData, 0);
             }
@@ -99,8 +98,7 @@ namespace Voice
             {
                 m_clipData[i]=r.ReadSingle();
             }
-            // Zeroes the tail so ToVoice, which hands the whole buffer to SetData, never carries
-            // over samples from a longer earlier clip.
+            // Zeroes the tail, so no samples of a longer earlier clip stay in the shared buffer.
             Array.Clear(m_clipData, (int)m_clipDataSize, m_maxSize-(int)m_clipDataSize);
             r.Close();
         }
@@ -116,7 +114,10 @@ namespace Voice
                 // Uses the header fields stored by the last GetVoiceDataFromBuffer call, so that
                 // call must come first.
                 AudioClip c = AudioClip.Create(name, m_samples, m_channels, m_frequency, false);
-                c.SetData(m_clipData, 0);
+                // Only the clip's own values: SetData writes the whole array, wrapping round the clip.
+                float[] data = new float[m_clipDataSize];
+                Array.Copy(m_clipData, data, data.Length);
+                c.SetData(data, 0);
                 return c;
             }catch(Exception e)
             {

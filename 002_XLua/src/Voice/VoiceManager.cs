@@ -37,6 +37,10 @@ namespace Voice
         object willParam;
         VoicePlayEndCallback curCallback;
         object curParam;
+        /// <summary>
+        /// End timer of the clip playing now, removed when another clip interrupts it.
+        /// </summary>
+        CustomTimer endTimer;
         public VoiceManager()
         {
             clips = new List<AudioClip>();
@@ -98,6 +102,7 @@ namespace Voice
             if(source.isPlaying)
             {
                 source.Stop();
+                CustomTimerController.Instance.RemoveListener(endTimer);
                 // An interrupted voice still gets its end callback before the new clip replaces
                 // it.
                 if (curCallback != null)
@@ -114,14 +119,17 @@ namespace Voice
             curCallback = willCallback;
             curParam = willParam;
             //设定时间结束的语音结束
-            CustomTimerController.Instance.DoOnce(VoiceEndCallback, null, clip.length);
+            endTimer = CustomTimerController.Instance.AddListener(VoiceEndCallback, null, clip.length);
         }
 
         void VoiceEndCallback(CustomTimer timer, object paramList)
         {
+            CustomTimerController.Instance.RemoveListener(timer);
             if (curCallback != null)
             {
-                curCallback(curParam);
+                VoicePlayEndCallback callback = curCallback;
+                curCallback = null;
+                callback(curParam);
             }
         }
         internal void AddVoice(AudioClip clip)

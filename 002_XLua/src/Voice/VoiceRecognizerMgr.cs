@@ -316,8 +316,8 @@ namespace Voice
 
         void OnUncompressComplete(string obj)
         {
-            // Decompression errors passed in obj are not checked; the convert stage reports any
-            // failure in its own callback.
+            // On a decompression error m_buffer still holds the previous voice, so it ends here.
+            if (!string.IsNullOrEmpty(obj)) { OnConvert2AudioComplete(obj); return; }
             BufferAsyncConvert.Instance.Start(m_buffer, OnConvert2AudioComplete);
         }
         void OnConvert2AudioComplete(string errStr)

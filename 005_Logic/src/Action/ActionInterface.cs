@@ -342,7 +342,7 @@ namespace Action
 			else if(moveType == 2)
 			{
                 damageAction = (Action.SubAction.DamageFlyAction)GetActionForType(typeof(Action.SubAction.DamageFlyAction));
-                (damageAction as Action.SubAction.DamageFlyAction).SetData(isLocal, vPos, tick, tickOffset, layTick, yAngleOffset, fHeight);
+                (damageAction as Action.SubAction.DamageFlyAction).SetData(isLocal, vPos, tick, tickOffset, layTick, yAngleOffset, fHeight, isForceBackToTargetPos);
 			}
 			else if(moveType == 3)
 			{

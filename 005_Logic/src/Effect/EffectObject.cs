@@ -89,15 +89,18 @@ namespace Effect
         }
 
         /// <summary>
-        /// Initialises the effect if needed, places it and loads resPath.
+        /// Initialises the effect if needed, places it facing along forward (the direction every
+        /// caller of EffectController.PlayEffect hands as its "euler"; zero keeps the default facing)
+        /// and loads resPath.
         /// </summary>
-        public void Play(string resPath, Vector3 pos, Vector3 euler, float duration, EffectEndCallback callback = null, object callbackParam = null)
+        public void Play(string resPath, Vector3 pos, Vector3 forward, float duration, EffectEndCallback callback = null, object callbackParam = null)
         {
             if (m_State != ModelObjectState.Running)
                 Init();
             Name = resPath;
             Position = pos;
-            EulerAngles = euler;
+            EulerAngles = Vector3.zero;
+            Forward = forward;
             m_fDuration = duration;
             m_fBeginTime = Time.time;
             m_EndCallback = callback;

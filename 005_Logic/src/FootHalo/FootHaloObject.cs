@@ -175,8 +175,8 @@ namespace FootHalo
         }
 
         /// <summary>
-        /// m_paths, m_mats and the always-on-ground flag are not reset here. The next SetData
-        /// overwrites them.
+        /// Destroys the halo's objects. m_paths, m_mats and the always-on-ground flag are not reset
+        /// here. The next SetData overwrites them.
         /// </summary>
         public void Recover()
         {
@@ -192,6 +192,7 @@ namespace FootHalo
             m_mat = null;
             m_mesh = null;
             m_vertices = null;
+            GameObject.Destroy(m_renderObject);
         }
 
         /// <summary>

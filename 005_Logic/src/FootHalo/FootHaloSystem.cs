@@ -85,8 +85,8 @@ namespace FootHalo
                 int haloIndex = m_List.IndexOf(m_RemoveList[i]);
                 if (haloIndex >= 0)
                 {
-                    // The halo's GameObjects are not destroyed here. Only its data is reset before
-                    // it returns to the pool.
+                    // Recover destroys the halo's GameObjects and resets its data before it
+                    // returns to the pool.
                     m_List.RemoveAt(haloIndex);
                     m_Pool.RecoverNode(m_RemoveList[i]);
                 }

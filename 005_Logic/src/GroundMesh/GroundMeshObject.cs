@@ -281,18 +281,15 @@ namespace GroundMesh
         }
 
         /// <summary>
-        /// A negative duration means the object lives until End is called from outside. In that
-        /// case neither ground height nor tweens are updated here.
+        /// A negative duration means the object lives until End is called from outside; its ground
+        /// height and tweens are still updated here.
         /// </summary>
         public void Update()
         {
-            if (GData.m_During < 0)
-                return;
-
             m_nowTime = Time.time;
             // Example: spawned at t=10 with duration 3, End is called on the first frame where t >
             // 13.
-            if (m_nowTime - GData.m_fBeginTime > GData.m_During)
+            if (GData.m_During >= 0 && m_nowTime - GData.m_fBeginTime > GData.m_During)
             {
                 End();
                 return;
@@ -512,12 +509,12 @@ namespace GroundMesh
         }
 
         /// <summary>
-        /// Clears per-use state before the object goes back into the pool. Stored material values
-        /// in m_MaterailData are not cleared.
+        /// Clears per-use state before the object goes back into the pool.
         /// </summary>
         public void Recover()
         {
             m_tweenDataList.Clear();
+            m_MaterailData.Clear();
 
             GData.ResetData();
             

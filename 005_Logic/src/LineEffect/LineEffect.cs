@@ -195,7 +195,8 @@ namespace LineEffect
                 m_vEnd = MountPointManager.Instance.GetMountPointPosByName(m_target, m_iHitMountName);
             }
 
-            if (m_endOffest != 0f)
+            // Only an end refetched above takes the offset again; a fixed end already has it.
+            if (m_endOffest != 0f && m_target != null && m_target.RenderGameObject != null)
             {
                 // 终点 向 起点延展一段 m_endOffest 
                 m_vEnd += (m_vEnd - m_vStart).normalized * m_endOffest;
@@ -351,6 +352,7 @@ namespace LineEffect
             m_bIsDis = false;
             m_fDisStartTime = 0f;
             lr = null;
+            lineStarWidth = lineEndWidth = -1f;
         }
     }
 

@@ -114,6 +114,9 @@ namespace Skill
 			}
 			if (!s_ShowEffect && !isLocalPlayer)
 				return null;
+			// As in SkillAction.Begin, the script text is parsed on first use.
+			if (tempScriptData.funcCodes == null)
+				SkillScriptData.TextToData(tempScriptData, true);
 
 			List<string[]> tempParamQuickSortList = GetSortParamFromSkillScriptData(tempScriptData);
 
@@ -139,17 +142,17 @@ namespace Skill
 
 					data.m_postion = posList[i];
 					
-					// Field 2 doubles as a rotate type: 0 keeps no facing, 1 faces away from the
+					// Field 3 is the rotate type: 0 keeps no facing, 1 faces away from the
 					// releaser, 2 faces toward it; other values leave the data's default facing.
-					if(Convert.ToInt32(tempParamQuickSortList[i][2]) == 0)
+					if(Convert.ToInt32(tempParamQuickSortList[i][3]) == 0)
 					{
 						data.m_forward = UnityEngine.Vector3.zero;
 					}
-					else if (Convert.ToInt32(tempParamQuickSortList[i][2]) == 1)
+					else if (Convert.ToInt32(tempParamQuickSortList[i][3]) == 1)
 					{
 						data.m_forward = (posList[i] - release.GetPosition()).normalized;//从自身方向攻击
 					}
-					else if (Convert.ToInt32(tempParamQuickSortList[i][2]) == 2)
+					else if (Convert.ToInt32(tempParamQuickSortList[i][3]) == 2)
 					{
 						data.m_forward = (release.GetPosition() - posList[i]).normalized;//朝向释放者攻击
 					}

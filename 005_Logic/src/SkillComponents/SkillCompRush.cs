@@ -46,9 +46,10 @@ namespace SkillComponents
                     var vPos = m_vEndPoint;
                     vPos.y = PhysicsUtil.GetGroundHeight(vPos); //z轴保存不受影响
                     m_Owner.SetPosition(vPos);
-                    // Sent only when the rush completes with an owner set, not when recycled
-                    // early.
+                    // Sent once, when the rush completes with an owner set, not when recycled
+                    // early; the owner is then let go.
                     m_Owner.Notify("skillRushEnd", null);
+                    m_Owner = null;
                 }
                 return false;
             }

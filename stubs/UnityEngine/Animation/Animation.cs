@@ -217,7 +217,8 @@ namespace UnityEngine
         {
             AnimationState s = this[animation];
             if (s == null) return null;
-            if (queue == QueueMode.PlayNow || !isPlaying) { CrossFade(animation, fade); return s; }
+            // Played now, the queued copy starts from the clip's beginning even while the clip is already playing.
+            if (queue == QueueMode.PlayNow || !isPlaying) { if (s.enabled) s.time = s.speed < 0f ? s.length : 0f; CrossFade(animation, fade); return s; }
             s.m_FadeSpeed = fade > 0f ? 1f / fade : 0f;
             m_Queue.Add(new KeyValuePair<AnimationState, QueueMode>(s, queue));
             return s;

@@ -3,12 +3,24 @@
 //   A bundle is a zip archive whose entries are its assets, named by their path inside the zip:
 //     .txt .bytes .lua .xml .json .csv (or no extension) -> TextAsset with the entry's bytes
 //     .png .jpg .jpeg .tga .bmp                          -> Texture2D keeping the bytes (a PNG's size is read)
-//     .prefab -> GameObject named after the entry; each non-empty line of the entry is a child path ("arm/hand") created under it
+//     .prefab -> GameObject named after the entry; each non-empty line of the entry is a child path ("arm/hand") created under it,
+//                or "clip: name length [WrapMode]" (a clip on the root's Animation; the first is the default clip),
+//                or "renderer: path [shader [property ...]]" (a MeshRenderer with one material of that shader, which has those
+//                properties, on the path; "." is the root), or "audio: seconds" (an AudioSource on the root with a silent clip of that length),
+//                or "line: width" (a LineRenderer of that start and end width on the root),
+//                or "path: Type [Type ...]" (components of those full type names, from any loaded assembly, added in order on the
+//                path, which may hold spaces, "." the root; like any prefab asset's they get Awake/OnEnable only on the Instantiate'd copy),
+//                or "path: Type.member = value" (sets a property or field, of any access, of that component on the path, or of the
+//                GameObject itself for UnityEngine.GameObject, e.g. "active = False", as a serialized
+//                value: an object reference is given by its path below the root, "." the root, and is that object's GameObject or its
+//                component of the member's type; vectors are "x,y[,z]"; enums, numbers, bools and strings are written as they read)
 //     .mat    -> Material; the first line is the shader name (default "Standard")
 //     .wav    -> AudioClip with the samples
 //     .unity  -> a scene of that name for SceneManager.LoadScene*; each non-empty line is a root object path created on load
 //     manifest.txt -> the AssetBundleManifest (asset name "AssetBundleManifest"); one line per bundle: "bundle: dep1 dep2" (direct dependencies)
 //   LoadAsset finds an asset by entry path, path without extension, file name or file name without extension, ignoring case.
+//   LoadAllAssets() gives each image's Sprite (the whole image) after its Texture2D, as for a texture imported as a sprite, unless an
+//   entry "<image entry>.meta" names another import, e.g. "textureType: Cursor" (then the Texture2D only).
 //   A bundle is identified by its bytes: the same bundle cannot be loaded twice until it is unloaded (as Unity refuses).
 //   Bytes after the zip's end record are ignored (a bundle read into a longer buffer loads). Async loads complete on the next frame.
 using System;
@@ -238,6 +250,11 @@ namespace UnityEngine
             r.m_Step = AsyncWork.NextFrame(r, () => { r.m_Asset = this ? LoadAsset(name, type) : null; r.m_All = r.m_Asset != null ? new[] { r.m_Asset } : new Object[0]; });
             return r;
         }
+        /// <summary>An image is imported as a sprite unless its "&lt;entry&gt;.meta" entry names another textureType.</summary>
+        bool SpriteImport(string entry)
+        {
+            return !m_Entries.TryGetValue(entry + ".meta", out byte[] meta) || System.Text.Encoding.UTF8.GetString(meta).Contains("textureType: Sprite");
+        }
         public Object[] LoadAllAssets() { return LoadAllAssets(typeof(Object)); }
         public T[] LoadAllAssets<T>() where T : Object { return Array.ConvertAll(LoadAllAssets(typeof(T)), o => (T)o); }
         public Object[] LoadAllAssets(Type type)
@@ -249,6 +266,12 @@ namespace UnityEngine
                 if (IsScene(e)) continue;
                 Object o = AssetFactory.As(Asset(e), type);
                 if (o != null) list.Add(o);
+                if (type == typeof(Object) && o is Texture2D && SpriteImport(e))
+                {
+                    // An image comes with its Sprite too, as a texture imported as a sprite does.
+                    if (!m_Assets.TryGetValue(e + "#Sprite", out Object sprite) || !sprite) m_Assets[e + "#Sprite"] = sprite = AssetFactory.As(o, typeof(Sprite));
+                    if (sprite != null) list.Add(sprite);
+                }
             }
             return list.ToArray();
         }

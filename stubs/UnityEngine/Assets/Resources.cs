@@ -1,6 +1,7 @@
 // Stand-in for the Unity engine (a host that is not rebuilt): Resources over the files under EngineHost.resourcesPath (an asset is the file
 // named by its path with any extension: .txt/.bytes/.xml/.json/.lua/.csv/none -> TextAsset, images -> Texture2D (or a Sprite when one is
-// asked for), .prefab -> a GameObject of that name whose lines name child paths, .mat -> Material whose first line names the shader,
+// asked for), .prefab -> a GameObject of that name whose lines name child paths, their components and member values (the form is in
+// AssetBundle.cs), .mat -> Material whose first line names the shader,
 // .wav -> AudioClip); TextAsset, ScriptableObject, and the asset factory that AssetBundle shares.
 using System;
 using System.Collections.Generic;
@@ -96,14 +97,112 @@ namespace UnityEngine
             foreach (string l in Encoding.UTF8.GetString(data).Split('\n')) if (l.Trim().Length > 0) list.Add(l.Trim().TrimStart('\uFEFF'));
             return list.ToArray();
         }
-        /// <summary>A GameObject kept out of the scene (an asset to Instantiate), with a child for each path line "a/b".</summary>
+        /// <summary>A GameObject kept out of the scene (an asset to Instantiate), with a child for each path line "a/b"; a line
+        /// "clip: name length [WrapMode]" adds a clip of that length to the root's Animation (the first is its default clip), and
+        /// "renderer: path [shader [property ...]]" puts a MeshRenderer with one material of that shader (having those properties) on the
+        /// path ("." is the root); "audio: seconds" puts an AudioSource with a silent clip of that length on the root, "line: width" a
+        /// LineRenderer of that width; any other "path: Type [Type ...]" puts components of those full type names on the path, in order, and
+        /// "path: Type.member = value" sets a member of that component there.</summary>
         internal static GameObject Prefab(string name, string[] childPaths)
         {
             var root = new GameObject(name);
             EngineHost.Unregister(root);
-            foreach (string path in childPaths) AddPath(root.transform, path, false);
+            foreach (string path in childPaths)
+            {
+                string[] w = path.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+                if (w[0] == "clip:" && w.Length >= 3)
+                {
+                    Animation anim = root.GetComponent<Animation>();
+                    if (anim == null) EngineHost.Unregister(anim = root.AddComponent<Animation>());
+                    var clip = new AnimationClip { name = w[1] };
+                    clip.SetLength(float.Parse(w[2], System.Globalization.CultureInfo.InvariantCulture));
+                    if (w.Length > 3) clip.wrapMode = (WrapMode)Enum.Parse(typeof(WrapMode), w[3]);
+                    anim.AddClip(clip, clip.name);
+                    if (anim.clip == null) anim.clip = clip;
+                }
+                else if (w[0] == "renderer:" && w.Length >= 2)
+                {
+                    Transform t = w[1] == "." ? root.transform : AddPath(root.transform, w[1], false);
+                    string shader = w.Length > 2 ? w[2] : "Standard";
+                    Shader.DeclareProperties(shader, w.Length > 3 ? w[3..] : new string[0]);
+                    t.gameObject.AddComponent<MeshRenderer>().sharedMaterial = new Material(Shader.Find(shader)) { name = name };
+                }
+                else if (w[0] == "audio:" && w.Length >= 2)
+                {
+                    var source = root.AddComponent<AudioSource>();
+                    EngineHost.Unregister(source);
+                    float seconds = float.Parse(w[1], System.Globalization.CultureInfo.InvariantCulture);
+                    source.clip = AudioClip.Create(name, Math.Max(1, (int)(seconds * 44100)), 1, 44100, false);
+                }
+                else if (w[0] == "line:" && w.Length >= 2)
+                {
+                    var line = root.AddComponent<LineRenderer>();
+                    line.startWidth = line.endWidth = float.Parse(w[1], System.Globalization.CultureInfo.InvariantCulture);
+                }
+                else if (path.IndexOf(':') > 0)
+                {
+                    string at = path.Substring(0, path.IndexOf(':')).Trim(), rest = path.Substring(path.IndexOf(':') + 1);
+                    GameObject go = (at == "." ? root.transform : AddPath(root.transform, at, false)).gameObject;
+                    if (rest.IndexOf('=') >= 0) SetAssetMember(root, go, rest.Substring(0, rest.IndexOf('=')).Trim(), rest.Substring(rest.IndexOf('=') + 1).Trim());
+                    else foreach (string type in rest.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries)) AddAssetComponent(go, type);
+                }
+                else AddPath(root.transform, path, false);
+            }
             Resources.Track(root);
             return root;
+        }
+        static Type FindType(string typeName)
+        {
+            foreach (Assembly a in AppDomain.CurrentDomain.GetAssemblies())
+                if (a.GetType(typeName) is Type t) return t;
+            return null;
+        }
+        /// <summary>A component of the named type (full name, searched in every loaded assembly) put on an asset object without
+        /// Awake or OnEnable, as a prefab asset's components get none; they come with Instantiate.</summary>
+        static void AddAssetComponent(GameObject go, string typeName)
+        {
+            Type type = FindType(typeName);
+            if (type == null || !typeof(Component).IsAssignableFrom(type) || type.IsAbstract) { Debug.LogError("Prefab: no component type " + typeName); return; }
+            if (typeof(Transform).IsAssignableFrom(type)) { go.AddComponent(type); return; }
+            var c = (Component)Activator.CreateInstance(type, true);
+            c.m_GameObject = go;
+            go.m_Components.Add(c);
+            c.OnAddedByAddComponent();
+        }
+        /// <summary>"Type.member = value" sets a property or field (of any access) of that component on go (or of go itself for
+        /// UnityEngine.GameObject, e.g. its "active"), as a serialized value:
+        /// an object reference is the path below the root ("." the root) and takes its GameObject or its component of the member's
+        /// type; vectors are "x,y[,z]"; enums, numbers, bools and strings are written as they read.</summary>
+        static void SetAssetMember(GameObject root, GameObject go, string target, string value)
+        {
+            int dot = target.LastIndexOf('.');
+            Type type = dot > 0 ? FindType(target.Substring(0, dot)) : null;
+            object c = type == typeof(GameObject) ? go : type != null ? go.GetComponent(type) : null;
+            string member = target.Substring(dot + 1);
+            const BindingFlags all = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
+            for (Type t = type; c != null && t != null; t = t.BaseType)
+            {
+                PropertyInfo p = t.GetProperty(member, all);
+                if (p != null && p.CanWrite) { p.SetValue(c, AssetValue(root, p.PropertyType, value)); return; }
+                FieldInfo f = t.GetField(member, all);
+                if (f != null) { f.SetValue(c, AssetValue(root, f.FieldType, value)); return; }
+            }
+            Debug.LogError("Prefab: cannot set " + target + " on " + go.name);
+        }
+        static object AssetValue(GameObject root, Type type, string value)
+        {
+            if (typeof(Object).IsAssignableFrom(type))
+            {
+                Transform t = value == "." ? root.transform : root.transform.Find(value);
+                return t == null ? null : type == typeof(GameObject) ? t.gameObject : (object)t.GetComponent(type);
+            }
+            if (type.IsEnum) return Enum.Parse(type, value);
+            if (type == typeof(Vector2) || type == typeof(Vector3))
+            {
+                float[] v = Array.ConvertAll(value.Split(','), x => float.Parse(x, System.Globalization.CultureInfo.InvariantCulture));
+                return type == typeof(Vector2) ? (object)new Vector2(v[0], v[1]) : new Vector3(v[0], v[1], v.Length > 2 ? v[2] : 0f);
+            }
+            return Convert.ChangeType(value, type, System.Globalization.CultureInfo.InvariantCulture);
         }
         /// <summary>Creates the missing objects along path "a/b/c" under parent (or as roots when parent is null); returns the last.</summary>
         internal static Transform AddPath(Transform parent, string path, bool inScene)

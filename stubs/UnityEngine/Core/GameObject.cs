@@ -281,7 +281,8 @@ namespace UnityEngine
         }
         internal void AwakeHierarchyAfterClone()
         {
-            foreach (Transform t in m_Transform.SelfAndDescendants())
+            // The hierarchy is listed first: an Awake that gives an object a RectTransform must not cut the walk short.
+            foreach (Transform t in new List<Transform>(m_Transform.SelfAndDescendants()))
                 foreach (Component c in t.gameObject.m_Components.ToArray())
                     if (c is Behaviour b)
                     {

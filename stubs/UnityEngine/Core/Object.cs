@@ -12,7 +12,7 @@ namespace UnityEngine
         DontSaveInBuild = 16, DontUnloadUnusedAsset = 32, DontSave = 52, HideAndDontSave = 61
     }
 
-    /// <summary>A serialized field value that Instantiate copies instead of sharing (UnityEvent, FontData).</summary>
+    /// <summary>A serialized field value that Instantiate copies instead of sharing (UnityEvent).</summary>
     internal interface IInstantiateCopy { object InstantiateCopy(); }
 
     public class Object

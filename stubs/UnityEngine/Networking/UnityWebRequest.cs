@@ -228,10 +228,10 @@ namespace UnityEngine.Networking
             public override void Write(byte[] buffer, int offset, int count) { throw new NotSupportedException(); }
         }
 
-        /// <summary>Hands what arrived to the handler; only on the main thread, as Unity calls handlers there.</summary>
+        /// <summary>Hands what arrived to the handler; only on the main thread, as Unity calls handlers there, and never after Dispose.</summary>
         void Pump()
         {
-            if (!m_Sent || m_Done || m_Pumping || !EngineHost.IsMainThread) return;
+            if (!m_Sent || m_Done || m_Disposed || m_Pumping || !EngineHost.IsMainThread) return;
             m_Pumping = true;
             try
             {

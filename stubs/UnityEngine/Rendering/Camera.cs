@@ -1,5 +1,7 @@
-// Stand-in for the Unity engine (a host that is not rebuilt): Camera with its settings and real projection maths (nothing is drawn).
+// Stand-in for the Unity engine (a host that is not rebuilt): Camera with its settings and real projection maths (nothing is drawn);
+// after LateUpdate each enabled camera hands the frame to the image effects on its object (OnRenderImage).
 using System.Collections.Generic;
+using System.Reflection;
 
 namespace UnityEngine
 {
@@ -157,6 +159,25 @@ namespace UnityEngine
         public Ray ViewportPointToRay(Vector3 p) { return ScreenPointToRay(ViewportToScreenPoint(p)); }
 
         public void Render() { renderCount++; }
+
+        static RenderTexture s_Frame;
+        static Camera() { EngineHost.beforeRender += RenderImageEffects; }
+        /// <summary>Calls OnRenderImage(source, destination) on the enabled behaviours of each enabled camera's object, in component order.</summary>
+        static void RenderImageEffects()
+        {
+            foreach (Camera cam in allCameras)
+            {
+                if (s_Frame == null) s_Frame = new RenderTexture(Screen.width, Screen.height, 24);
+                foreach (Component c in cam.gameObject.m_Components.ToArray())
+                {
+                    MethodInfo m = c.GetType().GetMethod("OnRenderImage", BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null,
+                        new[] { typeof(RenderTexture), typeof(RenderTexture) }, null);
+                    if (m == null || !(c is Behaviour b) || !b || !b.isActiveAndEnabled) continue;
+                    try { m.Invoke(c, new object[] { s_Frame, cam.targetTexture }); }
+                    catch (TargetInvocationException e) { Debug.LogException(e.InnerException ?? e); }
+                }
+            }
+        }
         public void SetReplacementShader(Shader shader, string replacementTag) { replacementShader = shader; this.replacementTag = replacementTag; }
         public void ResetReplacementShader() { replacementShader = null; replacementTag = null; }
         public void CopyFrom(Camera other)

@@ -1,110 +1,70 @@
-// Stand-in for the Unity engine (a host that is not rebuilt): Selectable with its state transitions (colour tint, sprite swap), ColorBlock, SpriteState, Navigation, Button, Toggle and ToggleGroup.
+// Stand-in for the Unity engine (a host that is not rebuilt): Selectable (interactable and the selection state, applied at once: tint or sprite swap), Button, Toggle and ToggleGroup.
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using UnityEngine.Events;
 using UnityEngine.EventSystems;
 
 namespace UnityEngine.UI
 {
-    [Serializable]
-    public struct ColorBlock : IEquatable<ColorBlock>
+    public struct ColorBlock
     {
-        [SerializeField] Color m_NormalColor, m_HighlightedColor, m_PressedColor, m_DisabledColor;
-        [SerializeField] float m_ColorMultiplier, m_FadeDuration;
-
-        public Color normalColor { get { return m_NormalColor; } set { m_NormalColor = value; } }
-        public Color highlightedColor { get { return m_HighlightedColor; } set { m_HighlightedColor = value; } }
-        public Color pressedColor { get { return m_PressedColor; } set { m_PressedColor = value; } }
-        public Color disabledColor { get { return m_DisabledColor; } set { m_DisabledColor = value; } }
-        public float colorMultiplier { get { return m_ColorMultiplier; } set { m_ColorMultiplier = value; } }
-        public float fadeDuration { get { return m_FadeDuration; } set { m_FadeDuration = value; } }
+        public Color normalColor { get; set; }
+        public Color highlightedColor { get; set; }
+        public Color pressedColor { get; set; }
+        public Color disabledColor { get; set; }
+        public float colorMultiplier { get; set; }
         public static ColorBlock defaultColorBlock
         {
             get
             {
                 return new ColorBlock
                 {
-                    m_NormalColor = new Color32(255, 255, 255, 255), m_HighlightedColor = new Color32(245, 245, 245, 255),
-                    m_PressedColor = new Color32(200, 200, 200, 255), m_DisabledColor = new Color32(200, 200, 200, 128),
-                    m_ColorMultiplier = 1.0f, m_FadeDuration = 0.1f
+                    normalColor = Color.white, highlightedColor = new Color(0.96f, 0.96f, 0.96f, 1f),
+                    pressedColor = new Color(0.78f, 0.78f, 0.78f, 1f), disabledColor = new Color(0.78f, 0.78f, 0.78f, 0.5f), colorMultiplier = 1f
                 };
             }
         }
-        public override bool Equals(object obj) { return obj is ColorBlock c && Equals(c); }
-        public bool Equals(ColorBlock other)
-        {
-            return normalColor == other.normalColor && highlightedColor == other.highlightedColor && pressedColor == other.pressedColor &&
-                   disabledColor == other.disabledColor && colorMultiplier == other.colorMultiplier && fadeDuration == other.fadeDuration;
-        }
-        public static bool operator ==(ColorBlock point1, ColorBlock point2) { return point1.Equals(point2); }
-        public static bool operator !=(ColorBlock point1, ColorBlock point2) { return !point1.Equals(point2); }
-        public override int GetHashCode() { return base.GetHashCode(); }
     }
 
-    [Serializable]
-    public struct SpriteState : IEquatable<SpriteState>
+    public struct SpriteState
     {
-        [SerializeField] Sprite m_HighlightedSprite, m_PressedSprite, m_DisabledSprite;
-        public Sprite highlightedSprite { get { return m_HighlightedSprite; } set { m_HighlightedSprite = value; } }
-        public Sprite pressedSprite { get { return m_PressedSprite; } set { m_PressedSprite = value; } }
-        public Sprite disabledSprite { get { return m_DisabledSprite; } set { m_DisabledSprite = value; } }
-        public bool Equals(SpriteState other)
-        {
-            return highlightedSprite == other.highlightedSprite && pressedSprite == other.pressedSprite && disabledSprite == other.disabledSprite;
-        }
+        public Sprite highlightedSprite { get; set; }
+        public Sprite pressedSprite { get; set; }
+        public Sprite disabledSprite { get; set; }
     }
 
-    [Serializable]
-    public struct Navigation : IEquatable<Navigation>
+    /// <summary>Kept only: keyboard and pad navigation is not done.</summary>
+    public struct Navigation
     {
-        [Flags] public enum Mode { None = 0, Horizontal = 1, Vertical = 2, Automatic = 3, Explicit = 4 }
-
-        [SerializeField] Mode m_Mode;
-        [SerializeField] Selectable m_SelectOnUp, m_SelectOnDown, m_SelectOnLeft, m_SelectOnRight;
-
-        public Mode mode { get { return m_Mode; } set { m_Mode = value; } }
-        public Selectable selectOnUp { get { return m_SelectOnUp; } set { m_SelectOnUp = value; } }
-        public Selectable selectOnDown { get { return m_SelectOnDown; } set { m_SelectOnDown = value; } }
-        public Selectable selectOnLeft { get { return m_SelectOnLeft; } set { m_SelectOnLeft = value; } }
-        public Selectable selectOnRight { get { return m_SelectOnRight; } set { m_SelectOnRight = value; } }
-        public static Navigation defaultNavigation { get { return new Navigation { m_Mode = Mode.Automatic }; } }
-        public bool Equals(Navigation other)
-        {
-            return mode == other.mode && selectOnUp == other.selectOnUp && selectOnDown == other.selectOnDown &&
-                   selectOnLeft == other.selectOnLeft && selectOnRight == other.selectOnRight;
-        }
+        public enum Mode { None = 0, Horizontal = 1, Vertical = 2, Automatic = 3, Explicit = 4 }
+        public Mode mode { get; set; }
     }
 
     /// <summary>
-    /// Tracks pointer-inside, pointer-down and selection, derives Normal/Highlighted/Pressed/Disabled from them (the pre-2019
-    /// order) and calls DoStateTransition, which tints the target graphic (through CanvasRenderer) or swaps the Image's sprite.
+    /// Follows the pointer (inside, down) and the selection and derives its state from them: Disabled when not
+    /// interactable (itself or a CanvasGroup above), else Pressed, Highlighted (pointer inside or selected) or Normal.
+    /// Each change calls DoStateTransition, which applies the tint or sprite at once (no fading).
     /// </summary>
-    public class Selectable : UIBehaviour, IMoveHandler, IPointerDownHandler, IPointerUpHandler, IPointerEnterHandler, IPointerExitHandler, ISelectHandler, IDeselectHandler
+    public class Selectable : UIBehaviour, IPointerDownHandler, IPointerUpHandler, IPointerEnterHandler, IPointerExitHandler, ISelectHandler, IDeselectHandler
     {
         public enum Transition { None, ColorTint, SpriteSwap, Animation }
         protected enum SelectionState { Normal, Highlighted, Pressed, Disabled }
 
-        static readonly List<Selectable> s_List = new List<Selectable>();
-
-        [SerializeField] Navigation m_Navigation = Navigation.defaultNavigation;
         [SerializeField] Transition m_Transition = Transition.ColorTint;
         [SerializeField] ColorBlock m_Colors = ColorBlock.defaultColorBlock;
         [SerializeField] SpriteState m_SpriteState;
+        [SerializeField] Navigation m_Navigation = new Navigation { mode = Navigation.Mode.Automatic };
         [SerializeField] bool m_Interactable = true;
         [SerializeField] Graphic m_TargetGraphic;
-        [NonSerialized] bool m_GroupsAllowInteraction = true;
-        [NonSerialized] SelectionState m_CurrentSelectionState;
+        [NonSerialized] bool m_Inside, m_Down, m_Selected;
+        [NonSerialized] SelectionState m_State;
 
-        public static List<Selectable> allSelectables { get { return s_List; } }
-
-        protected Selectable() { }
-
-        public Navigation navigation { get { return m_Navigation; } set { if (m_Navigation.Equals(value)) return; m_Navigation = value; OnSetProperty(); } }
-        public Transition transition { get { return m_Transition; } set { if (m_Transition == value) return; m_Transition = value; OnSetProperty(); } }
-        public ColorBlock colors { get { return m_Colors; } set { if (m_Colors.Equals(value)) return; m_Colors = value; OnSetProperty(); } }
-        public SpriteState spriteState { get { return m_SpriteState; } set { if (m_SpriteState.Equals(value)) return; m_SpriteState = value; OnSetProperty(); } }
-        public Graphic targetGraphic { get { return m_TargetGraphic; } set { if (m_TargetGraphic == value) return; m_TargetGraphic = value; OnSetProperty(); } }
+        public Transition transition { get { return m_Transition; } set { m_Transition = value; Refresh(true); } }
+        public ColorBlock colors { get { return m_Colors; } set { m_Colors = value; Refresh(true); } }
+        public SpriteState spriteState { get { return m_SpriteState; } set { m_SpriteState = value; Refresh(true); } }
+        public Navigation navigation { get { return m_Navigation; } set { m_Navigation = value; } }
+        public Graphic targetGraphic { get { return m_TargetGraphic; } set { m_TargetGraphic = value; Refresh(true); } }
+        public Image image { get { return m_TargetGraphic as Image; } set { m_TargetGraphic = value; } }
         public bool interactable
         {
             get { return m_Interactable; }
@@ -112,356 +72,141 @@ namespace UnityEngine.UI
             {
                 if (m_Interactable == value) return;
                 m_Interactable = value;
-                if (!m_Interactable && EventSystem.current != null && EventSystem.current.currentSelectedGameObject == gameObject)
-                    EventSystem.current.SetSelectedGameObject(null);
-                if (m_Interactable) UpdateSelectionState(null);
-                OnSetProperty();
+                if (!value && EventSystem.current != null && EventSystem.current.currentSelectedGameObject == gameObject) EventSystem.current.SetSelectedGameObject(null);
+                Refresh(false);
             }
         }
-        bool isPointerInside { get; set; }
-        bool isPointerDown { get; set; }
-        bool hasSelection { get; set; }
-        public Image image { get { return m_TargetGraphic as Image; } set { m_TargetGraphic = value; } }
 
-        protected override void Awake()
+        public virtual bool IsInteractable()
         {
-            if (m_TargetGraphic == null) m_TargetGraphic = GetComponent<Graphic>();
+            if (!m_Interactable) return false;
+            foreach (CanvasGroup g in CanvasGroup.Above(transform)) if (!g.interactable) return false;
+            return true;
         }
-        protected override void OnCanvasGroupChanged()
+
+        SelectionState Evaluate()
         {
-            bool allow = true;
-            for (Transform t = transform; t != null; t = t.parent)
-            {
-                bool stop = false;
-                foreach (CanvasGroup g in t.GetComponents<CanvasGroup>())
-                {
-                    if (!g.enabled) continue;
-                    if (!g.interactable) { allow = false; stop = true; }
-                    if (g.ignoreParentGroups) stop = true;
-                }
-                if (stop) break;
-            }
-            if (allow == m_GroupsAllowInteraction) return;
-            m_GroupsAllowInteraction = allow;
-            OnSetProperty();
+            if (!IsInteractable()) return SelectionState.Disabled;
+            if (m_Down && m_Inside) return SelectionState.Pressed;
+            return m_Inside || m_Selected ? SelectionState.Highlighted : SelectionState.Normal;
         }
-        protected override void OnTransformParentChanged() { base.OnTransformParentChanged(); OnCanvasGroupChanged(); }
-        public virtual bool IsInteractable() { return m_GroupsAllowInteraction && m_Interactable; }
-        protected override void OnDidApplyAnimationProperties() { OnSetProperty(); }
-        protected override void OnEnable()
+        /// <summary>Re-derives the state; a change (or force) calls DoStateTransition.</summary>
+        void Refresh(bool force)
         {
-            base.OnEnable();
-            s_List.Add(this);
-            m_CurrentSelectionState = hasSelection ? SelectionState.Highlighted : SelectionState.Normal;
-            OnCanvasGroupChanged();
-            InternalEvaluateAndTransitionToSelectionState(true);
-        }
-        void OnSetProperty() { InternalEvaluateAndTransitionToSelectionState(false); }
-        protected override void OnDisable()
-        {
-            s_List.Remove(this);
-            InstantClearState();
-            base.OnDisable();
-        }
-        protected SelectionState currentSelectionState { get { return m_CurrentSelectionState; } }
-        protected virtual void InstantClearState()
-        {
-            isPointerInside = false; isPointerDown = false; hasSelection = false;
-            switch (m_Transition)
-            {
-                case Transition.ColorTint: StartColorTween(Color.white, true); break;
-                case Transition.SpriteSwap: DoSpriteSwap(null); break;
-            }
+            if (!IsActive()) return;
+            SelectionState s = Evaluate();
+            if (s == m_State && !force) return;
+            m_State = s;
+            DoStateTransition(s, true);
         }
         protected virtual void DoStateTransition(SelectionState state, bool instant)
         {
-            Color tintColor;
-            Sprite transitionSprite;
-            switch (state)
+            if (m_Transition == Transition.ColorTint && m_TargetGraphic != null)
             {
-                case SelectionState.Normal: tintColor = m_Colors.normalColor; transitionSprite = null; break;
-                case SelectionState.Highlighted: tintColor = m_Colors.highlightedColor; transitionSprite = m_SpriteState.highlightedSprite; break;
-                case SelectionState.Pressed: tintColor = m_Colors.pressedColor; transitionSprite = m_SpriteState.pressedSprite; break;
-                case SelectionState.Disabled: tintColor = m_Colors.disabledColor; transitionSprite = m_SpriteState.disabledSprite; break;
-                default: tintColor = Color.black; transitionSprite = null; break;
+                Color c = state == SelectionState.Highlighted ? m_Colors.highlightedColor : state == SelectionState.Pressed ? m_Colors.pressedColor
+                        : state == SelectionState.Disabled ? m_Colors.disabledColor : m_Colors.normalColor;
+                m_TargetGraphic.canvasRenderer.SetColor(c * m_Colors.colorMultiplier);
             }
-            if (!gameObject.activeInHierarchy) return;
-            switch (m_Transition)
+            else if (m_Transition == Transition.SpriteSwap && image != null)
             {
-                case Transition.ColorTint: StartColorTween(tintColor * m_Colors.colorMultiplier, instant); break;
-                case Transition.SpriteSwap: DoSpriteSwap(transitionSprite); break;
+                image.overrideSprite = state == SelectionState.Highlighted ? m_SpriteState.highlightedSprite : state == SelectionState.Pressed ? m_SpriteState.pressedSprite
+                        : state == SelectionState.Disabled ? m_SpriteState.disabledSprite : null;
             }
-        }
-        void StartColorTween(Color targetColor, bool instant)
-        {
-            if (m_TargetGraphic == null) return;
-            m_TargetGraphic.CrossFadeColor(targetColor, instant ? 0f : m_Colors.fadeDuration, true, true);
-        }
-        void DoSpriteSwap(Sprite newSprite)
-        {
-            if (image == null) return;
-            image.overrideSprite = newSprite;
         }
 
-        public Selectable FindSelectable(Vector3 dir)
-        {
-            dir = dir.normalized;
-            Vector3 localDir = Quaternion.Inverse(transform.rotation) * dir;
-            Vector3 pos = transform.TransformPoint(GetPointOnRectEdge(transform as RectTransform, localDir));
-            float maxScore = Mathf.NegativeInfinity;
-            Selectable bestPick = null;
-            foreach (Selectable sel in s_List)
-            {
-                if (sel == this || sel == null || !sel.IsInteractable() || sel.navigation.mode == Navigation.Mode.None) continue;
-                var selRect = sel.transform as RectTransform;
-                Vector3 selCenter = selRect != null ? (Vector3)selRect.rect.center : Vector3.zero;
-                Vector3 myVector = sel.transform.TransformPoint(selCenter) - pos;
-                float dot = Vector3.Dot(dir, myVector);
-                if (dot <= 0) continue;
-                float score = dot / myVector.sqrMagnitude;
-                if (score > maxScore) { maxScore = score; bestPick = sel; }
-            }
-            return bestPick;
-        }
-        static Vector3 GetPointOnRectEdge(RectTransform rect, Vector2 dir)
-        {
-            if (rect == null) return Vector3.zero;
-            if (dir != Vector2.zero) dir /= Mathf.Max(Mathf.Abs(dir.x), Mathf.Abs(dir.y));
-            return rect.rect.center + Vector2.Scale(rect.rect.size, dir * 0.5f);
-        }
-        Selectable FindOn(Selectable explicitPick, Navigation.Mode axis, Vector3 dir)
-        {
-            if (m_Navigation.mode == Navigation.Mode.Explicit) return explicitPick;
-            return (m_Navigation.mode & axis) != 0 ? FindSelectable(transform.rotation * dir) : null;
-        }
-        public virtual Selectable FindSelectableOnLeft() { return FindOn(m_Navigation.selectOnLeft, Navigation.Mode.Horizontal, Vector3.left); }
-        public virtual Selectable FindSelectableOnRight() { return FindOn(m_Navigation.selectOnRight, Navigation.Mode.Horizontal, Vector3.right); }
-        public virtual Selectable FindSelectableOnUp() { return FindOn(m_Navigation.selectOnUp, Navigation.Mode.Vertical, Vector3.up); }
-        public virtual Selectable FindSelectableOnDown() { return FindOn(m_Navigation.selectOnDown, Navigation.Mode.Vertical, Vector3.down); }
-        public virtual void OnMove(AxisEventData eventData)
-        {
-            Selectable sel = null;
-            switch (eventData.moveDir)
-            {
-                case MoveDirection.Right: sel = FindSelectableOnRight(); break;
-                case MoveDirection.Up: sel = FindSelectableOnUp(); break;
-                case MoveDirection.Left: sel = FindSelectableOnLeft(); break;
-                case MoveDirection.Down: sel = FindSelectableOnDown(); break;
-            }
-            if (sel != null && sel.IsActive()) eventData.selectedObject = sel.gameObject;
-        }
+        internal override bool needsRectTransform { get { return true; } }
+        protected override void Awake() { if (m_TargetGraphic == null) m_TargetGraphic = GetComponent<Graphic>(); }
+        protected override void OnEnable() { base.OnEnable(); m_State = Evaluate(); DoStateTransition(m_State, true); }
+        protected override void OnDisable() { m_Inside = m_Down = m_Selected = false; base.OnDisable(); }
+        protected override void OnCanvasGroupChanged() { Refresh(false); }
 
-        protected bool IsHighlighted(BaseEventData eventData)
-        {
-            if (!IsActive() || IsPressed()) return false;
-            bool selected = hasSelection;
-            if (eventData is PointerEventData p)
-            {
-                selected |= (isPointerDown && !isPointerInside && p.pointerPress == gameObject)
-                    || (!isPointerDown && isPointerInside && p.pointerPress == gameObject)
-                    || (!isPointerDown && isPointerInside && p.pointerPress == null);
-            }
-            else selected |= isPointerInside;
-            return selected;
-        }
-        protected bool IsPressed(BaseEventData eventData) { return IsPressed(); }
-        protected bool IsPressed() { return IsActive() && isPointerInside && isPointerDown; }
-        protected void UpdateSelectionState(BaseEventData eventData)
-        {
-            if (IsPressed()) { m_CurrentSelectionState = SelectionState.Pressed; return; }
-            m_CurrentSelectionState = IsHighlighted(eventData) ? SelectionState.Highlighted : SelectionState.Normal;
-        }
-        void EvaluateAndTransitionToSelectionState(BaseEventData eventData)
-        {
-            if (!IsActive() || !IsInteractable()) return;
-            UpdateSelectionState(eventData);
-            InternalEvaluateAndTransitionToSelectionState(false);
-        }
-        void InternalEvaluateAndTransitionToSelectionState(bool instant)
-        {
-            SelectionState transitionState = m_CurrentSelectionState;
-            if (IsActive() && !IsInteractable()) transitionState = SelectionState.Disabled;
-            DoStateTransition(transitionState, instant);
-        }
-
-        public virtual void OnPointerDown(PointerEventData eventData)
-        {
-            if (eventData.button != PointerEventData.InputButton.Left) return;
-            if (IsInteractable() && navigation.mode != Navigation.Mode.None && EventSystem.current != null)
-                EventSystem.current.SetSelectedGameObject(gameObject, eventData);
-            isPointerDown = true;
-            EvaluateAndTransitionToSelectionState(eventData);
-        }
-        public virtual void OnPointerUp(PointerEventData eventData)
-        {
-            if (eventData.button != PointerEventData.InputButton.Left) return;
-            isPointerDown = false;
-            EvaluateAndTransitionToSelectionState(eventData);
-        }
-        public virtual void OnPointerEnter(PointerEventData eventData) { isPointerInside = true; EvaluateAndTransitionToSelectionState(eventData); }
-        public virtual void OnPointerExit(PointerEventData eventData) { isPointerInside = false; EvaluateAndTransitionToSelectionState(eventData); }
-        public virtual void OnSelect(BaseEventData eventData) { hasSelection = true; EvaluateAndTransitionToSelectionState(eventData); }
-        public virtual void OnDeselect(BaseEventData eventData) { hasSelection = false; EvaluateAndTransitionToSelectionState(eventData); }
-        public virtual void Select()
-        {
-            if (EventSystem.current == null || EventSystem.current.alreadySelecting) return;
-            EventSystem.current.SetSelectedGameObject(gameObject);
-        }
+        public virtual void OnPointerDown(PointerEventData eventData) { if (eventData.button == PointerEventData.InputButton.Left) { m_Down = true; Refresh(false); } }
+        public virtual void OnPointerUp(PointerEventData eventData) { if (eventData.button == PointerEventData.InputButton.Left) { m_Down = false; Refresh(false); } }
+        public virtual void OnPointerEnter(PointerEventData eventData) { m_Inside = true; Refresh(false); }
+        public virtual void OnPointerExit(PointerEventData eventData) { m_Inside = false; Refresh(false); }
+        public virtual void OnSelect(BaseEventData eventData) { m_Selected = true; Refresh(false); }
+        public virtual void OnDeselect(BaseEventData eventData) { m_Selected = false; Refresh(false); }
     }
 
-    public class Button : Selectable, IPointerClickHandler, ISubmitHandler
+    public class Button : Selectable, IPointerClickHandler
     {
-        [Serializable] public class ButtonClickedEvent : UnityEvent { }
+        public class ButtonClickedEvent : UnityEvent { }
 
         [SerializeField] ButtonClickedEvent m_OnClick = new ButtonClickedEvent();
 
-        protected Button() { }
-
         public ButtonClickedEvent onClick { get { return m_OnClick; } set { m_OnClick = value; } }
 
-        /// <summary>Invokes onClick when the button is active and interactable (Unity keeps this private; a host or test may call it).</summary>
-        public void Press()
-        {
-            if (!IsActive() || !IsInteractable()) return;
-            m_OnClick.Invoke();
-        }
         public virtual void OnPointerClick(PointerEventData eventData)
         {
-            if (eventData.button != PointerEventData.InputButton.Left) return;
-            Press();
-        }
-        public virtual void OnSubmit(BaseEventData eventData)
-        {
-            Press();
-            if (!IsActive() || !IsInteractable()) return;
-            DoStateTransition(SelectionState.Pressed, false);
-            StartCoroutine(OnFinishSubmit());
-        }
-        IEnumerator OnFinishSubmit()
-        {
-            float fadeTime = colors.fadeDuration, elapsedTime = 0f;
-            while (elapsedTime < fadeTime) { elapsedTime += Time.unscaledDeltaTime; yield return null; }
-            DoStateTransition(currentSelectionState, false);
+            if (eventData.button == PointerEventData.InputButton.Left && IsActive() && IsInteractable()) m_OnClick.Invoke();
         }
     }
 
-    public class Toggle : Selectable, IPointerClickHandler, ISubmitHandler, ICanvasElement
+    /// <summary>A click flips isOn; in a group, turning one on turns the others off (and the last one stays on unless allowSwitchOff).</summary>
+    public class Toggle : Selectable, IPointerClickHandler
     {
         public enum ToggleTransition { None, Fade }
-        [Serializable] public class ToggleEvent : UnityEvent<bool> { }
+        public class ToggleEvent : UnityEvent<bool> { }
 
         public ToggleTransition toggleTransition = ToggleTransition.Fade;
+        /// <summary>The check mark: shown (alpha 1) while on, hidden (alpha 0) while off.</summary>
         public Graphic graphic;
-        [SerializeField] ToggleGroup m_Group;
         public ToggleEvent onValueChanged = new ToggleEvent();
+        [SerializeField] ToggleGroup m_Group;
         [SerializeField] bool m_IsOn;
-
-        protected Toggle() { }
-
-        internal override bool needsRectTransform { get { return true; } }
 
         public ToggleGroup group
         {
             get { return m_Group; }
-            set { m_Group = value; SetToggleGroup(m_Group, true); PlayEffect(true); }
-        }
-        public virtual void Rebuild(CanvasUpdate executing) { }
-        public virtual void LayoutComplete() { }
-        public virtual void GraphicUpdateComplete() { }
-
-        protected override void OnEnable()
-        {
-            base.OnEnable();
-            SetToggleGroup(m_Group, false);
-            PlayEffect(true);
-        }
-        protected override void OnDisable()
-        {
-            SetToggleGroup(null, false);
-            base.OnDisable();
-        }
-        protected override void OnDidApplyAnimationProperties()
-        {
-            if (graphic != null)
+            set
             {
-                bool oldValue = !Mathf.Approximately(graphic.canvasRenderer.GetColor().a, 0);
-                if (m_IsOn != oldValue) { m_IsOn = oldValue; Set(!oldValue); }
+                if (m_Group != null) m_Group.m_Toggles.Remove(this);
+                m_Group = value;
+                if (m_Group != null && IsActive()) Join();
             }
-            base.OnDidApplyAnimationProperties();
-        }
-        void SetToggleGroup(ToggleGroup newGroup, bool setMemberValue)
-        {
-            ToggleGroup oldGroup = m_Group;
-            if (m_Group != null) m_Group.UnregisterToggle(this);
-            if (setMemberValue) m_Group = newGroup;
-            if (newGroup != null && IsActive()) newGroup.RegisterToggle(this);
-            if (newGroup != null && newGroup != oldGroup && isOn && IsActive()) newGroup.NotifyToggleOn(this);
         }
         public bool isOn { get { return m_IsOn; } set { Set(value); } }
-        void Set(bool value) { Set(value, true); }
-        void Set(bool value, bool sendCallback)
+
+        void Set(bool value)
         {
             if (m_IsOn == value) return;
+            if (!value && m_Group != null && IsActive() && !m_Group.allowSwitchOff && !m_Group.AnyOtherOn(this)) return;
             m_IsOn = value;
-            if (m_Group != null && IsActive())
-            {
-                if (m_IsOn || (!m_Group.AnyTogglesOn() && !m_Group.allowSwitchOff))
-                {
-                    m_IsOn = true;
-                    m_Group.NotifyToggleOn(this);
-                }
-            }
-            PlayEffect(toggleTransition == ToggleTransition.None);
-            if (sendCallback) onValueChanged.Invoke(m_IsOn);
+            if (value && m_Group != null && IsActive()) m_Group.TurnOthersOff(this);
+            ShowCheck();
+            onValueChanged.Invoke(m_IsOn);
         }
-        void PlayEffect(bool instant)
+        void Join()
         {
-            if (graphic == null) return;
-            graphic.CrossFadeAlpha(m_IsOn ? 1f : 0f, instant ? 0f : 0.1f, true);
+            if (!m_Group.m_Toggles.Contains(this)) m_Group.m_Toggles.Add(this);
+            if (m_IsOn) m_Group.TurnOthersOff(this);
         }
-        protected override void Start() { PlayEffect(true); }
-        void InternalToggle()
-        {
-            if (!IsActive() || !IsInteractable()) return;
-            isOn = !isOn;
-        }
+        void ShowCheck() { if (graphic != null) graphic.canvasRenderer.SetAlpha(m_IsOn ? 1f : 0f); }
+
+        protected override void OnEnable() { base.OnEnable(); if (m_Group != null) Join(); ShowCheck(); }
+        protected override void OnDisable() { if (m_Group != null) m_Group.m_Toggles.Remove(this); base.OnDisable(); }
+
         public virtual void OnPointerClick(PointerEventData eventData)
         {
-            if (eventData.button != PointerEventData.InputButton.Left) return;
-            InternalToggle();
+            if (eventData.button == PointerEventData.InputButton.Left && IsActive() && IsInteractable()) isOn = !isOn;
         }
-        public virtual void OnSubmit(BaseEventData eventData) { InternalToggle(); }
+        public virtual void OnSubmit(BaseEventData eventData) { if (IsActive() && IsInteractable()) isOn = !isOn; }
     }
 
     public class ToggleGroup : UIBehaviour
     {
-        [SerializeField] bool m_AllowSwitchOff = false;
-        [NonSerialized] readonly List<Toggle> m_Toggles = new List<Toggle>();
-
-        protected ToggleGroup() { }
+        [SerializeField] bool m_AllowSwitchOff;
+        [NonSerialized] internal readonly List<Toggle> m_Toggles = new List<Toggle>();
 
         public bool allowSwitchOff { get { return m_AllowSwitchOff; } set { m_AllowSwitchOff = value; } }
-        void ValidateToggleIsInGroup(Toggle toggle)
+        public bool AnyTogglesOn() { return m_Toggles.Exists(t => t.isOn); }
+        internal bool AnyOtherOn(Toggle except) { return m_Toggles.Exists(t => t != except && t.isOn); }
+        internal void TurnOthersOff(Toggle on)
         {
-            if (toggle == null || !m_Toggles.Contains(toggle))
-                throw new ArgumentException(string.Format("Toggle {0} is not part of ToggleGroup {1}", new object[] { toggle, this }));
-        }
-        public void NotifyToggleOn(Toggle toggle)
-        {
-            ValidateToggleIsInGroup(toggle);
-            foreach (Toggle t in m_Toggles.ToArray())
-                if (t != toggle) t.isOn = false;
-        }
-        public void UnregisterToggle(Toggle toggle) { m_Toggles.Remove(toggle); }
-        public void RegisterToggle(Toggle toggle) { if (!m_Toggles.Contains(toggle)) m_Toggles.Add(toggle); }
-        public bool AnyTogglesOn() { return m_Toggles.Find(x => x.isOn) != null; }
-        public IEnumerable<Toggle> ActiveToggles() { return m_Toggles.FindAll(x => x.isOn); }
-        public void SetAllTogglesOff()
-        {
-            bool oldAllowSwitchOff = m_AllowSwitchOff;
+            bool keep = m_AllowSwitchOff;
             m_AllowSwitchOff = true;
-            foreach (Toggle t in m_Toggles.ToArray()) t.isOn = false;
-            m_AllowSwitchOff = oldAllowSwitchOff;
+            foreach (Toggle t in m_Toggles.ToArray()) if (t != on) t.isOn = false;
+            m_AllowSwitchOff = keep;
         }
     }
 }

@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine (a host that is not rebuilt): UnityEngine.Events, the UnityAction delegates and UnityEvents with runtime listeners.
+// Stand-in for the Unity engine (a host that is not rebuilt): UnityEngine.Events — the UnityAction delegates and UnityEvents holding listeners added at run time.
 using System;
 using System.Collections.Generic;
 
@@ -7,68 +7,36 @@ namespace UnityEngine.Events
     public delegate void UnityAction();
     public delegate void UnityAction<T0>(T0 arg0);
     public delegate void UnityAction<T0, T1>(T0 arg0, T1 arg1);
-    public delegate void UnityAction<T0, T1, T2>(T0 arg0, T1 arg1, T2 arg2);
-    public delegate void UnityAction<T0, T1, T2, T3>(T0 arg0, T1 arg1, T2 arg2, T3 arg3);
 
-    /// <summary>Listeners are called in the order added; Invoke works on a snapshot, so listeners may change the list.</summary>
-    [Serializable]
+    /// <summary>Listeners run in the order added; Invoke runs over a copy, so a listener may add or remove listeners.</summary>
     public abstract class UnityEventBase : IInstantiateCopy
     {
-        [NonSerialized] List<Delegate> m_Calls = new List<Delegate>();
+        [NonSerialized] List<Delegate> m_Listeners = new List<Delegate>();
 
-        protected void AddCall(Delegate call) { if (call != null) m_Calls.Add(call); }
-        protected void RemoveCall(Delegate call) { m_Calls.RemoveAll(d => d.Equals(call)); }
-        protected Delegate[] Calls() { return m_Calls.ToArray(); }
-        public void RemoveAllListeners() { m_Calls.Clear(); }
-        public int GetPersistentEventCount() { return 0; }
-        public override string ToString() { return base.ToString() + " " + GetType().FullName; }
+        protected void Add(Delegate d) { if (d != null) m_Listeners.Add(d); }
+        protected void Remove(Delegate d) { m_Listeners.RemoveAll(x => x.Equals(d)); }
+        protected Delegate[] Listeners() { return m_Listeners.ToArray(); }
 
-        // Runtime listeners are not serialized, so an Instantiate'd copy starts without them.
+        // Listeners added at run time are not serialized, so an Instantiate'd copy starts without them.
         object IInstantiateCopy.InstantiateCopy()
         {
             var copy = (UnityEventBase)MemberwiseClone();
-            copy.m_Calls = new List<Delegate>();
+            copy.m_Listeners = new List<Delegate>();
             return copy;
         }
     }
 
-    [Serializable]
     public class UnityEvent : UnityEventBase
     {
-        public void AddListener(UnityAction call) { AddCall(call); }
-        public void RemoveListener(UnityAction call) { RemoveCall(call); }
-        public void Invoke() { foreach (Delegate d in Calls()) ((UnityAction)d)(); }
+        public void AddListener(UnityAction call) { Add(call); }
+        public void RemoveListener(UnityAction call) { Remove(call); }
+        public void Invoke() { foreach (Delegate d in Listeners()) ((UnityAction)d)(); }
     }
 
-    [Serializable]
     public class UnityEvent<T0> : UnityEventBase
     {
-        public void AddListener(UnityAction<T0> call) { AddCall(call); }
-        public void RemoveListener(UnityAction<T0> call) { RemoveCall(call); }
-        public void Invoke(T0 arg0) { foreach (Delegate d in Calls()) ((UnityAction<T0>)d)(arg0); }
-    }
-
-    [Serializable]
-    public class UnityEvent<T0, T1> : UnityEventBase
-    {
-        public void AddListener(UnityAction<T0, T1> call) { AddCall(call); }
-        public void RemoveListener(UnityAction<T0, T1> call) { RemoveCall(call); }
-        public void Invoke(T0 arg0, T1 arg1) { foreach (Delegate d in Calls()) ((UnityAction<T0, T1>)d)(arg0, arg1); }
-    }
-
-    [Serializable]
-    public class UnityEvent<T0, T1, T2> : UnityEventBase
-    {
-        public void AddListener(UnityAction<T0, T1, T2> call) { AddCall(call); }
-        public void RemoveListener(UnityAction<T0, T1, T2> call) { RemoveCall(call); }
-        public void Invoke(T0 arg0, T1 arg1, T2 arg2) { foreach (Delegate d in Calls()) ((UnityAction<T0, T1, T2>)d)(arg0, arg1, arg2); }
-    }
-
-    [Serializable]
-    public class UnityEvent<T0, T1, T2, T3> : UnityEventBase
-    {
-        public void AddListener(UnityAction<T0, T1, T2, T3> call) { AddCall(call); }
-        public void RemoveListener(UnityAction<T0, T1, T2, T3> call) { RemoveCall(call); }
-        public void Invoke(T0 arg0, T1 arg1, T2 arg2, T3 arg3) { foreach (Delegate d in Calls()) ((UnityAction<T0, T1, T2, T3>)d)(arg0, arg1, arg2, arg3); }
+        public void AddListener(UnityAction<T0> call) { Add(call); }
+        public void RemoveListener(UnityAction<T0> call) { Remove(call); }
+        public void Invoke(T0 arg0) { foreach (Delegate d in Listeners()) ((UnityAction<T0>)d)(arg0); }
     }
 }

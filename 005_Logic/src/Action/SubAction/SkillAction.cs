@@ -218,10 +218,10 @@ namespace Action.SubAction
             // Only verified casts are reported.
             if (!m_bIsVerify)
                 return;
-            // The flag is checked here but never set in this file, so repeat calls are not blocked
-            // by it here.
+            // A cast is reported, and its cooldown started, once.
             if (m_isTellServerAndStartCD)
                 return;
+            m_isTellServerAndStartCD = true;
             // Both branches without a target send the stored position; only a present target sends
             // its live position.
             if(m_ScriptData.targetType != ESkillTargetType.None)

@@ -371,6 +371,7 @@ namespace Action.SubAction
                 {
                     m_isOnSlip = true;
                     tempPos = m_vStartPos;
+                    m_lastFrameTime = m_fSlip4Time;
                     RotateController.Instance.SetObjectForward(m_Owner, m_vSlipForward);
 
                 }
@@ -392,8 +393,8 @@ namespace Action.SubAction
                         m_slipTempLastSpeed = m_slipTempSpeed;
                     }
 
-                    // The last frame time starts at 0, so the first step covers all the time since
-                    // Begin. The distance is the time since the last frame times the speed.
+                    // The distance is the time since the last frame (the glide start on the first
+                    // step) times the speed.
                     m_tempSlipTime = m_passTime - m_lastFrameTime;
 
                     tempPos += m_tempSlipTime * m_slipTempSpeed * m_vSlipForward;

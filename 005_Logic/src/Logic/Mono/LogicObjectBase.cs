@@ -65,6 +65,9 @@ public class LogicObjectBase : ModelObject
 
         if (m_Mmc == null)
             AddModelMaterialComponent();
+        // Models bound to this one (MonoInterface.BindModleTo, e.g. equipment parts) hang on it.
+        if (GetComponent<ModelMountPointComponent>() == null)
+            AddComponent(ModelMountPointComponent.CompName, ModelMountPointComponent.GetNewComp());
     }
 
     protected virtual void AddModelMaterialComponent()

@@ -55,6 +55,7 @@ namespace UI.UGUI.FAnimation
                     // single point and renders nothing visible.
                     Vector4 uv = srt==null ? Vector4.zero : UnityEngine.Sprites.DataUtility.GetOuterUV(srt);
                     aData = TryParseFAniDataByPngUiSkin(nameInfoMatch,uv);
+                    aData.spriteUrl = uiSkin;
                 }
             }
             // Both loaded and parsed data are cached under the asset name, so the next lookup for

@@ -40,17 +40,16 @@ namespace Logic.Other.Patrol
             {
 
                 data.Paths = paths.ToArray();
-                // Each rate is the share of the total length reached at that point. Distances use
-                // only x and y because the points convert to Vector2. For example, (0,0), (3,4),
-                // (6,8) give rates 0, 0.5, 1.
+                // Each rate is the share of the total length reached at that point. For example,
+                // (0,0,0), (3,0,4), (6,0,8) give rates 0, 0.5, 1.
                 rates = new float[data.Paths.Length];
                 rates[0] = 0;
                 float allLength = 0;
                 for (int i = 1; i < data.Paths.Length; i++)
-                    allLength += Vector2.Distance(paths[i - 1], paths[i]);
+                    allLength += Vector3.Distance(paths[i - 1], paths[i]);
                 for (int i = 1; i < data.Paths.Length; i++)
                 {
-                    rates[i] = rates[i - 1] + Vector2.Distance(paths[i - 1], paths[i]) / allLength;
+                    rates[i] = rates[i - 1] + Vector3.Distance(paths[i - 1], paths[i]) / allLength;
                 }
                 // Forced to exactly 1 so rounding in the running sum cannot leave the end short.
                 rates[data.Paths.Length - 1] = 1;

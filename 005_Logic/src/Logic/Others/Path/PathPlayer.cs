@@ -112,7 +112,7 @@ namespace Logic.Others.Path
                 }
             }
             // Shake is applied after facing is set, so it moves the object without turning it.
-            CameraShakeController.Instance.Update(ref offset);
+            offset = CameraShakeController.Instance.Update(ref offset, BindObject.transform);
             BindObject.transform.position = offset;
         }
 

@@ -1,0 +1,90 @@
+using System.IO;
+using System.IO.Compression;
+using System.Text;
+using ResourceLoad;
+using UnityEngine;
+using Xunit;
+
+/// <summary>J5: bundles in the data folder loaded from Lua through AsyncLoadInterface, with their manifest dependencies.</summary>
+[Collection("Game")]
+public class ResourceLoadTests
+{
+    public ResourceLoadTests(GameFixture game) { }
+
+    static void Lua(string chunk) { LuaManager.Instance.DoString(chunk); }
+
+    /// <summary>A bundle in the stand-in's zip form, written under the FileSystem data path.</summary>
+    static void WriteBundle(string name, params (string entry, string text)[] entries)
+    {
+        string path = FileSystem.Instance.GetFullPath(name);
+        Directory.CreateDirectory(Path.GetDirectoryName(path));
+        using (var zip = new ZipArchive(File.Create(path), ZipArchiveMode.Create))
+            foreach (var e in entries)
+                using (var s = zip.CreateEntry(e.entry).Open()) s.Write(Encoding.UTF8.GetBytes(e.text));
+    }
+
+    static AsyncloadDependentItem Item(string key) { return AsyncLoadDependentManager.Instance.GetAsyncLoadDependentItem(key, false, false, false); }
+
+    [Fact]
+    public void ABundleAndItsDependencyLoadForLuaAndUnloadWhenTheLastReferenceGoes()
+    {
+        WriteBundle("t4ab/t4ab", ("manifest.txt", "t4main: t4dep\nt4dep:\n"));
+        WriteBundle("t4ab/t4main", ("hello.txt", "hello from main"), ("other.txt", "not this one"));
+        WriteBundle("t4ab/t4dep", ("shared.txt", "shared"));
+        Lua(@"
+            __r_got, __r_err = nil, nil
+            CS.ResLoadManifest.RegisterManifestByPath('t4ab/', 't4ab')
+            function __r_load()
+                CS.ResourceLoad.AsyncLoadInterface.Instance:LoadResource('t4ab/', 't4main', 'hello', typeof(CS.UnityEngine.TextAsset), 0,
+                    function(res, bundle, attach) __r_got = res.text .. '|' .. bundle .. '|' .. attach return true end, 'mine',
+                    function(bundle, attach, err) __r_err = err end, nil)
+            end
+            __r_load()");
+        Assert.True(GameFixture.RunUntil(() => GameFixture.LuaGlobal<string>("__r_got") != null || GameFixture.LuaGlobal<string>("__r_err") != null, 100) >= 0);
+        Assert.Null(GameFixture.LuaGlobal<string>("__r_err"));
+        Assert.Equal("hello from main|t4main|mine", GameFixture.LuaGlobal<string>("__r_got"));
+
+        AsyncloadDependentItem main = Item("t4ab/t4main"), dep = Item("t4ab/t4dep");
+        Assert.NotNull(main.Ab);
+        Assert.NotNull(dep.Ab);
+        Assert.Same(dep, main.DependentItems[0]);
+        var text = (TextAsset)main.GetAssetResource("hello", typeof(TextAsset));
+
+        // Loaded already: the callback comes at once and takes a second reference.
+        Lua("__r_got = nil __r_load()");
+        Assert.Equal("hello from main|t4main|mine", GameFixture.LuaGlobal<string>("__r_got"));
+
+        Lua("CS.ResourceLoad.AsyncLoadInterface.Instance:UnLoadResource('t4ab/', 't4main')");
+        GameFixture.RunUntil(() => false, 2);
+        Assert.Same(main, Item("t4ab/t4main"));
+        Assert.True(text);
+
+        Lua("CS.ResourceLoad.AsyncLoadInterface.Instance:UnLoadResource('t4ab/', 't4main')");
+        GameFixture.RunUntil(() => false, 2);
+        Assert.Null(Item("t4ab/t4main"));
+        Assert.Null(Item("t4ab/t4dep"));
+        Assert.False(text);
+        // Both bundles are free again: they load once more.
+        Lua("__r_got = nil __r_load()");
+        Assert.True(GameFixture.RunUntil(() => GameFixture.LuaGlobal<string>("__r_got") != null, 100) >= 0);
+        Lua("CS.ResourceLoad.AsyncLoadInterface.Instance:UnLoadResource('t4ab/', 't4main')");
+        GameFixture.RunUntil(() => false, 2);
+        Assert.Null(Item("t4ab/t4dep"));
+        ResourceLoadGlobal.UnRegisterAssetBundleManifest("t4ab/");
+    }
+
+    [Fact]
+    public void AMissingBundleOrAnUnknownRootReachesTheErrorCallback()
+    {
+        Lua(@"
+            __r_errs = ''
+            local function err(bundle, attach, e) __r_errs = __r_errs .. bundle .. ';' end
+            local function ok() __r_errs = __r_errs .. 'loaded;' return true end
+            CS.ResourceLoad.AsyncLoadInterface.Instance:LoadResource('t4nowhere/', 'x', '', typeof(CS.UnityEngine.TextAsset), 0, ok, nil, err, nil)
+            CS.ResourceLoad.AsyncLoadInterface.Instance:LoadResource('', 't4absent/none', '', typeof(CS.UnityEngine.TextAsset), 0, ok, nil, err, nil)");
+        // The unknown root fails at once, the missing file once its load has run.
+        Assert.Equal("x;", GameFixture.LuaGlobal<string>("__r_errs"));
+        Assert.True(GameFixture.RunUntil(() => GameFixture.LuaGlobal<string>("__r_errs").Length > 2, 100) >= 0);
+        Assert.Equal("x;t4absent/none;", GameFixture.LuaGlobal<string>("__r_errs"));
+    }
+}

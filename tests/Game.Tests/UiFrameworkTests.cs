@@ -1,0 +1,300 @@
+using System.IO;
+using System.Linq;
+using System.IO.Compression;
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// The UI as the game's Lua starts it after boot: UIMgr.Init, the screen roots, the panel layers and the
+/// config from the first UI bundle; UI bundles are written in the stand-in's zip form under the data folder.
+/// </summary>
+public static class Ui
+{
+    static bool s_Started;
+    /// <summary>Exceptions logged since the start (or since the last test's Start call).</summary>
+    public static System.Collections.Generic.List<string> Errors = new System.Collections.Generic.List<string>();
+
+    public static void Start(GameFixture game)
+    {
+        if (s_Started) { Errors.Clear(); return; }
+        s_Started = true;
+        Application.logMessageReceived += (c, st, t) => { if (t == LogType.Exception) Errors.Add(c + "\n" + st); };
+        string cfg = File.ReadAllText(Path.Combine(game.RepoRoot, "Resources/ui/firstbundle/firstbundle1/uiCfg.xml"));
+        Bundle("ui/firstbundle/firstbundle1", ("uiCfg.xml", cfg));
+        LuaManager.Instance.DoString(@"
+            local GIU = CS.GIU
+            CS.UIMgr.Instance:Init()
+            GIU.screenMgr:Init()
+            GIU.panelCtrl.layerMaxNum = 5
+            GIU.panelCtrl:Init()
+            for i = 0, 4 do
+                GIU.panelCtrl:SetLayerTf(i, GIU.panelCtrl:CreateUILayer('UILayer' .. i, GIU.screenMgr.mainUICon, i * 1000))
+            end
+            CS.GameEntry.Base.GameEntryUtils.LoadABToUI('ui/firstbundle/firstbundle1')
+            CS.UIMgr.Instance:ParseUiCfg()");
+        GameFixture.RunUntil(() => false, 1);
+    }
+
+    /// <summary>A left click of the stand-in's mouse at the middle of that UI object, as the input module reads it.</summary>
+    public static void Click(Component ui)
+    {
+        GameFixture.RunUntil(() => false, 1);
+        EngineHost.SetMousePosition(RectTransformUtility.WorldToScreenPoint(GIU.screenMgr.uiCamera, ui.transform.position));
+        GameFixture.RunUntil(() => false, 1);
+        EngineHost.SetMouseButton(0, true);
+        GameFixture.RunUntil(() => false, 1);
+        EngineHost.SetMouseButton(0, false);
+        GameFixture.RunUntil(() => false, 1);
+    }
+
+    /// <summary>Writes a bundle (zip of entries, text or bytes) at that path of the data folder.</summary>
+    public static void Bundle(string path, params (string entry, object content)[] entries)
+    {
+        string full = FileSystem.Instance.GetFullPath(path);
+        Directory.CreateDirectory(Path.GetDirectoryName(full));
+        using (var zip = new ZipArchive(File.Create(full), ZipArchiveMode.Create))
+            foreach (var (entry, content) in entries)
+                using (var s = zip.CreateEntry(entry).Open())
+                {
+                    byte[] b = content as byte[] ?? System.Text.Encoding.UTF8.GetBytes((string)content);
+                    s.Write(b, 0, b.Length);
+                }
+    }
+
+    /// <summary>A blank placeholder image: the PNG signature and a header of that size.</summary>
+    public static byte[] Png(int w, int h)
+    {
+        var b = new byte[24];
+        new byte[] { 0x89, (byte)'P', (byte)'N', (byte)'G', 13, 10, 26, 10, 0, 0, 0, 13, (byte)'I', (byte)'H', (byte)'D', (byte)'R' }.CopyTo(b, 0);
+        b[18] = (byte)(w >> 8); b[19] = (byte)w; b[22] = (byte)(h >> 8); b[23] = (byte)h;
+        return b;
+    }
+}
+
+[Collection("Game")]
+public class UiFrameworkTests
+{
+    public UiFrameworkTests(GameFixture game) { Ui.Start(game); }
+
+    static T G<T>(string name) { return GameFixture.LuaGlobal<T>(name); }
+
+    const string BagPanel = @"
+.: UI.MUI.MPanel
+Title: UnityEngine.UI.Text UI.MUI.MText
+Ok: UnityEngine.UI.Image UI.UGUI.UButton UI.MUI.MButton
+Ok: UnityEngine.RectTransform.anchoredPosition = 300,-200
+List: UnityEngine.UI.Image UnityEngine.UI.ScrollRect UI.MUI.MList
+List/View: UnityEngine.UI.Image UI.MUI.MImage
+List/View/Content: UnityEngine.RectTransform UI.MUI.MRect
+List/View/Content/Item: UnityEngine.UI.Image UI.MUI.MListItem
+List/View/Content/Item/Name: UnityEngine.UI.Text UI.MUI.MText
+List: UnityEngine.RectTransform.sizeDelta = 200,300
+List/View: UnityEngine.RectTransform.anchorMin = 0,0
+List/View: UnityEngine.RectTransform.anchorMax = 1,1
+List/View: UnityEngine.RectTransform.sizeDelta = 0,0
+List/View/Content: UnityEngine.RectTransform.anchorMin = 0,1
+List/View/Content: UnityEngine.RectTransform.pivot = 0,1
+List/View/Content/Item: UnityEngine.RectTransform.sizeDelta = 200,100
+List: UnityEngine.UI.ScrollRect.viewport = List/View
+List: UnityEngine.UI.ScrollRect.content = List/View/Content";
+
+    [Fact]
+    public void LuaLoadsAPanelWhoseControlsTakeValuesRaiseEventsFillAListAndTween()
+    {
+        Ui.Bundle("ui/bag", ("BagPanel.prefab", BagPanel));
+        LuaManager.Instance.DoString(@"
+            local GIU = CS.GIU
+            local Evt = CS.UI.UiEvent.UiEvtEnum
+            __panel = GIU.panelCtrl:TryLoadPanel(GIU.resMgr:TryLoadPanelPrefab('ui/bag', 'BagPanel'), 1)
+            GIU.panelCtrl:AddPanel(__panel)
+            __title = __panel:FindChild('Title')
+            __title.fontType = 'title'
+            __title.text = 'Bag'
+            __clicks = 0
+            __panel:FindChild('Ok'):AddEventListener(Evt.Click, function(e, p) __clicks = __clicks + 1 end)
+            __filled = {}
+            __list = __panel:FindChild('List')
+            __list:AddEventListener(Evt.ItemIndexChange, function(e, p)
+                e.items[0]:FindChild('Name').text = 'item ' .. e.itemIndex
+                __filled[#__filled + 1] = e.itemIndex
+            end)
+            __list.itemNum = 20");
+        var panel = G<UI.MUI.MPanel>("__panel");
+        Assert.NotNull(panel);
+        Assert.Same(GIU.panelCtrl.GetLayerTf(1), panel.transform.parent);
+        Assert.Equal(30, G<UI.MUI.MText>("__title").fontSize);
+        Assert.Equal("Bag", G<UI.MUI.MText>("__title").uText.text);
+        Assert.True(Ui.Errors.Count == 0, string.Join("\n", Ui.Errors));
+
+        // A click of the stand-in's mouse over the button reaches the Lua listener.
+        Ui.Click(panel.FindChild("Ok"));
+        Assert.Equal(1, G<int>("__clicks"));
+
+        // The list made a clone for each row in view (and one more) and Lua filled them.
+        var list = G<UI.MUI.MList>("__list");
+        Assert.Equal(4, list.visibleItemNum);
+        Assert.Equal("0,1,2,3", string.Join(",", G<int[]>("__filled")));
+        Assert.Equal("item 2", ((UI.MUI.MText)list.GetItem(2).FindChild("Name")).text);
+        Assert.Equal(-200f, list.GetItem(2).anchoredPositionY);
+        Assert.Equal(2000f, list.mContent.height);
+
+        // A tween slides the panel; a once-timer fires after its delay.
+        LuaManager.Instance.DoString(@"
+            local GIU = CS.GIU
+            local tl = GIU.tweenMgr:CreateTween(0.2, 0, function(t, p) __tweenEnded = true end)
+            local tod = GIU.tweenMgr:CreateTwObjData(__panel, CS.EEaseType.linear)
+            local pro = CS.UI.UICtrl.Tween.TwProDataCtrl.CreateAnchoredPositionXTwData()
+            pro:Init(tod, 'anchoredPositionX', 400)
+            tod:AddTweenProData(pro)
+            tl:AddObjData(tod)
+            tl:Start()
+            GIU.gUpdateMgr:DoOnce(0.1, function(timer, arg) __timerArg = arg end, 'fired')");
+        GameFixture.RunUntil(() => false, 3);
+        Assert.InRange(panel.anchoredPositionX, 50f, 350f);
+        Assert.Null(G<string>("__timerArg"));
+        Assert.True(GameFixture.RunUntil(() => G<bool>("__tweenEnded"), 30) >= 0);
+        Assert.Equal(400f, panel.anchoredPositionX);
+        Assert.Equal("fired", G<string>("__timerArg"));
+        Assert.True(Ui.Errors.Count == 0, string.Join("\n", Ui.Errors));
+        LuaManager.Instance.DoString("CS.GIU.panelCtrl:RemovePanel(__panel) CS.UnityEngine.Object.Destroy(__panel.gameObject)");
+    }
+
+    static string Toggle(string name, int x, bool on) { return $@"
+Tabs/{name}: UnityEngine.UI.Image UI.UGUI.UToggle UI.MUI.MToggle
+Tabs/{name}: UnityEngine.RectTransform.anchoredPosition = {x},0
+Tabs/{name}: UI.MUI.MToggle.m_Group = Tabs
+Tabs/{name}: UI.MUI.MToggle.m_flagInGroup = {name.ToLower()}
+Tabs/{name}: UI.MUI.MToggle.m_IsOn = {on}
+Tabs/{name}: UI.UGUI.UToggle.m_mToggle = Tabs/{name}"; }
+
+    [Fact]
+    public void AToggleGroupKeepsTheSavedToggleOnAndSwitchesToTheClickedOne()
+    {
+        Ui.Bundle("ui/tabs", ("TabPanel.prefab", ".: UI.MUI.MPanel\nTabs: UnityEngine.RectTransform UI.MUI.MToggleGroup"
+            + Toggle("A", -150, true) + Toggle("B", 0, false) + Toggle("C", 150, false)));
+        LuaManager.Instance.DoString(@"
+            local GIU = CS.GIU
+            __tabs = GIU.panelCtrl:TryLoadPanel(GIU.resMgr:TryLoadPanelPrefab('ui/tabs', 'TabPanel'), 1):FindChild('Tabs')
+            __picked = {}
+            __tabs:AddEventListener(CS.UI.UiEvent.UiEvtEnum.ItemIndexChange, function(e, p) __picked[#__picked + 1] = e.flag end)");
+        var tabs = G<UI.MUI.MToggleGroup>("__tabs");
+        bool On(string flag) => tabs.GetToggleByFlag(flag).isOn;
+        Assert.True(On("a") && !On("b") && !On("c"));
+
+        Ui.Click(tabs.GetToggleByFlag("b"));
+        Assert.True(!On("a") && On("b") && !On("c"));
+        Assert.Equal("b", tabs.ActiveToggleFlag);
+        Assert.Equal(new[] { "b" }, G<string[]>("__picked"));
+        Object.Destroy(tabs.mParentPanel.gameObject);
+    }
+
+    [Fact]
+    public void ImagesTakeTheirSkinFromTheBundleAndEveryImageOfAMissingBundleGetsTheError()
+    {
+        Ui.Bundle("ui/icons", ("sword.png", Ui.Png(64, 32)));
+        Ui.Bundle("ui/skins", ("SkinPanel.prefab", ".: UI.MUI.MPanel\nIcon: UnityEngine.UI.Image UI.MUI.MImage\nLost: UnityEngine.UI.Image UI.MUI.MImage\nLost2: UnityEngine.UI.Image UI.MUI.MImage"));
+        LuaManager.Instance.DoString(@"
+            local GIU = CS.GIU
+            __skins = GIU.panelCtrl:TryLoadPanel(GIU.resMgr:TryLoadPanelPrefab('ui/skins', 'SkinPanel'), 1)
+            __skins:FindChild('Icon').imgUrl = 'ui/icons/sword.png'
+            __skins:FindChild('Lost').imgUrl = 'ui/nowhere/shield.png'
+            __skins:FindChild('Lost2').imgUrl = 'ui/nowhere/helmet.png'");
+        var panel = G<UI.MUI.MPanel>("__skins");
+        var icon = (UI.MUI.MImage)panel.FindChild("Icon");
+        Assert.Equal(UI.MUI.ResLoadState.LoadedSuccess, icon.loadState);
+        Assert.Equal("sword", icon.sprite.name);
+        Assert.Equal(new Rect(0, 0, 64, 32), icon.sprite.rect);
+        Assert.Equal(UI.MUI.ResLoadState.LoadError, ((UI.MUI.MImage)panel.FindChild("Lost")).loadState);
+        Assert.Equal(UI.MUI.ResLoadState.LoadError, ((UI.MUI.MImage)panel.FindChild("Lost2")).loadState);
+        Object.Destroy(panel.gameObject);
+    }
+
+    [Fact]
+    public void AFrameAnimationFromASpriteSheetShowsTheSheetAndStepsThroughItsFramesOnce()
+    {
+        Ui.Bundle("ui/eft", ("star.4.1.100.png", Ui.Png(128, 32)));
+        Ui.Bundle("ui/eftpanel", ("EftPanel.prefab", ".: UI.MUI.MPanel\nStar: UI.UGUI.FAnimation.UFAni UI.MUI.MFAni"));
+        LuaManager.Instance.DoString(@"
+            local GIU = CS.GIU
+            local Evt = CS.UI.UiEvent.UiEvtEnum
+            __eftPanel = GIU.panelCtrl:TryLoadPanel(GIU.resMgr:TryLoadPanelPrefab('ui/eftpanel', 'EftPanel'), 1)
+            __star = __eftPanel:FindChild('Star')
+            __starFrames, __starLoops, __starDone = 0, 0, false
+            __star:AddEventListener(Evt.ItemIndexChange, function() __starFrames = __starFrames + 1 end)
+            __star:AddEventListener(Evt.ValueChange, function() __starLoops = __starLoops + 1 end)
+            __star:AddEventListener(Evt.complete, function() __starDone = true end)
+            __star.uiSkin = 'ui/eft/star.4.1.100.png'
+            __star:Play(1, 0)");
+        var star = G<UI.MUI.MFAni>("__star");
+        Assert.Equal(4, star.fAniData.frameNum);
+        Assert.Equal(128, star.texture.width);
+        GameFixture.RunUntil(() => false, 8);
+        Assert.True(star.isPlay);
+        Assert.InRange(star.frameIndex, 1, 2);
+        Assert.True(GameFixture.RunUntil(() => G<bool>("__starDone"), 30) >= 0);
+        Assert.False(star.isPlay);
+        Assert.Equal(1, G<int>("__starLoops"));
+        Assert.InRange(G<int>("__starFrames"), 3, 4);
+        Object.Destroy(G<UI.MUI.MPanel>("__eftPanel").gameObject);
+    }
+
+    [Fact]
+    public void TheCursorShowsTheUpOrDownTextureOfItsTypeAsThePointerGoesDownAndUp()
+    {
+        Ui.Bundle("ui/cursor", ("arrow.png", Ui.Png(32, 32)), ("arrow.png.meta", "textureType: Cursor"),
+            ("press.png", Ui.Png(32, 32)), ("press.png.meta", "textureType: Cursor"));
+        LuaManager.Instance.DoString(@"
+            local mgr = CS.UI.Cursor.CursorMgr.Instance
+            local V2 = CS.UnityEngine.Vector2
+            mgr:SetCursorTypeID(mgr:RegisterCursorType('ui/cursor/arrow.png', V2(1, 1), 'ui/cursor/press.png', V2(4, 4)))");
+        Assert.Equal("arrow", UnityEngine.Cursor.texture.name);
+        LuaManager.Instance.DoString("CS.UI.Cursor.CursorMgr.Instance.isPointerDown = true");
+        Assert.Equal("press", UnityEngine.Cursor.texture.name);
+        Assert.Equal(new Vector2(4, 4), UnityEngine.Cursor.hotspot);
+        LuaManager.Instance.DoString("CS.UI.Cursor.CursorMgr.Instance.isPointerDown = false");
+        Assert.Equal("arrow", UnityEngine.Cursor.texture.name);
+    }
+
+    [Fact]
+    public void AnItemDraggedWithTheMouseOntoASlotIsReceivedThereAndItsPanelIsReported()
+    {
+        Ui.Bundle("ui/dragdrop", ("DragPanel.prefab", @".: UI.MUI.MPanel
+Item: UnityEngine.UI.Image UI.MUI.MImage
+Item: UnityEngine.RectTransform.anchoredPosition = -300,0
+Slot: UnityEngine.UI.Image UI.MUI.MImage
+Slot: UnityEngine.RectTransform.anchoredPosition = 300,0"));
+        LuaManager.Instance.DoString(@"
+            local GIU = CS.GIU
+            local Evt = CS.UI.UiEvent.UiEvtEnum
+            __dragPanel = GIU.panelCtrl:TryLoadPanel(GIU.resMgr:TryLoadPanelPrefab('ui/dragdrop', 'DragPanel'), 1)
+            __dragPanel.name = 'Bag'
+            local item, slot = __dragPanel:FindChild('Item'), __dragPanel:FindChild('Slot')
+            local drag = CS.UIDragMgr.Instance
+            drag:AddBeginDragListener(item, function(e, p) __dragBegan = true end)
+            drag:AddEndDragListener(item, function(e, p) __dragEnded = true end, function(a, panel, ui) __dropPanel = panel.name __dropOn = ui.name end)
+            slot:AddEventListener(Evt.ReceiveDragFrom, function(e, p) __received = e.evtObj.name end)");
+        var panel = G<UI.MUI.MPanel>("__dragPanel");
+        Transform item = panel.FindChild("Item").transform, slot = panel.FindChild("Slot").transform;
+        Camera ui = GIU.screenMgr.uiCamera;
+        Vector2 from = RectTransformUtility.WorldToScreenPoint(ui, item.position), to = RectTransformUtility.WorldToScreenPoint(ui, slot.position);
+        EngineHost.SetMousePosition(from);
+        GameFixture.RunUntil(() => false, 1);
+        EngineHost.SetMouseButton(0, true);
+        for (int i = 1; i <= 5; i++)
+        {
+            GameFixture.RunUntil(() => false, 1);
+            EngineHost.SetMousePosition(Vector2.Lerp(from, to, i / 5f));
+        }
+        GameFixture.RunUntil(() => false, 1);
+        Assert.True(G<bool>("__dragBegan"), string.Join("\n", Ui.Errors));
+        Assert.Contains(GIU.panelCtrl.GetLayerTf(3).Cast<Transform>(), t => t.name == "Item");
+        EngineHost.SetMouseButton(0, false);
+        GameFixture.RunUntil(() => false, 2);
+        Assert.True(G<bool>("__dragEnded"));
+        Assert.Equal("Item", G<string>("__received"));
+        Assert.Equal("Slot", G<string>("__dropOn"));
+        Assert.Equal("Bag", G<string>("__dropPanel"));
+        Assert.DoesNotContain(GIU.panelCtrl.GetLayerTf(3).Cast<Transform>(), t => t.name == "Item");
+        Object.Destroy(panel.gameObject);
+    }
+}
