@@ -8,7 +8,7 @@ public class ActionTests
     const string Clips = "clip: stand1 2 Loop\nclip: run 0.8 Loop\nclip: walk 1 Loop\nclip: jump1 0.1\nclip: jump2 0.1\nclip: jump3 0.5 Loop\n" +
         "clip: jump4 0.1\nclip: jump5 0.1\nclip: slip 1 Loop\nclip: injured1 0.3\nclip: death 0.5\nclip: getup 0.3";
 
-    public ActionTests(GameFixture game) { World.Start(); }
+    public ActionTests(GameFixture game) { GameFixture.Login(); }
 
     static CreatureObject Creature(string name, ulong serverId)
     {

@@ -13,25 +13,13 @@ public class EffectSystemTests
 {
     public EffectSystemTests(GameFixture game)
     {
-        World.Start();
+        GameFixture.Login();
         World.Bundle("fx_npc", ("fx_npc.prefab", "body"));
         World.Bundle("fx_decal", ("fx_decal.mat", "Decal"));
         World.Bundle("fx_decal2", ("fx_decal2.mat", "Decal"));
         World.Bundle("fx_beam", ("fx_beam.prefab", "line: 0.4"));
         World.Bundle("fx_beam_wide", ("fx_beam_wide.prefab", "line: 2"));
         World.Bundle("fx_hit", ("fx_hit.prefab", "spark"));
-        Lua(@"
-            if not __WorldSystemsInit then
-                __WorldSystemsInit = true
-                CS.GroundMesh.GroundMeshSystem.Instance:Init()
-                CS.LineEffect.LineSystem.Instance:Init()
-                CS.SkillAmmo.AmmoSystem.Instance:Init()
-            end
-            if not __FootHaloInit then
-                __FootHaloInit = true
-                CS.FootHalo.FootHaloSystem.Instance:Init()
-                CS.Logic.Mono.GameObjectPool.Instance:Init()
-            end");
     }
 
     static void Lua(string s) { LuaManager.Instance.DoString(s); }

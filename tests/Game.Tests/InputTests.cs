@@ -102,9 +102,6 @@ public class InputTests
         ground.AddComponent<BoxCollider>().size = new Vector3(20, 1, 20);
         UseMouseAndKeys(true);
         Lua(@"
-            if not __LogicalMessageToLuaNotify then
-                function __LogicalMessageToLuaNotify(kind, value) if __OnLogicalMessage then __OnLogicalMessage(kind, value) end end
-            end
             __i_log = ''
             function __OnLogicalMessage(kind, value)
                 if kind == 'ClickObject' then

@@ -27,16 +27,9 @@ public class LoggingTests
     [Fact]
     public void LuaLogLinesReachTheLogFileAndUnityExceptionsReachLua()
     {
+        GameFixture.Login();
         LuaManager.Instance.DoString(@"
-            function __UnityException(msg, stack) __LastUnityException = msg end
-            if not __WorldSystemsInit then
-                __WorldSystemsInit = true
-                CS.GroundMesh.GroundMeshSystem.Instance:Init()
-                CS.LineEffect.LineSystem.Instance:Init()
-                CS.SkillAmmo.AmmoSystem.Instance:Init()
-                CS.Effect.EffectController.Instance:Init()
-            end
-            CS.GamePlayer.Instance:InitLoginAfter()
+            function __OnUnityException(msg, stack) __LastUnityException = msg end
             for i = 1, tonumber(CS.GlobalConfig.GetValue('LogSaveNum')) + 1 do CS.LogSystem.Instance:Log('j3 line ' .. i) end");
         GameObject go = new GameObject("j3 thrower");
         go.AddComponent<Thrower>();

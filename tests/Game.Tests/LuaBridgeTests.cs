@@ -102,9 +102,6 @@ public class LuaBridgeTests
     public void GameCSharpCallsTheLuaNotifyGlobal()
     {
         Lua(@"
-            if not __LogicalMessageToLuaNotify then
-                function __LogicalMessageToLuaNotify(kind, value) if __OnLogicalMessage then __OnLogicalMessage(kind, value) end end
-            end
             __b_got = {}
             function __OnLogicalMessage(kind, value)
                 if type(value) == 'userdata' then value = value.x + value.y * 10 + value.z * 100 end

@@ -16,42 +16,19 @@ using Xunit;
 [Collection("Game")]
 public class MessagesAndDataTests
 {
-    static bool s_LoggedIn;
+    static bool s_Rows;
 
     public MessagesAndDataTests(GameFixture game)
     {
-        if (s_LoggedIn) return;
-        s_LoggedIn = true;
-        // The game's Lua after login: its message hook, its table functions over the rows, then
-        // GamePlayer.InitLoginAfter, which binds them in C#.
+        // After login (which binds the entry's table functions in C#), the rows of the tables only these tests read.
+        GameFixture.Login();
+        if (s_Rows) return;
+        s_Rows = true;
         Lua(@"
-            if not __LogicalMessageToLuaNotify then
-                function __LogicalMessageToLuaNotify(kind, value) if __OnLogicalMessage then __OnLogicalMessage(kind, value) end end
-            end
-            if not __Tables then
-                __Tables = {}
-                local function find(name, key)
-                    local rows = __Tables[name] or {}
-                    for i, r in ipairs(rows) do if r.id == key then return r, i - 1, #rows end end
-                    return nil, -1, #rows
-                end
-                function __OnTableDataGetEntry(name, key) return find(name, key) end
-                function __OnTableDataGetEntryFromIndex(name, index) local rows = __Tables[name] or {} return rows[index + 1], #rows end
-                function __OnTableDataGetEntryCount(name) return #(__Tables[name] or {}) end
-                function __OnTableDataGetEntryIndexFromKey(name, key) local _, i = find(name, key) return i end
-            end
             __Tables['TableData.CreatureNpcTable'] = {
                 { id = 7001, ShowName = 'guard', HP = 120, BirthPosition = CS.UnityEngine.Vector3(1, 0, 2) },
                 { id = 7002, ShowName = 'smith', HP = 80 } }
-            __Tables['TableData.NpcannularDataTable'] = { { id = 1, MPName = 'a' }, { id = 2, MPName = 'b' }, { id = 3, MPName = 'c' } }
-            if not __WorldSystemsInit then
-                __WorldSystemsInit = true
-                CS.GroundMesh.GroundMeshSystem.Instance:Init()
-                CS.LineEffect.LineSystem.Instance:Init()
-                CS.SkillAmmo.AmmoSystem.Instance:Init()
-                CS.Effect.EffectController.Instance:Init()
-            end
-            CS.GamePlayer.Instance:InitLoginAfter()");
+            __Tables['TableData.NpcannularDataTable'] = { { id = 1, MPName = 'a' }, { id = 2, MPName = 'b' }, { id = 3, MPName = 'c' } }");
     }
 
     static void Lua(string chunk) { LuaManager.Instance.DoString(chunk); }

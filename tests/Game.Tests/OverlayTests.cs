@@ -5,7 +5,7 @@ using Xunit;
 [Collection("Game")]
 public class OverlayTests
 {
-    public OverlayTests(GameFixture game) { Ui.Start(game); World.Start(); }
+    public OverlayTests(GameFixture game) { Ui.Start(game); GameFixture.Login(); }
 
     static T G<T>(string name) { return GameFixture.LuaGlobal<T>(name); }
 

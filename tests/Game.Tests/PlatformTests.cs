@@ -11,7 +11,7 @@ public class PlatformTests
 {
     public PlatformTests(GameFixture game)
     {
-        World.Start();
+        GameFixture.Login();
         var activity = new AndroidJavaObject("stand-in.PlatformActivity");
         var wifi = new AndroidJavaObject("stand-in.WifiManager");
         var info = new AndroidJavaObject("stand-in.WifiInfo");
@@ -24,9 +24,6 @@ public class PlatformTests
         EngineHost.SetAndroidAnswer("android.app.ActivityManager$MemoryInfo", "availMem", a => 2147483648L);
         EngineHost.SetAndroidAnswer("java.io.BufferedReader", "readLine", a => "MemTotal:        3915364 kB");
         Lua(@"
-            if not __LogicalMessageToLuaNotify then
-                function __LogicalMessageToLuaNotify(kind, value) if __OnLogicalMessage then __OnLogicalMessage(kind, value) end end
-            end
             __pf_got = {}
             function __OnLogicalMessage(kind, value)
                 if kind == 'PhoneStateChange' then

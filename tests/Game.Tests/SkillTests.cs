@@ -5,7 +5,7 @@ using Xunit;
 [Collection("Game")]
 public class SkillTests
 {
-    public SkillTests(GameFixture game) { World.Start(); }
+    public SkillTests(GameFixture game) { GameFixture.Login(); }
 
     static void Near(Vector3 expected, Vector3 actual, float eps = 0.05f)
     {

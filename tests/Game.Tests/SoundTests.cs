@@ -10,15 +10,9 @@ public class SoundTests
 {
     public SoundTests(GameFixture game)
     {
-        World.Start();
+        GameFixture.Login();
         World.Bundle("snd_loop", ("snd_loop.prefab", "audio: 2"));
         World.Bundle("snd_shot", ("snd_shot.prefab", "audio: 0.1"));
-        Lua(@"
-            if not __SoundInit then
-                __SoundInit = true
-                CS.Sound.SoundController.Instance:Init()
-                CS.Logic.Mono.GameObjectPool.Instance:Init()
-            end");
     }
 
     static void Lua(string s) { LuaManager.Instance.DoString(s); }

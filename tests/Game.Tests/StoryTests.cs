@@ -10,19 +10,12 @@ public class StoryTests
 {
     public StoryTests(GameFixture game)
     {
-        World.Start();
+        GameFixture.Login();
         World.Bundle("st_npc", ("st_npc.prefab", "body"));
         World.Bundle("st_fx", ("st_fx.prefab", "spark"));
         Lua(@"
-            if not __LogicalMessageToLuaNotify then
-                function __LogicalMessageToLuaNotify(kind, value) if __OnLogicalMessage then __OnLogicalMessage(kind, value) end end
-            end
             if not __RequestNpcObject then
                 function __RequestNpcObject(tableID, serverID) return __OnRequestNpcObject(tableID, serverID) end
-            end
-            if not __StoryInit then
-                __StoryInit = true
-                CS.Logic.Others.Path.PathManager.Instance:Init()
             end
             -- A story built from its text: each step is a Script_* type reading its own lines.
             function __StoryOf(name, steps)

@@ -17,7 +17,7 @@ public class VoiceTests : IDisposable
     public VoiceTests(GameFixture game)
     {
         m_Game = game;
-        World.Start();
+        GameFixture.Login();
         File.WriteAllText(Path.Combine(game.ServerRoot, "ServerConfig"), "VoiceRootUrl=http://127.0.0.1:" + game.Port + "/\nVoiceUploadUrl=voice/upload\n");
         Lua(@"
             __v_cfg = nil
@@ -28,9 +28,6 @@ public class VoiceTests : IDisposable
                 CS.Voice.VoiceRecognizerMgr.Instance:Init()
                 __v_cfg = 'ok'
             end, function(item, err) __v_cfg = err end, nil, true, 100)
-            if not __LogicalMessageToLuaNotify then
-                function __LogicalMessageToLuaNotify(kind, value) if __OnLogicalMessage then __OnLogicalMessage(kind, value) end end
-            end
             function __OnLogicalMessage(kind, value)
                 if kind == 'OnVoiceRecognizeRztEnd' then __v_text, __v_local = value[0], value[1] end
                 if kind == 'VoiceUploadSuccess' then __v_url = value[1] end

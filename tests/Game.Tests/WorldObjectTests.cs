@@ -1,51 +1,10 @@
-using System.IO;
-using System.IO.Compression;
 using UnityEngine;
 using Xunit;
-
-/// <summary>
-/// The world as Lua starts it: GamePlayer.Init (the logic managers) and the Inits of the systems only
-/// Lua starts, once; model bundles in the stand-in's zip form under the data folder's scene/ root,
-/// registered through a manifest bundle.
-/// </summary>
-public static class World
-{
-    static bool s_Started;
-
-    public static void Start()
-    {
-        if (s_Started) return;
-        s_Started = true;
-        Bundle("scene", ("manifest.txt", ""));
-        LuaManager.Instance.DoString(@"
-            package.loaded['^LogicalInitialize'] = true
-            CS.GamePlayer.Instance:Init()
-            CS.GroundMesh.GroundMeshSystem.Instance:Init()
-            CS.Effect.EffectController.Instance:Init()
-            CS.BuffTextureController.Instance:Init()
-            CS.Action.Controller.RotateController.Instance:Init()
-            CS.Sound.SoundController.Instance:Init()
-            CS.Skill.SkillS2CEffectController.Instance:Init()
-            CS.Logic.Others.Path.PathManager.Instance:Init()
-            CS.Logic.Other.Patrol.PatrolManager.Instance:Init()
-            CS.ResLoadManifest.RegisterManifestByPath('scene/', 'scene')");
-    }
-
-    /// <summary>Writes a bundle (zip of entries) as scene/name in the data folder.</summary>
-    public static void Bundle(string name, params (string entry, string text)[] entries)
-    {
-        string path = FileSystem.Instance.GetFullPath("scene/" + name);
-        Directory.CreateDirectory(Path.GetDirectoryName(path));
-        using (var zip = new ZipArchive(File.Create(path), ZipArchiveMode.Create))
-            foreach (var (entry, text) in entries)
-                using (var w = new StreamWriter(zip.CreateEntry(entry).Open())) w.Write(text);
-    }
-}
 
 [Collection("Game")]
 public class WorldObjectTests
 {
-    public WorldObjectTests(GameFixture game) { World.Start(); }
+    public WorldObjectTests(GameFixture game) { GameFixture.Login(); }
 
     static T G<T>(string name) { return GameFixture.LuaGlobal<T>(name); }
 

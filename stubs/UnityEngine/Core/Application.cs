@@ -26,7 +26,7 @@ namespace UnityEngine
         public static string productName { get; set; } = "Game";
         public static string companyName { get; set; } = "";
         public static string identifier { get; set; } = "";
-        public static RuntimePlatform platform { get { return RuntimePlatform.LinuxPlayer; } }
+        public static RuntimePlatform platform { get { return RuntimePlatform.Android; } }
         public static NetworkReachability internetReachability { get { return EngineHost.internetReachability; } }
         public static SystemLanguage systemLanguage { get { return SystemLanguage.English; } }
         public static int targetFrameRate { get; set; } = -1;
