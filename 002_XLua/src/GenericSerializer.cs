@@ -133,7 +133,7 @@ public class GenericSerializer
     private void SetStringValue(ISerializer ser, object value)
     {
         string sValue = Convert.ToString(value);
-        ser.Serialize(ref sValue);
+        ser.SerializeUTF8String(ref sValue);
     }
 
     private void SetUTF8StringValue(ISerializer ser, object value)

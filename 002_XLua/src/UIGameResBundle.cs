@@ -75,6 +75,7 @@ public class UIGameResBundle : UIResBundle
         {
             case "prefab": return typeof(GameObject);
             case "png": return typeof(Sprite);
+            case "asset": return typeof(ScriptableObject);
             case "txt":
             case "xml":
             case "bytes": return typeof(TextAsset);

@@ -67,4 +67,31 @@ public class DebugToolsTests
             "-----------------------------------------------------------------",
             "Name = CloseBag    Count = 3    UseTime = 0.25    SourcePath = ui/bag.lua    Line = 40" }, lines);
     }
+
+    [Fact]
+    public void KeysSentByTheGmToolReachLuaAsKeyboardEvents()
+    {
+        // The GM tool listens on the port KeyboardTest names; Lua gives the address (this machine).
+        var gm = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 6789);
+        gm.Start();
+        try
+        {
+            LuaManager.Instance.DoString(@"
+                function __OnLogicalMessage(kind, value)
+                    if kind == 'KeyboardEvent' then __gmKey = value.type .. ':' .. value.keyValue end
+                end
+                CS.KeyboardTest.Instance:startGmTest('127.0.0.1')");
+            using (var tool = gm.AcceptTcpClient())
+            {
+                tool.GetStream().Write(new byte[] { 2, 65, 0, 0, 0 }, 0, 5);
+                Assert.True(GameFixture.RunUntil(() => GameFixture.LuaGlobal<string>("__gmKey") != null, 100) >= 0);
+            }
+            Assert.Equal("2:65", GameFixture.LuaGlobal<string>("__gmKey"));
+        }
+        finally
+        {
+            gm.Stop();
+            LuaManager.Instance.DoString("__OnLogicalMessage = nil");
+        }
+    }
 }

@@ -148,42 +148,39 @@ public class InputTests
     }
 
     /// <summary>A platform input source (as the Windows hook is): it reports F held from frame 1 and counts its frame ends.</summary>
-    sealed class Plugin : InputSystem.InputPlugin
-    {
-        public int frames;
-        public float GetMouseWheelDelta() { return 3f; }
-        public Vector3 GetMouseMoveDelta() { return Vector3.zero; }
-        public bool GetKeyDown(int code) { return code == (int)KeyCode.H && frames == 1; }
-        public bool GetKey(int code) { return code == (int)KeyCode.H && frames >= 1; }
-        public bool GetKeyUp(int code) { return false; }
-        public void LateUpdate() { frames++; }
-        public void Destory() { }
-    }
-
     [Fact]
-    public void AnInstalledPluginAnswersTheKeyQueriesInsteadOfTheEngine()
+    public void TheWindowsPluginReadsKeysAndCursorThroughUser32()
     {
-        var plugin = new Plugin();
+        // The Windows build installs WindowsInputPlugin (internal to the game) as InputManager's plugin;
+        // its InputWindowsHook asks user32's GetKeyState and GetCursorPos (here the native stand-in).
+        var plugin = (InputSystem.InputPlugin)System.Activator.CreateInstance(typeof(InputWindowsHook).Assembly.GetType("WindowsInputPlugin"), true);
         var input = InputSystem.InputManager.Instance;
         string heard = "";
-        input.Event.KeyMgr.AddKeyDownEvent(KeyCode.H, k => heard += "down,");
-        input.Event.KeyMgr.AddKeyEvent(KeyCode.H, k => heard += "held,");
+        input.Event.KeyMgr.AddKeyDownEvent(KeyCode.F5, k => heard += "down,");
+        input.Event.KeyMgr.AddKeyUpEvent(KeyCode.F5, k => heard += "up,");
         input.Event.bUseKeyBoard = true;
         input.plugin = plugin;
         try
         {
-            Frames(3);
-            Assert.Equal("down,held,held,", heard);
-            Assert.Equal(3, plugin.frames);
-            Assert.Equal(3f, input.MouseWheelDelta());
-            Assert.False(Input.GetKey(KeyCode.H));
+            EngineHost.SetKey(KeyCode.F5, true);
+            Frames(2);
+            EngineHost.SetKey(KeyCode.F5, false);
+            Frames(2);
+            Assert.Equal("down,up,", heard);
+
+            EngineHost.SetMousePosition(new Vector3(100, 100, 0));
+            Frames(1);
+            input.GetMouseMoveDelta();
+            EngineHost.SetMousePosition(new Vector3(130, 90, 0));
+            Frames(1);
+            Assert.Equal(new Vector3(30, -10, 0), input.GetMouseMoveDelta());
         }
         finally
         {
             input.plugin = null;
             input.Event.bUseKeyBoard = false;
-            input.Event.KeyMgr.RemoveKeyDownEvent(KeyCode.H);
-            input.Event.KeyMgr.RemoveKeysEvent(KeyCode.H);
+            input.Event.KeyMgr.RemoveKeyDownEvent(KeyCode.F5);
+            input.Event.KeyMgr.RemoveKeyUpEvent(KeyCode.F5);
         }
     }
 }

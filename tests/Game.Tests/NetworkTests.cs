@@ -1,5 +1,4 @@
 using System;
-using NetFrameWork;
 using Xunit;
 
 /// <summary>J6: the client's NetSystem against the GameServer stand-in, driven from Lua through NetInterface.</summary>
@@ -36,7 +35,7 @@ public class NetworkTests
     }
 
     [Fact]
-    public void PacketsSentFromLuaComeBackThroughTheServerToTheGroupHandler()
+    public void PacketsSentFromLuaOverIPv6ComeBackThroughTheCipherToTheGroupHandler()
     {
         int port = GameFixture.FreePort();
         using (var server = new GameServer.Server(port))
@@ -44,17 +43,22 @@ public class NetworkTests
             Listen();
             try
             {
-                Lua("CS.NetSystem.Instance:Connect('127.0.0.1', " + port + ")");
+                // ::1 is no inner address (NetConnect.IsInnerIP), so both sides code with the default cipher.
+                Lua("CS.NetSystem.Instance:Connect('::1', " + port + ")");
                 Assert.True(GameFixture.RunUntil(() => States().Contains("CryptOK"), 200) >= 0, "no handshake: " + States());
                 Assert.Equal("ConnectOK,CryptOK,", States());
 
-                // Two packets in one frame, a third for a group nobody handles: each is framed, echoed and dispatched by group.
+                // Two packets in one frame, a third for a group nobody handles: each is framed, coded, echoed and dispatched by group.
+                // A plain Lua string goes out as UTF-8 text, as NetUTF8String does and ReadString reads.
                 Lua(@"CS.NetInterface.SendNetMessage(7, 1, 123456, 2.5, CS.NetUTF8String('first'))
                       CS.NetInterface.SendNetMessage(9, 1, 5)
-                      CS.NetInterface.SendNetMessage(7, 2, -8, 0.25, CS.NetUTF8String('second'))");
+                      CS.NetInterface.SendNetMessage(7, 2, -8, 0.25, 'second')");
                 Assert.True(GameFixture.RunUntil(() => Got().Length == 2, 200) >= 0, "echo not dispatched: " + string.Join(";", Got()));
                 Assert.Equal(new[] { "7/1/123456/2.50/first", "7/2/-8/0.25/second" }, Got());
                 Assert.Equal(3, server.Packets);
+                // The server read the text, which did not show on the wire (no key step maps "second" onto itself).
+                Assert.Contains("second", Text(server.LastPayload));
+                Assert.DoesNotContain("second", Text(server.LastWire));
 
                 Lua("CS.NetSystem.Instance:Close()");
                 GameFixture.RunUntil(() => States().EndsWith("Close,"), 20);
@@ -63,6 +67,8 @@ public class NetworkTests
             finally { StopListening(); }
         }
     }
+
+    static string Text(byte[] bytes) { return System.Text.Encoding.Latin1.GetString(bytes); }
 
     static string[] Got() { return GameFixture.LuaGlobal<string>("__n_got").Split(';', StringSplitOptions.RemoveEmptyEntries); }
 
@@ -81,6 +87,10 @@ public class NetworkTests
             var server = new GameServer.Server(port);
             Lua("__n_states = '' CS.NetSystem.Instance:Connect('127.0.0.1', " + port + ")");
             Assert.True(GameFixture.RunUntil(() => States().Contains("CryptOK"), 200) >= 0, "no handshake: " + States());
+            // 127.0.0.1 is an inner address: the packet goes over the wire plain and still comes back.
+            Lua("CS.NetInterface.SendNetMessage(7, 3, 1, 0.5, CS.NetUTF8String('plain'))");
+            Assert.True(GameFixture.RunUntil(() => Got().Length == 1, 200) >= 0, "echo not dispatched: " + States());
+            Assert.Contains("plain", Text(server.LastWire));
             server.Dispose();
             Assert.True(GameFixture.RunUntil(() => States().Contains("OffseLine"), 200) >= 0, "drop not seen: " + States());
             // The earlier failed attempt is closed first; then the handshake and the drop.
@@ -89,43 +99,5 @@ public class NetworkTests
             GameFixture.RunUntil(() => false, 3);
         }
         finally { StopListening(); }
-    }
-
-    [Fact]
-    public void TheDefaultCipherDecodesWhatItsPeerEncodedPacketAfterPacket()
-    {
-        // Loopback servers get the null coders (NetConnect.SetAddress), so the cipher a remote server
-        // gets is checked here as a pair: the encoder keyed with the decoder's public key.
-        var decoder = new CDefNetCryptDecoder();
-        var encoder = new CDefNetCryptEncoder();
-        byte[] key = new byte[4];
-        Assert.Equal(4, decoder.GetPublicKey(key));
-        Assert.True(encoder.SetPublicKey(key, 4));
-
-        byte[] plain = System.Text.Encoding.UTF8.GetBytes("the same packet, sent again and again");
-        var seen = new System.Collections.Generic.HashSet<string>();
-        for (int i = 0; i < 8; i++)
-        {
-            byte[] wire = (byte[])plain.Clone();
-            Assert.Equal(wire.Length, encoder.Encode(wire, wire.Length));
-            seen.Add(Convert.ToBase64String(wire));
-            Assert.Equal(wire.Length, decoder.Decode(wire, wire.Length));
-            Assert.Equal(plain, wire);
-        }
-        // The key rolls on with every packet, so the same payload does not look the same each time.
-        Assert.True(seen.Count > 1);
-
-        // A decoder that missed a packet is out of step from then on.
-        byte[] lost = (byte[])plain.Clone();
-        encoder.Encode(lost, lost.Length);
-        int wrong = 0;
-        for (int i = 0; i < 8; i++)
-        {
-            byte[] wire = (byte[])plain.Clone();
-            encoder.Encode(wire, wire.Length);
-            decoder.Decode(wire, wire.Length);
-            if (!System.Linq.Enumerable.SequenceEqual(plain, wire)) wrong++;
-        }
-        Assert.True(wrong > 0);
     }
 }

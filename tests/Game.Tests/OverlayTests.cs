@@ -37,6 +37,22 @@ Map/Content/Drawer: UI.UGUI.UDrawer UI.MUI.MDrawer
 Map/Content/Icon: UnityEngine.UI.Image UI.MUI.MImage
 Map/Content/Label: UnityEngine.UI.Text UI.MUI.MText";
 
+    /// <summary>A head effect's frame-animation asset: two frames of a 16x16 quad around the head, each half of the sheet, 0.1 s.</summary>
+    static string FireAsset()
+    {
+        var s = new System.Text.StringBuilder("UI.UGUI.FAnimation.FAniData\nm_aniType = 2\n");
+        for (int f = 0; f < 2; f++)
+        {
+            s.Append($"m_frames[{f}].m_duration = 0.1\n");
+            for (int p = 0; p < 4; p++)
+            {
+                int x = p >= 2 ? 1 : 0, y = p == 1 || p == 2 ? 1 : 0;
+                s.Append($"m_frames[{f}].m_points[{p}].m_pivotOff = {x * 16 - 8},{y * 16 - 8}\nm_frames[{f}].m_points[{p}].m_uv = {(f + x) * 0.5},{y}\n");
+            }
+        }
+        return s.ToString();
+    }
+
     static bool s_HudStarted;
     /// <summary>HeadInfoManager.Init as Lua calls it once: the head info view comes from its UI bundle.</summary>
     static void StartHud()
@@ -56,6 +72,7 @@ Map/Content/Label: UnityEngine.UI.Text UI.MUI.MText";
         World.Bundle("w_hud", ("w_hud.prefab", "body"));
         StartHud();
         Ui.Bundle("ui/hud", ("guild.png", Ui.Png(32, 16)));
+        Ui.Bundle("ui/headeft", ("fire.2.1.100.png", Ui.Png(64, 32)), ("fire.2.1.100.asset", FireAsset()));
         Ui.Bundle("ui/minimap", ("MiniMap.prefab", MiniMap));
         Ui.Bundle("ui/image/MapM", ("DT_IMG_25.png", Ui.Png(8, 8)), ("DT_IMG_21.png", Ui.Png(8, 8)), ("npc.png", Ui.Png(8, 8)));
         // The local player of an earlier test stays the local player (one camera follows it); it is paused and moved here.
@@ -74,6 +91,7 @@ Map/Content/Label: UnityEngine.UI.Text UI.MUI.MText";
                 local hud = CS.HeadInfoManager.Instance
                 hud:CreateText(__npc, 'name', 'Guard')
                 hud:CreateImage(__npc, 'guild', 'ui/hud/guild.png')
+                hud:CreateEffect(__npc, 'buff', 'ui/headeft/fire.2.1.100.png')
 
                 local map = GIU.panelCtrl:TryLoadPanel(GIU.resMgr:TryLoadPanelPrefab('ui/minimap', 'MiniMap'), 2)
                 local ctrl = CS.MapDrawMgr.Instance:GetCtrl(1)
@@ -103,10 +121,20 @@ Map/Content/Label: UnityEngine.UI.Text UI.MUI.MText";
             Assert.True(Vector2.Distance(head, OnScreen(text.transform)) < 1f, head + " " + OnScreen(text.transform));
             Assert.True(Vector2.Distance(head, OnScreen(image.transform)) < 1f);
             Assert.NotNull(image.sprite);
+            // The head effect: its animation asset's frames, a 16x16 quad around the head in its bundle's drawer, stepping through the sheet.
+            UI.MUI.MDrawer eft = HeadInfo.HeadDynEftDwItem.m_Drawers["ui/headeft"];
+            Mesh mesh = eft.uDrawer.canvasRenderer.GetMesh();
+            Vector2 EftCenter() => RectTransformUtility.WorldToScreenPoint(GIU.screenMgr.uiCamera, eft.transform.TransformPoint((mesh.vertices[0] + mesh.vertices[2]) / 2));
+            Assert.True(Vector2.Distance(head, EftCenter()) < 1f, head + " " + EftCenter());
+            Assert.Equal(new Vector3(16, 16, 0), mesh.vertices[2] - mesh.vertices[0]);
+            var uvs = new System.Collections.Generic.HashSet<float>();
+            Assert.True(GameFixture.RunUntil(() => uvs.Add(mesh.uv[0].x) && uvs.Count == 2, 12) >= 0);
+            Assert.Equal(new[] { 0f, 0.5f }, uvs.OrderBy(u => u));
             LuaManager.Instance.DoString("__npc:SetPosition(CS.UnityEngine.Vector3(490, 0, 505))");
             GameFixture.RunUntil(() => false, 2);
             head = cam.WorldToScreenPoint(npc.GetHeadPosition(true));
             Assert.True(Vector2.Distance(head, OnScreen(text.transform)) < 1f, head + " " + OnScreen(text.transform));
+            Assert.True(Vector2.Distance(head, EftCenter()) < 1f, head + " " + EftCenter());
 
             // The minimap: the player at the content's origin, the other team member and the marked npc around it.
             Transform content = G<UI.MUI.MPanel>("__map").FindChild("Content").transform;

@@ -103,4 +103,15 @@ public class PlatformTests
         }
         finally { EngineHost.SetAndroidAnswer("com.unity3d.player.UnityPlayer", "currentActivity", a => null); }
     }
+
+    [Fact]
+    public void LuaClipboardTextGoesToTheAndroidClipboardAndComesBack()
+    {
+        string copied = null;
+        EngineHost.SetAndroidAnswer("com.seltevel.ClipboardManager", "setclipboardtext", a => { copied = (string)a[0]; return null; });
+        EngineHost.SetAndroidAnswer("com.seltevel.ClipboardManager", "getclipboardtext", a => copied);
+        Lua("local c = CS.ClipboardManager() c:SetText('gift 42') __pf_clip = c:GetText()");
+        Assert.Equal("gift 42", copied);
+        Assert.Equal("gift 42", G<string>("__pf_clip"));
+    }
 }

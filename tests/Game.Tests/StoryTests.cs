@@ -60,11 +60,14 @@ public class StoryTests
     public void LuaStoryRunsItsStepsInTimeOrderWaitsForItsEventAndEnds()
     {
         Lua(@"
-            local cam = CS.UnityEngine.GameObject('StoryCamera')
-            cam:AddComponent(typeof(CS.UnityEngine.Camera))
-            cam.tag = 'MainCamera'
+            -- The scene's main camera (made here when no test has made one yet).
+            local main = CS.UnityEngine.Camera.main
+            local cam = main and main.gameObject or CS.UnityEngine.GameObject('Main Camera')
+            if not main then cam:AddComponent(typeof(CS.UnityEngine.Camera)) cam.tag = 'MainCamera' end
             __story_cam = cam
-            __story_hero = CS.LogicObjectManager.Instance:CreatePlayer(1101, 7801, true, 'st_npc')
+            -- The local player (made here when no test has made one yet).
+            __story_own = CS.PlayerObject.LocalPlayer == nil
+            __story_hero = CS.PlayerObject.LocalPlayer or CS.LogicObjectManager.Instance:CreatePlayer(1101, 7801, true, 'st_npc')
             __story = CS.StoryEditor.StoryEntry()
             __story:SetData(__StoryOf('Intro', {
                 { 'Script_CameraControlData', 'mEditorPos_0|mGUID_1|mEType_CameraControl|mSatrtTime_0|mTips_cam\n' ..
@@ -116,8 +119,7 @@ public class StoryTests
                 local npc = CS.LogicObjectManager.Instance:FindObjectFromClientGUID(1200003)
                 if npc then npc:Release() end
                 __story_hero:UnlockAction()
-                __story_hero:Release()
-                CS.UnityEngine.Object.DestroyImmediate(__story_cam)");
+                if __story_own then __story_hero:Release() CS.PlayerObject.LocalPlayer = nil end");
         }
     }
 

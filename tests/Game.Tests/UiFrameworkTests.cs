@@ -169,6 +169,54 @@ Tabs/{name}: UI.UGUI.UToggle.m_mToggle = Tabs/{name}"; }
         Object.Destroy(G<UI.MUI.MPanel>("__eftPanel").gameObject);
     }
 
+    const string FNumCfg = ".: UI.UICtrl.FloatNum.FNumCtrl.m_fnCfgs[0].";
+    /// <summary>A float panel whose FNumCtrl holds config 7: digits "n_*" drawn 30 above the point, at alpha 0.5 for 0.1 s, then raised by 20 for 0.1 s.</summary>
+    const string FNumPanel = @"
+.: UnityEngine.RectTransform UI.MUI.MPanel UI.UICtrl.FloatNum.FNumCtrl
+Hit: UnityEngine.RectTransform UI.MUI.MFloatCon
+Hit/Num: UI.UGUI.UDrawer UI.MUI.MSpritesDrawer
+Hit/Num: UI.MUI.MSpritesDrawer.uiSkin = ui/fnum/n_1.png
+Hit: UI.MUI.MFloatCon.m_drawer = Hit/Num
+Hit: UI.MUI.MFloatCon.m_floatUi = Hit/Num
+" + FNumCfg + "m_id = 7\n" + FNumCfg + "m_muiTemp = Hit\n" + FNumCfg + "m_prefix = n_\n" + FNumCfg + "m_offPos = 0,30\n"
++ FNumCfg + "m_frames[0].m_duration = 0.1\n" + FNumCfg + "m_frames[0].m_proCfgs[0].m_value = 0.5\n"
++ FNumCfg + "m_frames[1].m_duration = 0.1\n" + FNumCfg + "m_frames[1].m_proCfgs[0].m_cfgType = anchorePosY\n" + FNumCfg + "m_frames[1].m_proCfgs[0].m_value = 20";
+
+    [Fact]
+    public void AFloatingNumberPlaysTheFramesOfItsConfigAboveItsWorldPointAndIsParkedAtTheEnd()
+    {
+        Ui.Bundle("ui/fnum", ("n_1.png", Ui.Png(10, 20)), ("n_2.png", Ui.Png(12, 20)));
+        Ui.Bundle("ui/fnumpanel", ("FNumPanel.prefab", FNumPanel));
+        Camera cam = Camera.main == null ? new GameObject("Main Camera") { tag = "MainCamera" }.AddComponent<Camera>() : null;
+        LuaManager.Instance.DoString(@"
+            local GIU = CS.GIU
+            local FNumCtrl = CS.UI.UICtrl.FloatNum.FNumCtrl
+            __fnPanel = GIU.panelCtrl:TryLoadFloatOrHeadInfoPanel(GIU.resMgr:TryLoadPanelPrefab('ui/fnumpanel', 'FNumPanel'))
+            FNumCtrl.Init(__fnPanel)
+            __fnPoint = CS.UnityEngine.Camera.main.transform:TransformPoint(CS.UnityEngine.Vector3(1, 0, 10))
+            FNumCtrl.instance:Play(__fnPoint, 7, '121', false)");
+        var panel = G<UI.MUI.MPanel>("__fnPanel");
+        var template = UI.UICtrl.FloatNum.FNumCtrl.instance.GetFNCfg(7).muiTemp;
+        Assert.Same(panel.transform, template.transform.parent);
+        GameFixture.RunUntil(() => false, 1);
+        var hit = panel.GetComponentsInChildren<UI.MUI.MFloatCon>().Single(c => c != template);
+        // The three digits side by side, at half alpha, 30 above the point's place on the screen.
+        Mesh mesh = hit.drawer.uDrawer.canvasRenderer.GetMesh();
+        Assert.Equal(12, mesh.vertices.Length);
+        Assert.Equal(32f, mesh.vertices[11].x - mesh.vertices[0].x);
+        Assert.Equal(0.5f, hit.floatUi.alpha);
+        Vector2 point = (Vector2)Camera.main.WorldToScreenPoint(G<Vector3>("__fnPoint")) + new Vector2(0, 30 * hit.GetComponentInParent<Canvas>().scaleFactor);
+        Vector2 onScreen = RectTransformUtility.WorldToScreenPoint(GIU.screenMgr.uiCamera, hit.transform.position);
+        Assert.True(Vector2.Distance(point, onScreen) < 1f, point + " " + onScreen);
+        Assert.True(GameFixture.RunUntil(() => hit.floatUi.anchoredPositionY == 20f, 8) >= 0);
+        // After its last frame it is parked off screen with its alpha back.
+        Assert.True(GameFixture.RunUntil(() => hit.anchoredPosition == UI.UICtrl.FloatNum.FNumCtrl.posOnStop, 8) >= 0);
+        Assert.Equal(1f, hit.floatUi.alpha);
+        Assert.True(Ui.Errors.Count == 0, string.Join("\n", Ui.Errors));
+        Object.Destroy(panel.gameObject);
+        if (cam != null) Object.Destroy(cam.gameObject);
+    }
+
     [Fact]
     public void TheCursorShowsTheUpOrDownTextureOfItsTypeAsThePointerGoesDownAndUp()
     {

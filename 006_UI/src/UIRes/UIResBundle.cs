@@ -36,7 +36,7 @@ namespace UI.UIRes {
 		/// </summary>
 		public string name;
 		/// <summary>
-		/// 记录了每个加载的界面资源，key为资源名，value为对应资源
+		/// 记录了每个加载的界面资源，key为资源名.扩展名，value为对应资源
 		/// </summary>
 		protected Dictionary<string, ResData> m_resDatas;
 
@@ -71,12 +71,12 @@ namespace UI.UIRes {
 		public virtual ResData GetResData(string resName,string ext) {
 			if(string.IsNullOrEmpty(resName)) return null;
 			ResData data = null;
-			m_resDatas.TryGetValue(resName, out data);
-			// Entries are created on first request and kept, so repeated lookups of one name
-			// return the same ResData.
+			m_resDatas.TryGetValue(resName + "." + ext, out data);
+			// Entries are created on first request and kept, so repeated lookups of one name and
+			// extension return the same ResData.
 			if(data == null) {
 				data = CreateResData(resName, ext);
-				m_resDatas.Add(resName, data);
+				m_resDatas.Add(resName + "." + ext, data);
 			}
 			return data;
 		}

@@ -13,7 +13,11 @@
 //                or "path: Type.member = value" (sets a property or field, of any access, of that component on the path, or of the
 //                GameObject itself for UnityEngine.GameObject, e.g. "active = False", as a serialized
 //                value: an object reference is given by its path below the root, "." the root, and is that object's GameObject or its
-//                component of the member's type; vectors are "x,y[,z]"; enums, numbers, bools and strings are written as they read)
+//                component of the member's type; vectors are "x,y[,z]"; enums, numbers, bools and strings are written as they read;
+//                the member may be a path into arrays, Lists and nested serializable objects, "Type.m_cfgs[0].m_frames[1].m_value = 2",
+//                whose elements are made as needed, an array growing to the highest index written)
+//     .asset  -> ScriptableObject (named after the entry) of the full type name on the first line; each further line "member = value"
+//                sets a member (or a member path as above) as a prefab line does, "." being the asset itself; then it gets Awake/OnEnable
 //     .mat    -> Material; the first line is the shader name (default "Standard")
 //     .wav    -> AudioClip with the samples
 //     .unity  -> a scene of that name for SceneManager.LoadScene*; each non-empty line is a root object path created on load

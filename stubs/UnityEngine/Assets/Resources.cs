@@ -1,8 +1,8 @@
 // Stand-in for the Unity engine (a host that is not rebuilt): Resources over the files under EngineHost.resourcesPath (an asset is the file
 // named by its path with any extension: .txt/.bytes/.xml/.json/.lua/.csv/none -> TextAsset, images -> Texture2D (or a Sprite when one is
 // asked for), .prefab -> a GameObject of that name whose lines name child paths, their components and member values (the form is in
-// AssetBundle.cs), .mat -> Material whose first line names the shader,
-// .wav -> AudioClip); TextAsset, ScriptableObject, and the asset factory that AssetBundle shares.
+// AssetBundle.cs), .mat -> Material whose first line names the shader, .asset -> a ScriptableObject of the type its first line names, with
+// member values (form in AssetBundle.cs), .wav -> AudioClip); TextAsset, ScriptableObject, and the asset factory that AssetBundle shares.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -44,12 +44,16 @@ namespace UnityEngine
         {
             var so = (ScriptableObject)Activator.CreateInstance(type, true);
             so.name = "";
+            so.Wake();
+            return so;
+        }
+        internal void Wake()
+        {
             foreach (string m in new[] { "Awake", "OnEnable" })
             {
-                MethodInfo mi = type.GetMethod(m, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null);
-                mi?.Invoke(so, null);
+                MethodInfo mi = GetType().GetMethod(m, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null);
+                mi?.Invoke(this, null);
             }
-            return so;
         }
         public static T CreateInstance<T>() where T : ScriptableObject { return (T)CreateInstance(typeof(T)); }
         public void SetDirty() { }
@@ -88,8 +92,26 @@ namespace UnityEngine
                 case ".wav":
                     AudioClip clip = AudioClip.FromWav(data, name);
                     return clip;
+                case ".asset": return Scriptable(name, Lines(data));
             }
             return null;
+        }
+        /// <summary>A ScriptableObject of the type named by the first line, whose further lines "member.path = value" set its members (as
+        /// deserialized, before its Awake and OnEnable).</summary>
+        static ScriptableObject Scriptable(string name, string[] lines)
+        {
+            Type type = lines.Length > 0 ? FindType(lines[0]) : null;
+            if (type == null || !typeof(ScriptableObject).IsAssignableFrom(type) || type.IsAbstract) { Debug.LogError("Asset " + name + ": no ScriptableObject type " + (lines.Length > 0 ? lines[0] : "")); return null; }
+            var so = (ScriptableObject)Activator.CreateInstance(type, true);
+            so.name = name;
+            for (int i = 1; i < lines.Length; i++)
+            {
+                int eq = lines[i].IndexOf('=');
+                try { SetPath(so, so, lines[i].Substring(0, Math.Max(eq, 0)).Trim().Split('.'), 0, lines[i].Substring(eq + 1).Trim()); }
+                catch (MissingMemberException) { Debug.LogError("Asset " + name + ": cannot set " + lines[i]); }
+            }
+            so.Wake();
+            return so;
         }
         internal static string[] Lines(byte[] data)
         {
@@ -172,27 +194,65 @@ namespace UnityEngine
         /// <summary>"Type.member = value" sets a property or field (of any access) of that component on go (or of go itself for
         /// UnityEngine.GameObject, e.g. its "active"), as a serialized value:
         /// an object reference is the path below the root ("." the root) and takes its GameObject or its component of the member's
-        /// type; vectors are "x,y[,z]"; enums, numbers, bools and strings are written as they read.</summary>
+        /// type; vectors are "x,y[,z]"; enums, numbers, bools and strings are written as they read. The member may be a path into
+        /// arrays, Lists and nested objects ("m_cfgs[0].m_frames[1].m_value"), whose elements are made as needed.</summary>
         static void SetAssetMember(GameObject root, GameObject go, string target, string value)
         {
-            int dot = target.LastIndexOf('.');
-            Type type = dot > 0 ? FindType(target.Substring(0, dot)) : null;
-            object c = type == typeof(GameObject) ? go : type != null ? go.GetComponent(type) : null;
-            string member = target.Substring(dot + 1);
-            const BindingFlags all = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
-            for (Type t = type; c != null && t != null; t = t.BaseType)
+            // The component type is the shortest dotted prefix that names a component (or GameObject).
+            Type type = null;
+            int dot = target.IndexOf('.'), bracket = target.IndexOf('[');
+            for (; dot > 0 && (bracket < 0 || dot < bracket); dot = target.IndexOf('.', dot + 1))
             {
-                PropertyInfo p = t.GetProperty(member, all);
-                if (p != null && p.CanWrite) { p.SetValue(c, AssetValue(root, p.PropertyType, value)); return; }
-                FieldInfo f = t.GetField(member, all);
-                if (f != null) { f.SetValue(c, AssetValue(root, f.FieldType, value)); return; }
+                Type t = FindType(target.Substring(0, dot));
+                if (t == typeof(GameObject) || t != null && typeof(Component).IsAssignableFrom(t)) { type = t; break; }
             }
+            object c = type == null ? null : type == typeof(GameObject) ? go : go.GetComponent(type);
+            try { if (c != null) { SetPath(root, c, target.Substring(dot + 1).Split('.'), 0, value); return; } }
+            catch (MissingMemberException) { }
             Debug.LogError("Prefab: cannot set " + target + " on " + go.name);
         }
-        static object AssetValue(GameObject root, Type type, string value)
+        /// <summary>Sets path[i..] ("name" or "name[index]" each) below obj to value; returns obj (changed, when a struct).</summary>
+        static object SetPath(Object root, object obj, string[] path, int i, string value)
+        {
+            string member = path[i];
+            int br = member.IndexOf('['), index = -1;
+            if (br > 0) { index = int.Parse(member.Substring(br + 1, member.IndexOf(']') - br - 1)); member = member.Substring(0, br); }
+            const BindingFlags all = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
+            for (Type t = obj.GetType(); t != null; t = t.BaseType)
+            {
+                PropertyInfo p = t.GetProperty(member, all);
+                FieldInfo f = p != null && p.CanWrite ? null : t.GetField(member, all);
+                if (f == null && (p == null || !p.CanWrite)) continue;
+                Type type = f != null ? f.FieldType : p.PropertyType;
+                object cur = i == path.Length - 1 && index < 0 ? null : f != null ? f.GetValue(obj) : p.GetValue(obj);
+                object v = index >= 0 ? SetElement(root, type, cur, index, path, i, value)
+                    : i == path.Length - 1 ? AssetValue(root, type, value) : SetPath(root, cur ?? Activator.CreateInstance(type, true), path, i + 1, value);
+                if (f != null) f.SetValue(obj, v); else p.SetValue(obj, v);
+                return obj;
+            }
+            throw new MissingMemberException(obj.GetType().FullName, member);
+        }
+        /// <summary>Sets element index of an array or List (made or grown as needed) as SetPath does; returns the array or List.</summary>
+        static object SetElement(Object root, Type listType, object list, int index, string[] path, int i, string value)
+        {
+            Type et = listType.IsArray ? listType.GetElementType() : listType.GetGenericArguments()[0];
+            if (listType.IsArray && (list == null || ((Array)list).Length <= index))
+            {
+                Array grown = Array.CreateInstance(et, index + 1);
+                if (list != null) Array.Copy((Array)list, grown, ((Array)list).Length);
+                list = grown;
+            }
+            var l = (System.Collections.IList)(list ?? Activator.CreateInstance(listType));
+            while (l.Count <= index) l.Add(et.IsValueType ? Activator.CreateInstance(et) : null);
+            l[index] = i == path.Length - 1 ? AssetValue(root, et, value) : SetPath(root, l[index] ?? Activator.CreateInstance(et, true), path, i + 1, value);
+            return l;
+        }
+        /// <summary>A value as written; an object reference is a path below a prefab's root, or "." for the root (or the asset itself).</summary>
+        static object AssetValue(Object asset, Type type, string value)
         {
             if (typeof(Object).IsAssignableFrom(type))
             {
+                if (!(asset is GameObject root)) return value == "." && type.IsInstanceOfType(asset) ? asset : null;
                 Transform t = value == "." ? root.transform : root.transform.Find(value);
                 return t == null ? null : type == typeof(GameObject) ? t.gameObject : (object)t.GetComponent(type);
             }

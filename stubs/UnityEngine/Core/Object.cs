@@ -1,4 +1,5 @@
-// Stand-in for the Unity engine (a host that is not rebuilt): UnityEngine.Object with Unity's "fake null" after Destroy, Instantiate and the object registry.
+// Stand-in for the Unity engine (a host that is not rebuilt): UnityEngine.Object with Unity's "fake null" after Destroy, Instantiate (copying
+// nested serializable data) and the object registry.
 using System;
 using System.Collections.Generic;
 using System.Reflection;
@@ -114,9 +115,37 @@ namespace UnityEngine
                     object v = f.GetValue(src);
                     if (v != null && map.TryGetValue(v, out object mapped)) v = mapped;
                     else if (v is IInstantiateCopy ic) v = ic.InstantiateCopy();
+                    else v = SerializedCopy(v, map);
                     f.SetValue(dst, v);
                 }
             }
+        }
+        /// <summary>A [Serializable] object of the game's own (or an array or List of them) is copied as Unity copies serialized data,
+        /// its references into the copied hierarchy pointing at their copies; anything else is kept.</summary>
+        static object SerializedCopy(object v, Dictionary<object, object> map)
+        {
+            Type t = v?.GetType(), et = t == null ? null : t.IsArray ? t.GetElementType() : t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>) ? t.GetGenericArguments()[0] : null;
+            if (et != null && IsSerializedClass(et))
+            {
+                var src = (System.Collections.IList)v;
+                var copy = t.IsArray ? Array.CreateInstance(et, src.Count) : (System.Collections.IList)Activator.CreateInstance(t);
+                for (int i = 0; i < src.Count; i++)
+                {
+                    object e = src[i] != null && map.TryGetValue(src[i], out object m) ? m : SerializedCopy(src[i], map);
+                    if (t.IsArray) copy[i] = e; else copy.Add(e);
+                }
+                return copy;
+            }
+            if (t == null || !IsSerializedClass(t)) return v;
+            object c = t.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null
+                ? Activator.CreateInstance(t, true) : System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(t);
+            map[v] = c;
+            CopyFields(v, c, null, map);
+            return c;
+        }
+        static bool IsSerializedClass(Type t)
+        {
+            return t.IsClass && !typeof(Object).IsAssignableFrom(t) && !typeof(Delegate).IsAssignableFrom(t) && t.IsDefined(typeof(SerializableAttribute), false) && t.Assembly != typeof(object).Assembly;
         }
 
         public static T FindObjectOfType<T>() where T : Object { return (T)FindObjectOfType(typeof(T)); }
