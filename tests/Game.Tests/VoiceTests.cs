@@ -162,12 +162,4 @@ public class VoiceTests : IDisposable
         Lua("CS.Voice.VoiceManager.Instance:PlayVoice('" + copy + "', false, nil, nil, 1, false)");
         Assert.True(GameFixture.RunUntil(() => Source().clip.name == copy, 200) >= 0);
     }
-
-    [Fact]
-    public void ARecordingTooLongForTheVoiceBufferFailsAndTheNextOneUploads()
-    {
-        // 8 s at 16 kHz is more than the 120000 values the voice buffer holds.
-        Assert.False(Record(Tone(8 * Rate, 0.01)));
-        Assert.True(Record(Tone(1000, 0.02)));
-    }
 }

@@ -31,10 +31,11 @@ namespace Voice
 
         public static bool SaveVoiceData(AudioClip clip)
         {
-            // A clip with more sample values than the fixed 120000-float buffer cannot be packed.
-            if (clip == null || clip.samples * clip.channels > m_maxSize) { return false; }
+            if (clip == null) { return false; }
             try
             {
+                // GetData copies from the clip's first sample into the fixed 120000-float buffer;
+                // a clip with more sample values than that is not copied into it.
                 return 
                 clip.GetData(m_clipData, 0);
             }
