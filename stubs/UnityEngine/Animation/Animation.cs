@@ -1,9 +1,7 @@
 // Stand-in for the Unity engine (a host that is not rebuilt): legacy Animation with its states (time advancing each frame, wrap modes,
-// cross-fades, queues, events), and AnimationClip with curves that SampleAnimation applies to a hierarchy.
-using System;
+// cross-fades, queues, events), and AnimationClip (a length and events).
 using System.Collections;
 using System.Collections.Generic;
-using System.Reflection;
 
 namespace UnityEngine
 {
@@ -27,74 +25,23 @@ namespace UnityEngine
 
     public sealed class AnimationClip : Object
     {
-        internal sealed class Binding { public string path, property; public Type type; public AnimationCurve curve; }
-        readonly List<Binding> m_Curves = new List<Binding>();
         readonly List<AnimationEvent> m_Events = new List<AnimationEvent>();
         float m_Length;
 
         public AnimationClip() { Resources.Track(this); }
 
-        /// <summary>The last key time of the curves (or of a stand-in length given by the host).</summary>
         public float length { get { return m_Length; } }
         public float frameRate { get; set; } = 60f;
         public WrapMode wrapMode { get; set; } = WrapMode.Default;
         public bool legacy { get; set; } = true;
-        public bool empty { get { return m_Curves.Count == 0; } }
         public Bounds localBounds { get; set; }
         public AnimationEvent[] events { get { return m_Events.ToArray(); } set { m_Events.Clear(); if (value != null) m_Events.AddRange(value); m_Events.Sort((a, b) => a.time.CompareTo(b.time)); } }
-        public void AddEvent(AnimationEvent evt) { m_Events.Add(evt); m_Events.Sort((a, b) => a.time.CompareTo(b.time)); }
         internal List<AnimationEvent> EventList { get { return m_Events; } }
-        /// <summary>Sets the length of a clip that has no curves (clips from bundles carry only a length).</summary>
+        /// <summary>Sets the length (clips from bundles carry only a length).</summary>
         internal void SetLength(float length) { m_Length = length; }
 
-        public void SetCurve(string relativePath, Type type, string propertyName, AnimationCurve curve)
-        {
-            m_Curves.RemoveAll(b => b.path == relativePath && b.type == type && b.property == propertyName);
-            if (curve != null) m_Curves.Add(new Binding { path = relativePath, type = type, property = propertyName, curve = curve });
-            m_Length = 0f;
-            foreach (Binding b in m_Curves) if (b.curve.length > 0) m_Length = Mathf.Max(m_Length, b.curve[b.curve.length - 1].time);
-        }
-        public void ClearCurves() { m_Curves.Clear(); m_Length = 0f; }
-        public void EnsureQuaternionContinuity() { }
-
-        /// <summary>Applies the curves at the given time to the objects under go (Transform values and float members of components).</summary>
-        public void SampleAnimation(GameObject go, float time)
-        {
-            foreach (Binding b in m_Curves)
-            {
-                Transform t = string.IsNullOrEmpty(b.path) ? go.transform : go.transform.Find(b.path);
-                if (t == null) continue;
-                float v = b.curve.Evaluate(time);
-                string prop = b.property.StartsWith("m_") ? char.ToLowerInvariant(b.property[2]) + b.property.Substring(3) : b.property;
-                int dot = prop.LastIndexOf('.');
-                string member = dot < 0 ? prop : prop.Substring(0, dot), comp = dot < 0 ? null : prop.Substring(dot + 1);
-                if (b.type == typeof(Transform) || typeof(Transform).IsAssignableFrom(b.type))
-                {
-                    if (member == "localPosition") t.localPosition = Set(t.localPosition, comp, v);
-                    else if (member == "localScale") t.localScale = Set(t.localScale, comp, v);
-                    else if (member == "localEulerAngles" || member == "localEulerAnglesRaw") t.localEulerAngles = Set(t.localEulerAngles, comp, v);
-                    else if (member == "localRotation")
-                    {
-                        Quaternion q = t.localRotation;
-                        if (comp == "x") q.x = v; else if (comp == "y") q.y = v; else if (comp == "z") q.z = v; else if (comp == "w") q.w = v;
-                        t.localRotation = q;
-                    }
-                    continue;
-                }
-                Component c = t.GetComponent(b.type);
-                if (c == null) continue;
-                const BindingFlags f = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
-                PropertyInfo p = b.type.GetProperty(prop, f);
-                if (p != null && p.CanWrite && p.PropertyType == typeof(float)) { p.SetValue(c, v); continue; }
-                FieldInfo fi = b.type.GetField(prop, f);
-                if (fi != null && fi.FieldType == typeof(float)) fi.SetValue(c, v);
-            }
-        }
-        static Vector3 Set(Vector3 v, string comp, float value)
-        {
-            if (comp == "x") v.x = value; else if (comp == "y") v.y = value; else if (comp == "z") v.z = value;
-            return v;
-        }
+        /// <summary>Clips carry no curves here, so sampling changes nothing.</summary>
+        public void SampleAnimation(GameObject go, float time) { }
     }
 
     public sealed class AnimationState
@@ -115,11 +62,8 @@ namespace UnityEngine
         public WrapMode wrapMode { get; set; }
         public AnimationBlendMode blendMode { get; set; }
         public float length { get { return clip != null ? clip.length : 0f; } }
-        public float normalizedTime { get { return length > 0f ? time / length : 0f; } set { time = value * length; } }
-        public float normalizedSpeed { get { return length > 0f ? speed / length : 0f; } set { speed = value * length; } }
         public void AddMixingTransform(Transform mix) { }
         public void AddMixingTransform(Transform mix, bool recursive) { }
-        public void RemoveMixingTransform(Transform mix) { }
 
         internal WrapMode Wrap { get { WrapMode w = wrapMode != WrapMode.Default ? wrapMode : m_Owner.wrapMode; return w == WrapMode.Default ? WrapMode.Once : w; } }
     }
@@ -133,13 +77,10 @@ namespace UnityEngine
         public bool playAutomatically { get; set; } = true;
         public WrapMode wrapMode { get; set; } = WrapMode.Default;
         public AnimationCullingType cullingType { get; set; } = AnimationCullingType.AlwaysAnimate;
-        public bool animatePhysics { get; set; }
         public Bounds localBounds { get; set; }
-        [Obsolete] public bool animateOnlyIfVisible { get; set; }
 
         public AnimationState this[string name] { get { return m_States.Find(s => s.name == name); } }
         public IEnumerator GetEnumerator() { return new List<AnimationState>(m_States).GetEnumerator(); }
-        public int GetClipCount() { return m_States.Count; }
         public AnimationClip GetClip(string name) { AnimationState s = this[name]; return s != null ? s.clip : null; }
 
         public void AddClip(AnimationClip clip, string newName)
@@ -228,8 +169,6 @@ namespace UnityEngine
         public void Stop(string name) { AnimationState s = this[name]; if (s != null) { s.enabled = false; s.time = 0f; s.weight = 0f; } }
         public void Rewind() { foreach (AnimationState s in m_States) s.time = 0f; }
         public void Rewind(string name) { AnimationState s = this[name]; if (s != null) s.time = 0f; }
-        public void Sample() { foreach (AnimationState s in m_States) if (s.enabled && s.clip != null) s.clip.SampleAnimation(gameObject, s.time); }
-        public void SyncLayer(int layer) { }
 
         void Awake()
         {
@@ -258,7 +197,6 @@ namespace UnityEngine
                 WrapMode w = s.Wrap;
                 if ((w == WrapMode.Once) && (s.speed >= 0f ? s.time >= len : s.time <= 0f)) { s.enabled = false; s.time = 0f; s.weight = 0f; continue; }
                 if (w == WrapMode.ClampForever) s.time = Mathf.Clamp(s.time, 0f, len);
-                if (s.clip != null && !s.clip.empty) s.clip.SampleAnimation(gameObject, w == WrapMode.Loop && len > 0f ? Mathf.Repeat(s.time, len) : w == WrapMode.PingPong && len > 0f ? Mathf.PingPong(s.time, len) : s.time);
             }
             if (m_Queue.Count > 0 && !isPlaying)
             {

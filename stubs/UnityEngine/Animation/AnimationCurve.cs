@@ -4,11 +4,8 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public enum WeightedMode { None = 0, In = 1, Out = 2, Both = 3 }
-
     public struct Keyframe
     {
-        public Keyframe(float time, float value) : this(time, value, 0f, 0f) { }
         public Keyframe(float time, float value, float inTangent, float outTangent) : this()
         {
             this.time = time; this.value = value; this.inTangent = inTangent; this.outTangent = outTangent;
@@ -20,7 +17,6 @@ namespace UnityEngine
         public float outTangent { get; set; }
         public float inWeight { get; set; }
         public float outWeight { get; set; }
-        public WeightedMode weightedMode { get; set; }
         [Obsolete] public int tangentMode { get; set; }
     }
 
@@ -66,42 +62,6 @@ namespace UnityEngine
             return (2f * s3 - 3f * s2 + 1f) * a.value + (s3 - 2f * s2 + s) * a.outTangent * dt + (-2f * s3 + 3f * s2) * b.value + (s3 - s2) * b.inTangent * dt;
         }
 
-        /// <summary>Adds a key with smooth tangents; returns its index, or -1 when a key already sits at that time.</summary>
-        public int AddKey(float time, float value)
-        {
-            int i = AddKey(new Keyframe(time, value));
-            if (i >= 0) SmoothTangents(i, 0f);
-            return i;
-        }
-        public int AddKey(Keyframe key)
-        {
-            foreach (Keyframe k in m_Keys) if (k.time == key.time) return -1;
-            int i = 0;
-            while (i < m_Keys.Count && m_Keys[i].time < key.time) i++;
-            m_Keys.Insert(i, key);
-            return i;
-        }
-        public int MoveKey(int index, Keyframe key) { m_Keys.RemoveAt(index); int i = AddKey(key); return i < 0 ? index : i; }
-        public void RemoveKey(int index) { m_Keys.RemoveAt(index); }
-        public void SmoothTangents(int index, float weight)
-        {
-            Keyframe k = m_Keys[index];
-            Keyframe prev = m_Keys[Math.Max(index - 1, 0)], next = m_Keys[Math.Min(index + 1, m_Keys.Count - 1)];
-            float dt = next.time - prev.time;
-            float tangent = dt > 0f ? (next.value - prev.value) / dt : 0f;
-            k.inTangent = k.outTangent = tangent;
-            m_Keys[index] = k;
-        }
-
-        public static AnimationCurve Linear(float timeStart, float valueStart, float timeEnd, float valueEnd)
-        {
-            float t = timeEnd == timeStart ? 0f : (valueEnd - valueStart) / (timeEnd - timeStart);
-            return new AnimationCurve(new Keyframe(timeStart, valueStart, 0f, t), new Keyframe(timeEnd, valueEnd, t, 0f));
-        }
-        public static AnimationCurve EaseInOut(float timeStart, float valueStart, float timeEnd, float valueEnd)
-        {
-            return new AnimationCurve(new Keyframe(timeStart, valueStart, 0f, 0f), new Keyframe(timeEnd, valueEnd, 0f, 0f));
-        }
         public static AnimationCurve Constant(float timeStart, float timeEnd, float value)
         {
             return new AnimationCurve(new Keyframe(timeStart, value, 0f, 0f), new Keyframe(timeEnd, value, 0f, 0f));

@@ -35,30 +35,6 @@ using System.Security.Cryptography;
 
 namespace UnityEngine
 {
-    public struct Hash128 : IEquatable<Hash128>
-    {
-        readonly ulong m_Hi, m_Lo;
-        public Hash128(uint u32_0, uint u32_1, uint u32_2, uint u32_3) { m_Hi = ((ulong)u32_0 << 32) | u32_1; m_Lo = ((ulong)u32_2 << 32) | u32_3; }
-        Hash128(ulong hi, ulong lo) { m_Hi = hi; m_Lo = lo; }
-        public bool isValid { get { return m_Hi != 0 || m_Lo != 0; } }
-        public static Hash128 Parse(string hashString)
-        {
-            string h = (hashString ?? "").PadRight(32, '0');
-            return new Hash128(Convert.ToUInt64(h.Substring(0, 16), 16), Convert.ToUInt64(h.Substring(16, 16), 16));
-        }
-        public static Hash128 Compute(string data)
-        {
-            byte[] md5 = MD5.HashData(System.Text.Encoding.UTF8.GetBytes(data ?? ""));
-            return new Hash128(BitConverter.ToUInt64(md5, 0), BitConverter.ToUInt64(md5, 8));
-        }
-        public override string ToString() { return m_Hi.ToString("x16") + m_Lo.ToString("x16"); }
-        public bool Equals(Hash128 other) { return m_Hi == other.m_Hi && m_Lo == other.m_Lo; }
-        public override bool Equals(object obj) { return obj is Hash128 h && Equals(h); }
-        public override int GetHashCode() { return m_Hi.GetHashCode() ^ m_Lo.GetHashCode(); }
-        public static bool operator ==(Hash128 a, Hash128 b) { return a.Equals(b); }
-        public static bool operator !=(Hash128 a, Hash128 b) { return !a.Equals(b); }
-    }
-
     public class AssetBundleManifest : Object
     {
         readonly Dictionary<string, string[]> m_Deps = new Dictionary<string, string[]>();
@@ -75,8 +51,6 @@ namespace UnityEngine
             }
             Resources.Track(this);
         }
-        public string[] GetAllAssetBundles() { var l = new List<string>(m_Deps.Keys); l.Sort(StringComparer.Ordinal); return l.ToArray(); }
-        public string[] GetAllAssetBundlesWithVariant() { return new string[0]; }
         public string[] GetDirectDependencies(string assetBundleName) { return m_Deps.TryGetValue(assetBundleName, out string[] d) ? (string[])d.Clone() : new string[0]; }
         /// <summary>Every bundle reached through the dependencies, nearest first, without the bundle itself.</summary>
         public string[] GetAllDependencies(string assetBundleName)
@@ -91,10 +65,6 @@ namespace UnityEngine
                 foreach (string n in GetDirectDependencies(d)) queue.Enqueue(n);
             }
             return result.ToArray();
-        }
-        public Hash128 GetAssetBundleHash(string assetBundleName)
-        {
-            return m_Deps.TryGetValue(assetBundleName, out string[] d) ? Hash128.Compute(assetBundleName + ":" + string.Join(" ", d)) : default(Hash128);
         }
     }
 
@@ -199,18 +169,7 @@ namespace UnityEngine
         {
             lock (s_Loaded) return new List<AssetBundle>(s_Loaded.Values);
         }
-        public static void UnloadAllAssetBundles(bool unloadAllObjects)
-        {
-            foreach (AssetBundle ab in GetAllLoadedAssetBundles()) ab.Unload(unloadAllObjects);
-        }
 
-        public bool isStreamedSceneAssetBundle { get { return GetAllScenePaths().Length > 0; } }
-        public string[] GetAllAssetNames()
-        {
-            var l = new List<string>();
-            foreach (string e in m_Order) if (!IsScene(e) && e != "manifest.txt") l.Add(e.ToLowerInvariant());
-            return l.ToArray();
-        }
         public string[] GetAllScenePaths() { return m_Order.FindAll(IsScene).ToArray(); }
         static bool IsScene(string entry) { return entry.EndsWith(".unity", StringComparison.OrdinalIgnoreCase); }
         public bool Contains(string name) { return Entry(name) != null; }

@@ -56,7 +56,6 @@ namespace UnityEngine
             }
         }
         public static T CreateInstance<T>() where T : ScriptableObject { return (T)CreateInstance(typeof(T)); }
-        public void SetDirty() { }
     }
 
     public class ResourceRequest : AsyncOperation

@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine (a host that is not rebuilt): AudioClip with real sample arrays (and WAV reading), AudioSource and
-// AudioListener that keep their settings and play state (no sound is output), the audio mixer objects, and Microphone, whose clip the
+// AudioListener that keep their settings and play state (no sound is output), the audio mixer group, and Microphone, whose clip the
 // host or a test fills through EngineHost.FeedMicrophone.
 using System;
 using System.Collections.Generic;
@@ -8,7 +8,6 @@ using System.IO;
 namespace UnityEngine
 {
     public enum AudioType { UNKNOWN = 0, ACC = 1, AIFF = 2, IT = 10, MOD = 12, MPEG = 13, OGGVORBIS = 14, S3M = 17, WAV = 20, XM = 21, XMA = 22, VAG = 23, AUDIOQUEUE = 24 }
-    public enum AudioRolloffMode { Logarithmic = 0, Linear = 1, Custom = 2 }
     public enum AudioClipLoadType { DecompressOnLoad = 0, CompressedInMemory = 1, Streaming = 2 }
     public enum AudioDataLoadState { Unloaded = 0, Loading = 1, Loaded = 2, Failed = 3 }
     public enum AudioVelocityUpdateMode { Auto = 0, Fixed = 1, Dynamic = 2 }
@@ -28,12 +27,6 @@ namespace UnityEngine
         public float length { get { return frequency > 0 ? (float)samples / frequency : 0f; } }
         public AudioClipLoadType loadType { get { return AudioClipLoadType.DecompressOnLoad; } }
         public AudioDataLoadState loadState { get { return AudioDataLoadState.Loaded; } }
-        public bool preloadAudioData { get { return true; } }
-        public bool loadInBackground { get { return false; } }
-        public bool ambisonic { get { return false; } }
-        public bool isReadyToPlay { get { return true; } }
-        public bool LoadAudioData() { return true; }
-        public bool UnloadAudioData() { return true; }
 
         public static AudioClip Create(string name, int lengthSamples, int channels, int frequency, bool stream) { return Create(name, lengthSamples, channels, frequency, stream, null, null); }
         public static AudioClip Create(string name, int lengthSamples, int channels, int frequency, bool stream, PCMReaderCallback pcmreadercallback) { return Create(name, lengthSamples, channels, frequency, stream, pcmreadercallback, null); }
@@ -111,35 +104,26 @@ namespace UnityEngine
         public int priority { get; set; } = 128;
         public float panStereo { get; set; }
         public float spatialBlend { get; set; }
-        public bool spatialize { get; set; }
         public float reverbZoneMix { get; set; } = 1f;
         public bool bypassEffects { get; set; }
         public bool bypassListenerEffects { get; set; }
         public bool bypassReverbZones { get; set; }
-        public bool ignoreListenerVolume { get; set; }
-        public bool ignoreListenerPause { get; set; }
-        public float dopplerLevel { get; set; } = 1f;
         public float spread { get; set; }
         public float minDistance { get; set; } = 1f;
         public float maxDistance { get; set; } = 500f;
-        public AudioRolloffMode rolloffMode { get; set; } = AudioRolloffMode.Logarithmic;
         public AudioVelocityUpdateMode velocityUpdateMode { get; set; }
         /// <summary>The clips given to PlayOneShot, for the host to inspect.</summary>
         public List<AudioClip> oneShots { get; } = new List<AudioClip>();
 
         public bool isPlaying { get { return m_Playing && !m_Paused; } }
         public float time { get { return m_Time; } set { m_Time = Mathf.Max(0f, value); } }
-        public int timeSamples { get { return clip != null ? (int)(m_Time * clip.frequency) : 0; } set { if (clip != null) m_Time = (float)value / clip.frequency; } }
 
         public void Play() { if (clip == null) return; m_Time = 0f; m_Playing = true; m_Paused = false; }
         public void Play(ulong delay) { Play(); }
-        public void PlayDelayed(float delay) { Play(); }
-        public void PlayScheduled(double time) { Play(); }
         public void PlayOneShot(AudioClip clip) { PlayOneShot(clip, 1f); }
         public void PlayOneShot(AudioClip clip, float volumeScale) { if (clip != null) oneShots.Add(clip); }
         public void Stop() { m_Playing = false; m_Paused = false; m_Time = 0f; }
         public void Pause() { if (m_Playing) m_Paused = true; }
-        public void UnPause() { m_Paused = false; }
         public static void PlayClipAtPoint(AudioClip clip, Vector3 position) { PlayClipAtPoint(clip, position, 1f); }
         public static void PlayClipAtPoint(AudioClip clip, Vector3 position, float volume)
         {
@@ -176,12 +160,6 @@ namespace UnityEngine
         public static void GetSpectrumData(float[] samples, int channel, FFTWindow window) { Array.Clear(samples, 0, samples.Length); }
     }
 
-    public static class AudioSettings
-    {
-        public static int outputSampleRate { get; set; } = 48000;
-        public static double dspTime { get { return Time.realtimeSinceStartup; } }
-    }
-
     public static class Microphone
     {
         sealed class Recording { public AudioClip clip; public bool loop; public int position; }
@@ -201,9 +179,7 @@ namespace UnityEngine
             return clip;
         }
         public static void End(string deviceName) { lock (s_Recordings) s_Recordings.Remove(Key(deviceName)); }
-        public static bool IsRecording(string deviceName) { lock (s_Recordings) return s_Recordings.ContainsKey(Key(deviceName)); }
         public static int GetPosition(string deviceName) { lock (s_Recordings) return s_Recordings.TryGetValue(Key(deviceName), out Recording r) ? r.position : 0; }
-        public static void GetDeviceCaps(string deviceName, out int minFreq, out int maxFreq) { minFreq = 0; maxFreq = 0; }
 
         internal static void Feed(string deviceName, float[] samples)
         {
@@ -221,8 +197,6 @@ namespace UnityEngine
 
     public static partial class EngineHost
     {
-        /// <summary>The microphones that Microphone.devices lists.</summary>
-        public static void SetMicrophoneDevices(params string[] devices) { Microphone.s_Devices = (string[])devices.Clone(); }
         /// <summary>Writes mono samples into the clip of a running Microphone.Start (null or "" = the first device) and moves its position on;
         /// a recording that does not loop ends when its clip is full.</summary>
         public static void FeedMicrophone(string deviceName, float[] samples) { Microphone.Feed(deviceName, samples); }
@@ -231,17 +205,7 @@ namespace UnityEngine
 
 namespace UnityEngine.Audio
 {
-    public class AudioMixer : Object
-    {
-        readonly Dictionary<string, float> m_Params = new Dictionary<string, float>();
-        public AudioMixerGroup outputAudioMixerGroup { get; set; }
-        public bool SetFloat(string name, float value) { m_Params[name] = value; return true; }
-        public bool GetFloat(string name, out float value) { return m_Params.TryGetValue(name, out value); }
-        public bool ClearFloat(string name) { return m_Params.Remove(name); }
-        public AudioMixerGroup[] FindMatchingGroups(string subPath) { return new AudioMixerGroup[0]; }
-    }
     public class AudioMixerGroup : Object
     {
-        public AudioMixer audioMixer { get; set; }
     }
 }

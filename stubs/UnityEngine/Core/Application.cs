@@ -9,7 +9,6 @@ namespace UnityEngine
         LinuxPlayer = 13, LinuxEditor = 16, WebGLPlayer = 17
     }
     public enum NetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork }
-    public enum SystemLanguage { ChineseSimplified = 40, ChineseTraditional = 41, English = 10, Unknown = 43 }
 
     public static class Application
     {
@@ -22,20 +21,12 @@ namespace UnityEngine
         public static string streamingAssetsPath { get { return EngineHost.streamingAssetsPath; } }
         public static string temporaryCachePath { get { return EngineHost.temporaryCachePath; } }
         public static string version { get { return EngineHost.version; } }
-        public static string unityVersion { get { return "2019.4.0f1"; } }
-        public static string productName { get; set; } = "Game";
-        public static string companyName { get; set; } = "";
         public static string identifier { get; set; } = "";
         public static RuntimePlatform platform { get { return RuntimePlatform.Android; } }
         public static NetworkReachability internetReachability { get { return EngineHost.internetReachability; } }
-        public static SystemLanguage systemLanguage { get { return SystemLanguage.English; } }
         public static int targetFrameRate { get; set; } = -1;
-        public static bool runInBackground { get; set; }
         public static bool isPlaying { get { return true; } }
-        public static bool isEditor { get { return false; } }
-        public static bool isMobilePlatform { get { return false; } }
         public static bool isFocused { get { return true; } }
-        public static bool isBatchMode { get { return true; } }
 
         /// <summary>Asks the host to stop after this frame.</summary>
         public static void Quit() { EngineHost.quitRequested = true; }

@@ -105,8 +105,6 @@ namespace UnityEngine
         [NonSerialized] internal readonly List<Coroutine> m_Coroutines = new List<Coroutine>();
         [NonSerialized] readonly List<EngineHost.InvokeEntry> m_Invokes = new List<EngineHost.InvokeEntry>();
 
-        public bool useGUILayout { get; set; } = true;
-
         public Coroutine StartCoroutine(IEnumerator routine)
         {
             if (routine == null) throw new NullReferenceException("routine is null");
@@ -140,8 +138,7 @@ namespace UnityEngine
             m_Coroutines.Clear();
         }
 
-        public void Invoke(string methodName, float time) { m_Invokes.Add(new EngineHost.InvokeEntry(methodName, Time.time + time, -1f)); }
-        public void InvokeRepeating(string methodName, float time, float repeatRate) { m_Invokes.Add(new EngineHost.InvokeEntry(methodName, Time.time + time, repeatRate)); }
+        public void Invoke(string methodName, float time) { m_Invokes.Add(new EngineHost.InvokeEntry(methodName, Time.time + time)); }
         public void CancelInvoke() { m_Invokes.Clear(); }
         public void CancelInvoke(string methodName) { m_Invokes.RemoveAll(e => e.method == methodName); }
         public bool IsInvoking() { return m_Invokes.Count > 0; }
@@ -153,12 +150,10 @@ namespace UnityEngine
             {
                 EngineHost.InvokeEntry e = m_Invokes[i];
                 if (Time.time < e.time) continue;
-                if (e.repeat >= 0f) e.time += Mathf.Max(e.repeat, 0.0001f); else m_Invokes.RemoveAt(i--);
+                m_Invokes.RemoveAt(i--);
                 EngineHost.Invoke(this, e.method, null);
                 if (m_Destroyed) return;
             }
         }
-
-        public static void print(object message) { Debug.Log(message); }
     }
 }

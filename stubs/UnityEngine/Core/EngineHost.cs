@@ -14,8 +14,8 @@ namespace UnityEngine
     {
         internal sealed class InvokeEntry
         {
-            public readonly string method; public float time; public readonly float repeat;
-            public InvokeEntry(string m, float t, float r) { method = m; time = t; repeat = r; }
+            public readonly string method; public readonly float time;
+            public InvokeEntry(string m, float t) { method = m; time = t; }
         }
 
         static readonly List<GameObject> s_GameObjects = new List<GameObject>();

@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine (a host that is not rebuilt): Input, whose state the host or a test sets through EngineHost
-// (SetKey, SetMouseButton, SetMousePosition, ScrollMouse, SetTouches, SetAxis, TypeText); the Down/Up edges are computed once a frame
+// (SetKey, SetMouseButton, SetMousePosition, ScrollMouse, SetTouches, TypeText); the Down/Up edges are computed once a frame
 // at the start of EngineHost.Frame. Also Touch, TouchPhase and Cursor.
 using System;
 using System.Collections.Generic;
@@ -8,24 +8,17 @@ namespace UnityEngine
 {
     public enum TouchPhase { Began = 0, Moved = 1, Stationary = 2, Ended = 3, Canceled = 4 }
     public enum TouchType { Direct = 0, Indirect = 1, Stylus = 2 }
-    public enum IMECompositionMode { Auto = 0, On = 1, Off = 2 }
     public enum CursorMode { Auto = 0, ForceSoftware = 1 }
-    public enum CursorLockMode { None = 0, Locked = 1, Confined = 2 }
 
     public struct Touch
     {
         public int fingerId { get; set; }
         public Vector2 position { get; set; }
         public Vector2 rawPosition { get; set; }
-        public Vector2 deltaPosition { get; set; }
         public float deltaTime { get; set; }
-        public int tapCount { get; set; }
         public TouchPhase phase { get; set; }
-        public float pressure { get; set; }
-        public float maximumPossiblePressure { get; set; }
         public TouchType type { get; set; }
         public float radius { get; set; }
-        public float radiusVariance { get; set; }
     }
 
     public static class Input
@@ -34,22 +27,14 @@ namespace UnityEngine
         // What the host set (s_Held...) and what this frame reports (s_Now, with the edges against s_Prev).
         static readonly HashSet<KeyCode> s_Held = new HashSet<KeyCode>();
         static HashSet<KeyCode> s_Now = new HashSet<KeyCode>(), s_Prev = new HashSet<KeyCode>();
-        static readonly Dictionary<string, float> s_Axes = new Dictionary<string, float>();
-        static Vector3 s_MouseHeld, s_Mouse, s_LastMouse;
+        static Vector3 s_MouseHeld, s_Mouse;
         static Vector2 s_ScrollPending, s_Scroll;
         static Touch[] s_TouchesHeld = new Touch[0], s_Touches = new Touch[0];
         static string s_TextPending = "", s_Text = "";
 
         public static Vector3 mousePosition { get { return s_Mouse; } }
         public static Vector2 mouseScrollDelta { get { return s_Scroll; } }
-        public static bool mousePresent { get { return true; } }
-        public static bool touchSupported { get; set; } = true;
         public static bool multiTouchEnabled { get; set; } = true;
-        public static bool simulateMouseWithTouches { get; set; } = true;
-        public static bool imeIsSelected { get { return false; } }
-        public static IMECompositionMode imeCompositionMode { get; set; }
-        public static string compositionString { get { return ""; } }
-        public static Vector2 compositionCursorPos { get; set; }
         public static string inputString { get { return s_Text; } }
         public static Vector3 acceleration { get { return Vector3.zero; } }
         public static int touchCount { get { return s_Touches.Length; } }
@@ -60,8 +45,6 @@ namespace UnityEngine
             return s_Touches[index];
         }
 
-        public static bool anyKey { get { return s_Now.Count > 0; } }
-        public static bool anyKeyDown { get { foreach (KeyCode k in s_Now) if (!s_Prev.Contains(k)) return true; return false; } }
         public static bool GetKey(KeyCode key) { return s_Now.Contains(key); }
         public static bool GetKeyDown(KeyCode key) { return s_Now.Contains(key) && !s_Prev.Contains(key); }
         public static bool GetKeyUp(KeyCode key) { return !s_Now.Contains(key) && s_Prev.Contains(key); }
@@ -80,26 +63,6 @@ namespace UnityEngine
             throw new ArgumentException("Input Key named: " + name + " is unknown");
         }
 
-        /// <summary>A named axis as the host set it; "Mouse X"/"Mouse Y" follow the mouse and "Mouse ScrollWheel" the wheel unless set.</summary>
-        public static float GetAxis(string axisName)
-        {
-            lock (s_Lock) if (s_Axes.TryGetValue(axisName, out float v)) return v;
-            switch (axisName)
-            {
-                case "Mouse X": return (s_Mouse.x - s_LastMouse.x) * 0.1f;
-                case "Mouse Y": return (s_Mouse.y - s_LastMouse.y) * 0.1f;
-                case "Mouse ScrollWheel": return s_Scroll.y * 0.1f;
-                case "Horizontal": return (GetKey(KeyCode.RightArrow) || GetKey(KeyCode.D) ? 1f : 0f) - (GetKey(KeyCode.LeftArrow) || GetKey(KeyCode.A) ? 1f : 0f);
-                case "Vertical": return (GetKey(KeyCode.UpArrow) || GetKey(KeyCode.W) ? 1f : 0f) - (GetKey(KeyCode.DownArrow) || GetKey(KeyCode.S) ? 1f : 0f);
-            }
-            return 0f;
-        }
-        public static float GetAxisRaw(string axisName) { float v = GetAxis(axisName); return v > 0f ? Mathf.Ceil(v) : Mathf.Floor(v); }
-        public static bool GetButton(string buttonName) { return GetAxis(buttonName) != 0f; }
-        public static bool GetButtonDown(string buttonName) { return GetButton(buttonName); }
-        public static bool GetButtonUp(string buttonName) { return false; }
-        public static void ResetInputAxes() { lock (s_Lock) { s_Axes.Clear(); s_Held.Clear(); } }
-
         /// <summary>Takes the host's state as this frame's and computes the edges against the last frame.</summary>
         internal static void BeginFrame()
         {
@@ -107,7 +70,7 @@ namespace UnityEngine
             {
                 s_Prev = s_Now;
                 s_Now = new HashSet<KeyCode>(s_Held);
-                s_LastMouse = s_Mouse; s_Mouse = s_MouseHeld;
+                s_Mouse = s_MouseHeld;
                 s_Scroll = s_ScrollPending; s_ScrollPending = Vector2.zero;
                 s_Text = s_TextPending; s_TextPending = "";
                 s_Touches = (Touch[])s_TouchesHeld.Clone();
@@ -117,8 +80,8 @@ namespace UnityEngine
         {
             lock (s_Lock)
             {
-                s_Held.Clear(); s_Now.Clear(); s_Prev.Clear(); s_Axes.Clear();
-                s_MouseHeld = s_Mouse = s_LastMouse = Vector3.zero; s_ScrollPending = s_Scroll = Vector2.zero;
+                s_Held.Clear(); s_Now.Clear(); s_Prev.Clear();
+                s_MouseHeld = s_Mouse = Vector3.zero; s_ScrollPending = s_Scroll = Vector2.zero;
                 s_TouchesHeld = s_Touches = new Touch[0]; s_TextPending = s_Text = "";
             }
         }
@@ -126,14 +89,12 @@ namespace UnityEngine
         internal static void SetMouse(Vector3 p) { lock (s_Lock) s_MouseHeld = p; }
         internal static void Scroll(Vector2 d) { lock (s_Lock) s_ScrollPending += d; }
         internal static void SetTouches(Touch[] t) { lock (s_Lock) s_TouchesHeld = t == null ? new Touch[0] : (Touch[])t.Clone(); }
-        internal static void SetAxis(string name, float v) { lock (s_Lock) s_Axes[name] = v; }
         internal static void Type(string text) { lock (s_Lock) s_TextPending += text; }
     }
 
     public static class Cursor
     {
         public static bool visible { get; set; } = true;
-        public static CursorLockMode lockState { get; set; }
         /// <summary>The last SetCursor arguments, for the host to inspect.</summary>
         public static Texture2D texture { get; private set; }
         public static Vector2 hotspot { get; private set; }
@@ -156,8 +117,6 @@ namespace UnityEngine
         public static void ScrollMouse(Vector2 delta) { Input.Scroll(delta); }
         /// <summary>The touches (with the phases the host gives) reported from the next frame on; none to lift every finger.</summary>
         public static void SetTouches(params Touch[] touches) { Input.SetTouches(touches); }
-        /// <summary>Sets what GetAxis(name) returns.</summary>
-        public static void SetAxis(string axisName, float value) { Input.SetAxis(axisName, value); }
         /// <summary>Text typed: Input.inputString reports it for the next frame only.</summary>
         public static void TypeText(string text) { Input.Type(text); }
     }

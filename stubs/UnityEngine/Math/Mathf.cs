@@ -95,37 +95,10 @@ namespace UnityEngine
 
         public static float Lerp(float a, float b, float t) { return a + (b - a) * Clamp01(t); }
         public static float LerpUnclamped(float a, float b, float t) { return a + (b - a) * t; }
-        public static float LerpAngle(float a, float b, float t)
-        {
-            float delta = Repeat(b - a, 360);
-            if (delta > 180) delta -= 360;
-            return a + delta * Clamp01(t);
-        }
         public static float MoveTowards(float current, float target, float maxDelta)
         {
             if (Abs(target - current) <= maxDelta) return target;
             return current + Sign(target - current) * maxDelta;
-        }
-        public static float MoveTowardsAngle(float current, float target, float maxDelta)
-        {
-            float deltaAngle = DeltaAngle(current, target);
-            if (-maxDelta < deltaAngle && deltaAngle < maxDelta) return target;
-            target = current + deltaAngle;
-            return MoveTowards(current, target, maxDelta);
-        }
-        public static float SmoothStep(float from, float to, float t)
-        {
-            t = Clamp01(t);
-            t = -2.0F * t * t * t + 3.0F * t * t;
-            return to * t + from * (1F - t);
-        }
-        public static float Gamma(float value, float absmax, float gamma)
-        {
-            bool negative = value < 0F;
-            float absval = Abs(value);
-            if (absval > absmax) return negative ? -absval : absval;
-            float result = Pow(absval / absmax, gamma) * absmax;
-            return negative ? -result : result;
         }
         public static bool Approximately(float a, float b)
         {
@@ -195,76 +168,11 @@ namespace UnityEngine
             return delta;
         }
 
-        public static bool IsPowerOfTwo(int value) { return (value & (value - 1)) == 0; }
-        public static int NextPowerOfTwo(int value)
-        {
-            uint v = (uint)value - 1;
-            v |= v >> 16; v |= v >> 8; v |= v >> 4; v |= v >> 2; v |= v >> 1;
-            return (int)(v + 1);
-        }
-        public static int ClosestPowerOfTwo(int value)
-        {
-            int nextPower = NextPowerOfTwo(value);
-            int prevPower = nextPower >> 1;
-            return value - prevPower < nextPower - value ? prevPower : nextPower;
-        }
-
         public static float GammaToLinearSpace(float value)
         {
             if (value <= 0.04045F) return value / 12.92F;
             if (value < 1.0F) return Pow((value + 0.055F) / 1.055F, 2.4F);
             return Pow(value, 2.2F);
-        }
-        public static float LinearToGammaSpace(float value)
-        {
-            if (value <= 0.0F) return 0.0F;
-            if (value <= 0.0031308F) return 12.92F * value;
-            if (value < 1.0F) return 1.055F * Pow(value, 0.4166667F) - 0.055F;
-            return Pow(value, 0.45454545F);
-        }
-
-        public static ushort FloatToHalf(float val) { return BitConverter.HalfToUInt16Bits((Half)val); }
-        public static float HalfToFloat(ushort val) { return (float)BitConverter.UInt16BitsToHalf(val); }
-
-        // Improved Perlin noise sampled in the z = 0 plane and rescaled to about 0..1 (0.4652731 at integer points, like Unity).
-        public static float PerlinNoise(float x, float y)
-        {
-            int fx = (int)Math.Floor(x), fy = (int)Math.Floor(y);
-            int X = fx & 255, Y = fy & 255;
-            x -= fx; y -= fy;
-            float u = Fade(x), v = Fade(y);
-            int A = s_Perm[X] + Y, AA = s_Perm[A], AB = s_Perm[A + 1];
-            int B = s_Perm[X + 1] + Y, BA = s_Perm[B], BB = s_Perm[B + 1];
-            float res = LerpUnclamped(
-                LerpUnclamped(Grad(s_Perm[AA], x, y), Grad(s_Perm[BA], x - 1, y), u),
-                LerpUnclamped(Grad(s_Perm[AB], x, y - 1), Grad(s_Perm[BB], x - 1, y - 1), u), v);
-            return (res + 0.69F) / (0.793F + 0.69F);
-        }
-
-        static float Fade(float t) { return t * t * t * (t * (t * 6 - 15) + 10); }
-        static float Grad(int hash, float x, float y)
-        {
-            int h = hash & 15;
-            float u = h < 8 ? x : y;
-            float v = h < 4 ? y : (h == 12 || h == 14 ? x : 0F);
-            return ((h & 1) == 0 ? u : -u) + ((h & 2) == 0 ? v : -v);
-        }
-        static readonly int[] s_Perm = BuildPerm();
-        static int[] BuildPerm()
-        {
-            int[] p = {
-                151,160,137,91,90,15,131,13,201,95,96,53,194,233,7,225,140,36,103,30,69,142,8,99,37,240,21,10,23,
-                190,6,148,247,120,234,75,0,26,197,62,94,252,219,203,117,35,11,32,57,177,33,88,237,149,56,87,174,20,125,136,171,168,
-                68,175,74,165,71,134,139,48,27,166,77,146,158,231,83,111,229,122,60,211,133,230,220,105,92,41,55,46,245,40,244,
-                102,143,54,65,25,63,161,1,216,80,73,209,76,132,187,208,89,18,169,200,196,135,130,116,188,159,86,164,100,109,198,173,186,
-                3,64,52,217,226,250,124,123,5,202,38,147,118,126,255,82,85,212,207,206,59,227,47,16,58,17,182,189,28,42,
-                223,183,170,213,119,248,152,2,44,154,163,70,221,153,101,155,167,43,172,9,129,22,39,253,19,98,108,110,79,113,224,232,
-                178,185,112,104,218,246,97,228,251,34,242,193,238,210,144,12,191,179,162,241,81,51,145,235,249,14,239,107,
-                49,192,214,31,181,199,106,157,184,84,204,176,115,121,50,45,127,4,150,254,138,236,205,93,222,114,67,29,24,72,243,141,128,195,78,66,215,61,156,180
-            };
-            int[] perm = new int[512];
-            for (int i = 0; i < 512; i++) perm[i] = p[i & 255];
-            return perm;
         }
     }
 }

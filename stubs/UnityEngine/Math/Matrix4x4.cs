@@ -166,14 +166,6 @@ namespace UnityEngine
                 default: throw new IndexOutOfRangeException("Invalid row index!");
             }
         }
-        public void SetColumn(int index, Vector4 column)
-        {
-            this[0, index] = column.x; this[1, index] = column.y; this[2, index] = column.z; this[3, index] = column.w;
-        }
-        public void SetRow(int index, Vector4 row)
-        {
-            this[index, 0] = row.x; this[index, 1] = row.y; this[index, 2] = row.z; this[index, 3] = row.w;
-        }
 
         // Transforms a position with the full matrix, including the perspective divide.
         public Vector3 MultiplyPoint(Vector3 point)
@@ -249,11 +241,8 @@ namespace UnityEngine
             m.m03 = pos.x; m.m13 = pos.y; m.m23 = pos.z;
             return m;
         }
-        public void SetTRS(Vector3 pos, Quaternion q, Vector3 s) { this = TRS(pos, q, s); }
 
         public static Matrix4x4 Inverse(Matrix4x4 m) { return m.inverse; }
-        public static Matrix4x4 Transpose(Matrix4x4 m) { return m.transpose; }
-        public static float Determinant(Matrix4x4 m) { return m.determinant; }
 
         // General 4x4 inverse by cofactors; a singular matrix gives the zero matrix.
         public Matrix4x4 inverse
@@ -292,20 +281,6 @@ namespace UnityEngine
             }
         }
 
-        public float determinant
-        {
-            get
-            {
-                double b00 = (double)m00 * m11 - (double)m01 * m10, b01 = (double)m00 * m12 - (double)m02 * m10;
-                double b02 = (double)m00 * m13 - (double)m03 * m10, b03 = (double)m01 * m12 - (double)m02 * m11;
-                double b04 = (double)m01 * m13 - (double)m03 * m11, b05 = (double)m02 * m13 - (double)m03 * m12;
-                double b06 = (double)m20 * m31 - (double)m21 * m30, b07 = (double)m20 * m32 - (double)m22 * m30;
-                double b08 = (double)m20 * m33 - (double)m23 * m30, b09 = (double)m21 * m32 - (double)m22 * m31;
-                double b10 = (double)m21 * m33 - (double)m23 * m31, b11 = (double)m22 * m33 - (double)m23 * m32;
-                return (float)(b00 * b11 - b01 * b10 + b02 * b09 + b03 * b08 - b04 * b07 + b05 * b06);
-            }
-        }
-
         public Matrix4x4 transpose
         {
             get
@@ -318,8 +293,6 @@ namespace UnityEngine
                 return r;
             }
         }
-
-        public bool isIdentity { get { return Equals(identityMatrix); } }
 
         // Rotation part of a TRS matrix (columns normalised; a mirrored matrix has its x column flipped first).
         public Quaternion rotation
@@ -371,18 +344,6 @@ namespace UnityEngine
             m.m13 = -(top + bottom) / deltay;
             m.m22 = -2.0f / deltaz;
             m.m23 = -(zFar + zNear) / deltaz;
-            return m;
-        }
-        public static Matrix4x4 Frustum(float left, float right, float bottom, float top, float zNear, float zFar)
-        {
-            Matrix4x4 m = zeroMatrix;
-            m.m00 = 2.0f * zNear / (right - left);
-            m.m02 = (right + left) / (right - left);
-            m.m11 = 2.0f * zNear / (top - bottom);
-            m.m12 = (top + bottom) / (top - bottom);
-            m.m22 = -(zFar + zNear) / (zFar - zNear);
-            m.m23 = -2.0f * zFar * zNear / (zFar - zNear);
-            m.m32 = -1.0f;
             return m;
         }
 

@@ -162,30 +162,12 @@ namespace UnityEngine
             return identity;
         }
 
-        public void ToAngleAxis(out float angle, out Vector3 axis)
-        {
-            Quaternion q = Normalize(this);
-            float cw = Mathf.Clamp(q.w, -1F, 1F);
-            angle = 2.0f * (float)Math.Acos(cw);
-            if (Mathf.Approximately(angle, 0.0F))
-            {
-                axis = Vector3.right;
-            }
-            else
-            {
-                float div = 1.0f / (float)Math.Sqrt(1.0f - cw * cw);
-                axis = new Vector3(q.x * div, q.y * div, q.z * div);
-            }
-            angle *= Mathf.Rad2Deg;
-        }
-
         public static Quaternion FromToRotation(Vector3 fromDirection, Vector3 toDirection)
         {
             float fromMag = fromDirection.magnitude, toMag = toDirection.magnitude;
             if (fromMag < Vector3.kEpsilon || toMag < Vector3.kEpsilon) return identity;
             return FromMatrix(FromToMatrix(fromDirection / fromMag, toDirection / toMag));
         }
-        public void SetFromToRotation(Vector3 fromDirection, Vector3 toDirection) { this = FromToRotation(fromDirection, toDirection); }
 
         public static Quaternion LookRotation(Vector3 forward) { return LookRotation(forward, Vector3.up); }
         public static Quaternion LookRotation(Vector3 forward, Vector3 upwards)

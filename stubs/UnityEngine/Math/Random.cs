@@ -89,15 +89,5 @@ namespace UnityEngine
                 return v * Mathf.Pow(NextFloat(), 1.0F / 3.0F);
             }
         }
-
-        public static Vector2 insideUnitCircle
-        {
-            get
-            {
-                float angle = Range(0.0f, Mathf.PI * 2.0f);
-                float radius = Mathf.Sqrt(NextFloat());
-                return new Vector2(radius * Mathf.Cos(angle), radius * Mathf.Sin(angle));
-            }
-        }
     }
 }

@@ -57,9 +57,5 @@ namespace UnityEngine
             AsyncWork.Reset();
             SceneManagement.SceneManager.ResetScenes();
         }
-        /// <summary>Gives a layer number a name (LayerMask.NameToLayer/LayerToName) beside the fixed table.</summary>
-        public static void SetLayerName(int layer, string name) { LayerMask.SetName(layer, name); }
-        /// <summary>Declares the properties a shader has, for Material.HasProperty (every shader has _Color and _MainTex).</summary>
-        public static void DeclareShaderProperties(string shaderName, params string[] properties) { Shader.DeclareProperties(shaderName, properties); }
     }
 }

@@ -62,7 +62,6 @@ namespace UnityEngine.Networking
         protected override bool ReceiveData(byte[] data, int dataLength) { m_Stream.Write(data, 0, dataLength); return true; }
         protected override byte[] GetData() { return m_Stream.ToArray(); }
         protected override float GetProgress() { return m_ContentLength > 0 ? Mathf.Clamp01((float)m_Stream.Length / m_ContentLength) : 0f; }
-        public static string GetContent(UnityWebRequest www) { return www.downloadHandler?.text; }
     }
 
     public class DownloadHandlerScript : DownloadHandler

@@ -25,16 +25,15 @@ namespace UnityEngine.Networking
         { Timeout = Timeout.InfiniteTimeSpan };
 
         // What the background task hands to the main thread, in order.
-        sealed class Event { public int kind; public byte[] data; public int code; public string reason; public Dictionary<string, string> headers; public long? length; public string error; }
+        sealed class Event { public int kind; public byte[] data; public int code; public string reason; public long? length; public string error; }
 
         readonly Dictionary<string, string> m_RequestHeaders = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
-        Dictionary<string, string> m_ResponseHeaders;
         readonly Queue<Event> m_Events = new Queue<Event>();
         readonly SemaphoreSlim m_Room = new SemaphoreSlim(MaxQueuedChunks);
         CancellationTokenSource m_Cancel;
         UnityWebRequestAsyncOperation m_Op;
-        bool m_Sent, m_Done, m_Disposed, m_Pumping;
-        ulong m_Downloaded, m_Uploaded;
+        bool m_Sent, m_Done, m_Disposed, m_Pumping, m_Answered;
+        ulong m_Downloaded;
         long? m_ContentLength;
 
         public UnityWebRequest() { }
@@ -53,12 +52,8 @@ namespace UnityEngine.Networking
         public UploadHandler uploadHandler { get; set; }
         /// <summary>Seconds before the request fails with "Request timeout"; 0 = none.</summary>
         public int timeout { get; set; }
-        public int redirectLimit { get; set; } = 32;
-        public bool chunkedTransfer { get; set; }
-        public bool useHttpContinue { get; set; } = true;
         public bool disposeDownloadHandlerOnDispose { get; set; } = true;
         public bool disposeUploadHandlerOnDispose { get; set; } = true;
-        public bool isModifiable { get { return !m_Sent; } }
 
         public long responseCode { get; private set; }
         public string error { get; private set; }
@@ -67,8 +62,7 @@ namespace UnityEngine.Networking
         [Obsolete] public bool isError { get { return isNetworkError; } }
         public bool isDone { get { Pump(); return m_Done; } }
         public ulong downloadedBytes { get { Pump(); return m_Downloaded; } }
-        public ulong uploadedBytes { get { Pump(); return m_Uploaded; } }
-        public float uploadProgress { get { Pump(); return !m_Sent ? 0f : (m_ResponseHeaders != null || m_Done ? 1f : 0f); } }
+        public float uploadProgress { get { Pump(); return !m_Sent ? 0f : (m_Answered || m_Done ? 1f : 0f); } }
         /// <summary>0 before Send, 1 when done, else the handler's own progress if it computes one, else bytes over Content-Length.</summary>
         public float downloadProgress
         {
@@ -88,8 +82,6 @@ namespace UnityEngine.Networking
             m_RequestHeaders[name] = value;
         }
         public string GetRequestHeader(string name) { return m_RequestHeaders.TryGetValue(name, out string v) ? v : null; }
-        public string GetResponseHeader(string name) { Pump(); return m_ResponseHeaders != null && m_ResponseHeaders.TryGetValue(name, out string v) ? v : null; }
-        public Dictionary<string, string> GetResponseHeaders() { Pump(); return m_ResponseHeaders == null ? null : new Dictionary<string, string>(m_ResponseHeaders); }
 
         public static UnityWebRequest Get(string uri) { return new UnityWebRequest(uri, kHttpVerbGET, new DownloadHandlerBuffer(), null); }
         public static UnityWebRequest Delete(string uri) { return new UnityWebRequest(uri, kHttpVerbDELETE); }
@@ -157,10 +149,7 @@ namespace UnityEngine.Networking
                 }
                 using (HttpResponseMessage resp = await s_Client.SendAsync(msg, HttpCompletionOption.ResponseHeadersRead, token))
                 {
-                    var headers = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
-                    foreach (var h in resp.Headers) headers[h.Key] = string.Join(", ", h.Value);
-                    foreach (var h in resp.Content.Headers) headers[h.Key] = string.Join(", ", h.Value);
-                    Enqueue(new Event { kind = 0, code = (int)resp.StatusCode, reason = resp.ReasonPhrase, headers = headers, length = resp.Content.Headers.ContentLength });
+                    Enqueue(new Event { kind = 0, code = (int)resp.StatusCode, reason = resp.ReasonPhrase, length = resp.Content.Headers.ContentLength });
                     if (method != kHttpVerbHEAD)
                         using (Stream s = await resp.Content.ReadAsStreamAsync(token)) await Pipe(s, token);
                 }
@@ -198,7 +187,7 @@ namespace UnityEngine.Networking
                     if (long.TryParse(p[0], out long a)) { start = a; if (p.Length > 1 && long.TryParse(p[1], out long b)) end = Math.Min(b, end); code = 206; }
                 }
                 long len = Math.Max(0, end - start + 1);
-                Enqueue(new Event { kind = 0, code = code, reason = code == 206 ? "Partial Content" : "OK", headers = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase) { { "Content-Length", len.ToString() } }, length = len });
+                Enqueue(new Event { kind = 0, code = code, reason = code == 206 ? "Partial Content" : "OK", length = len });
                 if (method != kHttpVerbHEAD && len > 0)
                 {
                     fs.Position = start;
@@ -242,9 +231,8 @@ namespace UnityEngine.Networking
                     if (e.kind == 0)
                     {
                         responseCode = e.code;
-                        m_ResponseHeaders = e.headers;
+                        m_Answered = true;
                         m_ContentLength = e.length;
-                        m_Uploaded = (ulong)(uploadHandler?.data?.Length ?? 0);
                         if (uploadHandler != null) uploadHandler.m_Progress = 1f;
                         if (e.length.HasValue && downloadHandler != null) downloadHandler.ContentLength((ulong)e.length.Value);
                         if (e.code >= 400) error = "HTTP/1.1 " + e.code + " " + e.reason;
@@ -270,12 +258,6 @@ namespace UnityEngine.Networking
             m_Op?.SetDone();
         }
 
-        /// <summary>Stops the request: it is done with the error "Request aborted".</summary>
-        public void Abort()
-        {
-            if (!m_Sent || m_Done) return;
-            Finish("Request aborted", true);
-        }
         public void Dispose()
         {
             if (m_Disposed) return;

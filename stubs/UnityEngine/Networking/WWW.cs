@@ -31,16 +31,13 @@ namespace UnityEngine
         public bool isDone { get { return m_Request.isDone; } }
         public float progress { get { return m_Request.downloadProgress; } }
         public float uploadProgress { get { return m_Request.uploadProgress; } }
-        public int bytesDownloaded { get { return (int)m_Request.downloadedBytes; } }
         public string error { get { return m_Request.isDone ? m_Request.error : null; } }
         public byte[] bytes { get { return isDone ? m_Request.downloadHandler.data : new byte[0]; } }
         public string text { get { return isDone ? m_Request.downloadHandler.text : ""; } }
-        public Dictionary<string, string> responseHeaders { get { return m_Request.GetResponseHeaders() ?? new Dictionary<string, string>(); } }
         public override bool keepWaiting { get { return !isDone; } }
 
         /// <summary>A new texture holding the downloaded image bytes (not decoded; a PNG's size is read).</summary>
         public Texture2D texture { get { var t = new Texture2D(2, 2); LoadImageIntoTexture(t); return t; } }
-        public Texture2D textureNonReadable { get { return texture; } }
         public void LoadImageIntoTexture(Texture2D texture) { if (isDone && string.IsNullOrEmpty(error)) texture.LoadImage(bytes); }
         /// <summary>The downloaded WAV file as an AudioClip (other formats give an empty clip).</summary>
         public AudioClip GetAudioClip() { return GetAudioClip(true, false, AudioType.UNKNOWN); }

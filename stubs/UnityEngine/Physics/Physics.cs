@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine (a host that is not rebuilt): Physics queries (Raycast, RaycastAll, SphereCast, OverlapSphere, Linecast)
+// Stand-in for the Unity engine (a host that is not rebuilt): Physics queries (Raycast, RaycastAll, SphereCast, Linecast)
 // over the enabled colliders of the active objects, trigger messages sent once a frame, RaycastHit and LayerMask with a fixed layer table.
 using System;
 using System.Collections.Generic;
@@ -13,10 +13,6 @@ namespace UnityEngine
         public Vector3 point { get; set; }
         public Vector3 normal { get; set; }
         public float distance { get; set; }
-        public Vector3 barycentricCoordinate { get; set; }
-        public int triangleIndex { get { return -1; } }
-        public Vector2 textureCoord { get { return Vector2.zero; } }
-        public Vector2 lightmapCoord { get { return Vector2.zero; } }
         public Collider collider { get { return m_Collider; } }
         public Transform transform { get { return m_Collider != null ? m_Collider.transform : null; } }
         public Rigidbody rigidbody { get { return m_Collider != null ? m_Collider.attachedRigidbody : null; } }
@@ -43,7 +39,6 @@ namespace UnityEngine
             for (int i = 0; i < 32; i++) if (s_Names[i] != null && s_Names[i] == layerName) return i;
             return -1;
         }
-        public static string LayerToName(int layer) { return layer >= 0 && layer < 32 ? s_Names[layer] ?? "" : ""; }
         public static int GetMask(params string[] layerNames)
         {
             if (layerNames == null) throw new ArgumentNullException(nameof(layerNames));
@@ -51,29 +46,15 @@ namespace UnityEngine
             foreach (string n in layerNames) { int l = NameToLayer(n); if (l != -1) mask |= 1 << l; }
             return mask;
         }
-        internal static void SetName(int layer, string name) { s_Names[layer] = name; }
     }
 
     public static class Physics
     {
-        public const int IgnoreRaycastLayer = 1 << 2, DefaultRaycastLayers = ~IgnoreRaycastLayer, AllLayers = ~0;
+        public const int IgnoreRaycastLayer = 1 << 2, DefaultRaycastLayers = ~IgnoreRaycastLayer;
         public static Vector3 gravity { get; set; } = new Vector3(0f, -9.81f, 0f);
         public static bool queriesHitTriggers { get; set; } = true;
-        public static bool queriesHitBackfaces { get; set; }
-        public static bool autoSimulation { get; set; } = true;
-        public static bool autoSyncTransforms { get; set; } = true;
-        public static float defaultContactOffset { get; set; } = 0.01f;
-        static readonly HashSet<int> s_IgnoredLayerPairs = new HashSet<int>();
 
-        public static void SyncTransforms() { }
         public static void Simulate(float step) { StepTriggers(); }
-        public static void IgnoreLayerCollision(int layer1, int layer2, bool ignore = true)
-        {
-            int key = Math.Min(layer1, layer2) * 32 + Math.Max(layer1, layer2);
-            if (ignore) s_IgnoredLayerPairs.Add(key); else s_IgnoredLayerPairs.Remove(key);
-        }
-        public static bool GetIgnoreLayerCollision(int layer1, int layer2) { return s_IgnoredLayerPairs.Contains(Math.Min(layer1, layer2) * 32 + Math.Max(layer1, layer2)); }
-        public static void IgnoreCollision(Collider collider1, Collider collider2, bool ignore = true) { }
 
         static IEnumerable<Collider> Colliders(int layerMask, QueryTriggerInteraction q)
         {
@@ -125,13 +106,6 @@ namespace UnityEngine
         {
             return Cast(new Ray(origin, direction), 0f, maxDistance, layermask, queryTriggerInteraction).ToArray();
         }
-        public static int RaycastNonAlloc(Ray ray, RaycastHit[] results, float maxDistance = Mathf.Infinity, int layerMask = DefaultRaycastLayers, QueryTriggerInteraction queryTriggerInteraction = QueryTriggerInteraction.UseGlobal)
-        {
-            List<RaycastHit> hits = Cast(ray, 0f, maxDistance, layerMask, queryTriggerInteraction);
-            int n = Math.Min(hits.Count, results.Length);
-            hits.CopyTo(0, results, 0, n);
-            return n;
-        }
         public static bool Linecast(Vector3 start, Vector3 end, int layerMask = DefaultRaycastLayers, QueryTriggerInteraction queryTriggerInteraction = QueryTriggerInteraction.UseGlobal)
         {
             return Raycast(start, end - start, (end - start).magnitude, layerMask, queryTriggerInteraction);
@@ -162,18 +136,6 @@ namespace UnityEngine
             return Cast(new Ray(origin, direction), radius, maxDistance, layerMask, queryTriggerInteraction).ToArray();
         }
 
-        public static Collider[] OverlapSphere(Vector3 position, float radius, int layerMask = AllLayers, QueryTriggerInteraction queryTriggerInteraction = QueryTriggerInteraction.UseGlobal)
-        {
-            var list = new List<Collider>();
-            foreach (Collider c in Colliders(layerMask, queryTriggerInteraction))
-                if ((c.ClosestPoint(position) - position).sqrMagnitude <= radius * radius) list.Add(c);
-            return list.ToArray();
-        }
-        public static bool CheckSphere(Vector3 position, float radius, int layerMask = DefaultRaycastLayers, QueryTriggerInteraction queryTriggerInteraction = QueryTriggerInteraction.UseGlobal)
-        {
-            return OverlapSphere(position, radius, layerMask, queryTriggerInteraction).Length > 0;
-        }
-
         // Trigger pairs that overlapped at the last step, to send Enter once, Stay while, Exit after.
         static readonly HashSet<(Collider, Collider)> s_Touching = new HashSet<(Collider, Collider)>();
 
@@ -192,7 +154,7 @@ namespace UnityEngine
                     Collider a = all[i], b = all[j];
                     if (!(a.isTrigger || b.isTrigger) || a.gameObject == b.gameObject) continue;
                     if (a.attachedRigidbody == null && b.attachedRigidbody == null) continue;
-                    if (GetIgnoreLayerCollision(a.gameObject.layer, b.gameObject.layer) || !Overlap(a, b)) continue;
+                    if (!Overlap(a, b)) continue;
                     var key = a.GetInstanceID() < b.GetInstanceID() ? (a, b) : (b, a);
                     now.Add(key);
                     Send(key, s_Touching.Contains(key) ? "OnTriggerStay" : "OnTriggerEnter");

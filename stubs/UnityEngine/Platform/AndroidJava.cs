@@ -27,8 +27,6 @@ namespace UnityEngine
         public void Set<FieldType>(string fieldName, FieldType val) { EngineHost.AskAndroid(this, fieldName + "=", new object[] { val }); }
         public FieldType GetStatic<FieldType>(string fieldName) { return Convert<FieldType>(EngineHost.AskAndroid(this, fieldName, new object[0])); }
         public void SetStatic<FieldType>(string fieldName, FieldType val) { EngineHost.AskAndroid(this, fieldName + "=", new object[] { val }); }
-        public IntPtr GetRawObject() { return IntPtr.Zero; }
-        public IntPtr GetRawClass() { return IntPtr.Zero; }
         public void Dispose() { }
 
         static T Convert<T>(object answer)
@@ -51,14 +49,6 @@ namespace UnityEngine
         public virtual AndroidJavaObject Invoke(string methodName, object[] args) { return null; }
     }
 
-    public static class AndroidJNI
-    {
-        public static int AttachCurrentThread() { return 0; }
-        public static int DetachCurrentThread() { return 0; }
-        public static IntPtr ExceptionOccurred() { return IntPtr.Zero; }
-        public static void ExceptionClear() { }
-    }
-
     public sealed class Ping
     {
         public Ping(string address) { ip = address; }
@@ -66,7 +56,6 @@ namespace UnityEngine
         public bool isDone { get { return true; } }
         /// <summary>-1: the stand-in sends no packets.</summary>
         public int time { get { return -1; } }
-        public void DestroyPing() { }
     }
 
     public static partial class EngineHost

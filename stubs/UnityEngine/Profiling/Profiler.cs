@@ -9,14 +9,9 @@ namespace UnityEngine.Profiling
     {
         public static bool enabled { get; set; }
         public static bool supported { get { return false; } }
-        public static string logFile { get; set; } = "";
-        public static bool enableBinaryLog { get; set; }
-        public static int maxUsedMemory { get; set; }
-        public static long usedHeapSizeLong { get { return GC.GetTotalMemory(false); } }
 
         [Conditional("ENABLE_PROFILER")] public static void BeginSample(string name) { }
         [Conditional("ENABLE_PROFILER")] public static void BeginSample(string name, Object targetObject) { }
-        [Conditional("ENABLE_PROFILER")] public static void EndSample() { }
 
         /// <summary>A rough size of the object: pixel or vertex or sample data where it holds some.</summary>
         public static long GetRuntimeMemorySizeLong(Object o)
@@ -31,17 +26,9 @@ namespace UnityEngine.Profiling
                 default: return 256;
             }
         }
-        [Obsolete] public static int GetRuntimeMemorySize(Object o) { return (int)GetRuntimeMemorySizeLong(o); }
         public static long GetMonoUsedSizeLong() { return GC.GetTotalMemory(false); }
         public static long GetMonoHeapSizeLong() { return GC.GetGCMemoryInfo().HeapSizeBytes; }
         public static long GetTotalAllocatedMemoryLong() { return Process.GetCurrentProcess().PrivateMemorySize64; }
         public static long GetTotalReservedMemoryLong() { return Process.GetCurrentProcess().WorkingSet64; }
-        public static long GetTotalUnusedReservedMemoryLong() { return Math.Max(0, GetTotalReservedMemoryLong() - GetTotalAllocatedMemoryLong()); }
-        public static long GetAllocatedMemoryForGraphicsDriver() { return 0; }
-        public static long GetTempAllocatorSize() { return 0; }
-        [Obsolete] public static uint GetMonoUsedSize() { return (uint)GetMonoUsedSizeLong(); }
-        [Obsolete] public static uint GetMonoHeapSize() { return (uint)GetMonoHeapSizeLong(); }
-        [Obsolete] public static uint GetTotalAllocatedMemory() { return (uint)GetTotalAllocatedMemoryLong(); }
-        [Obsolete] public static uint GetTotalReservedMemory() { return (uint)GetTotalReservedMemoryLong(); }
     }
 }

@@ -7,7 +7,6 @@ namespace UnityEngine
 {
     public enum CameraClearFlags { Skybox = 1, Color = 2, SolidColor = 2, Depth = 3, Nothing = 4 }
     public enum RenderingPath { UsePlayerSettings = -1, VertexLit = 0, Forward = 1, DeferredLighting = 2, DeferredShading = 3 }
-    [System.Flags] public enum DepthTextureMode { None = 0, Depth = 1, DepthNormals = 2, MotionVectors = 4 }
 
     public class Camera : Behaviour
     {
@@ -24,7 +23,6 @@ namespace UnityEngine
         public bool orthographic { get { return m_Ortho; } set { m_Ortho = value; } }
         public float orthographicSize { get; set; } = 5f;
         public int cullingMask { get; set; } = -1;
-        public int eventMask { get; set; } = -1;
         public CameraClearFlags clearFlags { get; set; } = CameraClearFlags.Skybox;
         public Color backgroundColor { get; set; } = new Color(0.19f, 0.3f, 0.47f, 0f);
         public float depth { get; set; }
@@ -32,11 +30,9 @@ namespace UnityEngine
         public int targetDisplay { get; set; }
         public Rect rect { get; set; } = new Rect(0f, 0f, 1f, 1f);
         public RenderingPath renderingPath { get; set; } = RenderingPath.UsePlayerSettings;
-        public DepthTextureMode depthTextureMode { get; set; }
         public bool allowHDR { get; set; } = true;
         public bool allowMSAA { get; set; } = true;
         public bool useOcclusionCulling { get; set; } = true;
-        public bool stereoEnabled { get { return false; } }
         /// <summary>The shader and tag set by SetReplacementShader, kept for the host.</summary>
         public Shader replacementShader { get; private set; }
         public string replacementTag { get; private set; }
@@ -62,7 +58,6 @@ namespace UnityEngine
                 return list.ToArray();
             }
         }
-        public static int allCamerasCount { get { return allCameras.Length; } }
 
         public Rect pixelRect
         {
@@ -85,7 +80,6 @@ namespace UnityEngine
             get { return m_Aspect > 0f ? m_Aspect : (pixelHeight > 0 ? (float)pixelWidth / pixelHeight : 1f); }
             set { m_Aspect = value; }
         }
-        public void ResetAspect() { m_Aspect = -1f; }
 
         public Matrix4x4 projectionMatrix
         {
@@ -98,7 +92,6 @@ namespace UnityEngine
             }
             set { m_Projection = value; }
         }
-        public void ResetProjectionMatrix() { m_Projection = null; }
         /// <summary>World to view space: the transform without scale, looking down -z (OpenGL convention, as Unity).</summary>
         public Matrix4x4 worldToCameraMatrix
         {
@@ -110,9 +103,6 @@ namespace UnityEngine
             }
             set { m_WorldToCamera = value; }
         }
-        public void ResetWorldToCameraMatrix() { m_WorldToCamera = null; }
-        public Matrix4x4 cameraToWorldMatrix { get { return worldToCameraMatrix.inverse; } }
-        public Matrix4x4 previousViewProjectionMatrix { get { return projectionMatrix * worldToCameraMatrix; } }
 
         public Vector3 WorldToScreenPoint(Vector3 position)
         {
@@ -128,16 +118,6 @@ namespace UnityEngine
             Rect pr = pixelRect;
             return new Vector3((s.x - pr.x) / pr.width, (s.y - pr.y) / pr.height, s.z);
         }
-        public Vector3 ViewportToScreenPoint(Vector3 p)
-        {
-            Rect pr = pixelRect;
-            return new Vector3(pr.x + p.x * pr.width, pr.y + p.y * pr.height, p.z);
-        }
-        public Vector3 ScreenToViewportPoint(Vector3 p)
-        {
-            Rect pr = pixelRect;
-            return new Vector3((p.x - pr.x) / pr.width, (p.y - pr.y) / pr.height, p.z);
-        }
         /// <summary>The world point at depth p.z in front of the camera under the screen point.</summary>
         public Vector3 ScreenToWorldPoint(Vector3 p)
         {
@@ -149,14 +129,12 @@ namespace UnityEngine
             Vector4 world = (proj * worldToCameraMatrix).inverse * ndc;
             return world.w == 0f ? (Vector3)world : new Vector3(world.x / world.w, world.y / world.w, world.z / world.w);
         }
-        public Vector3 ViewportToWorldPoint(Vector3 p) { return ScreenToWorldPoint(ViewportToScreenPoint(p)); }
         public Ray ScreenPointToRay(Vector3 p)
         {
             Vector3 a = ScreenToWorldPoint(new Vector3(p.x, p.y, nearClipPlane));
             Vector3 b = ScreenToWorldPoint(new Vector3(p.x, p.y, nearClipPlane + 1f));
             return new Ray(a, b - a);
         }
-        public Ray ViewportPointToRay(Vector3 p) { return ScreenPointToRay(ViewportToScreenPoint(p)); }
 
         public void Render() { renderCount++; }
 
@@ -179,7 +157,6 @@ namespace UnityEngine
             }
         }
         public void SetReplacementShader(Shader shader, string replacementTag) { replacementShader = shader; this.replacementTag = replacementTag; }
-        public void ResetReplacementShader() { replacementShader = null; replacementTag = null; }
         public void CopyFrom(Camera other)
         {
             fieldOfView = other.fieldOfView; nearClipPlane = other.nearClipPlane; farClipPlane = other.farClipPlane;

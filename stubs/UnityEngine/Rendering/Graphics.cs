@@ -22,42 +22,20 @@ namespace UnityEngine
         public static void Blit(Texture source, Material mat) { Blit(source, null, mat, -1); }
         public static void Blit(Texture source, Material mat, int pass) { Blit(source, null, mat, pass); }
         public static void Blit(Texture source, RenderTexture dest, Vector2 scale, Vector2 offset) { Blit(source, dest, null, -1); }
-        public static void CopyTexture(Texture src, Texture dst)
-        {
-            if (src.m_Pixels != null && dst != null) dst.m_Pixels = Texture.Resample(src.m_Pixels, src.width, src.height, dst.width, dst.height);
-        }
         public static void DrawMesh(Mesh mesh, Vector3 position, Quaternion rotation, Material material, int layer) { }
         public static void DrawMesh(Mesh mesh, Matrix4x4 matrix, Material material, int layer) { }
         public static void DrawMeshNow(Mesh mesh, Vector3 position, Quaternion rotation) { }
         public static void DrawMeshNow(Mesh mesh, Matrix4x4 matrix) { }
         public static void DrawTexture(Rect screenRect, Texture texture) { }
         public static void DrawTexture(Rect screenRect, Texture texture, Material mat) { }
-        public static void SetRenderTarget(RenderTexture rt) { RenderTexture.active = rt; }
-        public static RenderTexture activeColorBuffer { get { return RenderTexture.active; } }
     }
 
     public static class GL
     {
-        public const int TRIANGLES = 4, TRIANGLE_STRIP = 5, QUADS = 7, LINES = 1, LINE_STRIP = 2;
-        public static bool invertCulling { get; set; }
-        public static bool sRGBWrite { get; set; }
-        public static bool wireframe { get; set; }
-        public static Matrix4x4 modelview { get; set; } = Matrix4x4.identity;
         /// <summary>The projection as the graphics API wants it; the stand-in follows OpenGL, where Unity returns it unchanged.</summary>
         public static Matrix4x4 GetGPUProjectionMatrix(Matrix4x4 proj, bool renderIntoTexture) { return proj; }
-        public static void PushMatrix() { }
-        public static void PopMatrix() { }
-        public static void LoadOrtho() { }
-        public static void LoadPixelMatrix() { }
-        public static void LoadIdentity() { }
-        public static void LoadProjectionMatrix(Matrix4x4 mat) { }
-        public static void MultMatrix(Matrix4x4 m) { }
         public static void Begin(int mode) { }
         public static void End() { }
-        public static void Vertex(Vector3 v) { }
-        public static void Vertex3(float x, float y, float z) { }
-        public static void TexCoord(Vector3 v) { }
-        public static void TexCoord2(float x, float y) { }
         public static void Color(UnityEngine.Color c) { }
         public static void Viewport(Rect pixelRect) { }
         public static void Clear(bool clearDepth, bool clearColor, UnityEngine.Color backgroundColor) { Clear(clearDepth, clearColor, backgroundColor, 1f); }
@@ -67,7 +45,6 @@ namespace UnityEngine
             if (clearColor && rt != null && rt.m_Pixels != null) for (int i = 0; i < rt.m_Pixels.Length; i++) rt.m_Pixels[i] = backgroundColor;
         }
         public static void Flush() { }
-        public static void IssuePluginEvent(System.IntPtr callback, int eventID) { }
     }
 
     public static class GeometryUtility
@@ -105,13 +82,6 @@ namespace UnityEngine
                 if (Vector3.Dot(n, c) + p.distance + r < 0f) return false;
             }
             return true;
-        }
-        public static Bounds CalculateBounds(Vector3[] positions, Matrix4x4 transform)
-        {
-            if (positions.Length == 0) return new Bounds(transform.MultiplyPoint3x4(Vector3.zero), Vector3.zero);
-            var b = new Bounds(transform.MultiplyPoint3x4(positions[0]), Vector3.zero);
-            foreach (Vector3 p in positions) b.Encapsulate(transform.MultiplyPoint3x4(p));
-            return b;
         }
     }
 }

@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine (a host that is not rebuilt): Shader (named objects, property ids, globals) and Material,
+// Stand-in for the Unity engine (a host that is not rebuilt): Shader (named objects; global values are not kept) and Material,
 // which keeps every value set on it and reports it back (nothing is drawn).
 using System.Collections.Generic;
 
@@ -7,9 +7,6 @@ namespace UnityEngine
     public sealed class Shader : Object
     {
         static readonly Dictionary<string, Shader> s_Shaders = new Dictionary<string, Shader>();
-        static readonly Dictionary<string, int> s_Ids = new Dictionary<string, int>();
-        static readonly List<string> s_IdNames = new List<string>();
-        static readonly Dictionary<string, object> s_Globals = new Dictionary<string, object>();
         static readonly HashSet<string> s_GlobalKeywords = new HashSet<string>();
         internal readonly HashSet<string> m_Properties = new HashSet<string> { "_Color", "_MainTex" };
 
@@ -25,37 +22,19 @@ namespace UnityEngine
                 return s;
             }
         }
-        public bool isSupported { get { return true; } }
         public int renderQueue { get { return name.IndexOf("Transparent") >= 0 || name.IndexOf("Fade") >= 0 ? 3000 : 2000; } }
-        public int maximumLOD { get; set; } = -1;
-        public static int globalMaximumLOD { get; set; } = -1;
-        public static void WarmupAllShaders() { }
 
-        public static int PropertyToID(string name)
-        {
-            lock (s_Ids)
-            {
-                if (!s_Ids.TryGetValue(name, out int id)) { id = s_IdNames.Count; s_IdNames.Add(name); s_Ids[name] = id; }
-                return id;
-            }
-        }
-        internal static string IdToName(int id) { lock (s_Ids) return id >= 0 && id < s_IdNames.Count ? s_IdNames[id] : "#" + id; }
+        internal static string IdToName(int id) { return "#" + id; }
         internal static void DeclareProperties(string shader, string[] names) { Find(shader).m_Properties.UnionWith(names); }
 
-        public static void SetGlobalFloat(string name, float value) { s_Globals[name] = value; }
-        public static void SetGlobalFloat(int id, float value) { s_Globals[IdToName(id)] = value; }
-        public static void SetGlobalInt(string name, int value) { s_Globals[name] = (float)value; }
-        public static void SetGlobalColor(string name, Color value) { s_Globals[name] = (Vector4)value; }
-        public static void SetGlobalColor(int id, Color value) { s_Globals[IdToName(id)] = (Vector4)value; }
-        public static void SetGlobalVector(string name, Vector4 value) { s_Globals[name] = value; }
-        public static void SetGlobalVector(int id, Vector4 value) { s_Globals[IdToName(id)] = value; }
-        public static void SetGlobalMatrix(string name, Matrix4x4 value) { s_Globals[name] = value; }
-        public static void SetGlobalTexture(string name, Texture value) { s_Globals[name] = value; }
-        public static void SetGlobalTexture(int id, Texture value) { s_Globals[IdToName(id)] = value; }
-        public static float GetGlobalFloat(string name) { return s_Globals.TryGetValue(name, out object v) && v is float f ? f : 0f; }
-        public static Color GetGlobalColor(string name) { return s_Globals.TryGetValue(name, out object v) && v is Vector4 c ? (Color)c : default(Color); }
-        public static Vector4 GetGlobalVector(string name) { return s_Globals.TryGetValue(name, out object v) && v is Vector4 c ? c : default(Vector4); }
-        public static Texture GetGlobalTexture(string name) { return s_Globals.TryGetValue(name, out object v) ? v as Texture : null; }
+        public static void SetGlobalFloat(string name, float value) { }
+        public static void SetGlobalFloat(int id, float value) { }
+        public static void SetGlobalColor(string name, Color value) { }
+        public static void SetGlobalColor(int id, Color value) { }
+        public static void SetGlobalVector(string name, Vector4 value) { }
+        public static void SetGlobalVector(int id, Vector4 value) { }
+        public static void SetGlobalTexture(string name, Texture value) { }
+        public static void SetGlobalTexture(int id, Texture value) { }
         public static void EnableKeyword(string keyword) { s_GlobalKeywords.Add(keyword); }
         public static void DisableKeyword(string keyword) { s_GlobalKeywords.Remove(keyword); }
         public static bool IsKeywordEnabled(string keyword) { return s_GlobalKeywords.Contains(keyword); }
@@ -76,14 +55,9 @@ namespace UnityEngine
         public Shader shader { get { return m_Shader; } set { m_Shader = value; } }
         /// <summary>-1 means "the shader's queue", as in Unity.</summary>
         public int renderQueue { get { return m_RenderQueue >= 0 ? m_RenderQueue : (m_Shader != null ? m_Shader.renderQueue : 2000); } set { m_RenderQueue = value; } }
-        public string[] shaderKeywords { get { return new List<string>(m_Keywords).ToArray(); } set { m_Keywords = new HashSet<string>(value ?? new string[0]); } }
         public bool enableInstancing { get; set; }
-        public bool doubleSidedGI { get; set; }
-        public int passCount { get { return 1; } }
         public Color color { get { return GetColor("_Color"); } set { SetColor("_Color", value); } }
         public Texture mainTexture { get { return GetTexture("_MainTex"); } set { SetTexture("_MainTex", value); } }
-        public Vector2 mainTextureScale { get { return GetTextureScale("_MainTex"); } set { SetTextureScale("_MainTex", value); } }
-        public Vector2 mainTextureOffset { get { return GetTextureOffset("_MainTex"); } set { SetTextureOffset("_MainTex", value); } }
 
         /// <summary>True when the property was set on this material or the shader declares it (every shader has _Color and _MainTex).</summary>
         public bool HasProperty(string name) { return m_Values.ContainsKey(name) || (m_Shader != null && m_Shader.m_Properties.Contains(name)); }
@@ -108,7 +82,6 @@ namespace UnityEngine
         public Vector4 GetVector(int id) { return GetVector(Shader.IdToName(id)); }
         public void SetMatrix(string name, Matrix4x4 value) { m_Values[name] = value; }
         public void SetMatrix(int id, Matrix4x4 value) { SetMatrix(Shader.IdToName(id), value); }
-        public Matrix4x4 GetMatrix(string name) { return Get(name, Matrix4x4.identity); }
         public void SetTexture(string name, Texture value) { m_Values[name] = new TexSlot(value, GetTextureScale(name), GetTextureOffset(name)); }
         public void SetTexture(int id, Texture value) { SetTexture(Shader.IdToName(id), value); }
         public Texture GetTexture(string name) { return Get<TexSlot>(name, null)?.texture; }
@@ -124,16 +97,6 @@ namespace UnityEngine
         public void SetVectorArray(string name, Vector4[] values) { m_Values[name] = (Vector4[])values.Clone(); }
         public void SetVectorArray(string name, List<Vector4> values) { m_Values[name] = values.ToArray(); }
         public void SetVectorArray(int id, Vector4[] values) { SetVectorArray(Shader.IdToName(id), values); }
-        public void SetColorArray(string name, Color[] values) { m_Values[name] = (Color[])values.Clone(); }
-        public void SetMatrixArray(string name, Matrix4x4[] values) { m_Values[name] = (Matrix4x4[])values.Clone(); }
-        public float[] GetFloatArray(string name) { return Get<float[]>(name, null); }
-        public Vector4[] GetVectorArray(string name) { return Get<Vector4[]>(name, null); }
-        public string[] GetTexturePropertyNames()
-        {
-            var list = new List<string>();
-            foreach (var p in m_Values) if (p.Value is TexSlot) list.Add(p.Key);
-            return list.ToArray();
-        }
 
         public void EnableKeyword(string keyword) { m_Keywords.Add(keyword); }
         public void DisableKeyword(string keyword) { m_Keywords.Remove(keyword); }
@@ -141,8 +104,6 @@ namespace UnityEngine
         public void SetOverrideTag(string tag, string val) { if (string.IsNullOrEmpty(val)) m_Tags.Remove(tag); else m_Tags[tag] = val; }
         public string GetTag(string tag, bool searchFallbacks) { return GetTag(tag, searchFallbacks, ""); }
         public string GetTag(string tag, bool searchFallbacks, string defaultValue) { return m_Tags.TryGetValue(tag, out string v) ? v : defaultValue; }
-        public bool SetPass(int pass) { return true; }
-        public void SetShaderPassEnabled(string passName, bool enabled) { }
 
         /// <summary>Copies the values, keywords and tags (not the shader) from another material.</summary>
         public void CopyPropertiesFromMaterial(Material mat)

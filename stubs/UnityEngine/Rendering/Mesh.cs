@@ -30,7 +30,7 @@ namespace UnityEngine
     {
         Vector3[] m_Vertices = new Vector3[0], m_Normals = new Vector3[0];
         Vector4[] m_Tangents = new Vector4[0];
-        Vector2[] m_Uv = new Vector2[0], m_Uv2 = new Vector2[0], m_Uv3 = new Vector2[0], m_Uv4 = new Vector2[0];
+        Vector2[] m_Uv = new Vector2[0], m_Uv2 = new Vector2[0];
         Color[] m_Colors = new Color[0];
         BoneWeight[] m_BoneWeights = new BoneWeight[0];
         Matrix4x4[] m_BindPoses = new Matrix4x4[0];
@@ -41,13 +41,9 @@ namespace UnityEngine
 
         static T[] Copy<T>(T[] a) { return a == null ? new T[0] : (T[])a.Clone(); }
         public Vector3[] vertices { get { return Copy(m_Vertices); } set { m_Vertices = Copy(value); } }
-        public Vector3[] normals { get { return Copy(m_Normals); } set { m_Normals = Copy(value); } }
         public Vector4[] tangents { get { return Copy(m_Tangents); } set { m_Tangents = Copy(value); } }
         public Vector2[] uv { get { return Copy(m_Uv); } set { m_Uv = Copy(value); } }
         public Vector2[] uv2 { get { return Copy(m_Uv2); } set { m_Uv2 = Copy(value); } }
-        public Vector2[] uv3 { get { return Copy(m_Uv3); } set { m_Uv3 = Copy(value); } }
-        public Vector2[] uv4 { get { return Copy(m_Uv4); } set { m_Uv4 = Copy(value); } }
-        public Color[] colors { get { return Copy(m_Colors); } set { m_Colors = Copy(value); } }
         public Color32[] colors32 { get { return Array.ConvertAll(m_Colors, c => (Color32)c); } set { m_Colors = value == null ? new Color[0] : Array.ConvertAll(value, c => (Color)c); } }
         public BoneWeight[] boneWeights { get { return Copy(m_BoneWeights); } set { m_BoneWeights = Copy(value); } }
         public Matrix4x4[] bindposes { get { return Copy(m_BindPoses); } set { m_BindPoses = Copy(value); } }
@@ -55,7 +51,6 @@ namespace UnityEngine
         public Bounds bounds { get; set; }
         public bool isReadable { get { return true; } }
         public bool isDynamic { get; private set; }
-        public int blendShapeCount { get { return 0; } }
 
         /// <summary>Every submesh's indices in one array; setting makes one submesh.</summary>
         public int[] triangles
@@ -73,9 +68,6 @@ namespace UnityEngine
             }
         }
         public int[] GetTriangles(int submesh) { return Copy(m_SubMeshes[submesh]); }
-        public int[] GetIndices(int submesh) { return Copy(m_SubMeshes[submesh]); }
-        public MeshTopology GetTopology(int submesh) { return m_Topology[submesh]; }
-        public uint GetIndexCount(int submesh) { return (uint)m_SubMeshes[submesh].Length; }
         public void SetTriangles(int[] triangles, int submesh) { SetIndices(triangles, MeshTopology.Triangles, submesh, true); }
         public void SetTriangles(int[] triangles, int submesh, bool calculateBounds) { SetIndices(triangles, MeshTopology.Triangles, submesh, calculateBounds); }
         public void SetTriangles(List<int> triangles, int submesh) { SetTriangles(triangles.ToArray(), submesh); }
@@ -88,37 +80,19 @@ namespace UnityEngine
             if (calculateBounds) RecalculateBounds();
         }
 
-        public void SetVertices(List<Vector3> inVertices) { m_Vertices = inVertices.ToArray(); }
-        public void GetVertices(List<Vector3> vertices) { vertices.Clear(); vertices.AddRange(m_Vertices); }
-        public void SetNormals(List<Vector3> inNormals) { m_Normals = inNormals.ToArray(); }
-        public void GetNormals(List<Vector3> normals) { normals.Clear(); normals.AddRange(m_Normals); }
-        public void SetTangents(List<Vector4> inTangents) { m_Tangents = inTangents.ToArray(); }
         public void SetColors(List<Color> inColors) { m_Colors = inColors.ToArray(); }
         public void SetColors(List<Color32> inColors) { colors32 = inColors.ToArray(); }
-        public void SetUVs(int channel, List<Vector2> uvs)
-        {
-            Vector2[] a = uvs.ToArray();
-            switch (channel) { case 0: m_Uv = a; break; case 1: m_Uv2 = a; break; case 2: m_Uv3 = a; break; default: m_Uv4 = a; break; }
-        }
-        public void GetUVs(int channel, List<Vector2> uvs)
-        {
-            uvs.Clear();
-            uvs.AddRange(channel == 0 ? m_Uv : channel == 1 ? m_Uv2 : channel == 2 ? m_Uv3 : m_Uv4);
-        }
 
         public void Clear() { Clear(true); }
         public void Clear(bool keepVertexLayout)
         {
             m_Vertices = new Vector3[0]; m_Normals = new Vector3[0]; m_Tangents = new Vector4[0]; m_Colors = new Color[0];
-            m_Uv = new Vector2[0]; m_Uv2 = new Vector2[0]; m_Uv3 = new Vector2[0]; m_Uv4 = new Vector2[0];
+            m_Uv = new Vector2[0]; m_Uv2 = new Vector2[0];
             m_BoneWeights = new BoneWeight[0];
             m_SubMeshes = new List<int[]> { new int[0] }; m_Topology = new List<MeshTopology> { MeshTopology.Triangles };
             bounds = default(Bounds);
         }
         public void MarkDynamic() { isDynamic = true; }
-        public void UploadMeshData(bool markNoLongerReadable) { }
-        public void Optimize() { }
-        public void RecalculateTangents() { }
         public void RecalculateBounds()
         {
             if (m_Vertices.Length == 0) { bounds = default(Bounds); return; }

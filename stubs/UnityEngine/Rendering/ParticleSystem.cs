@@ -16,7 +16,6 @@ namespace UnityEngine
             public float constant { get { return constantMax; } set { constantMin = constantMax = value; mode = ParticleSystemCurveMode.Constant; } }
             public float constantMin { get; set; }
             public float constantMax { get; set; }
-            public float curveMultiplier { get; set; }
             public MinMaxCurve(float constant) : this() { this.constant = constant; }
             public MinMaxCurve(float min, float max) : this() { constantMin = min; constantMax = max; mode = ParticleSystemCurveMode.TwoConstants; }
             public float Evaluate(float time) { return constantMax; }
@@ -65,7 +64,6 @@ namespace UnityEngine
             internal EmissionModule(ParticleSystem p) { this.p = p; }
             public bool enabled { get { return p.m_S.emissionEnabled; } set { p.m_S.emissionEnabled = value; } }
             public MinMaxCurve rateOverTime { get { return p.m_S.rateOverTime; } set { p.m_S.rateOverTime = value; } }
-            public float rateOverTimeMultiplier { get { return p.m_S.rateOverTime.constant; } set { p.m_S.rateOverTime = value; } }
         }
 
         internal Settings m_S = new Settings
@@ -73,9 +71,8 @@ namespace UnityEngine
             duration = 5f, simulationSpeed = 1f, loop = true, playOnAwake = true, emissionEnabled = true, startLifetime = 5f, startSpeed = 5f,
             startSize = 1f, rateOverTime = 10f, startColor = Color.white, maxParticles = 1000, scalingMode = ParticleSystemScalingMode.Local
         };
-        bool m_Playing, m_Paused, m_Emitting;
+        bool m_Playing, m_Paused;
         float m_Start, m_PausedAt;
-        int m_Emitted;
 
         public MainModule main { get { return new MainModule(this); } }
         public EmissionModule emission { get { return new EmissionModule(this); } }
@@ -92,13 +89,8 @@ namespace UnityEngine
         float Elapsed { get { return ((m_Paused ? m_PausedAt : Time.time) - m_Start) * m_S.simulationSpeed; } }
         /// <summary>Playing until the duration plus the particles' lifetime has passed (never ends when looping).</summary>
         public bool isPlaying { get { return m_Playing && !m_Paused && (m_S.loop || Elapsed < m_S.duration + m_S.startLifetime.constantMax); } }
-        public bool isEmitting { get { return isPlaying && m_Emitting && (m_S.loop || Elapsed < m_S.duration); } }
-        public bool isStopped { get { return !isPlaying && !m_Paused; } }
         public bool isPaused { get { return m_Paused; } }
         public float time { get { return m_Playing ? (m_S.loop ? Elapsed % Mathf.Max(m_S.duration, 0.0001f) : Mathf.Min(Elapsed, m_S.duration)) : 0f; } set { m_Start = Time.time - value; } }
-        public int particleCount { get { return isPlaying ? Mathf.Min(m_Emitted + (m_Emitting ? 1 : 0), m_S.maxParticles) : 0; } }
-        public bool useAutoRandomSeed { get; set; } = true;
-        public uint randomSeed { get; set; }
 
         System.Collections.Generic.IEnumerable<ParticleSystem> Systems(bool withChildren)
         {
@@ -111,8 +103,8 @@ namespace UnityEngine
             foreach (ParticleSystem p in Systems(withChildren))
             {
                 if (p.m_Paused) { p.m_Start += Time.time - p.m_PausedAt; p.m_Paused = false; }
-                else if (!p.isPlaying) { p.m_Start = Time.time; p.m_Emitted = 0; }
-                p.m_Playing = true; p.m_Emitting = true;
+                else if (!p.isPlaying) p.m_Start = Time.time;
+                p.m_Playing = true;
             }
         }
         public void Stop() { Stop(true, ParticleSystemStopBehavior.StopEmitting); }
@@ -121,22 +113,20 @@ namespace UnityEngine
         {
             foreach (ParticleSystem p in Systems(withChildren))
             {
-                p.m_Emitting = false; p.m_Paused = false;
-                if (stopBehavior == ParticleSystemStopBehavior.StopEmittingAndClear) { p.m_Playing = false; p.m_Emitted = 0; }
-                else p.m_Playing = false;
+                p.m_Paused = false;
+                p.m_Playing = false;
             }
         }
         public void Pause() { Pause(true); }
         public void Pause(bool withChildren) { foreach (ParticleSystem p in Systems(withChildren)) if (p.m_Playing && !p.m_Paused) { p.m_Paused = true; p.m_PausedAt = Time.time; } }
         public void Clear() { Clear(true); }
-        public void Clear(bool withChildren) { foreach (ParticleSystem p in Systems(withChildren)) p.m_Emitted = 0; }
+        public void Clear(bool withChildren) { }
         public void Simulate(float t) { Simulate(t, true, true); }
         public void Simulate(float t, bool withChildren) { Simulate(t, withChildren, true); }
         public void Simulate(float t, bool withChildren, bool restart)
         {
             foreach (ParticleSystem p in Systems(withChildren)) { if (restart || !p.m_Playing) p.m_Start = Time.time; p.m_Start -= t; p.m_Playing = true; p.m_Paused = true; p.m_PausedAt = Time.time; }
         }
-        public void Emit(int count) { m_Emitted += count; if (!m_Playing) { m_Playing = true; m_Start = Time.time; } }
         public bool IsAlive() { return IsAlive(true); }
         public bool IsAlive(bool withChildren) { foreach (ParticleSystem p in Systems(withChildren)) if (p.isPlaying || p.m_Paused) return true; return false; }
     }

@@ -1,7 +1,6 @@
 // Stand-in for the Unity engine (a host that is not rebuilt): Texture, Texture2D with real pixel arrays (LoadImage keeps the
 // file bytes and reads a PNG's size, it does not decode), RenderTexture holding pixels for Graphics.Blit.
 using System;
-using System.Collections.Generic;
 
 namespace UnityEngine
 {
@@ -19,7 +18,6 @@ namespace UnityEngine
     }
     public enum RenderTextureReadWrite { Default = 0, Linear = 1, sRGB = 2 }
     public enum FilterMode { Point = 0, Bilinear = 1, Trilinear = 2 }
-    public enum TextureWrapMode { Repeat = 0, Clamp = 1, Mirror = 2, MirrorOnce = 3 }
 
     public class Texture : Object
     {
@@ -32,15 +30,8 @@ namespace UnityEngine
         public virtual int width { get { return m_Width; } set { m_Width = value; } }
         public virtual int height { get { return m_Height; } set { m_Height = value; } }
         public FilterMode filterMode { get; set; } = FilterMode.Bilinear;
-        public TextureWrapMode wrapMode { get; set; } = TextureWrapMode.Repeat;
-        public TextureWrapMode wrapModeU { get { return wrapMode; } set { wrapMode = value; } }
-        public TextureWrapMode wrapModeV { get { return wrapMode; } set { wrapMode = value; } }
-        public int anisoLevel { get; set; } = 1;
-        public float mipMapBias { get; set; }
         public virtual int mipmapCount { get { return 1; } }
         public virtual bool isReadable { get { return true; } }
-        public Vector2 texelSize { get { return new Vector2(1f / Mathf.Max(1, m_Width), 1f / Mathf.Max(1, m_Height)); } }
-        public IntPtr GetNativeTexturePtr() { return IntPtr.Zero; }
         public static int masterTextureLimit { get; set; }
 
         internal static Color[] Resample(Color[] src, int sw, int sh, int dw, int dh)
@@ -63,10 +54,9 @@ namespace UnityEngine
 
     public class Texture2D : Texture
     {
-        static Texture2D s_White, s_Black;
+        static Texture2D s_White;
         readonly bool m_MipChain;
         Color[][] m_Mips;
-        byte[] m_Raw;
 
         public Texture2D(int width, int height) : this(width, height, TextureFormat.RGBA32, true, false) { }
         public Texture2D(int width, int height, TextureFormat textureFormat, bool mipChain) : this(width, height, textureFormat, mipChain, false) { }
@@ -83,7 +73,6 @@ namespace UnityEngine
         public byte[] imageBytes { get; private set; }
 
         public static Texture2D whiteTexture { get { return s_White ?? (s_White = Solid(Color.white, "UnityWhite")); } }
-        public static Texture2D blackTexture { get { return s_Black ?? (s_Black = Solid(Color.black, "UnityBlack")); } }
         static Texture2D Solid(Color c, string n)
         {
             var t = new Texture2D(4, 4, TextureFormat.RGBA32, false) { name = n };
@@ -100,12 +89,6 @@ namespace UnityEngine
         }
         static int MipSize(int s, int mip) { return Math.Max(1, s >> mip); }
 
-        public Color GetPixel(int x, int y)
-        {
-            x = Mathf.Clamp(x, 0, m_Width - 1); y = Mathf.Clamp(y, 0, m_Height - 1);
-            return m_Pixels[y * m_Width + x];
-        }
-        public Color GetPixelBilinear(float u, float v) { return GetPixel((int)(u * m_Width), (int)(v * m_Height)); }
         public void SetPixel(int x, int y, Color color)
         {
             if (x < 0 || y < 0 || x >= m_Width || y >= m_Height) return;
@@ -151,10 +134,9 @@ namespace UnityEngine
         }
         public bool Resize(int width, int height, TextureFormat format, bool hasMipMap) { this.format = format; return Resize(width, height); }
 
-        /// <summary>Fills the pixels from raw data in the texture's format (8-bit and float formats); other formats are only kept.</summary>
+        /// <summary>Fills the pixels from raw data in the texture's format (8-bit and float formats; other formats leave them as they are).</summary>
         public void LoadRawTextureData(byte[] data)
         {
-            m_Raw = (byte[])data.Clone();
             int n = m_Width * m_Height;
             Func<int, float> b = i => data[i] / 255f;
             switch (format)
@@ -177,25 +159,6 @@ namespace UnityEngine
             var bytes = new byte[size];
             System.Runtime.InteropServices.Marshal.Copy(data, bytes, 0, size);
             LoadRawTextureData(bytes);
-        }
-        public byte[] GetRawTextureData()
-        {
-            var list = new List<byte>();
-            foreach (Color c in m_Pixels)
-            {
-                Color32 p = c;
-                switch (format)
-                {
-                    case TextureFormat.ARGB32: list.Add(p.a); list.Add(p.r); list.Add(p.g); list.Add(p.b); break;
-                    case TextureFormat.BGRA32: list.Add(p.b); list.Add(p.g); list.Add(p.r); list.Add(p.a); break;
-                    case TextureFormat.RGB24: list.Add(p.r); list.Add(p.g); list.Add(p.b); break;
-                    case TextureFormat.Alpha8: list.Add(p.a); break;
-                    case TextureFormat.R8: list.Add(p.r); break;
-                    case TextureFormat.RGBA32: list.Add(p.r); list.Add(p.g); list.Add(p.b); list.Add(p.a); break;
-                    default: return m_Raw != null ? (byte[])m_Raw.Clone() : new byte[0];
-                }
-            }
-            return list.ToArray();
         }
 
         /// <summary>Keeps the image bytes; a PNG's width and height are read from its header (the pixels are not decoded).</summary>
@@ -257,9 +220,6 @@ namespace UnityEngine
 
     public class RenderTexture : Texture
     {
-        static readonly List<RenderTexture> s_Pool = new List<RenderTexture>();
-        bool m_Created;
-
         public RenderTexture(int width, int height, int depth) : this(width, height, depth, RenderTextureFormat.Default, RenderTextureReadWrite.Default) { }
         public RenderTexture(int width, int height, int depth, RenderTextureFormat format) : this(width, height, depth, format, RenderTextureReadWrite.Default) { }
         public RenderTexture(int width, int height, int depth, RenderTextureFormat format, RenderTextureReadWrite readWrite)
@@ -274,27 +234,10 @@ namespace UnityEngine
         public int depth { get; set; }
         public RenderTextureFormat format { get; set; }
         public int antiAliasing { get; set; } = 1;
-        public bool useMipMap { get; set; }
-        public bool autoGenerateMips { get; set; } = true;
-        public bool enableRandomWrite { get; set; }
-        public bool isPowerOfTwo { get; set; }
 
-        public bool Create() { m_Created = true; if (m_Pixels == null) m_Pixels = new Color[m_Width * m_Height]; return true; }
-        public bool IsCreated() { return m_Created; }
-        public void Release() { m_Created = false; m_Pixels = null; }
+        public bool Create() { if (m_Pixels == null) m_Pixels = new Color[m_Width * m_Height]; return true; }
+        public void Release() { m_Pixels = null; }
         public void DiscardContents() { }
         public void DiscardContents(bool discardColor, bool discardDepth) { }
-        public void MarkRestoreExpected() { }
-
-        public static RenderTexture GetTemporary(int width, int height, int depthBuffer = 0, RenderTextureFormat format = RenderTextureFormat.Default, RenderTextureReadWrite readWrite = RenderTextureReadWrite.Default, int antiAliasing = 1)
-        {
-            lock (s_Pool)
-            {
-                foreach (RenderTexture rt in s_Pool)
-                    if (rt && rt.m_Width == width && rt.m_Height == height && rt.depth == depthBuffer && rt.format == format) { s_Pool.Remove(rt); return rt; }
-            }
-            return new RenderTexture(width, height, depthBuffer, format, readWrite) { antiAliasing = antiAliasing };
-        }
-        public static void ReleaseTemporary(RenderTexture temp) { if (temp) lock (s_Pool) if (!s_Pool.Contains(temp)) s_Pool.Add(temp); }
     }
 }

@@ -21,9 +21,6 @@ namespace UnityEngine.SceneManagement
         public string path { get { return Rec != null ? "Assets/" + Rec.name + ".unity" : ""; } }
         public int buildIndex { get { return Rec != null ? Rec.buildIndex : -1; } }
         public bool isLoaded { get { return Rec != null && Rec.loaded; } }
-        public bool isDirty { get { return false; } }
-        public int rootCount { get { return GetRootGameObjects().Length; } }
-        public bool IsValid() { return Rec != null; }
         public GameObject[] GetRootGameObjects()
         {
             var list = new List<GameObject>();
@@ -65,44 +62,16 @@ namespace UnityEngine.SceneManagement
         internal static Record Find(int handle) { return s_Scenes.Find(r => r.handle == handle); }
 
         public static int sceneCount { get { return s_Scenes.FindAll(r => r.loaded).Count; } }
-        public static int sceneCountInBuildSettings { get { return 1; } }
         public static Scene GetActiveScene() { return new Scene(EngineHost.ActiveSceneHandle); }
-        public static bool SetActiveScene(Scene scene)
-        {
-            if (!scene.isLoaded) return false;
-            Scene old = GetActiveScene();
-            EngineHost.ActiveSceneHandle = scene.handle;
-            if (old != scene) activeSceneChanged?.Invoke(old, scene);
-            return true;
-        }
-        public static Scene GetSceneAt(int index)
-        {
-            List<Record> loaded = s_Scenes.FindAll(r => r.loaded);
-            if (index < 0 || index >= loaded.Count) throw new ArgumentException("Invalid index");
-            return new Scene(loaded[index].handle);
-        }
         public static Scene GetSceneByName(string name)
         {
             Record r = s_Scenes.Find(x => x.loaded && (string.Equals(x.name, name, StringComparison.OrdinalIgnoreCase) || "Assets/" + x.name + ".unity" == name));
             return new Scene(r != null ? r.handle : -1);
         }
-        public static Scene GetSceneByPath(string scenePath) { return GetSceneByName(System.IO.Path.GetFileNameWithoutExtension(scenePath)); }
         public static Scene GetSceneByBuildIndex(int buildIndex)
         {
             Record r = s_Scenes.Find(x => x.loaded && x.buildIndex == buildIndex);
             return new Scene(r != null ? r.handle : -1);
-        }
-        public static Scene CreateScene(string sceneName)
-        {
-            var r = new Record { handle = s_NextHandle++, name = sceneName, loaded = true };
-            s_Scenes.Add(r);
-            return new Scene(r.handle);
-        }
-        public static void MoveGameObjectToScene(GameObject go, Scene scene)
-        {
-            if (go.transform.parent != null) throw new ArgumentException("Gameobject is not a root in a scene");
-            go.m_DontDestroyOnLoad = false;
-            foreach (Transform t in go.GetComponentsInChildren<Transform>(true)) t.gameObject.m_SceneHandle = scene.handle;
         }
 
         public static void LoadScene(string sceneName) { LoadScene(sceneName, LoadSceneMode.Single); }
@@ -161,7 +130,6 @@ namespace UnityEngine.SceneManagement
             AsyncWork.NextFrame(op, () => Unload(scene));
             return op;
         }
-        [Obsolete] public static bool UnloadScene(string sceneName) { Scene s = GetSceneByName(sceneName); if (!s.isLoaded || sceneCount <= 1) return false; Unload(s); return true; }
         static void Unload(Scene scene)
         {
             Record r = Find(scene.handle);

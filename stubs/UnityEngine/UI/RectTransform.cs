@@ -21,11 +21,6 @@ namespace UnityEngine
         public Vector2 pivot { get { return m_Pivot; } set { if (m_Pivot != value) { m_Pivot = value; Resized(); } } }
         public Vector2 sizeDelta { get { return m_SizeDelta; } set { if (m_SizeDelta != value) { m_SizeDelta = value; Resized(); } } }
         public Vector2 anchoredPosition { get { return m_Position; } set { m_Position = value; hasChanged = true; } }
-        public Vector3 anchoredPosition3D
-        {
-            get { return new Vector3(m_Position.x, m_Position.y, base.GetLocalPosition().z); }
-            set { base.SetLocalPosition(new Vector3(0f, 0f, value.z)); anchoredPosition = value; }
-        }
         /// <summary>The lower-left corner relative to the lower-left anchor.</summary>
         public Vector2 offsetMin
         {
@@ -63,17 +58,6 @@ namespace UnityEngine
             for (int i = 0; i < 4; i++) fourCornersArray[i] = TransformPoint(fourCornersArray[i]);
         }
 
-        /// <summary>Anchors both ends to one parent edge and places the rect inset from it with the given size.</summary>
-        public void SetInsetAndSizeFromParentEdge(Edge edge, float inset, float size)
-        {
-            int a = edge == Edge.Left || edge == Edge.Right ? 0 : 1;
-            bool far = edge == Edge.Right || edge == Edge.Top;
-            Vector2 min = m_AnchorMin, max = m_AnchorMax, sd = m_SizeDelta, pos = m_Position;
-            min[a] = max[a] = far ? 1f : 0f;
-            sd[a] = size;
-            pos[a] = far ? -inset - size * (1f - m_Pivot[a]) : inset + size * m_Pivot[a];
-            anchorMin = min; anchorMax = max; sizeDelta = sd; anchoredPosition = pos;
-        }
         /// <summary>Sets sizeDelta so that the rect is size long on the axis.</summary>
         public void SetSizeWithCurrentAnchors(Axis axis, float size)
         {
@@ -82,7 +66,6 @@ namespace UnityEngine
             sd[a] = size - ParentRect().size[a] * (m_AnchorMax[a] - m_AnchorMin[a]);
             sizeDelta = sd;
         }
-        public void ForceUpdateRectTransforms() { }
 
         Rect ParentRect() { var p = parent as RectTransform; return p != null ? p.rect : new Rect(); }
         /// <summary>The point in the parent's space that anchoredPosition is measured from.</summary>

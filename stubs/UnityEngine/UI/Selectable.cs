@@ -63,7 +63,6 @@ namespace UnityEngine.UI
         public ColorBlock colors { get { return m_Colors; } set { m_Colors = value; Refresh(true); } }
         public SpriteState spriteState { get { return m_SpriteState; } set { m_SpriteState = value; Refresh(true); } }
         public Navigation navigation { get { return m_Navigation; } set { m_Navigation = value; } }
-        public Graphic targetGraphic { get { return m_TargetGraphic; } set { m_TargetGraphic = value; Refresh(true); } }
         public Image image { get { return m_TargetGraphic as Image; } set { m_TargetGraphic = value; } }
         public bool interactable
         {

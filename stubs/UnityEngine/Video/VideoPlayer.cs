@@ -1,7 +1,6 @@
 // Stand-in for the Unity engine (a host that is not rebuilt): UnityEngine.Video — VideoPlayer keeps its settings, prepares on the next
 // frame, advances its time each frame and raises its events (no video is decoded or drawn), VideoClip and the enums.
 using System;
-using System.Collections.Generic;
 
 namespace UnityEngine.Video
 {
@@ -9,18 +8,15 @@ namespace UnityEngine.Video
     public enum VideoRenderMode { CameraFarPlane = 0, CameraNearPlane = 1, RenderTexture = 2, MaterialOverride = 3, APIOnly = 4 }
     public enum VideoAspectRatio { NoScaling = 0, FitVertically = 1, FitHorizontally = 2, FitInside = 3, FitOutside = 4, Stretch = 5 }
     public enum VideoAudioOutputMode { None = 0, AudioSource = 1, Direct = 2, APIOnly = 3 }
-    public enum VideoTimeSource { AudioDSPTimeSource = 0, GameTimeSource = 1 }
 
     public sealed class VideoClip : Object
     {
         public VideoClip() { Resources.Track(this); }
-        public string originalPath { get; set; } = "";
         public double length { get; set; }
         public ulong frameCount { get { return (ulong)(length * frameRate); } }
         public double frameRate { get; set; } = 30.0;
         public uint width { get; set; } = 1280;
         public uint height { get; set; } = 720;
-        public ushort audioTrackCount { get; set; } = 1;
     }
 
     public sealed class VideoPlayer : Behaviour
@@ -36,7 +32,6 @@ namespace UnityEngine.Video
         /// <summary>The length the stand-in gives a video played from a URL (it reads no file): 0 ends it on the first frame.</summary>
         public static double urlVideoLength = 0.0;
 
-        Dictionary<ushort, AudioSource> m_AudioTargets = new Dictionary<ushort, AudioSource>();
         bool m_Preparing, m_Prepared, m_Playing, m_Paused, m_PlayWhenPrepared;
 
         public VideoSource source { get; set; } = VideoSource.VideoClip;
@@ -45,37 +40,26 @@ namespace UnityEngine.Video
         public bool playOnAwake { get; set; } = true;
         public bool waitForFirstFrame { get; set; } = true;
         public bool isLooping { get; set; }
-        public bool skipOnDrop { get; set; } = true;
         public float playbackSpeed { get; set; } = 1f;
         public VideoRenderMode renderMode { get; set; } = VideoRenderMode.CameraFarPlane;
         public Camera targetCamera { get; set; }
         public float targetCameraAlpha { get; set; } = 1f;
         public RenderTexture targetTexture { get; set; }
-        public Renderer targetMaterialRenderer { get; set; }
-        public string targetMaterialProperty { get; set; } = "_MainTex";
         public VideoAspectRatio aspectRatio { get; set; } = VideoAspectRatio.FitHorizontally;
         public VideoAudioOutputMode audioOutputMode { get; set; } = VideoAudioOutputMode.AudioSource;
-        public VideoTimeSource timeSource { get; set; } = VideoTimeSource.GameTimeSource;
         public ushort controlledAudioTrackCount { get; set; } = 1;
         public bool sendFrameReadyEvents { get; set; }
         public Texture texture { get { return m_Prepared ? targetTexture : null; } }
 
-        public bool isPrepared { get { return m_Prepared; } }
         public bool isPlaying { get { return m_Playing && !m_Paused; } }
         public bool isPaused { get { return m_Paused; } }
-        public bool canSetTime { get { return true; } }
         public double time { get; set; }
         public double length { get { return source == VideoSource.VideoClip ? (clip != null ? clip.length : 0.0) : urlVideoLength; } }
         public double frameRate { get { return clip != null ? clip.frameRate : 30.0; } }
         public long frame { get { return (long)(time * frameRate); } set { time = value / frameRate; } }
         public ulong frameCount { get { return (ulong)(length * frameRate); } }
 
-        public void SetTargetAudioSource(ushort trackIndex, AudioSource source) { m_AudioTargets[trackIndex] = source; }
-        public AudioSource GetTargetAudioSource(ushort trackIndex) { return m_AudioTargets.TryGetValue(trackIndex, out AudioSource s) ? s : null; }
-        public void EnableAudioTrack(ushort trackIndex, bool enabled) { }
-        public bool IsAudioTrackEnabled(ushort trackIndex) { return true; }
-        public void SetDirectAudioVolume(ushort trackIndex, float volume) { }
-        public void SetDirectAudioMute(ushort trackIndex, bool mute) { }
+        public void SetTargetAudioSource(ushort trackIndex, AudioSource source) { }
 
         bool HasContent { get { return source == VideoSource.VideoClip ? clip != null : !string.IsNullOrEmpty(url); } }
         public void Prepare()
@@ -94,7 +78,6 @@ namespace UnityEngine.Video
         }
         public void Pause() { if (m_Playing) m_Paused = true; else { m_PlayWhenPrepared = false; Prepare(); m_Paused = true; } }
         public void Stop() { m_Playing = m_Paused = m_Preparing = m_Prepared = m_PlayWhenPrepared = false; time = 0.0; }
-        public void StepForward() { time += 1.0 / frameRate; }
 
         void OnEnable() { if (playOnAwake && HasContent) Play(); }
         void OnDisable() { Stop(); }
@@ -118,7 +101,6 @@ namespace UnityEngine.Video
         }
         internal override void AfterClone()
         {
-            m_AudioTargets = new Dictionary<ushort, AudioSource>(m_AudioTargets);
             prepareCompleted = loopPointReached = started = null;
             errorReceived = null; frameReady = null;
         }
