@@ -20,7 +20,6 @@ namespace UnityEngine
         public int intParameter { get; set; }
         public Object objectReferenceParameter { get; set; }
         public SendMessageOptions messageOptions { get; set; } = SendMessageOptions.RequireReceiver;
-        public AnimationState animationState { get; internal set; }
     }
 
     public sealed class AnimationClip : Object
@@ -31,10 +30,7 @@ namespace UnityEngine
         public AnimationClip() { Resources.Track(this); }
 
         public float length { get { return m_Length; } }
-        public float frameRate { get; set; } = 60f;
         public WrapMode wrapMode { get; set; } = WrapMode.Default;
-        public bool legacy { get; set; } = true;
-        public Bounds localBounds { get; set; }
         public AnimationEvent[] events { get { return m_Events.ToArray(); } set { m_Events.Clear(); if (value != null) m_Events.AddRange(value); m_Events.Sort((a, b) => a.time.CompareTo(b.time)); } }
         internal List<AnimationEvent> EventList { get { return m_Events; } }
         /// <summary>Sets the length (clips from bundles carry only a length).</summary>
@@ -62,8 +58,6 @@ namespace UnityEngine
         public WrapMode wrapMode { get; set; }
         public AnimationBlendMode blendMode { get; set; }
         public float length { get { return clip != null ? clip.length : 0f; } }
-        public void AddMixingTransform(Transform mix) { }
-        public void AddMixingTransform(Transform mix, bool recursive) { }
 
         internal WrapMode Wrap { get { WrapMode w = wrapMode != WrapMode.Default ? wrapMode : m_Owner.wrapMode; return w == WrapMode.Default ? WrapMode.Once : w; } }
     }
@@ -77,7 +71,6 @@ namespace UnityEngine
         public bool playAutomatically { get; set; } = true;
         public WrapMode wrapMode { get; set; } = WrapMode.Default;
         public AnimationCullingType cullingType { get; set; } = AnimationCullingType.AlwaysAnimate;
-        public Bounds localBounds { get; set; }
 
         public AnimationState this[string name] { get { return m_States.Find(s => s.name == name); } }
         public IEnumerator GetEnumerator() { return new List<AnimationState>(m_States).GetEnumerator(); }
@@ -90,9 +83,6 @@ namespace UnityEngine
             if (s != null) { s.clip = clip; return; }
             m_States.Add(new AnimationState(this, clip, newName));
         }
-        public void AddClip(AnimationClip clip, string newName, int firstFrame, int lastFrame) { AddClip(clip, newName); }
-        public void AddClip(AnimationClip clip, string newName, int firstFrame, int lastFrame, bool addLoopFrame) { AddClip(clip, newName); }
-        public void RemoveClip(string clipName) { m_States.RemoveAll(s => s.name == clipName); }
         public void RemoveClip(AnimationClip clip) { m_States.RemoveAll(s => s.clip == clip); }
 
         public bool isPlaying { get { return m_States.Exists(s => s.enabled); } }
@@ -128,7 +118,6 @@ namespace UnityEngine
             s.weight = s.m_TargetWeight = 1f; s.m_FadeSpeed = 0f;
             return true;
         }
-        public void CrossFade(string animation) { CrossFade(animation, 0.3f, PlayMode.StopSameLayer); }
         public void CrossFade(string animation, float fadeLength) { CrossFade(animation, fadeLength, PlayMode.StopSameLayer); }
         public void CrossFade(string animation, float fadeLength, PlayMode mode)
         {
@@ -140,20 +129,7 @@ namespace UnityEngine
             StartState(s);
             s.m_TargetWeight = 1f; s.m_FadeSpeed = 1f / fadeLength;
         }
-        public void Blend(string animation, float targetWeight = 1f, float fadeLength = 0.3f)
-        {
-            AnimationState s = this[animation];
-            if (s == null) return;
-            StartState(s);
-            s.m_TargetWeight = targetWeight; s.m_FadeSpeed = fadeLength > 0f ? 1f / fadeLength : float.PositiveInfinity;
-        }
-        public AnimationState PlayQueued(string animation) { return Queue(animation, QueueMode.CompleteOthers, 0f); }
-        public AnimationState PlayQueued(string animation, QueueMode queue) { return Queue(animation, queue, 0f); }
-        public AnimationState PlayQueued(string animation, QueueMode queue, PlayMode mode) { return Queue(animation, queue, 0f); }
-        public AnimationState CrossFadeQueued(string animation) { return Queue(animation, QueueMode.CompleteOthers, 0.3f); }
-        public AnimationState CrossFadeQueued(string animation, float fadeLength) { return Queue(animation, QueueMode.CompleteOthers, fadeLength); }
         public AnimationState CrossFadeQueued(string animation, float fadeLength, QueueMode queue) { return Queue(animation, queue, fadeLength); }
-        public AnimationState CrossFadeQueued(string animation, float fadeLength, QueueMode queue, PlayMode mode) { return Queue(animation, queue, fadeLength); }
         AnimationState Queue(string animation, QueueMode queue, float fade)
         {
             AnimationState s = this[animation];
@@ -167,8 +143,6 @@ namespace UnityEngine
 
         public void Stop() { foreach (AnimationState s in m_States) { s.enabled = false; s.time = 0f; s.weight = 0f; } m_Queue.Clear(); }
         public void Stop(string name) { AnimationState s = this[name]; if (s != null) { s.enabled = false; s.time = 0f; s.weight = 0f; } }
-        public void Rewind() { foreach (AnimationState s in m_States) s.time = 0f; }
-        public void Rewind(string name) { AnimationState s = this[name]; if (s != null) s.time = 0f; }
 
         void Awake()
         {
@@ -219,7 +193,6 @@ namespace UnityEngine
                 }
                 else hit = e.time > from && e.time <= to || (from == 0f && e.time == 0f);
                 if (!hit) continue;
-                e.animationState = s;
                 object arg = e.objectReferenceParameter != null ? e.objectReferenceParameter : !string.IsNullOrEmpty(e.stringParameter) ? e.stringParameter : e.intParameter != 0 ? (object)e.intParameter : e.floatParameter != 0f ? (object)e.floatParameter : e;
                 gameObject.SendMessage(e.functionName, arg, e.messageOptions);
             }

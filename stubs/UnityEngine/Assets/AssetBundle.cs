@@ -2,7 +2,7 @@
 //
 //   A bundle is a zip archive whose entries are its assets, named by their path inside the zip:
 //     .txt .bytes .lua .xml .json .csv (or no extension) -> TextAsset with the entry's bytes
-//     .png .jpg .jpeg .tga .bmp                          -> Texture2D keeping the bytes (a PNG's size is read)
+//     .png .jpg .jpeg .tga .bmp                          -> Texture2D (not decoded; a PNG's size is read)
 //     .prefab -> GameObject named after the entry; each non-empty line of the entry is a child path ("arm/hand") created under it,
 //                or "clip: name length [WrapMode]" (a clip on the root's Animation; the first is the default clip),
 //                or "renderer: path [shader [property ...]]" (a MeshRenderer with one material of that shader, which has those
@@ -140,7 +140,6 @@ namespace UnityEngine
         static byte[] ReadFile(string path) { try { return File.Exists(path) ? File.ReadAllBytes(path) : null; } catch (IOException) { return null; } }
 
         public static AssetBundle LoadFromFile(string path) { return LoadFromFile(path, 0, 0); }
-        public static AssetBundle LoadFromFile(string path, uint crc) { return LoadFromFile(path, crc, 0); }
         public static AssetBundle LoadFromFile(string path, uint crc, ulong offset)
         {
             byte[] bytes = ReadFile(path);
@@ -172,7 +171,6 @@ namespace UnityEngine
 
         public string[] GetAllScenePaths() { return m_Order.FindAll(IsScene).ToArray(); }
         static bool IsScene(string entry) { return entry.EndsWith(".unity", StringComparison.OrdinalIgnoreCase); }
-        public bool Contains(string name) { return Entry(name) != null; }
 
         string Entry(string name)
         {
@@ -196,7 +194,6 @@ namespace UnityEngine
         }
         void CheckLoaded() { if (!this) throw new NullReferenceException("The AssetBundle has been unloaded."); }
 
-        public Object LoadAsset(string name) { return LoadAsset(name, typeof(Object)); }
         public T LoadAsset<T>(string name) where T : Object { return (T)LoadAsset(name, typeof(T)); }
         public Object LoadAsset(string name, Type type)
         {
@@ -205,21 +202,12 @@ namespace UnityEngine
             string e = Entry(name);
             return e == null ? null : AssetFactory.As(Asset(e), type);
         }
-        public AssetBundleRequest LoadAssetAsync(string name) { return LoadAssetAsync(name, typeof(Object)); }
-        public AssetBundleRequest LoadAssetAsync<T>(string name) { return LoadAssetAsync(name, typeof(T)); }
-        public AssetBundleRequest LoadAssetAsync(string name, Type type)
-        {
-            var r = new AssetBundleRequest();
-            r.m_Step = AsyncWork.NextFrame(r, () => { r.m_Asset = this ? LoadAsset(name, type) : null; r.m_All = r.m_Asset != null ? new[] { r.m_Asset } : new Object[0]; });
-            return r;
-        }
         /// <summary>An image is imported as a sprite unless its "&lt;entry&gt;.meta" entry names another textureType.</summary>
         bool SpriteImport(string entry)
         {
             return !m_Entries.TryGetValue(entry + ".meta", out byte[] meta) || System.Text.Encoding.UTF8.GetString(meta).Contains("textureType: Sprite");
         }
         public Object[] LoadAllAssets() { return LoadAllAssets(typeof(Object)); }
-        public T[] LoadAllAssets<T>() where T : Object { return Array.ConvertAll(LoadAllAssets(typeof(T)), o => (T)o); }
         public Object[] LoadAllAssets(Type type)
         {
             CheckLoaded();
@@ -239,7 +227,6 @@ namespace UnityEngine
             return list.ToArray();
         }
         public AssetBundleRequest LoadAllAssetsAsync() { return LoadAllAssetsAsync(typeof(Object)); }
-        public AssetBundleRequest LoadAllAssetsAsync<T>() { return LoadAllAssetsAsync(typeof(T)); }
         public AssetBundleRequest LoadAllAssetsAsync(Type type)
         {
             var r = new AssetBundleRequest();

@@ -14,8 +14,6 @@ namespace UnityEngine
     public class TextAsset : Object
     {
         readonly byte[] m_Bytes;
-        public TextAsset() : this("") { }
-        public TextAsset(string text) { m_Bytes = Encoding.UTF8.GetBytes(text ?? ""); Resources.Track(this); }
         internal TextAsset(byte[] bytes, string name) { m_Bytes = bytes; this.name = name; Resources.Track(this); }
         public string text
         {
@@ -32,21 +30,6 @@ namespace UnityEngine
     public class ScriptableObject : Object
     {
         public ScriptableObject() { Resources.Track(this); }
-        public static ScriptableObject CreateInstance(string className)
-        {
-            foreach (Assembly a in AppDomain.CurrentDomain.GetAssemblies())
-                foreach (Type t in a.GetTypes())
-                    if ((t.Name == className || t.FullName == className) && typeof(ScriptableObject).IsAssignableFrom(t)) return CreateInstance(t);
-            Debug.LogWarning("Instance of " + className + " couldn't be created because there is no script with that name.");
-            return null;
-        }
-        public static ScriptableObject CreateInstance(Type type)
-        {
-            var so = (ScriptableObject)Activator.CreateInstance(type, true);
-            so.name = "";
-            so.Wake();
-            return so;
-        }
         internal void Wake()
         {
             foreach (string m in new[] { "Awake", "OnEnable" })
@@ -55,7 +38,6 @@ namespace UnityEngine
                 mi?.Invoke(this, null);
             }
         }
-        public static T CreateInstance<T>() where T : ScriptableObject { return (T)CreateInstance(typeof(T)); }
     }
 
     public class ResourceRequest : AsyncOperation
@@ -356,39 +338,6 @@ namespace UnityEngine
                 return c;
             }
         }
-        public static Object[] LoadAll(string path) { return LoadAll(path, typeof(Object)); }
-        public static T[] LoadAll<T>(string path) where T : Object { return Array.ConvertAll(LoadAll(path, typeof(T)), o => (T)o); }
-        public static Object[] LoadAll(string path, Type systemTypeInstance)
-        {
-            var list = new List<Object>();
-            string dir = Path.Combine(EngineHost.resourcesPath, path ?? "");
-            if (Directory.Exists(dir))
-            {
-                string[] files = Directory.GetFiles(dir, "*", SearchOption.AllDirectories);
-                Array.Sort(files, StringComparer.Ordinal);
-                foreach (string f in files)
-                {
-                    if (f.EndsWith(".meta")) continue;
-                    string rel = Path.GetRelativePath(EngineHost.resourcesPath, f);
-                    Object o = Load(Path.Combine(Path.GetDirectoryName(rel), Path.GetFileNameWithoutExtension(rel)), systemTypeInstance);
-                    if (o != null) list.Add(o);
-                }
-            }
-            else
-            {
-                Object o = Load(path, systemTypeInstance);
-                if (o != null) list.Add(o);
-            }
-            return list.ToArray();
-        }
-        public static ResourceRequest LoadAsync(string path) { return LoadAsync(path, typeof(Object)); }
-        public static ResourceRequest LoadAsync<T>(string path) where T : Object { return LoadAsync(path, typeof(T)); }
-        public static ResourceRequest LoadAsync(string path, Type type)
-        {
-            var r = new ResourceRequest();
-            r.m_Step = AsyncWork.NextFrame(r, () => r.m_Asset = Load(path, type));
-            return r;
-        }
 
         /// <summary>Drops the asset from the cache so that the next Load reads the file again (GameObjects and components are refused, as in Unity).</summary>
         public static void UnloadAsset(Object assetToUnload)
@@ -417,11 +366,5 @@ namespace UnityEngine
             return list.ToArray();
         }
         public static T[] FindObjectsOfTypeAll<T>() where T : Object { return Array.ConvertAll(FindObjectsOfTypeAll(typeof(T)), o => (T)o); }
-        public static T GetBuiltinResource<T>(string path) where T : Object { return (T)GetBuiltinResource(typeof(T), path); }
-        public static Object GetBuiltinResource(Type type, string path)
-        {
-            if (type == typeof(Shader)) return Shader.Find(Path.GetFileNameWithoutExtension(path));
-            return null;
-        }
     }
 }

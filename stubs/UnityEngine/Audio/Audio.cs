@@ -1,16 +1,12 @@
-// Stand-in for the Unity engine (a host that is not rebuilt): AudioClip with real sample arrays (and WAV reading), AudioSource and
-// AudioListener that keep their settings and play state (no sound is output), the audio mixer group, and Microphone, whose clip the
+// Stand-in for the Unity engine (a host that is not rebuilt): AudioClip with real sample arrays (and WAV reading), AudioSource
+// that keeps its settings and play state (no sound is output), the audio mixer group, and Microphone, whose clip the
 // host or a test fills through EngineHost.FeedMicrophone.
 using System;
 using System.Collections.Generic;
-using System.IO;
 
 namespace UnityEngine
 {
     public enum AudioType { UNKNOWN = 0, ACC = 1, AIFF = 2, IT = 10, MOD = 12, MPEG = 13, OGGVORBIS = 14, S3M = 17, WAV = 20, XM = 21, XMA = 22, VAG = 23, AUDIOQUEUE = 24 }
-    public enum AudioClipLoadType { DecompressOnLoad = 0, CompressedInMemory = 1, Streaming = 2 }
-    public enum AudioDataLoadState { Unloaded = 0, Loading = 1, Loaded = 2, Failed = 3 }
-    public enum AudioVelocityUpdateMode { Auto = 0, Fixed = 1, Dynamic = 2 }
 
     public sealed class AudioClip : Object
     {
@@ -25,8 +21,6 @@ namespace UnityEngine
         public int channels { get; private set; }
         public int frequency { get; private set; }
         public float length { get { return frequency > 0 ? (float)samples / frequency : 0f; } }
-        public AudioClipLoadType loadType { get { return AudioClipLoadType.DecompressOnLoad; } }
-        public AudioDataLoadState loadState { get { return AudioDataLoadState.Loaded; } }
 
         public static AudioClip Create(string name, int lengthSamples, int channels, int frequency, bool stream) { return Create(name, lengthSamples, channels, frequency, stream, null, null); }
         public static AudioClip Create(string name, int lengthSamples, int channels, int frequency, bool stream, PCMReaderCallback pcmreadercallback) { return Create(name, lengthSamples, channels, frequency, stream, pcmreadercallback, null); }
@@ -92,7 +86,7 @@ namespace UnityEngine
     public class AudioSource : Behaviour
     {
         float m_Time;
-        bool m_Playing, m_Paused;
+        bool m_Playing;
 
         public AudioClip clip { get; set; }
         public Audio.AudioMixerGroup outputAudioMixerGroup { get; set; }
@@ -108,33 +102,13 @@ namespace UnityEngine
         public bool bypassEffects { get; set; }
         public bool bypassListenerEffects { get; set; }
         public bool bypassReverbZones { get; set; }
-        public float spread { get; set; }
-        public float minDistance { get; set; } = 1f;
-        public float maxDistance { get; set; } = 500f;
-        public AudioVelocityUpdateMode velocityUpdateMode { get; set; }
-        /// <summary>The clips given to PlayOneShot, for the host to inspect.</summary>
-        public List<AudioClip> oneShots { get; } = new List<AudioClip>();
 
-        public bool isPlaying { get { return m_Playing && !m_Paused; } }
+        public bool isPlaying { get { return m_Playing; } }
         public float time { get { return m_Time; } set { m_Time = Mathf.Max(0f, value); } }
 
-        public void Play() { if (clip == null) return; m_Time = 0f; m_Playing = true; m_Paused = false; }
+        public void Play() { if (clip == null) return; m_Time = 0f; m_Playing = true; }
         public void Play(ulong delay) { Play(); }
-        public void PlayOneShot(AudioClip clip) { PlayOneShot(clip, 1f); }
-        public void PlayOneShot(AudioClip clip, float volumeScale) { if (clip != null) oneShots.Add(clip); }
-        public void Stop() { m_Playing = false; m_Paused = false; m_Time = 0f; }
-        public void Pause() { if (m_Playing) m_Paused = true; }
-        public static void PlayClipAtPoint(AudioClip clip, Vector3 position) { PlayClipAtPoint(clip, position, 1f); }
-        public static void PlayClipAtPoint(AudioClip clip, Vector3 position, float volume)
-        {
-            var go = new GameObject("One shot audio");
-            go.transform.position = position;
-            var s = go.AddComponent<AudioSource>();
-            s.clip = clip; s.volume = volume; s.Play();
-            Destroy(go, clip != null ? clip.length : 0f);
-        }
-        public void GetOutputData(float[] samples, int channel) { Array.Clear(samples, 0, samples.Length); }
-        public void GetSpectrumData(float[] samples, int channel, FFTWindow window) { Array.Clear(samples, 0, samples.Length); }
+        public void Stop() { m_Playing = false; m_Time = 0f; }
 
         void OnEnable() { if (playOnAwake && clip != null) Play(); }
         void OnDisable() { Stop(); }
@@ -146,18 +120,6 @@ namespace UnityEngine
             if (m_Time < clip.length) return;
             if (loop && clip.length > 0f) m_Time %= clip.length; else { m_Playing = false; m_Time = 0f; }
         }
-        internal override void AfterClone() { oneShots.Clear(); }
-    }
-
-    public enum FFTWindow { Rectangular = 0, Triangle = 1, Hamming = 2, Hanning = 3, Blackman = 4, BlackmanHarris = 5 }
-
-    public sealed class AudioListener : Behaviour
-    {
-        public static float volume { get; set; } = 1f;
-        public static bool pause { get; set; }
-        public AudioVelocityUpdateMode velocityUpdateMode { get; set; }
-        public static void GetOutputData(float[] samples, int channel) { Array.Clear(samples, 0, samples.Length); }
-        public static void GetSpectrumData(float[] samples, int channel, FFTWindow window) { Array.Clear(samples, 0, samples.Length); }
     }
 
     public static class Microphone
@@ -166,7 +128,6 @@ namespace UnityEngine
         static readonly Dictionary<string, Recording> s_Recordings = new Dictionary<string, Recording>();
         internal static string[] s_Devices = { "Stand-in Microphone" };
 
-        public static string[] devices { get { return (string[])s_Devices.Clone(); } }
         static string Key(string deviceName) { return string.IsNullOrEmpty(deviceName) ? (s_Devices.Length > 0 ? s_Devices[0] : "") : deviceName; }
 
         /// <summary>A silent clip of lengthSec seconds that the host fills (EngineHost.FeedMicrophone) while recording.</summary>

@@ -1,6 +1,4 @@
 // Stand-in for the Unity engine (a host that is not rebuilt): Application (paths from the host, the log callbacks, Quit).
-using System;
-
 namespace UnityEngine
 {
     public enum RuntimePlatform
@@ -21,17 +19,14 @@ namespace UnityEngine
         public static string streamingAssetsPath { get { return EngineHost.streamingAssetsPath; } }
         public static string temporaryCachePath { get { return EngineHost.temporaryCachePath; } }
         public static string version { get { return EngineHost.version; } }
-        public static string identifier { get; set; } = "";
         public static RuntimePlatform platform { get { return RuntimePlatform.Android; } }
         public static NetworkReachability internetReachability { get { return EngineHost.internetReachability; } }
         public static int targetFrameRate { get; set; } = -1;
         public static bool isPlaying { get { return true; } }
-        public static bool isFocused { get { return true; } }
 
         /// <summary>Asks the host to stop after this frame.</summary>
         public static void Quit() { EngineHost.quitRequested = true; }
         public static void Quit(int exitCode) { Quit(); }
-        public static void OpenURL(string url) { Debug.Log("Application.OpenURL " + url); }
 
         internal static void CallLogCallback(string condition, string stack, LogType type, bool mainThread)
         {

@@ -115,7 +115,6 @@ namespace UnityEngine
             foreach (Component c in m_Components) if (!c.m_Destroyed && c.GetType().Name == type) return c;
             return null;
         }
-        public bool TryGetComponent<T>(out T component) { component = GetComponent<T>(); return component != null; }
         public Component[] GetComponents(Type type)
         {
             var list = new List<Component>();
@@ -123,9 +122,7 @@ namespace UnityEngine
             return list.ToArray();
         }
         public T[] GetComponents<T>() { return ConvertAll<T>(GetComponents(typeof(T))); }
-        public void GetComponents<T>(List<T> results) { results.Clear(); results.AddRange(GetComponents<T>()); }
 
-        public Component GetComponentInChildren(Type type) { return GetComponentInChildren(type, false); }
         public Component GetComponentInChildren(Type type, bool includeInactive)
         {
             foreach (Transform t in m_Transform.SelfAndDescendants())
@@ -138,7 +135,6 @@ namespace UnityEngine
         }
         public T GetComponentInChildren<T>() { return (T)(object)GetComponentInChildren(typeof(T), false); }
         public T GetComponentInChildren<T>(bool includeInactive) { return (T)(object)GetComponentInChildren(typeof(T), includeInactive); }
-        public Component[] GetComponentsInChildren(Type type) { return GetComponentsInChildren(type, false); }
         public Component[] GetComponentsInChildren(Type type, bool includeInactive)
         {
             var list = new List<Component>();
@@ -151,8 +147,6 @@ namespace UnityEngine
         }
         public T[] GetComponentsInChildren<T>() { return ConvertAll<T>(GetComponentsInChildren(typeof(T), false)); }
         public T[] GetComponentsInChildren<T>(bool includeInactive) { return ConvertAll<T>(GetComponentsInChildren(typeof(T), includeInactive)); }
-        public void GetComponentsInChildren<T>(bool includeInactive, List<T> results) { results.Clear(); results.AddRange(GetComponentsInChildren<T>(includeInactive)); }
-        public void GetComponentsInChildren<T>(List<T> results) { GetComponentsInChildren(false, results); }
         public Component GetComponentInParent(Type type)
         {
             for (Transform t = m_Transform; t != null; t = t.parent)
@@ -163,14 +157,6 @@ namespace UnityEngine
             return null;
         }
         public T GetComponentInParent<T>() { return (T)(object)GetComponentInParent(typeof(T)); }
-        public Component[] GetComponentsInParent(Type type, bool includeInactive = false)
-        {
-            var list = new List<Component>();
-            for (Transform t = m_Transform; t != null; t = t.parent)
-                if (includeInactive || t.gameObject.activeInHierarchy) list.AddRange(t.gameObject.GetComponents(type));
-            return list.ToArray();
-        }
-        public T[] GetComponentsInParent<T>(bool includeInactive = false) { return ConvertAll<T>(GetComponentsInParent(typeof(T), includeInactive)); }
 
         internal static T[] ConvertAll<T>(Component[] src)
         {
@@ -186,11 +172,6 @@ namespace UnityEngine
             foreach (Component c in m_Components.ToArray())
                 if (c is MonoBehaviour mb && EngineHost.Invoke(mb, methodName, value)) found = true;
             if (!found && options == SendMessageOptions.RequireReceiver) Debug.LogError("SendMessage " + methodName + " has no receiver!");
-        }
-        public void SendMessage(string methodName, SendMessageOptions options) { SendMessage(methodName, null, options); }
-        public void BroadcastMessage(string methodName, object parameter = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
-        {
-            foreach (Transform t in m_Transform.SelfAndDescendants()) t.gameObject.SendMessage(methodName, parameter, SendMessageOptions.DontRequireReceiver);
         }
 
         /// <summary>Finds an active GameObject by name, or by a path "a/b/c" from a root.</summary>

@@ -10,7 +10,6 @@ namespace UnityEngine
 
         public static float time { get; private set; }
         public static float deltaTime { get; private set; }
-        public static float unscaledTime { get; private set; }
         public static float unscaledDeltaTime { get; private set; }
         public static float maximumDeltaTime { get; set; } = 0.3333333f;
         public static int frameCount { get; internal set; }
@@ -24,13 +23,12 @@ namespace UnityEngine
         internal static void Advance(float unscaled)
         {
             unscaledDeltaTime = unscaled;
-            unscaledTime += unscaled;
             deltaTime = unscaled * s_TimeScale;
             time += deltaTime;
         }
         internal static void ResetClock()
         {
-            time = deltaTime = unscaledTime = unscaledDeltaTime = 0f;
+            time = deltaTime = unscaledDeltaTime = 0f;
             frameCount = 0;
             s_TimeScale = 1f;
         }

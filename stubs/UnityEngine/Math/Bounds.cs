@@ -38,56 +38,12 @@ namespace UnityEngine
             Encapsulate(bounds.center - bounds.extents);
             Encapsulate(bounds.center + bounds.extents);
         }
-        public void Expand(float amount)
-        {
-            amount *= .5f;
-            extents += new Vector3(amount, amount, amount);
-        }
-        public void Expand(Vector3 amount) { extents += amount * .5f; }
 
         public bool Intersects(Bounds bounds)
         {
             return min.x <= bounds.max.x && max.x >= bounds.min.x
                 && min.y <= bounds.max.y && max.y >= bounds.min.y
                 && min.z <= bounds.max.z && max.z >= bounds.min.z;
-        }
-
-        // Inclusive of the faces.
-        public bool Contains(Vector3 point)
-        {
-            Vector3 lo = min, hi = max;
-            return point.x >= lo.x && point.x <= hi.x && point.y >= lo.y && point.y <= hi.y && point.z >= lo.z && point.z <= hi.z;
-        }
-
-        public bool IntersectRay(Ray ray) { float distance; return IntersectRay(ray, out distance); }
-
-        // Slab test; distance is the entry distance along the ray (negative when the origin is inside).
-        public bool IntersectRay(Ray ray, out float distance)
-        {
-            float tmin = float.NegativeInfinity, tmax = float.PositiveInfinity;
-            Vector3 p = m_Center - ray.origin;
-            Vector3 dir = ray.direction;
-            distance = 0F;
-            for (int i = 0; i < 3; i++)
-            {
-                float f = 1.0F / dir[i];
-                float t0 = (p[i] + m_Extents[i]) * f;
-                float t1 = (p[i] - m_Extents[i]) * f;
-                if (t0 < t1)
-                {
-                    if (t0 > tmin) tmin = t0;
-                    if (t1 < tmax) tmax = t1;
-                }
-                else
-                {
-                    if (t1 > tmin) tmin = t1;
-                    if (t0 < tmax) tmax = t0;
-                }
-                if (tmin > tmax) return false;
-                if (tmax < 0.0F) return false;
-            }
-            distance = tmin;
-            return true;
         }
 
         public override string ToString() { return ToString(null, null); }

@@ -196,27 +196,10 @@ namespace UnityEngine
             return res;
         }
 
-        public Plane TransformPlane(Plane plane)
-        {
-            Matrix4x4 ittrans = inverse;
-            float x = plane.normal.x, y = plane.normal.y, z = plane.normal.z, w = plane.distance;
-            float xx = ittrans.m00 * x + ittrans.m10 * y + ittrans.m20 * z + ittrans.m30 * w;
-            float yy = ittrans.m01 * x + ittrans.m11 * y + ittrans.m21 * z + ittrans.m31 * w;
-            float zz = ittrans.m02 * x + ittrans.m12 * y + ittrans.m22 * z + ittrans.m32 * w;
-            float ww = ittrans.m03 * x + ittrans.m13 * y + ittrans.m23 * z + ittrans.m33 * w;
-            return new Plane(new Vector3(xx, yy, zz), ww);
-        }
-
         public static Matrix4x4 Scale(Vector3 vector)
         {
             Matrix4x4 m = zeroMatrix;
             m.m00 = vector.x; m.m11 = vector.y; m.m22 = vector.z; m.m33 = 1F;
-            return m;
-        }
-        public static Matrix4x4 Translate(Vector3 vector)
-        {
-            Matrix4x4 m = identityMatrix;
-            m.m03 = vector.x; m.m13 = vector.y; m.m23 = vector.z;
             return m;
         }
         public static Matrix4x4 Rotate(Quaternion q)
@@ -241,8 +224,6 @@ namespace UnityEngine
             m.m03 = pos.x; m.m13 = pos.y; m.m23 = pos.z;
             return m;
         }
-
-        public static Matrix4x4 Inverse(Matrix4x4 m) { return m.inverse; }
 
         // General 4x4 inverse by cofactors; a singular matrix gives the zero matrix.
         public Matrix4x4 inverse
@@ -291,33 +272,6 @@ namespace UnityEngine
                 r.m20 = m02; r.m21 = m12; r.m22 = m22; r.m23 = m32;
                 r.m30 = m03; r.m31 = m13; r.m32 = m23; r.m33 = m33;
                 return r;
-            }
-        }
-
-        // Rotation part of a TRS matrix (columns normalised; a mirrored matrix has its x column flipped first).
-        public Quaternion rotation
-        {
-            get
-            {
-                Vector3 c0 = new Vector3(m00, m10, m20).normalized;
-                Vector3 c1 = new Vector3(m01, m11, m21).normalized;
-                Vector3 c2 = new Vector3(m02, m12, m22).normalized;
-                if (Vector3.Dot(Vector3.Cross(c0, c1), c2) < 0) c0 = -c0;
-                var m = new float[3, 3] { { c0.x, c1.x, c2.x }, { c0.y, c1.y, c2.y }, { c0.z, c1.z, c2.z } };
-                return Quaternion.FromMatrix(m);
-            }
-        }
-
-        // Scale of a TRS matrix, measured along the axes of rotation.
-        public Vector3 lossyScale
-        {
-            get
-            {
-                Matrix4x4 r = Rotate(rotation);
-                return new Vector3(
-                    r.m00 * m00 + r.m10 * m10 + r.m20 * m20,
-                    r.m01 * m01 + r.m11 * m11 + r.m21 * m21,
-                    r.m02 * m02 + r.m12 * m12 + r.m22 * m22);
             }
         }
 

@@ -128,82 +128,7 @@ namespace UnityEngine
             }
         }
 
-        public static void OrthoNormalize(ref Vector3 normal, ref Vector3 tangent)
-        {
-            normal = NormalizeOrFallback(normal, new Vector3(1, 0, 0));
-            tangent = tangent - normal * Dot(normal, tangent);
-            tangent = NormalizeOrFallback(tangent, OrthoNormalVectorFast(normal));
-        }
-        public static void OrthoNormalize(ref Vector3 normal, ref Vector3 tangent, ref Vector3 binormal)
-        {
-            OrthoNormalize(ref normal, ref tangent);
-            binormal = binormal - normal * Dot(normal, binormal) - tangent * Dot(tangent, binormal);
-            binormal = NormalizeOrFallback(binormal, Cross(normal, tangent));
-        }
-        static Vector3 NormalizeOrFallback(Vector3 v, Vector3 fallback)
-        {
-            float mag = v.magnitude;
-            return mag > kEpsilon ? v / mag : fallback;
-        }
-
-        public static Vector3 SmoothDamp(Vector3 current, Vector3 target, ref Vector3 currentVelocity, float smoothTime, float maxSpeed)
-        {
-            return SmoothDamp(current, target, ref currentVelocity, smoothTime, maxSpeed, Time.deltaTime);
-        }
-        public static Vector3 SmoothDamp(Vector3 current, Vector3 target, ref Vector3 currentVelocity, float smoothTime)
-        {
-            return SmoothDamp(current, target, ref currentVelocity, smoothTime, Mathf.Infinity, Time.deltaTime);
-        }
-        public static Vector3 SmoothDamp(Vector3 current, Vector3 target, ref Vector3 currentVelocity, float smoothTime, float maxSpeed, float deltaTime)
-        {
-            smoothTime = Mathf.Max(0.0001F, smoothTime);
-            float omega = 2F / smoothTime;
-            float x = omega * deltaTime;
-            float exp = 1F / (1F + x + 0.48F * x * x + 0.235F * x * x * x);
-            float changeX = current.x - target.x, changeY = current.y - target.y, changeZ = current.z - target.z;
-            Vector3 originalTo = target;
-            float maxChange = maxSpeed * smoothTime;
-            float maxChangeSq = maxChange * maxChange;
-            float sqrMag = changeX * changeX + changeY * changeY + changeZ * changeZ;
-            if (sqrMag > maxChangeSq)
-            {
-                float mag = (float)Math.Sqrt(sqrMag);
-                changeX = changeX / mag * maxChange;
-                changeY = changeY / mag * maxChange;
-                changeZ = changeZ / mag * maxChange;
-            }
-            target.x = current.x - changeX;
-            target.y = current.y - changeY;
-            target.z = current.z - changeZ;
-            float tempX = (currentVelocity.x + omega * changeX) * deltaTime;
-            float tempY = (currentVelocity.y + omega * changeY) * deltaTime;
-            float tempZ = (currentVelocity.z + omega * changeZ) * deltaTime;
-            currentVelocity.x = (currentVelocity.x - omega * tempX) * exp;
-            currentVelocity.y = (currentVelocity.y - omega * tempY) * exp;
-            currentVelocity.z = (currentVelocity.z - omega * tempZ) * exp;
-            float outputX = target.x + (changeX + tempX) * exp;
-            float outputY = target.y + (changeY + tempY) * exp;
-            float outputZ = target.z + (changeZ + tempZ) * exp;
-            float origMinusCurrentX = originalTo.x - current.x;
-            float origMinusCurrentY = originalTo.y - current.y;
-            float origMinusCurrentZ = originalTo.z - current.z;
-            float outMinusOrigX = outputX - originalTo.x;
-            float outMinusOrigY = outputY - originalTo.y;
-            float outMinusOrigZ = outputZ - originalTo.z;
-            if (origMinusCurrentX * outMinusOrigX + origMinusCurrentY * outMinusOrigY + origMinusCurrentZ * outMinusOrigZ > 0)
-            {
-                outputX = originalTo.x;
-                outputY = originalTo.y;
-                outputZ = originalTo.z;
-                currentVelocity.x = (outputX - originalTo.x) / deltaTime;
-                currentVelocity.y = (outputY - originalTo.y) / deltaTime;
-                currentVelocity.z = (outputZ - originalTo.z) / deltaTime;
-            }
-            return new Vector3(outputX, outputY, outputZ);
-        }
-
         public static Vector3 Scale(Vector3 a, Vector3 b) { return new Vector3(a.x * b.x, a.y * b.y, a.z * b.z); }
-        public void Scale(Vector3 scale) { x *= scale.x; y *= scale.y; z *= scale.z; }
 
         public static Vector3 Cross(Vector3 lhs, Vector3 rhs)
         {
@@ -216,12 +141,6 @@ namespace UnityEngine
         public override int GetHashCode() { return x.GetHashCode() ^ (y.GetHashCode() << 2) ^ (z.GetHashCode() >> 2); }
         public override bool Equals(object other) { return other is Vector3 v && Equals(v); }
         public bool Equals(Vector3 other) { return x == other.x && y == other.y && z == other.z; }
-
-        public static Vector3 Reflect(Vector3 inDirection, Vector3 inNormal)
-        {
-            float factor = -2F * Dot(inNormal, inDirection);
-            return new Vector3(factor * inNormal.x + inDirection.x, factor * inNormal.y + inDirection.y, factor * inNormal.z + inDirection.z);
-        }
 
         public static Vector3 Normalize(Vector3 value)
         {
@@ -255,35 +174,15 @@ namespace UnityEngine
             float dot = Mathf.Clamp(Dot(from, to) / denominator, -1F, 1F);
             return (float)Math.Acos(dot) * Mathf.Rad2Deg;
         }
-        public static float SignedAngle(Vector3 from, Vector3 to, Vector3 axis)
-        {
-            float unsignedAngle = Angle(from, to);
-            float crossX = from.y * to.z - from.z * to.y;
-            float crossY = from.z * to.x - from.x * to.z;
-            float crossZ = from.x * to.y - from.y * to.x;
-            float sign = Mathf.Sign(axis.x * crossX + axis.y * crossY + axis.z * crossZ);
-            return unsignedAngle * sign;
-        }
 
         public static float Distance(Vector3 a, Vector3 b)
         {
             float dx = a.x - b.x, dy = a.y - b.y, dz = a.z - b.z;
             return (float)Math.Sqrt(dx * dx + dy * dy + dz * dz);
         }
-        public static Vector3 ClampMagnitude(Vector3 vector, float maxLength)
-        {
-            float sqrMag = vector.sqrMagnitude;
-            if (sqrMag > maxLength * maxLength)
-            {
-                float mag = (float)Math.Sqrt(sqrMag);
-                return new Vector3(vector.x / mag * maxLength, vector.y / mag * maxLength, vector.z / mag * maxLength);
-            }
-            return vector;
-        }
 
         public static float Magnitude(Vector3 vector) { return (float)Math.Sqrt(vector.x * vector.x + vector.y * vector.y + vector.z * vector.z); }
         public float magnitude { get { return (float)Math.Sqrt(x * x + y * y + z * z); } }
-        public static float SqrMagnitude(Vector3 vector) { return vector.x * vector.x + vector.y * vector.y + vector.z * vector.z; }
         public float sqrMagnitude { get { return x * x + y * y + z * z; } }
 
         public static Vector3 Min(Vector3 lhs, Vector3 rhs)
@@ -303,8 +202,6 @@ namespace UnityEngine
         static readonly Vector3 rightVector = new Vector3(1F, 0F, 0F);
         static readonly Vector3 forwardVector = new Vector3(0F, 0F, 1F);
         static readonly Vector3 backVector = new Vector3(0F, 0F, -1F);
-        static readonly Vector3 positiveInfinityVector = new Vector3(float.PositiveInfinity, float.PositiveInfinity, float.PositiveInfinity);
-        static readonly Vector3 negativeInfinityVector = new Vector3(float.NegativeInfinity, float.NegativeInfinity, float.NegativeInfinity);
 
         public static Vector3 zero { get { return zeroVector; } }
         public static Vector3 one { get { return oneVector; } }
@@ -314,8 +211,6 @@ namespace UnityEngine
         public static Vector3 down { get { return downVector; } }
         public static Vector3 left { get { return leftVector; } }
         public static Vector3 right { get { return rightVector; } }
-        public static Vector3 positiveInfinity { get { return positiveInfinityVector; } }
-        public static Vector3 negativeInfinity { get { return negativeInfinityVector; } }
 
         public static Vector3 operator +(Vector3 a, Vector3 b) { return new Vector3(a.x + b.x, a.y + b.y, a.z + b.z); }
         public static Vector3 operator -(Vector3 a, Vector3 b) { return new Vector3(a.x - b.x, a.y - b.y, a.z - b.z); }

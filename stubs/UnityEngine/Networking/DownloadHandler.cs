@@ -10,11 +10,9 @@ namespace UnityEngine.Networking
 {
     public class DownloadHandler : IDisposable
     {
-        internal bool m_Done;
         internal ulong m_ContentLength;
         internal DownloadHandler() { }
 
-        public bool isDone { get { return m_Done; } }
         public byte[] data { get { return GetData(); } }
         public string text { get { return GetText(); } }
 
@@ -52,7 +50,7 @@ namespace UnityEngine.Networking
         internal float Progress() { return GetProgress(); }
         internal void ContentLength(ulong length) { m_ContentLength = length; ReceiveContentLengthHeader(length); }
         internal virtual bool Deliver(byte[] chunk, int length) { return ReceiveData(chunk, length); }
-        internal void Complete() { m_Done = true; CompleteContent(); }
+        internal void Complete() { CompleteContent(); }
     }
 
     public sealed class DownloadHandlerBuffer : DownloadHandler
@@ -67,7 +65,6 @@ namespace UnityEngine.Networking
     public class DownloadHandlerScript : DownloadHandler
     {
         readonly byte[] m_Buffer;
-        public DownloadHandlerScript() { }
         public DownloadHandlerScript(byte[] preallocatedBuffer)
         {
             if (preallocatedBuffer == null || preallocatedBuffer.Length < 1) throw new ArgumentException("Cannot create preallocated download handler with null or empty buffer.");
@@ -76,7 +73,6 @@ namespace UnityEngine.Networking
         // The body goes through the preallocated buffer, one buffer-full at a time, as Unity does.
         internal override bool Deliver(byte[] chunk, int length)
         {
-            if (m_Buffer == null) return ReceiveData(chunk, length);
             for (int off = 0; off < length; off += m_Buffer.Length)
             {
                 int n = Math.Min(m_Buffer.Length, length - off);
@@ -90,11 +86,9 @@ namespace UnityEngine.Networking
     public class UploadHandler : IDisposable
     {
         internal byte[] m_Data;
-        internal float m_Progress;
         internal UploadHandler() { }
         public byte[] data { get { return m_Data; } }
         public string contentType { get; set; }
-        public float progress { get { return m_Progress; } }
         public virtual void Dispose() { }
     }
 
@@ -114,8 +108,6 @@ namespace UnityEngine
 
         public void AddField(string fieldName, string value) { AddField(fieldName, value, Encoding.UTF8); }
         public void AddField(string fieldName, string value, Encoding e) { m_Parts.Add((fieldName, e.GetBytes(value ?? ""), null, "text/plain; charset=\"" + e.WebName + "\"")); }
-        public void AddField(string fieldName, int i) { AddField(fieldName, i.ToString()); }
-        public void AddBinaryData(string fieldName, byte[] contents) { AddBinaryData(fieldName, contents, null, null); }
         public void AddBinaryData(string fieldName, byte[] contents, string fileName) { AddBinaryData(fieldName, contents, fileName, null); }
         public void AddBinaryData(string fieldName, byte[] contents, string fileName, string mimeType)
         {

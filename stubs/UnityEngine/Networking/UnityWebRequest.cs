@@ -11,14 +11,11 @@ using System.Threading.Tasks;
 
 namespace UnityEngine.Networking
 {
-    public class UnityWebRequestAsyncOperation : AsyncOperation
-    {
-        public UnityWebRequest webRequest { get; internal set; }
-    }
+    public class UnityWebRequestAsyncOperation : AsyncOperation { }
 
     public class UnityWebRequest : IDisposable
     {
-        public const string kHttpVerbGET = "GET", kHttpVerbHEAD = "HEAD", kHttpVerbPOST = "POST", kHttpVerbPUT = "PUT", kHttpVerbCREATE = "CREATE", kHttpVerbDELETE = "DELETE";
+        public const string kHttpVerbGET = "GET", kHttpVerbHEAD = "HEAD", kHttpVerbPOST = "POST", kHttpVerbPUT = "PUT";
         const int ChunkSize = 64 * 1024, MaxQueuedChunks = 256;
 
         static readonly HttpClient s_Client = new HttpClient(new SocketsHttpHandler { UseProxy = false, AllowAutoRedirect = true, AutomaticDecompression = System.Net.DecompressionMethods.None })
@@ -32,21 +29,16 @@ namespace UnityEngine.Networking
         readonly SemaphoreSlim m_Room = new SemaphoreSlim(MaxQueuedChunks);
         CancellationTokenSource m_Cancel;
         UnityWebRequestAsyncOperation m_Op;
-        bool m_Sent, m_Done, m_Disposed, m_Pumping, m_Answered;
+        bool m_Sent, m_Done, m_Disposed, m_Pumping;
         ulong m_Downloaded;
         long? m_ContentLength;
 
-        public UnityWebRequest() { }
-        public UnityWebRequest(string url) { this.url = url; }
-        public UnityWebRequest(Uri uri) { url = uri.AbsoluteUri; }
-        public UnityWebRequest(string url, string method) { this.url = url; this.method = method; }
         public UnityWebRequest(string url, string method, DownloadHandler downloadHandler, UploadHandler uploadHandler)
         {
             this.url = url; this.method = method; this.downloadHandler = downloadHandler; this.uploadHandler = uploadHandler;
         }
 
         public string url { get; set; }
-        public Uri uri { get { return new Uri(url); } set { url = value.AbsoluteUri; } }
         public string method { get; set; } = kHttpVerbGET;
         public DownloadHandler downloadHandler { get; set; }
         public UploadHandler uploadHandler { get; set; }
@@ -57,12 +49,9 @@ namespace UnityEngine.Networking
 
         public long responseCode { get; private set; }
         public string error { get; private set; }
-        public bool isNetworkError { get; private set; }
         public bool isHttpError { get { return responseCode >= 400; } }
-        [Obsolete] public bool isError { get { return isNetworkError; } }
         public bool isDone { get { Pump(); return m_Done; } }
         public ulong downloadedBytes { get { Pump(); return m_Downloaded; } }
-        public float uploadProgress { get { Pump(); return !m_Sent ? 0f : (m_Answered || m_Done ? 1f : 0f); } }
         /// <summary>0 before Send, 1 when done, else the handler's own progress if it computes one, else bytes over Content-Length.</summary>
         public float downloadProgress
         {
@@ -84,17 +73,11 @@ namespace UnityEngine.Networking
         public string GetRequestHeader(string name) { return m_RequestHeaders.TryGetValue(name, out string v) ? v : null; }
 
         public static UnityWebRequest Get(string uri) { return new UnityWebRequest(uri, kHttpVerbGET, new DownloadHandlerBuffer(), null); }
-        public static UnityWebRequest Delete(string uri) { return new UnityWebRequest(uri, kHttpVerbDELETE); }
-        public static UnityWebRequest Head(string uri) { return new UnityWebRequest(uri, kHttpVerbHEAD); }
         public static UnityWebRequest Put(string uri, byte[] bodyData)
         {
             return new UnityWebRequest(uri, kHttpVerbPUT, new DownloadHandlerBuffer(), new UploadHandlerRaw(bodyData) { contentType = "application/octet-stream" });
         }
         public static UnityWebRequest Put(string uri, string bodyData) { return Put(uri, Encoding.UTF8.GetBytes(bodyData ?? "")); }
-        public static UnityWebRequest Post(string uri, string postData)
-        {
-            return new UnityWebRequest(uri, kHttpVerbPOST, new DownloadHandlerBuffer(), new UploadHandlerRaw(Encoding.UTF8.GetBytes(postData ?? "")) { contentType = "application/x-www-form-urlencoded" });
-        }
         public static UnityWebRequest Post(string uri, WWWForm formData)
         {
             var r = new UnityWebRequest(uri, kHttpVerbPOST, new DownloadHandlerBuffer(), new UploadHandlerRaw(formData.data));
@@ -105,21 +88,13 @@ namespace UnityEngine.Networking
             }
             return r;
         }
-        public static UnityWebRequest Post(string uri, Dictionary<string, string> formFields)
-        {
-            var sb = new StringBuilder();
-            foreach (var f in formFields) sb.Append(sb.Length > 0 ? "&" : "").Append(EscapeURL(f.Key)).Append('=').Append(EscapeURL(f.Value));
-            return Post(uri, sb.ToString());
-        }
-        public static string EscapeURL(string s) { return s == null ? null : Uri.EscapeDataString(s).Replace("%20", "+"); }
-        public static string UnEscapeURL(string s) { return s == null ? null : Uri.UnescapeDataString(s.Replace('+', ' ')); }
 
         [Obsolete("Use SendWebRequest.")] public AsyncOperation Send() { return SendWebRequest(); }
         public UnityWebRequestAsyncOperation SendWebRequest()
         {
             if (m_Sent) throw new InvalidOperationException("UnityWebRequest has already been sent; its field cannot be altered");
             m_Sent = true;
-            m_Op = new UnityWebRequestAsyncOperation { webRequest = this };
+            m_Op = new UnityWebRequestAsyncOperation();
             m_Cancel = new CancellationTokenSource();
             if (timeout > 0) m_Cancel.CancelAfter(TimeSpan.FromSeconds(timeout));
             CancellationToken token = m_Cancel.Token;
@@ -231,9 +206,7 @@ namespace UnityEngine.Networking
                     if (e.kind == 0)
                     {
                         responseCode = e.code;
-                        m_Answered = true;
                         m_ContentLength = e.length;
-                        if (uploadHandler != null) uploadHandler.m_Progress = 1f;
                         if (e.length.HasValue && downloadHandler != null) downloadHandler.ContentLength((ulong)e.length.Value);
                         if (e.code >= 400) error = "HTTP/1.1 " + e.code + " " + e.reason;
                     }
@@ -252,7 +225,7 @@ namespace UnityEngine.Networking
         {
             if (m_Done) return;
             m_Done = true;
-            if (network) { error = err; isNetworkError = true; m_Cancel?.Cancel(); }
+            if (network) { error = err; m_Cancel?.Cancel(); }
             else error = err;
             downloadHandler?.Complete();
             m_Op?.SetDone();

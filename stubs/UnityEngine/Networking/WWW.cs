@@ -1,7 +1,6 @@
 // Stand-in for the Unity engine (a host that is not rebuilt): the old WWW class, over UnityWebRequest (a plain absolute path reads the file).
 using System;
 using System.Collections.Generic;
-using System.Text;
 using UnityEngine.Networking;
 
 namespace UnityEngine
@@ -12,8 +11,6 @@ namespace UnityEngine
         AssetBundle m_Bundle;
 
         public WWW(string url) : this(url, null, null) { }
-        public WWW(string url, WWWForm form) : this(url, form.data, form.headers) { }
-        public WWW(string url, byte[] postData) : this(url, postData, null) { }
         public WWW(string url, byte[] postData, Dictionary<string, string> headers)
         {
             this.url = url;
@@ -29,33 +26,22 @@ namespace UnityEngine
 
         public string url { get; }
         public bool isDone { get { return m_Request.isDone; } }
-        public float progress { get { return m_Request.downloadProgress; } }
-        public float uploadProgress { get { return m_Request.uploadProgress; } }
         public string error { get { return m_Request.isDone ? m_Request.error : null; } }
         public byte[] bytes { get { return isDone ? m_Request.downloadHandler.data : new byte[0]; } }
         public string text { get { return isDone ? m_Request.downloadHandler.text : ""; } }
         public override bool keepWaiting { get { return !isDone; } }
 
-        /// <summary>A new texture holding the downloaded image bytes (not decoded; a PNG's size is read).</summary>
+        /// <summary>A new texture of the downloaded image (not decoded; a PNG's size is read).</summary>
         public Texture2D texture { get { var t = new Texture2D(2, 2); LoadImageIntoTexture(t); return t; } }
         public void LoadImageIntoTexture(Texture2D texture) { if (isDone && string.IsNullOrEmpty(error)) texture.LoadImage(bytes); }
         /// <summary>The downloaded WAV file as an AudioClip (other formats give an empty clip).</summary>
         public AudioClip GetAudioClip() { return GetAudioClip(true, false, AudioType.UNKNOWN); }
-        public AudioClip GetAudioClip(bool threeD) { return GetAudioClip(threeD, false, AudioType.UNKNOWN); }
-        public AudioClip GetAudioClip(bool threeD, bool stream) { return GetAudioClip(threeD, stream, AudioType.UNKNOWN); }
         public AudioClip GetAudioClip(bool threeD, bool stream, AudioType audioType)
         {
             string name = System.IO.Path.GetFileNameWithoutExtension(url ?? "");
             return AudioClip.FromWav(bytes, name) ?? AudioClip.Create(name, 1, 1, 44100, stream);
         }
-        [Obsolete] public AudioClip audioClip { get { return GetAudioClip(); } }
         public AssetBundle assetBundle { get { return m_Bundle ?? (m_Bundle = isDone ? AssetBundle.LoadFromMemory(bytes) : null); } }
-
-        public static string EscapeURL(string s) { return UnityWebRequest.EscapeURL(s); }
-        public static string EscapeURL(string s, Encoding e) { return UnityWebRequest.EscapeURL(s); }
-        public static string UnEscapeURL(string s) { return UnityWebRequest.UnEscapeURL(s); }
-        public static WWW LoadFromCacheOrDownload(string url, int version) { return new WWW(url); }
-        public static WWW LoadFromCacheOrDownload(string url, int version, uint crc) { return new WWW(url); }
 
         public void Dispose() { m_Request.Dispose(); }
     }

@@ -3,9 +3,6 @@
 
 namespace UnityEngine
 {
-    public enum ForceMode { Force = 0, Impulse = 1, VelocityChange = 2, Acceleration = 5 }
-    public enum RigidbodyInterpolation { None = 0, Interpolate = 1, Extrapolate = 2 }
-
     public class Collider : Component
     {
         public bool enabled { get; set; } = true;
@@ -13,18 +10,10 @@ namespace UnityEngine
         public Rigidbody attachedRigidbody { get { return GetComponentInParent<Rigidbody>(); } }
         public virtual Bounds bounds { get { return new Bounds(transform.position, Vector3.zero); } }
 
-        /// <summary>The first hit of the ray with this collider grown by 'inflate' (for sphere casts), within maxDistance.</summary>
+        /// <summary>The first hit of the ray with this collider grown by 'inflate', within maxDistance.</summary>
         internal virtual bool Cast(Ray ray, float inflate, float maxDistance, out float distance, out Vector3 normal) { distance = 0f; normal = Vector3.zero; return false; }
         /// <summary>The point of the collider nearest to p (p itself when inside).</summary>
         public virtual Vector3 ClosestPoint(Vector3 position) { return transform.position; }
-
-        public bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance)
-        {
-            hitInfo = default(RaycastHit);
-            if (!Cast(ray, 0f, maxDistance, out float d, out Vector3 n)) return false;
-            hitInfo = new RaycastHit { point = ray.GetPoint(d), normal = n, distance = d, m_Collider = this };
-            return true;
-        }
 
         internal static Vector3 ClosestOnSegment(Vector3 a, Vector3 b, Vector3 p)
         {
@@ -186,23 +175,9 @@ namespace UnityEngine
 
     public class Rigidbody : Component
     {
-        public float mass { get; set; } = 1f;
         public float drag { get; set; }
         public bool useGravity { get; set; } = true;
         public bool isKinematic { get; set; }
-        public Vector3 velocity { get; set; }
-        public RigidbodyInterpolation interpolation { get; set; }
         public Vector3 position { get { return transform.position; } set { transform.position = value; } }
-        public Quaternion rotation { get { return transform.rotation; } set { transform.rotation = value; } }
-        /// <summary>The forces added since the last frame's reset, for the host to inspect (nothing is simulated).</summary>
-        public Vector3 addedForce { get; private set; }
-        public Vector3 addedTorque { get; private set; }
-
-        public void AddForce(Vector3 force) { AddForce(force, ForceMode.Force); }
-        public void AddForce(Vector3 force, ForceMode mode) { addedForce += force; }
-        public void AddForce(float x, float y, float z) { AddForce(new Vector3(x, y, z)); }
-        public void AddTorque(Vector3 torque) { addedTorque += torque; }
-        public void AddTorque(Vector3 torque, ForceMode mode) { addedTorque += torque; }
-        public void Sleep() { }
     }
 }

@@ -9,15 +9,13 @@ namespace UnityEngine
     public class AndroidJavaObject : IDisposable
     {
         public string className { get; protected set; }
-        /// <summary>The constructor arguments, as given.</summary>
-        public object[] args { get; }
 
         public AndroidJavaObject(string className, params object[] args)
         {
-            this.className = className; this.args = args;
+            this.className = className;
             EngineHost.RecordAndroid(className, "<init>", args);
         }
-        internal AndroidJavaObject(string className, bool isClass) { this.className = className; args = new object[0]; }
+        internal AndroidJavaObject(string className, bool isClass) { this.className = className; }
 
         public void Call(string methodName, params object[] args) { EngineHost.AskAndroid(this, methodName, args); }
         public ReturnType Call<ReturnType>(string methodName, params object[] args) { return Convert<ReturnType>(EngineHost.AskAndroid(this, methodName, args)); }
@@ -26,7 +24,6 @@ namespace UnityEngine
         public FieldType Get<FieldType>(string fieldName) { return Convert<FieldType>(EngineHost.AskAndroid(this, fieldName, new object[0])); }
         public void Set<FieldType>(string fieldName, FieldType val) { EngineHost.AskAndroid(this, fieldName + "=", new object[] { val }); }
         public FieldType GetStatic<FieldType>(string fieldName) { return Convert<FieldType>(EngineHost.AskAndroid(this, fieldName, new object[0])); }
-        public void SetStatic<FieldType>(string fieldName, FieldType val) { EngineHost.AskAndroid(this, fieldName + "=", new object[] { val }); }
         public void Dispose() { }
 
         static T Convert<T>(object answer)
@@ -42,18 +39,8 @@ namespace UnityEngine
         public AndroidJavaClass(string className) : base(className, true) { EngineHost.RecordAndroid(className, "<class>", new object[0]); }
     }
 
-    public class AndroidJavaProxy
-    {
-        public readonly string javaInterface;
-        public AndroidJavaProxy(string javaInterface) { this.javaInterface = javaInterface; }
-        public virtual AndroidJavaObject Invoke(string methodName, object[] args) { return null; }
-    }
-
     public sealed class Ping
     {
-        public Ping(string address) { ip = address; }
-        public string ip { get; }
-        public bool isDone { get { return true; } }
         /// <summary>-1: the stand-in sends no packets.</summary>
         public int time { get { return -1; } }
     }

@@ -7,11 +7,6 @@ namespace UnityEngine.Profiling
 {
     public static class Profiler
     {
-        public static bool enabled { get; set; }
-        public static bool supported { get { return false; } }
-
-        [Conditional("ENABLE_PROFILER")] public static void BeginSample(string name) { }
-        [Conditional("ENABLE_PROFILER")] public static void BeginSample(string name, Object targetObject) { }
 
         /// <summary>A rough size of the object: pixel or vertex or sample data where it holds some.</summary>
         public static long GetRuntimeMemorySizeLong(Object o)

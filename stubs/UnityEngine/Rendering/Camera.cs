@@ -33,11 +33,6 @@ namespace UnityEngine
         public bool allowHDR { get; set; } = true;
         public bool allowMSAA { get; set; } = true;
         public bool useOcclusionCulling { get; set; } = true;
-        /// <summary>The shader and tag set by SetReplacementShader, kept for the host.</summary>
-        public Shader replacementShader { get; private set; }
-        public string replacementTag { get; private set; }
-        /// <summary>How many times Render was called (nothing is drawn).</summary>
-        public int renderCount { get; private set; }
 
         public static Camera main
         {
@@ -48,7 +43,6 @@ namespace UnityEngine
                 return null;
             }
         }
-        public static Camera current { get { return null; } }
         public static Camera[] allCameras
         {
             get
@@ -136,8 +130,6 @@ namespace UnityEngine
             return new Ray(a, b - a);
         }
 
-        public void Render() { renderCount++; }
-
         static RenderTexture s_Frame;
         static Camera() { EngineHost.beforeRender += RenderImageEffects; }
         /// <summary>Calls OnRenderImage(source, destination) on the enabled behaviours of each enabled camera's object, in component order.</summary>
@@ -156,14 +148,6 @@ namespace UnityEngine
                 }
             }
         }
-        public void SetReplacementShader(Shader shader, string replacementTag) { replacementShader = shader; this.replacementTag = replacementTag; }
-        public void CopyFrom(Camera other)
-        {
-            fieldOfView = other.fieldOfView; nearClipPlane = other.nearClipPlane; farClipPlane = other.farClipPlane;
-            m_Ortho = other.m_Ortho; orthographicSize = other.orthographicSize; cullingMask = other.cullingMask;
-            clearFlags = other.clearFlags; backgroundColor = other.backgroundColor; depth = other.depth; rect = other.rect;
-            targetTexture = other.targetTexture; renderingPath = other.renderingPath; allowHDR = other.allowHDR; allowMSAA = other.allowMSAA;
-            transform.position = other.transform.position; transform.rotation = other.transform.rotation;
-        }
+        public void SetReplacementShader(Shader shader, string replacementTag) { }
     }
 }

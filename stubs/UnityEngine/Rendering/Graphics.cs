@@ -1,50 +1,20 @@
-// Stand-in for the Unity engine (a host that is not rebuilt): Graphics (Blit copies pixels where both sides hold them; no shader runs),
-// GL (no drawing) and GeometryUtility (real frustum maths).
+// Stand-in for the Unity engine (a host that is not rebuilt): Graphics (Blit copies pixels where both sides hold them; no shader runs)
+// and GeometryUtility (real frustum maths).
 namespace UnityEngine
 {
-    public enum MeshTopology { Triangles = 0, Quads = 2, Lines = 3, LineStrip = 4, Points = 5 }
-
     public static class Graphics
     {
-        /// <summary>How many times Blit ran, and the material of the last one, for the host to inspect.</summary>
-        public static int blitCount { get; private set; }
+        /// <summary>The material of the last Blit, for the host to inspect.</summary>
         public static Material lastBlitMaterial { get; private set; }
 
         public static void Blit(Texture source, RenderTexture dest) { Blit(source, dest, null, -1); }
         public static void Blit(Texture source, RenderTexture dest, Material mat) { Blit(source, dest, mat, -1); }
         public static void Blit(Texture source, RenderTexture dest, Material mat, int pass)
         {
-            blitCount++;
             lastBlitMaterial = mat;
             if (dest == null || source == null || source.m_Pixels == null) return;
             dest.m_Pixels = Texture.Resample(source.m_Pixels, source.width, source.height, dest.width, dest.height);
         }
-        public static void Blit(Texture source, Material mat) { Blit(source, null, mat, -1); }
-        public static void Blit(Texture source, Material mat, int pass) { Blit(source, null, mat, pass); }
-        public static void Blit(Texture source, RenderTexture dest, Vector2 scale, Vector2 offset) { Blit(source, dest, null, -1); }
-        public static void DrawMesh(Mesh mesh, Vector3 position, Quaternion rotation, Material material, int layer) { }
-        public static void DrawMesh(Mesh mesh, Matrix4x4 matrix, Material material, int layer) { }
-        public static void DrawMeshNow(Mesh mesh, Vector3 position, Quaternion rotation) { }
-        public static void DrawMeshNow(Mesh mesh, Matrix4x4 matrix) { }
-        public static void DrawTexture(Rect screenRect, Texture texture) { }
-        public static void DrawTexture(Rect screenRect, Texture texture, Material mat) { }
-    }
-
-    public static class GL
-    {
-        /// <summary>The projection as the graphics API wants it; the stand-in follows OpenGL, where Unity returns it unchanged.</summary>
-        public static Matrix4x4 GetGPUProjectionMatrix(Matrix4x4 proj, bool renderIntoTexture) { return proj; }
-        public static void Begin(int mode) { }
-        public static void End() { }
-        public static void Color(UnityEngine.Color c) { }
-        public static void Viewport(Rect pixelRect) { }
-        public static void Clear(bool clearDepth, bool clearColor, UnityEngine.Color backgroundColor) { Clear(clearDepth, clearColor, backgroundColor, 1f); }
-        public static void Clear(bool clearDepth, bool clearColor, UnityEngine.Color backgroundColor, float depth)
-        {
-            RenderTexture rt = RenderTexture.active;
-            if (clearColor && rt != null && rt.m_Pixels != null) for (int i = 0; i < rt.m_Pixels.Length; i++) rt.m_Pixels[i] = backgroundColor;
-        }
-        public static void Flush() { }
     }
 
     public static class GeometryUtility

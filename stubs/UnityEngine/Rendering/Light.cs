@@ -11,8 +11,6 @@ namespace UnityEngine
         public Color color { get; set; } = Color.white;
         public float intensity { get; set; } = 1f;
         public float range { get; set; } = 10f;
-        public LightShadows shadows { get; set; } = LightShadows.None;
-        public LightRenderMode renderMode { get; set; } = LightRenderMode.Auto;
         public int cullingMask { get; set; } = -1;
     }
 }

@@ -7,7 +7,6 @@ namespace UnityEngine
     public sealed class Shader : Object
     {
         static readonly Dictionary<string, Shader> s_Shaders = new Dictionary<string, Shader>();
-        static readonly HashSet<string> s_GlobalKeywords = new HashSet<string>();
         internal readonly HashSet<string> m_Properties = new HashSet<string> { "_Color", "_MainTex" };
 
         Shader(string name) { this.name = name; Resources.Track(this); }
@@ -26,42 +25,26 @@ namespace UnityEngine
 
         internal static string IdToName(int id) { return "#" + id; }
         internal static void DeclareProperties(string shader, string[] names) { Find(shader).m_Properties.UnionWith(names); }
-
-        public static void SetGlobalFloat(string name, float value) { }
-        public static void SetGlobalFloat(int id, float value) { }
-        public static void SetGlobalColor(string name, Color value) { }
-        public static void SetGlobalColor(int id, Color value) { }
-        public static void SetGlobalVector(string name, Vector4 value) { }
-        public static void SetGlobalVector(int id, Vector4 value) { }
-        public static void SetGlobalTexture(string name, Texture value) { }
-        public static void SetGlobalTexture(int id, Texture value) { }
-        public static void EnableKeyword(string keyword) { s_GlobalKeywords.Add(keyword); }
-        public static void DisableKeyword(string keyword) { s_GlobalKeywords.Remove(keyword); }
-        public static bool IsKeywordEnabled(string keyword) { return s_GlobalKeywords.Contains(keyword); }
     }
 
     public class Material : Object
     {
         Dictionary<string, object> m_Values = new Dictionary<string, object>();
-        Dictionary<string, string> m_Tags = new Dictionary<string, string>();
         HashSet<string> m_Keywords = new HashSet<string>();
         Shader m_Shader;
         int m_RenderQueue = -1;
 
         public Material(Shader shader) { m_Shader = shader; name = ""; Resources.Track(this); }
         public Material(Material source) { name = source.name; CopyAllFrom(source); Resources.Track(this); }
-        [System.Obsolete] public Material(string contents) : this(Shader.Find("Standard")) { }
 
         public Shader shader { get { return m_Shader; } set { m_Shader = value; } }
         /// <summary>-1 means "the shader's queue", as in Unity.</summary>
         public int renderQueue { get { return m_RenderQueue >= 0 ? m_RenderQueue : (m_Shader != null ? m_Shader.renderQueue : 2000); } set { m_RenderQueue = value; } }
         public bool enableInstancing { get; set; }
         public Color color { get { return GetColor("_Color"); } set { SetColor("_Color", value); } }
-        public Texture mainTexture { get { return GetTexture("_MainTex"); } set { SetTexture("_MainTex", value); } }
 
         /// <summary>True when the property was set on this material or the shader declares it (every shader has _Color and _MainTex).</summary>
         public bool HasProperty(string name) { return m_Values.ContainsKey(name) || (m_Shader != null && m_Shader.m_Properties.Contains(name)); }
-        public bool HasProperty(int id) { return HasProperty(Shader.IdToName(id)); }
 
         T Get<T>(string name, T def) { return m_Values.TryGetValue(name, out object v) && v is T t ? t : def; }
         public void SetFloat(string name, float value) { m_Values[name] = value; }
@@ -73,57 +56,29 @@ namespace UnityEngine
         public int GetInt(string name) { return (int)GetFloat(name); }
         public int GetInt(int id) { return (int)GetFloat(id); }
         public void SetColor(string name, Color value) { m_Values[name] = (Vector4)value; }
-        public void SetColor(int id, Color value) { SetColor(Shader.IdToName(id), value); }
         public Color GetColor(string name) { return Get(name, name == "_Color" ? (Vector4)Color.white : default(Vector4)); }
-        public Color GetColor(int id) { return GetColor(Shader.IdToName(id)); }
         public void SetVector(string name, Vector4 value) { m_Values[name] = value; }
-        public void SetVector(int id, Vector4 value) { SetVector(Shader.IdToName(id), value); }
-        public Vector4 GetVector(string name) { return Get(name, default(Vector4)); }
-        public Vector4 GetVector(int id) { return GetVector(Shader.IdToName(id)); }
-        public void SetMatrix(string name, Matrix4x4 value) { m_Values[name] = value; }
-        public void SetMatrix(int id, Matrix4x4 value) { SetMatrix(Shader.IdToName(id), value); }
         public void SetTexture(string name, Texture value) { m_Values[name] = new TexSlot(value, GetTextureScale(name), GetTextureOffset(name)); }
-        public void SetTexture(int id, Texture value) { SetTexture(Shader.IdToName(id), value); }
         public Texture GetTexture(string name) { return Get<TexSlot>(name, null)?.texture; }
-        public Texture GetTexture(int id) { return GetTexture(Shader.IdToName(id)); }
         public void SetTextureScale(string name, Vector2 value) { m_Values[name] = new TexSlot(GetTexture(name), value, GetTextureOffset(name)); }
-        public void SetTextureScale(int id, Vector2 value) { SetTextureScale(Shader.IdToName(id), value); }
         public Vector2 GetTextureScale(string name) { return Get<TexSlot>(name, null)?.scale ?? Vector2.one; }
         public void SetTextureOffset(string name, Vector2 value) { m_Values[name] = new TexSlot(GetTexture(name), GetTextureScale(name), value); }
-        public void SetTextureOffset(int id, Vector2 value) { SetTextureOffset(Shader.IdToName(id), value); }
         public Vector2 GetTextureOffset(string name) { return Get<TexSlot>(name, null)?.offset ?? Vector2.zero; }
-        public void SetFloatArray(string name, float[] values) { m_Values[name] = (float[])values.Clone(); }
-        public void SetFloatArray(string name, List<float> values) { m_Values[name] = values.ToArray(); }
         public void SetVectorArray(string name, Vector4[] values) { m_Values[name] = (Vector4[])values.Clone(); }
-        public void SetVectorArray(string name, List<Vector4> values) { m_Values[name] = values.ToArray(); }
-        public void SetVectorArray(int id, Vector4[] values) { SetVectorArray(Shader.IdToName(id), values); }
 
         public void EnableKeyword(string keyword) { m_Keywords.Add(keyword); }
         public void DisableKeyword(string keyword) { m_Keywords.Remove(keyword); }
         public bool IsKeywordEnabled(string keyword) { return m_Keywords.Contains(keyword); }
-        public void SetOverrideTag(string tag, string val) { if (string.IsNullOrEmpty(val)) m_Tags.Remove(tag); else m_Tags[tag] = val; }
-        public string GetTag(string tag, bool searchFallbacks) { return GetTag(tag, searchFallbacks, ""); }
-        public string GetTag(string tag, bool searchFallbacks, string defaultValue) { return m_Tags.TryGetValue(tag, out string v) ? v : defaultValue; }
+        public void SetOverrideTag(string tag, string val) { }
 
-        /// <summary>Copies the values, keywords and tags (not the shader) from another material.</summary>
+        /// <summary>Copies the values and keywords (not the shader) from another material.</summary>
         public void CopyPropertiesFromMaterial(Material mat)
         {
             m_Values = new Dictionary<string, object>(mat.m_Values);
             m_Keywords = new HashSet<string>(mat.m_Keywords);
-            m_Tags = new Dictionary<string, string>(mat.m_Tags);
             m_RenderQueue = mat.m_RenderQueue;
         }
         void CopyAllFrom(Material mat) { m_Shader = mat.m_Shader; CopyPropertiesFromMaterial(mat); enableInstancing = mat.enableInstancing; }
-        public void Lerp(Material start, Material end, float t)
-        {
-            foreach (var p in start.m_Values)
-            {
-                if (!end.m_Values.TryGetValue(p.Key, out object e)) continue;
-                if (p.Value is float a && e is float b) m_Values[p.Key] = Mathf.Lerp(a, b, t);
-                else if (p.Value is Vector4 va && e is Vector4 vb) m_Values[p.Key] = Vector4.Lerp(va, vb, t);
-            }
-        }
-
         internal override Object CloneObject()
         {
             var copy = (Material)base.CloneObject();

@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine (a host that is not rebuilt): Mesh with real vertex/index arrays, bounds, normals and CombineMeshes;
+// Stand-in for the Unity engine (a host that is not rebuilt): Mesh with real vertex/index arrays, bounds and CombineMeshes (normals are not kept);
 // MeshFilter (with Unity's rule that .mesh makes an instance), CombineInstance, BoneWeight.
 using System;
 using System.Collections.Generic;
@@ -22,77 +22,55 @@ namespace UnityEngine
         public Mesh mesh { get; set; }
         public int subMeshIndex { get; set; }
         public Matrix4x4 transform { get; set; }
-        public Vector4 lightmapScaleOffset { get; set; }
-        public Vector4 realtimeLightmapScaleOffset { get; set; }
     }
 
     public sealed class Mesh : Object
     {
-        Vector3[] m_Vertices = new Vector3[0], m_Normals = new Vector3[0];
-        Vector4[] m_Tangents = new Vector4[0];
-        Vector2[] m_Uv = new Vector2[0], m_Uv2 = new Vector2[0];
+        Vector3[] m_Vertices = new Vector3[0];
+        Vector2[] m_Uv = new Vector2[0];
         Color[] m_Colors = new Color[0];
         BoneWeight[] m_BoneWeights = new BoneWeight[0];
         Matrix4x4[] m_BindPoses = new Matrix4x4[0];
         List<int[]> m_SubMeshes = new List<int[]> { new int[0] };
-        List<MeshTopology> m_Topology = new List<MeshTopology> { MeshTopology.Triangles };
 
         public Mesh() { Resources.Track(this); }
 
         static T[] Copy<T>(T[] a) { return a == null ? new T[0] : (T[])a.Clone(); }
         public Vector3[] vertices { get { return Copy(m_Vertices); } set { m_Vertices = Copy(value); } }
-        public Vector4[] tangents { get { return Copy(m_Tangents); } set { m_Tangents = Copy(value); } }
         public Vector2[] uv { get { return Copy(m_Uv); } set { m_Uv = Copy(value); } }
-        public Vector2[] uv2 { get { return Copy(m_Uv2); } set { m_Uv2 = Copy(value); } }
         public Color32[] colors32 { get { return Array.ConvertAll(m_Colors, c => (Color32)c); } set { m_Colors = value == null ? new Color[0] : Array.ConvertAll(value, c => (Color)c); } }
         public BoneWeight[] boneWeights { get { return Copy(m_BoneWeights); } set { m_BoneWeights = Copy(value); } }
         public Matrix4x4[] bindposes { get { return Copy(m_BindPoses); } set { m_BindPoses = Copy(value); } }
         public int vertexCount { get { return m_Vertices.Length; } }
         public Bounds bounds { get; set; }
-        public bool isReadable { get { return true; } }
-        public bool isDynamic { get; private set; }
 
         /// <summary>Every submesh's indices in one array; setting makes one submesh.</summary>
         public int[] triangles
         {
             get { var all = new List<int>(); foreach (int[] s in m_SubMeshes) all.AddRange(s); return all.ToArray(); }
-            set { m_SubMeshes = new List<int[]> { Copy(value) }; m_Topology = new List<MeshTopology> { MeshTopology.Triangles }; RecalculateBounds(); }
+            set { m_SubMeshes = new List<int[]> { Copy(value) }; RecalculateBounds(); }
         }
         public int subMeshCount
         {
             get { return m_SubMeshes.Count; }
             set
             {
-                while (m_SubMeshes.Count < value) { m_SubMeshes.Add(new int[0]); m_Topology.Add(MeshTopology.Triangles); }
-                if (value < m_SubMeshes.Count) { m_SubMeshes.RemoveRange(value, m_SubMeshes.Count - value); m_Topology.RemoveRange(value, m_Topology.Count - value); }
+                while (m_SubMeshes.Count < value) m_SubMeshes.Add(new int[0]);
+                if (value < m_SubMeshes.Count) m_SubMeshes.RemoveRange(value, m_SubMeshes.Count - value);
             }
         }
         public int[] GetTriangles(int submesh) { return Copy(m_SubMeshes[submesh]); }
-        public void SetTriangles(int[] triangles, int submesh) { SetIndices(triangles, MeshTopology.Triangles, submesh, true); }
-        public void SetTriangles(int[] triangles, int submesh, bool calculateBounds) { SetIndices(triangles, MeshTopology.Triangles, submesh, calculateBounds); }
-        public void SetTriangles(List<int> triangles, int submesh) { SetTriangles(triangles.ToArray(), submesh); }
-        public void SetIndices(int[] indices, MeshTopology topology, int submesh) { SetIndices(indices, topology, submesh, true); }
-        public void SetIndices(int[] indices, MeshTopology topology, int submesh, bool calculateBounds)
-        {
-            if (submesh >= m_SubMeshes.Count) subMeshCount = submesh + 1;
-            m_SubMeshes[submesh] = Copy(indices);
-            m_Topology[submesh] = topology;
-            if (calculateBounds) RecalculateBounds();
-        }
-
-        public void SetColors(List<Color> inColors) { m_Colors = inColors.ToArray(); }
-        public void SetColors(List<Color32> inColors) { colors32 = inColors.ToArray(); }
 
         public void Clear() { Clear(true); }
         public void Clear(bool keepVertexLayout)
         {
-            m_Vertices = new Vector3[0]; m_Normals = new Vector3[0]; m_Tangents = new Vector4[0]; m_Colors = new Color[0];
-            m_Uv = new Vector2[0]; m_Uv2 = new Vector2[0];
+            m_Vertices = new Vector3[0]; m_Colors = new Color[0];
+            m_Uv = new Vector2[0];
             m_BoneWeights = new BoneWeight[0];
-            m_SubMeshes = new List<int[]> { new int[0] }; m_Topology = new List<MeshTopology> { MeshTopology.Triangles };
+            m_SubMeshes = new List<int[]> { new int[0] };
             bounds = default(Bounds);
         }
-        public void MarkDynamic() { isDynamic = true; }
+        public void MarkDynamic() { }
         public void RecalculateBounds()
         {
             if (m_Vertices.Length == 0) { bounds = default(Bounds); return; }
@@ -100,32 +78,14 @@ namespace UnityEngine
             foreach (Vector3 v in m_Vertices) b.Encapsulate(v);
             bounds = b;
         }
-        /// <summary>Area-weighted vertex normals from the triangles.</summary>
-        public void RecalculateNormals()
-        {
-            var n = new Vector3[m_Vertices.Length];
-            for (int s = 0; s < m_SubMeshes.Count; s++)
-            {
-                if (m_Topology[s] != MeshTopology.Triangles) continue;
-                int[] t = m_SubMeshes[s];
-                for (int i = 0; i + 2 < t.Length; i += 3)
-                {
-                    Vector3 f = Vector3.Cross(m_Vertices[t[i + 1]] - m_Vertices[t[i]], m_Vertices[t[i + 2]] - m_Vertices[t[i]]);
-                    n[t[i]] += f; n[t[i + 1]] += f; n[t[i + 2]] += f;
-                }
-            }
-            for (int i = 0; i < n.Length; i++) n[i] = n[i].normalized;
-            m_Normals = n;
-        }
+        public void RecalculateNormals() { }
 
         /// <summary>Joins the meshes (transformed by their matrices) into this one, as one submesh or one per instance.</summary>
-        public void CombineMeshes(CombineInstance[] combine) { CombineMeshes(combine, true, true, false); }
-        public void CombineMeshes(CombineInstance[] combine, bool mergeSubMeshes) { CombineMeshes(combine, mergeSubMeshes, true, false); }
         public void CombineMeshes(CombineInstance[] combine, bool mergeSubMeshes, bool useMatrices) { CombineMeshes(combine, mergeSubMeshes, useMatrices, false); }
         public void CombineMeshes(CombineInstance[] combine, bool mergeSubMeshes, bool useMatrices, bool hasLightmapData)
         {
-            var v = new List<Vector3>(); var n = new List<Vector3>(); var t = new List<Vector4>(); var c = new List<Color>();
-            var uv = new List<Vector2>(); var uv2 = new List<Vector2>(); var bw = new List<BoneWeight>();
+            var v = new List<Vector3>(); var c = new List<Color>();
+            var uv = new List<Vector2>(); var bw = new List<BoneWeight>();
             var subs = new List<int[]>(); var merged = new List<int>();
             foreach (CombineInstance ci in combine)
             {
@@ -135,12 +95,8 @@ namespace UnityEngine
                 Matrix4x4 mat = ci.transform;
                 bool use = useMatrices && mat != default(Matrix4x4);
                 foreach (Vector3 p in m.m_Vertices) v.Add(use ? mat.MultiplyPoint3x4(p) : p);
-                Fill(n, m.m_Normals, count, x => use ? mat.MultiplyVector(x).normalized : x);
-                Fill(t, m.m_Tangents, count, x => x);
                 Fill(c, m.m_Colors, count, x => x);
                 Fill(uv, m.m_Uv, count, x => x);
-                Vector4 so = ci.lightmapScaleOffset;
-                Fill(uv2, m.m_Uv2, count, x => hasLightmapData ? new Vector2(x.x * so.x + so.z, x.y * so.y + so.w) : x);
                 Fill(bw, m.m_BoneWeights, count, x => x);
                 int[] src = m.m_SubMeshes[Mathf.Clamp(ci.subMeshIndex, 0, m.m_SubMeshes.Count - 1)];
                 var idx = new int[src.Length];
@@ -149,15 +105,10 @@ namespace UnityEngine
             }
             Clear();
             m_Vertices = v.ToArray();
-            if (n.Count == v.Count) m_Normals = n.ToArray();
-            if (t.Count == v.Count) m_Tangents = t.ToArray();
             if (c.Count == v.Count) m_Colors = c.ToArray();
             if (uv.Count == v.Count) m_Uv = uv.ToArray();
-            if (uv2.Count == v.Count) m_Uv2 = uv2.ToArray();
             if (bw.Count == v.Count) m_BoneWeights = bw.ToArray();
             m_SubMeshes = mergeSubMeshes ? new List<int[]> { merged.ToArray() } : (subs.Count > 0 ? subs : new List<int[]> { new int[0] });
-            m_Topology = new List<MeshTopology>();
-            foreach (int[] s in m_SubMeshes) m_Topology.Add(MeshTopology.Triangles);
             RecalculateBounds();
         }
         // Adds a source channel (or defaults when the source lacks it) so that channels stay aligned with the vertices.
@@ -170,7 +121,6 @@ namespace UnityEngine
         {
             var copy = (Mesh)base.CloneObject();
             copy.m_SubMeshes = new List<int[]>(m_SubMeshes.ConvertAll(Copy));
-            copy.m_Topology = new List<MeshTopology>(m_Topology);
             Resources.Track(copy);
             return copy;
         }

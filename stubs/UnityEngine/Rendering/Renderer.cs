@@ -6,8 +6,6 @@ using UnityEngine.Rendering;
 namespace UnityEngine
 {
     public enum BlendWeights { OneBone = 1, TwoBones = 2, FourBones = 4 }
-    public enum LineAlignment { View = 0, Local = 1, TransformZ = 1 }
-    public enum ParticleSystemRenderMode { Billboard = 0, Stretch = 1, HorizontalBillboard = 2, VerticalBillboard = 3, Mesh = 4, None = 5 }
 
     public class Renderer : Component
     {
@@ -15,17 +13,12 @@ namespace UnityEngine
         bool[] m_Instanced = new bool[0];
 
         public bool enabled { get; set; } = true;
-        /// <summary>Visible to some camera: here, enabled on an active object.</summary>
-        public bool isVisible { get { return enabled && gameObject != null && gameObject.activeInHierarchy; } }
         public ShadowCastingMode shadowCastingMode { get; set; } = ShadowCastingMode.On;
         public bool receiveShadows { get; set; } = true;
         public int lightmapIndex { get; set; } = -1;
         public Vector4 lightmapScaleOffset { get; set; } = new Vector4(1f, 1f, 0f, 0f);
-        public Vector4 realtimeLightmapScaleOffset { get; set; } = new Vector4(1f, 1f, 0f, 0f);
         public ReflectionProbeUsage reflectionProbeUsage { get; set; } = ReflectionProbeUsage.BlendProbes;
         public int sortingOrder { get; set; }
-        public Matrix4x4 localToWorldMatrix { get { return transform.localToWorldMatrix; } }
-        public Matrix4x4 worldToLocalMatrix { get { return transform.worldToLocalMatrix; } }
 
         /// <summary>The mesh whose bounds the renderer covers, if any.</summary>
         internal virtual Mesh BoundsMesh() { MeshFilter f = GetComponent<MeshFilter>(); return f != null ? f.sharedMesh : null; }
@@ -89,7 +82,6 @@ namespace UnityEngine
     {
         public Mesh sharedMesh { get; set; }
         public Transform[] bones { get; set; } = new Transform[0];
-        public Bounds localBounds { get; set; }
         internal override Mesh BoundsMesh() { return sharedMesh; }
     }
 
@@ -102,16 +94,9 @@ namespace UnityEngine
         public void SetPosition(int index, Vector3 position) { m_Positions[index] = position; }
         public Vector3 GetPosition(int index) { return m_Positions[index]; }
         [System.Obsolete] public void SetWidth(float start, float end) { startWidth = start; endWidth = end; }
-        [System.Obsolete] public void SetColors(Color start, Color end) { startColor = start; endColor = end; }
         public float startWidth { get; set; } = 1f;
         public float endWidth { get; set; } = 1f;
-        public float widthMultiplier { get; set; } = 1f;
-        public Color startColor { get; set; } = Color.white;
-        public Color endColor { get; set; } = Color.white;
         public bool loop { get; set; }
-        public int numCapVertices { get; set; }
-        public int numCornerVertices { get; set; }
-        public LineAlignment alignment { get; set; }
     }
 
     public class TrailRenderer : Renderer
@@ -119,22 +104,12 @@ namespace UnityEngine
         List<Vector3> m_Positions = new List<Vector3>();
         internal override void AfterClone() { m_Positions = new List<Vector3>(m_Positions); }
         public float time { get; set; } = 5f;
-        public float startWidth { get; set; } = 1f;
-        public float endWidth { get; set; } = 1f;
-        public float widthMultiplier { get; set; } = 1f;
-        public Color startColor { get; set; } = Color.white;
-        public Color endColor { get; set; } = Color.white;
-        public int numCapVertices { get; set; }
-        public int numCornerVertices { get; set; }
-        public int positionCount { get { return m_Positions.Count; } }
         public Vector3 GetPosition(int index) { return m_Positions[index]; }
         public void Clear() { m_Positions.Clear(); }
     }
 
     public class ParticleSystemRenderer : Renderer
     {
-        public ParticleSystemRenderMode renderMode { get; set; } = ParticleSystemRenderMode.Billboard;
-        public Mesh mesh { get; set; }
         public Vector3 pivot { get; set; }
     }
 

@@ -9,7 +9,6 @@ namespace UnityEngine
     public static class SystemInfo
     {
         public static string deviceModel { get { return Environment.MachineName; } }
-        public static string deviceName { get { return Environment.MachineName; } }
         public static bool supportsImageEffects { get { return true; } }
         /// <summary>Battery figures the host may set (a desktop has none: -1, Unknown).</summary>
         public static float batteryLevel { get; set; } = -1f;
@@ -21,8 +20,6 @@ namespace UnityEngine
         static readonly string[] s_Names = { "Very Low", "Low", "Medium", "High", "Very High", "Ultra" };
         public static string[] names { get { return (string[])s_Names.Clone(); } }
         public static ShadowQuality shadows { get; set; } = ShadowQuality.All;
-        public static int antiAliasing { get; set; }
-        public static int masterTextureLimit { get; set; }
     }
 
     public static class RenderSettings

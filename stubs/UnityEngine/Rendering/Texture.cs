@@ -1,5 +1,5 @@
-// Stand-in for the Unity engine (a host that is not rebuilt): Texture, Texture2D with real pixel arrays (LoadImage keeps the
-// file bytes and reads a PNG's size, it does not decode), RenderTexture holding pixels for Graphics.Blit.
+// Stand-in for the Unity engine (a host that is not rebuilt): Texture, Texture2D with real pixel arrays (LoadImage reads a PNG's
+// size, it does not decode), RenderTexture holding pixels for Graphics.Blit.
 using System;
 
 namespace UnityEngine
@@ -30,9 +30,6 @@ namespace UnityEngine
         public virtual int width { get { return m_Width; } set { m_Width = value; } }
         public virtual int height { get { return m_Height; } set { m_Height = value; } }
         public FilterMode filterMode { get; set; } = FilterMode.Bilinear;
-        public virtual int mipmapCount { get { return 1; } }
-        public virtual bool isReadable { get { return true; } }
-        public static int masterTextureLimit { get; set; }
 
         internal static Color[] Resample(Color[] src, int sw, int sh, int dw, int dh)
         {
@@ -68,9 +65,7 @@ namespace UnityEngine
         }
 
         public TextureFormat format { get; private set; }
-        public override int mipmapCount { get { return m_MipChain ? (int)Math.Floor(Math.Log(Math.Max(1, Math.Max(m_Width, m_Height)), 2)) + 1 : 1; } }
-        /// <summary>The bytes given to LoadImage (kept undecoded).</summary>
-        public byte[] imageBytes { get; private set; }
+        public int mipmapCount { get { return m_MipChain ? (int)Math.Floor(Math.Log(Math.Max(1, Math.Max(m_Width, m_Height)), 2)) + 1 : 1; } }
 
         public static Texture2D whiteTexture { get { return s_White ?? (s_White = Solid(Color.white, "UnityWhite")); } }
         static Texture2D Solid(Color c, string n)
@@ -89,23 +84,8 @@ namespace UnityEngine
         }
         static int MipSize(int s, int mip) { return Math.Max(1, s >> mip); }
 
-        public void SetPixel(int x, int y, Color color)
-        {
-            if (x < 0 || y < 0 || x >= m_Width || y >= m_Height) return;
-            m_Pixels[y * m_Width + x] = color;
-        }
         public Color[] GetPixels() { return GetPixels(0); }
         public Color[] GetPixels(int miplevel) { return (Color[])Level(miplevel).Clone(); }
-        public Color[] GetPixels(int x, int y, int blockWidth, int blockHeight) { return GetPixels(x, y, blockWidth, blockHeight, 0); }
-        public Color[] GetPixels(int x, int y, int blockWidth, int blockHeight, int miplevel)
-        {
-            Color[] src = Level(miplevel);
-            int w = MipSize(m_Width, miplevel);
-            var r = new Color[blockWidth * blockHeight];
-            for (int j = 0; j < blockHeight; j++) Array.Copy(src, (y + j) * w + x, r, j * blockWidth, blockWidth);
-            return r;
-        }
-        public void SetPixels(Color[] colors) { SetPixels(colors, 0); }
         public void SetPixels(Color[] colors, int miplevel)
         {
             Color[] dst = Level(miplevel);
@@ -119,20 +99,13 @@ namespace UnityEngine
             int w = MipSize(m_Width, miplevel);
             for (int j = 0; j < blockHeight; j++) Array.Copy(colors, j * blockWidth, dst, (y + j) * w + x, blockWidth);
         }
-        public Color32[] GetPixels32() { return GetPixels32(0); }
-        public Color32[] GetPixels32(int miplevel) { return Array.ConvertAll(Level(miplevel), c => (Color32)c); }
-        public void SetPixels32(Color32[] colors) { SetPixels32(colors, 0); }
-        public void SetPixels32(Color32[] colors, int miplevel) { SetPixels(Array.ConvertAll(colors, c => (Color)c), miplevel); }
 
-        public void Apply() { Apply(true, false); }
-        public void Apply(bool updateMipmaps) { Apply(updateMipmaps, false); }
         public void Apply(bool updateMipmaps, bool makeNoLongerReadable) { if (updateMipmaps) m_Mips = null; }
         public bool Resize(int width, int height)
         {
             m_Width = width; m_Height = height; m_Pixels = new Color[width * height]; m_Mips = null;
             return true;
         }
-        public bool Resize(int width, int height, TextureFormat format, bool hasMipMap) { this.format = format; return Resize(width, height); }
 
         /// <summary>Fills the pixels from raw data in the texture's format (8-bit and float formats; other formats leave them as they are).</summary>
         public void LoadRawTextureData(byte[] data)
@@ -154,19 +127,12 @@ namespace UnityEngine
             }
             m_Mips = null;
         }
-        public void LoadRawTextureData(IntPtr data, int size)
-        {
-            var bytes = new byte[size];
-            System.Runtime.InteropServices.Marshal.Copy(data, bytes, 0, size);
-            LoadRawTextureData(bytes);
-        }
 
-        /// <summary>Keeps the image bytes; a PNG's width and height are read from its header (the pixels are not decoded).</summary>
+        /// <summary>A PNG's width and height are read from its header (the pixels are not decoded).</summary>
         public bool LoadImage(byte[] data) { return LoadImage(data, false); }
         public bool LoadImage(byte[] data, bool markNonReadable)
         {
             if (data == null || data.Length == 0) return false;
-            imageBytes = (byte[])data.Clone();
             if (data.Length >= 24 && data[0] == 0x89 && data[1] == (byte)'P' && data[2] == (byte)'N' && data[3] == (byte)'G')
             {
                 int w = (data[16] << 24) | (data[17] << 16) | (data[18] << 8) | data[19];
@@ -177,23 +143,8 @@ namespace UnityEngine
             return true;
         }
 
-        /// <summary>Copies the pixels of RenderTexture.active in the source rect to (destX, destY).</summary>
-        public void ReadPixels(Rect source, int destX, int destY) { ReadPixels(source, destX, destY, true); }
-        public void ReadPixels(Rect source, int destX, int destY, bool recalculateMipMaps)
-        {
-            RenderTexture rt = RenderTexture.active;
-            if (rt == null || rt.m_Pixels == null) return;
-            for (int y = 0; y < (int)source.height; y++)
-                for (int x = 0; x < (int)source.width; x++)
-                {
-                    int sx = (int)source.x + x, sy = (int)source.y + y;
-                    if (sx < rt.width && sy < rt.height) SetPixel(destX + x, destY + y, rt.m_Pixels[sy * rt.width + sx]);
-                }
-        }
-
         /// <summary>Packs the textures into this one in rows (no rotation) and returns their UV rects.</summary>
         public Rect[] PackTextures(Texture2D[] textures, int padding) { return PackTextures(textures, padding, 2048, false); }
-        public Rect[] PackTextures(Texture2D[] textures, int padding, int maximumAtlasSize) { return PackTextures(textures, padding, maximumAtlasSize, false); }
         public Rect[] PackTextures(Texture2D[] textures, int padding, int maximumAtlasSize, bool makeNoLongerReadable)
         {
             var pos = new Vector2Int[textures.Length];
@@ -224,20 +175,16 @@ namespace UnityEngine
         public RenderTexture(int width, int height, int depth, RenderTextureFormat format) : this(width, height, depth, format, RenderTextureReadWrite.Default) { }
         public RenderTexture(int width, int height, int depth, RenderTextureFormat format, RenderTextureReadWrite readWrite)
         {
-            m_Width = width; m_Height = height; this.depth = depth; this.format = format;
+            m_Width = width; m_Height = height; this.format = format;
         }
-        public RenderTexture(RenderTexture textureToCopy) : this(textureToCopy.width, textureToCopy.height, textureToCopy.depth, textureToCopy.format) { }
 
         public static RenderTexture active { get; set; }
         public override int width { get { return m_Width; } set { m_Width = value; m_Pixels = null; } }
         public override int height { get { return m_Height; } set { m_Height = value; m_Pixels = null; } }
-        public int depth { get; set; }
         public RenderTextureFormat format { get; set; }
         public int antiAliasing { get; set; } = 1;
 
         public bool Create() { if (m_Pixels == null) m_Pixels = new Color[m_Width * m_Height]; return true; }
         public void Release() { m_Pixels = null; }
-        public void DiscardContents() { }
-        public void DiscardContents(bool discardColor, bool discardDepth) { }
     }
 }

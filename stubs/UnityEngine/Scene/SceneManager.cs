@@ -19,7 +19,6 @@ namespace UnityEngine.SceneManagement
         public int handle { get { return m_Handle; } }
         public string name { get { return Rec?.name; } set { if (Rec != null) Rec.name = value; } }
         public string path { get { return Rec != null ? "Assets/" + Rec.name + ".unity" : ""; } }
-        public int buildIndex { get { return Rec != null ? Rec.buildIndex : -1; } }
         public bool isLoaded { get { return Rec != null && Rec.loaded; } }
         public GameObject[] GetRootGameObjects()
         {
@@ -43,7 +42,7 @@ namespace UnityEngine.SceneManagement
 
     public static class SceneManager
     {
-        internal sealed class Record { public int handle, buildIndex = -1; public string name; public bool loaded; }
+        internal sealed class Record { public int handle; public string name; public bool loaded; }
         static readonly List<Record> s_Scenes = new List<Record>();
         static int s_NextHandle;
 
@@ -55,7 +54,7 @@ namespace UnityEngine.SceneManagement
         internal static void ResetScenes()
         {
             s_Scenes.Clear();
-            s_Scenes.Add(new Record { handle = 0, buildIndex = 0, name = "Main", loaded = true });
+            s_Scenes.Add(new Record { handle = 0, name = "Main", loaded = true });
             s_NextHandle = 1;
             EngineHost.ActiveSceneHandle = 0;
         }
@@ -68,11 +67,6 @@ namespace UnityEngine.SceneManagement
             Record r = s_Scenes.Find(x => x.loaded && (string.Equals(x.name, name, StringComparison.OrdinalIgnoreCase) || "Assets/" + x.name + ".unity" == name));
             return new Scene(r != null ? r.handle : -1);
         }
-        public static Scene GetSceneByBuildIndex(int buildIndex)
-        {
-            Record r = s_Scenes.Find(x => x.loaded && x.buildIndex == buildIndex);
-            return new Scene(r != null ? r.handle : -1);
-        }
 
         public static void LoadScene(string sceneName) { LoadScene(sceneName, LoadSceneMode.Single); }
         public static void LoadScene(int sceneBuildIndex) { LoadScene(sceneBuildIndex, LoadSceneMode.Single); }
@@ -80,13 +74,10 @@ namespace UnityEngine.SceneManagement
         /// <summary>Loads at the start of the next frame, as Unity does.</summary>
         public static void LoadScene(string sceneName, LoadSceneMode mode) { LoadSceneAsync(sceneName, mode); }
         public static AsyncOperation LoadSceneAsync(string sceneName) { return LoadSceneAsync(sceneName, LoadSceneMode.Single); }
-        public static AsyncOperation LoadSceneAsync(int sceneBuildIndex) { return LoadSceneAsync(BuildName(sceneBuildIndex), LoadSceneMode.Single); }
-        public static AsyncOperation LoadSceneAsync(int sceneBuildIndex, LoadSceneMode mode) { return LoadSceneAsync(BuildName(sceneBuildIndex), mode); }
         public static AsyncOperation LoadSceneAsync(string sceneName, LoadSceneMode mode)
         {
-            var op = new SceneOperation();
+            var op = new AsyncOperation();
             var rec = new Record { handle = s_NextHandle++, name = System.IO.Path.GetFileNameWithoutExtension(sceneName) };
-            if (rec.name == "Main") rec.buildIndex = 0;
             AsyncWork.Add(() =>
             {
                 if (!op.allowSceneActivation) return false;
@@ -118,8 +109,6 @@ namespace UnityEngine.SceneManagement
             if (mode == LoadSceneMode.Single) activeSceneChanged?.Invoke(old, new Scene(rec.handle));
         }
 
-        public static AsyncOperation UnloadSceneAsync(string sceneName) { return UnloadSceneAsync(GetSceneByName(sceneName)); }
-        public static AsyncOperation UnloadSceneAsync(int sceneBuildIndex) { return UnloadSceneAsync(GetSceneByBuildIndex(sceneBuildIndex)); }
         public static AsyncOperation UnloadSceneAsync(Scene scene) { return UnloadSceneAsync(scene, UnloadSceneOptions.None); }
         /// <summary>Destroys the scene's root objects on the next frame; null for a scene that is not loaded or the last one.</summary>
         public static AsyncOperation UnloadSceneAsync(Scene scene, UnloadSceneOptions options)
@@ -143,11 +132,6 @@ namespace UnityEngine.SceneManagement
                 EngineHost.ActiveSceneHandle = next != null ? next.handle : 0;
             }
             sceneUnloaded?.Invoke(scene);
-        }
-
-        sealed class SceneOperation : AsyncOperation
-        {
-            public override float progress { get { return isDone ? 1f : 0.9f; } }
         }
     }
 }

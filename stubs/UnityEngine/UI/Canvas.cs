@@ -140,25 +140,19 @@ namespace UnityEngine
         }
     }
 
-    /// <summary>Keeps what a Graphic hands over for drawing: colour, mesh, material and texture.</summary>
+    /// <summary>Keeps what a Graphic hands over for drawing: colour and mesh.</summary>
     public sealed class CanvasRenderer : Component
     {
         Color m_Color = Color.white;
         [NonSerialized] Mesh m_Mesh;
-        [NonSerialized] Material m_Material;
-        [NonSerialized] Texture m_Texture;
 
         public void SetColor(Color color) { m_Color = color; }
-        public Color GetColor() { return m_Color; }
         public void SetAlpha(float alpha) { m_Color.a = alpha; }
         public float GetAlpha() { return m_Color.a; }
         public void SetMesh(Mesh mesh) { m_Mesh = mesh; }
         /// <summary>Stand-in: the mesh last set.</summary>
         public Mesh GetMesh() { return m_Mesh; }
-        public void SetMaterial(Material material, Texture texture) { m_Material = material; m_Texture = texture; }
-        public Material GetMaterial() { return m_Material; }
-        /// <summary>Stand-in: the texture last set.</summary>
-        public Texture GetTexture() { return m_Texture; }
+        public void SetMaterial(Material material, Texture texture) { }
         public void Clear() { m_Mesh = null; }
     }
 }

@@ -6,9 +6,5 @@ namespace UnityEngine
     public enum VerticalWrapMode { Truncate = 0, Overflow = 1 }
     public enum TextAlignment { Left = 0, Center = 1, Right = 2 }
 
-    public sealed class Font : Object
-    {
-        public Font() { }
-        public Font(string name) { this.name = name; }
-    }
+    public sealed class Font : Object { }
 }

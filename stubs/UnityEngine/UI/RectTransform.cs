@@ -20,7 +20,7 @@ namespace UnityEngine
         public Vector2 anchorMax { get { return m_AnchorMax; } set { if (m_AnchorMax != value) { m_AnchorMax = value; Resized(); } } }
         public Vector2 pivot { get { return m_Pivot; } set { if (m_Pivot != value) { m_Pivot = value; Resized(); } } }
         public Vector2 sizeDelta { get { return m_SizeDelta; } set { if (m_SizeDelta != value) { m_SizeDelta = value; Resized(); } } }
-        public Vector2 anchoredPosition { get { return m_Position; } set { m_Position = value; hasChanged = true; } }
+        public Vector2 anchoredPosition { get { return m_Position; } set { m_Position = value; } }
         /// <summary>The lower-left corner relative to the lower-left anchor.</summary>
         public Vector2 offsetMin
         {
@@ -98,7 +98,6 @@ namespace UnityEngine
         /// <summary>Tells the UI behaviours here (and on children whose size follows this one) that the rect changed.</summary>
         void Resized()
         {
-            hasChanged = true;
             if (gameObject == null || !gameObject.activeInHierarchy) return;
             foreach (Component c in gameObject.m_Components.ToArray())
                 if (c is Behaviour b && b.m_Awoken) EngineHost.SendMessage(b, "OnRectTransformDimensionsChange");
@@ -135,12 +134,6 @@ namespace UnityEngine
             if (!ScreenPointToWorldPointInRectangle(rect, screenPoint, cam, out world)) return false;
             localPoint = rect.InverseTransformPoint(world);
             return true;
-        }
-        public static bool RectangleContainsScreenPoint(RectTransform rect, Vector2 screenPoint) { return RectangleContainsScreenPoint(rect, screenPoint, null); }
-        public static bool RectangleContainsScreenPoint(RectTransform rect, Vector2 screenPoint, Camera cam)
-        {
-            Vector2 local;
-            return ScreenPointToLocalPointInRectangle(rect, screenPoint, cam, out local) && rect.rect.Contains(local);
         }
         /// <summary>Through the camera, or the world point's x and y without one (an overlay canvas is in pixels).</summary>
         public static Vector2 WorldToScreenPoint(Camera cam, Vector3 worldPoint)

@@ -198,7 +198,6 @@ namespace UnityEngine.UI
         [NonSerialized] internal readonly List<Toggle> m_Toggles = new List<Toggle>();
 
         public bool allowSwitchOff { get { return m_AllowSwitchOff; } set { m_AllowSwitchOff = value; } }
-        public bool AnyTogglesOn() { return m_Toggles.Exists(t => t.isOn); }
         internal bool AnyOtherOn(Toggle except) { return m_Toggles.Exists(t => t != except && t.isOn); }
         internal void TurnOthersOff(Toggle on)
         {

@@ -18,7 +18,6 @@ namespace UnityEngine.UI
         [SerializeField] SliderEvent m_OnValueChanged = new SliderEvent();
 
         public RectTransform fillRect { get { return m_FillRect; } set { m_FillRect = value; Place(); } }
-        public RectTransform handleRect { get { return m_HandleRect; } set { m_HandleRect = value; Place(); } }
         public Direction direction { get { return m_Direction; } set { m_Direction = value; Place(); } }
         public float minValue { get { return m_MinValue; } set { m_MinValue = value; Set(m_Value, true); Place(); } }
         public float maxValue { get { return m_MaxValue; } set { m_MaxValue = value; Set(m_Value, true); Place(); } }
@@ -99,7 +98,6 @@ namespace UnityEngine.UI
         [SerializeField] int m_NumberOfSteps;
         [SerializeField] ScrollEvent m_OnValueChanged = new ScrollEvent();
 
-        public RectTransform handleRect { get { return m_HandleRect; } set { m_HandleRect = value; Place(); } }
         public Direction direction { get { return m_Direction; } set { m_Direction = value; Place(); } }
         public float value
         {

@@ -1,7 +1,5 @@
 // Stand-in for the Unity engine (a host that is not rebuilt): UnityEngine.Video — VideoPlayer keeps its settings, prepares on the next
 // frame, advances its time each frame and raises its events (no video is decoded or drawn), VideoClip and the enums.
-using System;
-
 namespace UnityEngine.Video
 {
     public enum VideoSource { VideoClip = 0, Url = 1 }
@@ -11,9 +9,7 @@ namespace UnityEngine.Video
 
     public sealed class VideoClip : Object
     {
-        public VideoClip() { Resources.Track(this); }
         public double length { get; set; }
-        public ulong frameCount { get { return (ulong)(length * frameRate); } }
         public double frameRate { get; set; } = 30.0;
         public uint width { get; set; } = 1280;
         public uint height { get; set; } = 720;
@@ -32,7 +28,7 @@ namespace UnityEngine.Video
         /// <summary>The length the stand-in gives a video played from a URL (it reads no file): 0 ends it on the first frame.</summary>
         public static double urlVideoLength = 0.0;
 
-        bool m_Preparing, m_Prepared, m_Playing, m_Paused, m_PlayWhenPrepared;
+        bool m_Preparing, m_Prepared, m_Playing, m_PlayWhenPrepared;
 
         public VideoSource source { get; set; } = VideoSource.VideoClip;
         public VideoClip clip { get; set; }
@@ -49,15 +45,12 @@ namespace UnityEngine.Video
         public VideoAudioOutputMode audioOutputMode { get; set; } = VideoAudioOutputMode.AudioSource;
         public ushort controlledAudioTrackCount { get; set; } = 1;
         public bool sendFrameReadyEvents { get; set; }
-        public Texture texture { get { return m_Prepared ? targetTexture : null; } }
 
-        public bool isPlaying { get { return m_Playing && !m_Paused; } }
-        public bool isPaused { get { return m_Paused; } }
+        public bool isPlaying { get { return m_Playing; } }
         public double time { get; set; }
         public double length { get { return source == VideoSource.VideoClip ? (clip != null ? clip.length : 0.0) : urlVideoLength; } }
         public double frameRate { get { return clip != null ? clip.frameRate : 30.0; } }
         public long frame { get { return (long)(time * frameRate); } set { time = value / frameRate; } }
-        public ulong frameCount { get { return (ulong)(length * frameRate); } }
 
         public void SetTargetAudioSource(ushort trackIndex, AudioSource source) { }
 
@@ -70,14 +63,12 @@ namespace UnityEngine.Video
         }
         public void Play()
         {
-            m_Paused = false;
             if (m_Playing) return;
             if (!m_Prepared) { m_PlayWhenPrepared = true; Prepare(); return; }
             m_Playing = true;
             started?.Invoke(this);
         }
-        public void Pause() { if (m_Playing) m_Paused = true; else { m_PlayWhenPrepared = false; Prepare(); m_Paused = true; } }
-        public void Stop() { m_Playing = m_Paused = m_Preparing = m_Prepared = m_PlayWhenPrepared = false; time = 0.0; }
+        public void Stop() { m_Playing = m_Preparing = m_Prepared = m_PlayWhenPrepared = false; time = 0.0; }
 
         void OnEnable() { if (playOnAwake && HasContent) Play(); }
         void OnDisable() { Stop(); }
