@@ -52,8 +52,9 @@ public class AsyncFilePathDispatch : CoreSingleton<AsyncFilePathDispatch>
         callbacks.Add(callback);
         m_dicRequests.Add(fileName, callbacks);
         // The request name rides along as attach object: the dispatch may report a completed name.
-        DownloadDispatch.Instance.GetResource(fileName).OnSuccess(m_OnDownloadSuccess, fileName).OnError(m_OnDownloadError, fileName).priority = priority;
-        DownloadDispatch.Instance.GetResource(fileName).Start(false, DOWNLOAD_TIMER_OUT);
+        DownloadDispatchItem item = DownloadDispatch.Instance.GetResource(fileName);
+        item.OnSuccess(m_OnDownloadSuccess, fileName).OnError(m_OnDownloadError, fileName).priority = priority;
+        item.Start(false, DOWNLOAD_TIMER_OUT);
     }
 
     /// <summary>Drops one waiting callback; the download stops when nobody waits any more.</summary>

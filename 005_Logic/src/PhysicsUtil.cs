@@ -33,11 +33,6 @@ public static class PhysicsUtil
 
     public static void SetLayerRecursively(GameObject target, int iLayer)
     {
-        if (target == null)
-            return;
-        target.layer = iLayer;
-        Transform t = target.transform;
-        for (int i = 0; i < t.childCount; i++)
-            SetLayerRecursively(t.GetChild(i).gameObject, iLayer);
+        CoreGlobal.SetLayerRecursively(target, iLayer);
     }
 }

@@ -108,18 +108,9 @@ namespace UI
                 return null;
             foreach (string name in path.Split('/'))
             {
-                XmlNode found = null;
-                foreach (XmlNode child in node.ChildNodes)
-                {
-                    if (child is XmlElement && child.Name == name)
-                    {
-                        found = child;
-                        break;
-                    }
-                }
-                if (found == null)
+                node = node[name];
+                if (node == null)
                     return null;
-                node = found;
             }
             return node as XmlElement;
         }

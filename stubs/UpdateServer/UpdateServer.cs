@@ -120,7 +120,7 @@ namespace UpdateServer
             }
         }
 
-        /// <summary>Stores the body (or, for multipart/form-data, each file part) under uploads/ and answers with its URL
+        /// <summary>Stores the body (or, for multipart/form-data, its file part: the last one if there are several) under uploads/ and answers with its URL
         /// relative to the server's root, as the voice server does (the client puts its root URL in front).</summary>
         void Upload(HttpListenerContext ctx, string rel)
         {

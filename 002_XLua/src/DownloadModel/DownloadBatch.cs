@@ -162,10 +162,6 @@ namespace DownloadModel
         protected void StartURL(DownloadBatchItem data, int iPriority)
         {
             DownloadItem item = DownloadManager.Instance.DownloadForURL(data.url, m_OnDownloadSuccess, m_OnDownloadError, p => ItemProgress(data, p), data.useMemoryBuffer, iPriority);
-            if (item == null)
-            {
-                return;
-            }
             data.item = item;
             if (data.alwaysRetry) item.Data.iMaxTryCount = -1;
             if (data.stickDownload) DownloadManager.Instance.TopDownload(item);
@@ -199,30 +195,14 @@ namespace DownloadModel
 
         protected void DownloadError(DownloadItem item, string strErrorInfo)
         {
-            // A null item failed before it was queued, inside StartURL.
-            DownloadBatchItem data = item == null ? FindUnstarted() : FindItem(item);
+            DownloadBatchItem data = FindItem(item);
             if (data == null)
             {
                 return;
             }
-            if (item != null)
-            {
-                DownloadManager.Instance.DestoryItem(item);
-                data.item = null;
-            }
+            DownloadManager.Instance.DestoryItem(item);
+            data.item = null;
             ItemEnd(data, null, string.IsNullOrEmpty(strErrorInfo) ? "Download error." : strErrorInfo);
-        }
-
-        protected DownloadBatchItem FindUnstarted()
-        {
-            for (int i = 0; i < m_ltDownloadList.Count; ++i)
-            {
-                if (!m_ltDownloadList[i].isEnd && m_ltDownloadList[i].item == null && m_ltDownloadList[i].url.Contains("://"))
-                {
-                    return m_ltDownloadList[i];
-                }
-            }
-            return null;
         }
 
         protected void DispatchCompleted(string strFileName, MemoryBuffer buffer, object attachObject)

@@ -333,7 +333,7 @@ namespace Download
             stFileVersion version = GetFileVersion(ref path);
             if (version == null) return false;
             if (version.bChecked) return version.needDownLoad;
-            return !FileVersionIsSame(ref path);
+            return GetClientFileVersion(ref path) != version.iVersion;
         }
 
         public bool IsNeedDownLoad(string path)

@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using UnityEngine;
 
 namespace UI.MUI
@@ -15,15 +14,11 @@ namespace UI.MUI
 
         #region quick find
         /// <summary>
-        /// Controls below this layer that asked to be found quickly, by name.
+        /// Controls below this layer that ask to be found quickly register here; nothing in this
+        /// client looks them up, so none is kept.
         /// </summary>
-        protected Dictionary<string, MUIBase> m_quickFindUis = new Dictionary<string, MUIBase>();
-
         public virtual void RegisterQuickFind(MUIBase child)
         {
-            if (child == null)
-                return;
-            m_quickFindUis[child.name] = child;
         }
         #endregion
 

@@ -195,26 +195,24 @@ namespace UI.UGUI
 
         public override float preferredWidth
         {
-            get
-            {
-                string src = m_Text;
-                m_Text = ParseOutputText(src, false);
-                float w = base.preferredWidth;
-                m_Text = src;
-                return w;
-            }
+            get { return PreferredOfParsed(true); }
         }
 
         public override float preferredHeight
         {
-            get
-            {
-                string src = m_Text;
-                m_Text = ParseOutputText(src, false);
-                float h = base.preferredHeight;
-                m_Text = src;
-                return h;
-            }
+            get { return PreferredOfParsed(false); }
+        }
+
+        /// <summary>
+        /// The preferred width or height of the text with its tags parsed out.
+        /// </summary>
+        protected float PreferredOfParsed(bool width)
+        {
+            string src = m_Text;
+            m_Text = ParseOutputText(src, false);
+            float size = width ? base.preferredWidth : base.preferredHeight;
+            m_Text = src;
+            return size;
         }
 
         public virtual void OnPointerClick(PointerEventData eventData)
