@@ -13,7 +13,7 @@ namespace XLua
 
     public class LuaIndexes
     {
-        public static int LUA_REGISTRYINDEX = -1001000;
+        public const int LUA_REGISTRYINDEX = -1001000;
     }
 
     public enum LOGLEVEL { NO, INFO, WARN, ERROR }
@@ -172,7 +172,7 @@ namespace XLua.LuaDLL
         }
 
         /// <summary>Pushes registry[cacheRef][key] and returns 1 when it is there; else 0, stack unchanged.</summary>
-        public static int xlua_tryget_cachedud(IntPtr L, int key, int cacheRef)
+        public static int xlua_tryget_cachedud(IntPtr L, long key, int cacheRef)
         {
             lua_rawgeti(L, LuaIndexes.LUA_REGISTRYINDEX, cacheRef);
             if (lua_rawgeti(L, -1, key) != (int)LuaTypes.LUA_TNIL)

@@ -16,7 +16,6 @@ namespace XLua
         /// <summary>Returns the chunk of the module, or null when this loader does not have it; may change the path (chunk name).</summary>
         public delegate byte[] CustomLoader(ref string filepath);
 
-        const int REG = -1001000;
         static readonly List<Action<LuaEnv, ObjectTranslator>> initers = new List<Action<LuaEnv, ObjectTranslator>>();
         internal IntPtr rawL;
         internal ObjectTranslator translator;
@@ -36,8 +35,8 @@ namespace XLua
             ObjectTranslatorPool.Instance.Add(rawL, translator);
             translator.Bootstrap(rawL);
             for (int i = 0; i < initers.Count; i++) initers[i](this, translator);
-            LuaAPI.lua_rawgeti(rawL, REG, LuaAPI.LUA_RIDX_GLOBALS);
-            m_global = new LuaTable(LuaAPI.luaL_ref(rawL, REG), this);
+            LuaAPI.lua_rawgeti(rawL, LuaIndexes.LUA_REGISTRYINDEX, LuaAPI.LUA_RIDX_GLOBALS);
+            m_global = new LuaTable(LuaAPI.luaL_ref(rawL, LuaIndexes.LUA_REGISTRYINDEX), this);
         }
 
         public LuaTable Global { get { return m_global; } }
@@ -82,9 +81,9 @@ namespace XLua
                 LuaAPI.lua_settop(L, top);
                 throw new LuaException(msg);
             }
-            int r = LuaAPI.luaL_ref(L, REG);
+            int r = LuaAPI.luaL_ref(L, LuaIndexes.LUA_REGISTRYINDEX);
             try { return translator.CallFunction(r, new object[0], null); }
-            finally { LuaAPI.luaL_unref(L, REG, r); }
+            finally { LuaAPI.luaL_unref(L, LuaIndexes.LUA_REGISTRYINDEX, r); }
         }
 
         /// <summary>Releases the references that collected C# wrappers of Lua values held.</summary>

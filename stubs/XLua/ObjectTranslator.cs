@@ -15,7 +15,7 @@ namespace XLua
         /// <summary>Explicit, so the static field initializers (the initer hooks) run before the first translator exists.</summary>
         static ObjectTranslator() { }
 
-        const int REG = -1001000;
+        const int REG = LuaIndexes.LUA_REGISTRYINDEX;
         internal readonly LuaEnv luaEnv;
         public readonly ObjectCasters objectCasters;
 
@@ -329,6 +329,8 @@ return {
             public Type type;
             public int key, metaRef = -1, clsRef = -1, methodsRef = -1, gettersRef = -1, settersRef = -1, clsGettersRef = -1, clsSettersRef = -1;
             public bool loaded, reflect;
+            /// <summary>The public get_Item(1 parameter) / set_Item(2 parameters) methods, found on first indexer access.</summary>
+            public System.Reflection.MethodInfo[] getItems, setItems;
         }
 
         readonly List<TypeInfo> infos = new List<TypeInfo>();
@@ -526,21 +528,18 @@ return {
             bool first;
             int tid = getTypeId(L, t, out first);
             TypeInfo ti = Info(t);
-            bool wide = Type.GetTypeCode(Enum.GetUnderlyingType(t)) >= TypeCode.Int64;
-            long v = Type.GetTypeCode(Enum.GetUnderlyingType(t)) == TypeCode.UInt64 ? unchecked((long)Convert.ToUInt64(e)) : Convert.ToInt64(e);
-            if (ti.clsRef != -1)
-            {
-                LuaAPI.lua_rawgeti(L, REG, ti.clsRef);
-                if (LuaAPI.lua_rawgeti(L, -1, v) == (int)LuaTypes.LUA_TUSERDATA) { LuaAPI.lua_remove(L, -2); return; }
-                LuaAPI.lua_pop(L, 1);
-            }
+            TypeCode code = Type.GetTypeCode(Enum.GetUnderlyingType(t));
+            bool wide = code >= TypeCode.Int64;
+            long v = code == TypeCode.UInt64 ? unchecked((long)Convert.ToUInt64(e)) : Convert.ToInt64(e);
+            if (ti.clsRef != -1 && LuaAPI.xlua_tryget_cachedud(L, v, ti.clsRef) == 1) return;
             byte* p = (byte*)LuaAPI.xlua_pushstruct(L, wide ? 8 : 4, tid);
             if (wide) *(long*)(p + 8) = v; else *(int*)(p + 8) = (int)v;
             if (ti.clsRef != -1)
             {
-                LuaAPI.lua_pushvalue(L, -1);
-                LuaAPI.lua_rawseti(L, -3, v);
-                LuaAPI.lua_remove(L, -2);
+                LuaAPI.lua_rawgeti(L, REG, ti.clsRef);
+                LuaAPI.lua_pushvalue(L, -2);
+                LuaAPI.lua_rawseti(L, -2, v);
+                LuaAPI.lua_pop(L, 1);
             }
         }
         #endregion

@@ -4,7 +4,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Reflection;
 using System.Runtime.CompilerServices;
-using System.Runtime.ExceptionServices;
 using LuaAPI = XLua.LuaDLL.Lua;
 using LuaCSFunction = XLua.LuaDLL.lua_CSFunction;
 
@@ -109,17 +108,9 @@ namespace XLua
                     }
                     args[k] = j > top ? DefaultOf(p[k], pt) : tr.GetObject(L, j++, pt);
                 }
-                object ret;
-                try
-                {
-                    ConstructorInfo ci = m as ConstructorInfo;
-                    ret = ci != null ? ci.Invoke(args) : m.Invoke(m.IsStatic ? null : self, args);
-                }
-                catch (TargetInvocationException e)
-                {
-                    ExceptionDispatchInfo.Capture(e.InnerException ?? e).Throw();
-                    throw;
-                }
+                ConstructorInfo ci = m as ConstructorInfo;
+                object ret = ci != null ? ci.Invoke(BindingFlags.DoNotWrapExceptions, null, args, null)
+                    : m.Invoke(m.IsStatic ? null : self, BindingFlags.DoNotWrapExceptions, null, args, null);
                 LuaAPI.lua_checkstack(L, p.Length + 4);
                 int nret = 0;
                 MethodInfo mi = m as MethodInfo;
@@ -234,6 +225,15 @@ namespace XLua
             return 1;
         }
 
+        /// <summary>The public instance methods named name with n parameters, in GetMethods order.</summary>
+        static MethodInfo[] Indexers(Type t, string name, int n)
+        {
+            var r = new List<MethodInfo>();
+            foreach (MethodInfo m in t.GetMethods(InstanceFlags))
+                if (m.Name == name && m.GetParameters().Length == n) r.Add(m);
+            return r.ToArray();
+        }
+
         /// <summary>(typeKey, obj, key) -> found, value: an instance method, field, property, array element or indexer.</summary>
         static int ObjFallback(IntPtr L)
         {
@@ -261,12 +261,11 @@ namespace XLua
                 tr.PushAny(L, arr.GetValue(LuaAPI.xlua_tointeger(L, 3)));
                 return Found(L, 1);
             }
-            foreach (MethodInfo gm in t.GetMethods(InstanceFlags))
+            foreach (MethodInfo gm in ti.getItems ?? (ti.getItems = Indexers(t, "get_Item", 1)))
             {
-                if (gm.Name != "get_Item" || gm.GetParameters().Length != 1 || tr.CheckScore(L, 3, gm.GetParameters()[0].ParameterType) == 0) continue;
-                object r;
-                try { r = gm.Invoke(obj, new[] { tr.GetObject(L, 3, gm.GetParameters()[0].ParameterType) }); }
-                catch (TargetInvocationException e) { ExceptionDispatchInfo.Capture(e.InnerException ?? e).Throw(); throw; }
+                Type kt = gm.GetParameters()[0].ParameterType;
+                if (tr.CheckScore(L, 3, kt) == 0) continue;
+                object r = gm.Invoke(obj, BindingFlags.DoNotWrapExceptions, null, new[] { tr.GetObject(L, 3, kt) }, null);
                 tr.PushAny(L, r);
                 return Found(L, 1);
             }
@@ -300,12 +299,11 @@ namespace XLua
                 LuaAPI.lua_pushboolean(L, true);
                 return 1;
             }
-            foreach (MethodInfo sm in t.GetMethods(InstanceFlags))
+            foreach (MethodInfo sm in ti.setItems ?? (ti.setItems = Indexers(t, "set_Item", 2)))
             {
                 ParameterInfo[] p = sm.GetParameters();
-                if (sm.Name != "set_Item" || p.Length != 2 || tr.CheckScore(L, 3, p[0].ParameterType) == 0) continue;
-                try { sm.Invoke(obj, new[] { tr.GetObject(L, 3, p[0].ParameterType), tr.GetObject(L, 4, p[1].ParameterType) }); }
-                catch (TargetInvocationException e) { ExceptionDispatchInfo.Capture(e.InnerException ?? e).Throw(); throw; }
+                if (tr.CheckScore(L, 3, p[0].ParameterType) == 0) continue;
+                sm.Invoke(obj, BindingFlags.DoNotWrapExceptions, null, new[] { tr.GetObject(L, 3, p[0].ParameterType), tr.GetObject(L, 4, p[1].ParameterType) }, null);
                 LuaAPI.lua_pushboolean(L, true);
                 return 1;
             }
@@ -368,11 +366,12 @@ namespace XLua
             if (typeof(Delegate).IsAssignableFrom(t) && t.GetMethod("Invoke") != null)
                 Utils.RegisterFunc(L, Utils.OBJ_META_IDX, "__call",
                     new MethodCaller(this, t.Name, new List<MethodBase> { t.GetMethod("Invoke") }, new List<bool> { false }, 2).Call);
+            MethodInfo[] statics = t.GetMethods(StaticFlags);
             foreach (string[] op in s_operators)
             {
                 var ms = new List<MethodBase>();
                 var ext = new List<bool>();
-                foreach (MethodInfo m in t.GetMethods(StaticFlags))
+                foreach (MethodInfo m in statics)
                     if (m.Name == op[0]) { ms.Add(m); ext.Add(false); }
                 if (ms.Count == 0) continue;
                 MethodCaller mc = new MethodCaller(this, t.Name + "." + op[0], ms, ext, 1) { falseOnMismatch = op[1] == "__eq" };

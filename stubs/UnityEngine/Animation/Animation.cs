@@ -98,9 +98,10 @@ namespace UnityEngine
         void StopOthers(AnimationState keep, PlayMode mode)
         {
             foreach (AnimationState s in m_States)
-                if (s != keep && (mode == PlayMode.StopAll || s.layer == keep.layer)) { s.enabled = false; s.time = 0f; s.weight = 0f; }
+                if (s != keep && (mode == PlayMode.StopAll || s.layer == keep.layer)) StopState(s);
         }
         void StartState(AnimationState s) { if (!s.enabled) { s.enabled = true; s.time = s.speed < 0f ? s.length : 0f; } s.m_StopWhenFaded = false; }
+        static void StopState(AnimationState s) { s.enabled = false; s.time = 0f; s.weight = 0f; }
 
         public bool Play() { return Play(PlayMode.StopSameLayer); }
         public bool Play(PlayMode mode)
@@ -141,8 +142,8 @@ namespace UnityEngine
             return s;
         }
 
-        public void Stop() { foreach (AnimationState s in m_States) { s.enabled = false; s.time = 0f; s.weight = 0f; } m_Queue.Clear(); }
-        public void Stop(string name) { AnimationState s = this[name]; if (s != null) { s.enabled = false; s.time = 0f; s.weight = 0f; } }
+        public void Stop() { foreach (AnimationState s in m_States) StopState(s); m_Queue.Clear(); }
+        public void Stop(string name) { AnimationState s = this[name]; if (s != null) StopState(s); }
 
         void Awake()
         {
@@ -169,7 +170,7 @@ namespace UnityEngine
                 if (!this) return;
                 float len = s.length;
                 WrapMode w = s.Wrap;
-                if ((w == WrapMode.Once) && (s.speed >= 0f ? s.time >= len : s.time <= 0f)) { s.enabled = false; s.time = 0f; s.weight = 0f; continue; }
+                if ((w == WrapMode.Once) && (s.speed >= 0f ? s.time >= len : s.time <= 0f)) { StopState(s); continue; }
                 if (w == WrapMode.ClampForever) s.time = Mathf.Clamp(s.time, 0f, len);
             }
             if (m_Queue.Count > 0 && !isPlaying)

@@ -155,7 +155,7 @@ namespace UnityEngine
             return r;
         }
         public static AssetBundle LoadFromMemory(byte[] binary) { return LoadFromMemory(binary, 0); }
-        public static AssetBundle LoadFromMemory(byte[] binary, uint crc) { return Open(binary == null ? null : (byte[])binary.Clone(), "", "memory"); }
+        public static AssetBundle LoadFromMemory(byte[] binary, uint crc) { return Open(binary, "", "memory"); }
         public static AssetBundleCreateRequest LoadFromMemoryAsync(byte[] binary) { return LoadFromMemoryAsync(binary, 0); }
         public static AssetBundleCreateRequest LoadFromMemoryAsync(byte[] binary, uint crc)
         {

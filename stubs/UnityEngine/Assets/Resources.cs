@@ -15,16 +15,15 @@ namespace UnityEngine
     {
         readonly byte[] m_Bytes;
         internal TextAsset(byte[] bytes, string name) { m_Bytes = bytes; this.name = name; Resources.Track(this); }
-        public string text
-        {
-            get
-            {
-                int bom = m_Bytes.Length >= 3 && m_Bytes[0] == 0xEF && m_Bytes[1] == 0xBB && m_Bytes[2] == 0xBF ? 3 : 0;
-                return Encoding.UTF8.GetString(m_Bytes, bom, m_Bytes.Length - bom);
-            }
-        }
+        public string text { get { return Decode(m_Bytes); } }
         public byte[] bytes { get { return (byte[])m_Bytes.Clone(); } }
         public override string ToString() { return text; }
+        /// <summary>The bytes as UTF-8 text, a leading byte order mark skipped.</summary>
+        internal static string Decode(byte[] d)
+        {
+            int bom = d.Length >= 3 && d[0] == 0xEF && d[1] == 0xBB && d[2] == 0xBF ? 3 : 0;
+            return Encoding.UTF8.GetString(d, bom, d.Length - bom);
+        }
     }
 
     public class ScriptableObject : Object
@@ -166,11 +165,7 @@ namespace UnityEngine
         {
             Type type = FindType(typeName);
             if (type == null || !typeof(Component).IsAssignableFrom(type) || type.IsAbstract) { Debug.LogError("Prefab: no component type " + typeName); return; }
-            if (typeof(Transform).IsAssignableFrom(type)) { go.AddComponent(type); return; }
-            var c = (Component)Activator.CreateInstance(type, true);
-            c.m_GameObject = go;
-            go.m_Components.Add(c);
-            c.OnAddedByAddComponent();
+            go.AddComponent(type, false);
         }
         /// <summary>"Type.member = value" sets a property or field (of any access) of that component on go (or of go itself for
         /// UnityEngine.GameObject, e.g. its "active"), as a serialized value:

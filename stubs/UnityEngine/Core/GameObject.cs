@@ -76,7 +76,9 @@ namespace UnityEngine
             }
         }
 
-        public Component AddComponent(Type componentType)
+        public Component AddComponent(Type componentType) { return AddComponent(componentType, true); }
+        /// <summary>Not live: a component of an asset, neither registered with the frame loop nor given Awake or OnEnable.</summary>
+        internal Component AddComponent(Type componentType, bool live)
         {
             if (componentType == null || !typeof(Component).IsAssignableFrom(componentType) || componentType.IsAbstract)
             {
@@ -95,7 +97,7 @@ namespace UnityEngine
             }
             m_Components.Add(c);
             c.OnAddedByAddComponent();
-            if (c is Behaviour b)
+            if (live && c is Behaviour b)
             {
                 EngineHost.Register(b);
                 if (activeInHierarchy) b.OnBecameActive();
@@ -172,6 +174,12 @@ namespace UnityEngine
             foreach (Component c in m_Components.ToArray())
                 if (c is MonoBehaviour mb && EngineHost.Invoke(mb, methodName, value)) found = true;
             if (!found && options == SendMessageOptions.RequireReceiver) Debug.LogError("SendMessage " + methodName + " has no receiver!");
+        }
+        /// <summary>Sends an engine message to each behaviour here that has had its Awake (all but <paramref name="except"/>).</summary>
+        internal void TellAwoken(string message, Behaviour except = null)
+        {
+            foreach (Component c in m_Components.ToArray())
+                if (c is Behaviour b && b.m_Awoken && !ReferenceEquals(b, except)) EngineHost.SendMessage(b, message);
         }
 
         /// <summary>Finds an active GameObject by name, or by a path "a/b/c" from a root.</summary>

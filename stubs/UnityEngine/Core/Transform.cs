@@ -108,9 +108,7 @@ namespace UnityEngine
                 localScale = new Vector3(Div(scale.x, ps.x), Div(scale.y, ps.y), Div(scale.z, ps.z));
             }
             GameObject.NotifyActivation(before);
-            foreach (Transform t in SelfAndDescendants())
-                foreach (Component c in t.gameObject.m_Components.ToArray())
-                    if (c is Behaviour b && b.m_Awoken) EngineHost.SendMessage(b, "OnTransformParentChanged");
+            foreach (Transform t in SelfAndDescendants()) t.gameObject.TellAwoken("OnTransformParentChanged");
         }
         static float Div(float a, float b) { return b == 0f ? a : a / b; }
         internal void SetParentRaw(Transform p)

@@ -39,6 +39,15 @@ namespace UnityEngine
             Encapsulate(bounds.center + bounds.extents);
         }
 
+        /// <summary>The box around the eight corners of the local box (centre, extents) taken through m.</summary>
+        internal static Bounds Transformed(Matrix4x4 m, Vector3 localCenter, Vector3 localExtents)
+        {
+            var b = new Bounds(m.MultiplyPoint3x4(localCenter), Vector3.zero);
+            for (int i = 0; i < 8; i++)
+                b.Encapsulate(m.MultiplyPoint3x4(localCenter + Vector3.Scale(localExtents, new Vector3((i & 1) == 0 ? -1 : 1, (i & 2) == 0 ? -1 : 1, (i & 4) == 0 ? -1 : 1))));
+            return b;
+        }
+
         public bool Intersects(Bounds bounds)
         {
             return min.x <= bounds.max.x && max.x >= bounds.min.x

@@ -140,8 +140,6 @@ namespace UnityEngine
             set { this = FromEulerRad(value * Mathf.Deg2Rad); }
         }
 
-        // angle in degrees; a zero axis gives identity.
-
         public static Quaternion FromToRotation(Vector3 fromDirection, Vector3 toDirection)
         {
             float fromMag = fromDirection.magnitude, toMag = toDirection.magnitude;

@@ -107,7 +107,7 @@ namespace UnityEngine
             if (delta > 0.0F) return lhs + Math.Min(delta, clampedDelta);
             return lhs - Math.Min(-delta, clampedDelta);
         }
-        // Rodrigues' rotation of v around the unit axis by angle radians (same sense as Quaternion.AngleAxis).
+        // Rodrigues' rotation of v around the unit axis by angle radians.
         static Vector3 RotateAround(Vector3 v, Vector3 axis, float angle)
         {
             float c = (float)Math.Cos(angle), s = (float)Math.Sin(angle);

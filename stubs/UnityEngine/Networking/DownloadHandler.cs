@@ -10,7 +10,6 @@ namespace UnityEngine.Networking
 {
     public class DownloadHandler : IDisposable
     {
-        internal ulong m_ContentLength;
         internal DownloadHandler() { }
 
         public byte[] data { get { return GetData(); } }
@@ -20,9 +19,7 @@ namespace UnityEngine.Networking
         protected virtual string GetText()
         {
             byte[] d = GetData();
-            if (d == null) return null;
-            int bom = d.Length >= 3 && d[0] == 0xEF && d[1] == 0xBB && d[2] == 0xBF ? 3 : 0;
-            return Encoding.UTF8.GetString(d, bom, d.Length - bom);
+            return d == null ? null : TextAsset.Decode(d);
         }
         /// <summary>Takes a piece of the body; false aborts the request.</summary>
         protected virtual bool ReceiveData(byte[] data, int dataLength) { return true; }
@@ -48,7 +45,7 @@ namespace UnityEngine.Networking
             }
         }
         internal float Progress() { return GetProgress(); }
-        internal void ContentLength(ulong length) { m_ContentLength = length; ReceiveContentLengthHeader(length); }
+        internal void ContentLength(ulong length) { ReceiveContentLengthHeader(length); }
         internal virtual bool Deliver(byte[] chunk, int length) { return ReceiveData(chunk, length); }
         internal void Complete() { CompleteContent(); }
     }
@@ -59,7 +56,6 @@ namespace UnityEngine.Networking
         public DownloadHandlerBuffer() { }
         protected override bool ReceiveData(byte[] data, int dataLength) { m_Stream.Write(data, 0, dataLength); return true; }
         protected override byte[] GetData() { return m_Stream.ToArray(); }
-        protected override float GetProgress() { return m_ContentLength > 0 ? Mathf.Clamp01((float)m_Stream.Length / m_ContentLength) : 0f; }
     }
 
     public class DownloadHandlerScript : DownloadHandler

@@ -225,8 +225,8 @@ namespace UnityEngine.Networking
         {
             if (m_Done) return;
             m_Done = true;
-            if (network) { error = err; m_Cancel?.Cancel(); }
-            else error = err;
+            error = err;
+            if (network) m_Cancel?.Cancel();
             downloadHandler?.Complete();
             m_Op?.SetDone();
         }

@@ -1,6 +1,5 @@
 // Stand-in for the Unity engine (a host that is not rebuilt): the old WWW class, over UnityWebRequest (a plain absolute path reads the file).
 using System;
-using System.Collections.Generic;
 using UnityEngine.Networking;
 
 namespace UnityEngine
@@ -10,17 +9,10 @@ namespace UnityEngine
         readonly UnityWebRequest m_Request;
         AssetBundle m_Bundle;
 
-        public WWW(string url) : this(url, null, null) { }
-        public WWW(string url, byte[] postData, Dictionary<string, string> headers)
+        public WWW(string url)
         {
             this.url = url;
-            m_Request = new UnityWebRequest(url, postData == null ? UnityWebRequest.kHttpVerbGET : UnityWebRequest.kHttpVerbPOST, new DownloadHandlerBuffer(), postData == null ? null : new UploadHandlerRaw(postData) { contentType = "application/x-www-form-urlencoded" });
-            if (headers != null)
-                foreach (var h in headers)
-                {
-                    if (postData != null && string.Equals(h.Key, "Content-Type", StringComparison.OrdinalIgnoreCase)) m_Request.uploadHandler.contentType = h.Value;
-                    else m_Request.SetRequestHeader(h.Key, h.Value);
-                }
+            m_Request = new UnityWebRequest(url, UnityWebRequest.kHttpVerbGET, new DownloadHandlerBuffer(), null);
             m_Request.SendWebRequest();
         }
 

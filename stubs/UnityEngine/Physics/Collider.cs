@@ -21,6 +21,12 @@ namespace UnityEngine
             float len2 = ab.sqrMagnitude;
             return len2 <= 0f ? a : a + ab * Mathf.Clamp01(Vector3.Dot(p - a, ab) / len2);
         }
+        /// <summary>p when it lies within r of c, else the point at r from c towards p.</summary>
+        internal static Vector3 WithinRadius(Vector3 p, Vector3 c, float r)
+        {
+            Vector3 d = p - c;
+            return d.magnitude <= r ? p : c + d.normalized * r;
+        }
         internal static bool RaySphere(Ray ray, Vector3 c, float r, out float t)
         {
             Vector3 oc = ray.origin - c;
@@ -38,17 +44,7 @@ namespace UnityEngine
     {
         public Vector3 center { get; set; }
         public Vector3 size { get; set; } = Vector3.one;
-        public override Bounds bounds
-        {
-            get
-            {
-                Matrix4x4 m = transform.localToWorldMatrix;
-                var b = new Bounds(m.MultiplyPoint3x4(center), Vector3.zero);
-                for (int i = 0; i < 8; i++)
-                    b.Encapsulate(m.MultiplyPoint3x4(center + Vector3.Scale(size * 0.5f, new Vector3((i & 1) == 0 ? -1 : 1, (i & 2) == 0 ? -1 : 1, (i & 4) == 0 ? -1 : 1))));
-                return b;
-            }
-        }
+        public override Bounds bounds { get { return Bounds.Transformed(transform.localToWorldMatrix, center, size * 0.5f); } }
         internal override bool Cast(Ray ray, float inflate, float maxDistance, out float distance, out Vector3 normal)
         {
             distance = 0f; normal = Vector3.zero;
@@ -100,9 +96,7 @@ namespace UnityEngine
         }
         public override Vector3 ClosestPoint(Vector3 position)
         {
-            Vector3 c = WorldCenter, d = position - c;
-            float r = WorldRadius;
-            return d.magnitude <= r ? position : c + d.normalized * r;
+            return WithinRadius(position, WorldCenter, WorldRadius);
         }
     }
 
@@ -168,8 +162,7 @@ namespace UnityEngine
         public override Vector3 ClosestPoint(Vector3 position)
         {
             Segment(out Vector3 a, out Vector3 b, out float r);
-            Vector3 c = ClosestOnSegment(a, b, position), d = position - c;
-            return d.magnitude <= r ? position : c + d.normalized * r;
+            return WithinRadius(position, ClosestOnSegment(a, b, position), r);
         }
     }
 

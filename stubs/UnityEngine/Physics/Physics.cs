@@ -102,11 +102,8 @@ namespace UnityEngine
         /// <summary>Sends OnTriggerEnter/Stay/Exit for overlapping pairs where one is a trigger and one side has a Rigidbody (run once a frame).</summary>
         internal static void StepTriggers()
         {
-            var all = new List<Collider>();
-            bool anyTrigger = false;
-            foreach (Object o in EngineHost.AllObjectsOfType(typeof(Collider), false))
-                if (((Collider)o).enabled) { all.Add((Collider)o); anyTrigger |= ((Collider)o).isTrigger; }
-            if (!anyTrigger && s_Touching.Count == 0) return;
+            var all = new List<Collider>(Colliders(~0, QueryTriggerInteraction.Collide));
+            if (!all.Exists(c => c.isTrigger) && s_Touching.Count == 0) return;
             var now = new HashSet<(Collider, Collider)>();
             for (int i = 0; i < all.Count; i++)
                 for (int j = i + 1; j < all.Count; j++)

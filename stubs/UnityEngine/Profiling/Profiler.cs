@@ -7,7 +7,6 @@ namespace UnityEngine.Profiling
 {
     public static class Profiler
     {
-
         /// <summary>A rough size of the object: pixel or vertex or sample data where it holds some.</summary>
         public static long GetRuntimeMemorySizeLong(Object o)
         {

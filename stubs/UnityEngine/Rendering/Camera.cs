@@ -131,6 +131,7 @@ namespace UnityEngine
         }
 
         static RenderTexture s_Frame;
+        static readonly Dictionary<System.Type, MethodInfo> s_RenderImage = new Dictionary<System.Type, MethodInfo>();
         static Camera() { EngineHost.beforeRender += RenderImageEffects; }
         /// <summary>Calls OnRenderImage(source, destination) on the enabled behaviours of each enabled camera's object, in component order.</summary>
         static void RenderImageEffects()
@@ -140,13 +141,21 @@ namespace UnityEngine
                 if (s_Frame == null) s_Frame = new RenderTexture(Screen.width, Screen.height, 24);
                 foreach (Component c in cam.gameObject.m_Components.ToArray())
                 {
-                    MethodInfo m = c.GetType().GetMethod("OnRenderImage", BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null,
-                        new[] { typeof(RenderTexture), typeof(RenderTexture) }, null);
-                    if (m == null || !(c is Behaviour b) || !b || !b.isActiveAndEnabled) continue;
+                    if (!(c is Behaviour b) || !b || !b.isActiveAndEnabled) continue;
+                    MethodInfo m = RenderImageMethod(c.GetType());
+                    if (m == null) continue;
                     try { m.Invoke(c, new object[] { s_Frame, cam.targetTexture }); }
                     catch (TargetInvocationException e) { Debug.LogException(e.InnerException ?? e); }
                 }
             }
+        }
+        /// <summary>The type's OnRenderImage(RenderTexture, RenderTexture), or null; looked up once a type.</summary>
+        static MethodInfo RenderImageMethod(System.Type type)
+        {
+            if (!s_RenderImage.TryGetValue(type, out MethodInfo m))
+                s_RenderImage[type] = m = type.GetMethod("OnRenderImage", BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null,
+                    new[] { typeof(RenderTexture), typeof(RenderTexture) }, null);
+            return m;
         }
         public void SetReplacementShader(Shader shader, string replacementTag) { }
     }

@@ -95,9 +95,9 @@ namespace UnityEngine
                 Matrix4x4 mat = ci.transform;
                 bool use = useMatrices && mat != default(Matrix4x4);
                 foreach (Vector3 p in m.m_Vertices) v.Add(use ? mat.MultiplyPoint3x4(p) : p);
-                Fill(c, m.m_Colors, count, x => x);
-                Fill(uv, m.m_Uv, count, x => x);
-                Fill(bw, m.m_BoneWeights, count, x => x);
+                Fill(c, m.m_Colors, count);
+                Fill(uv, m.m_Uv, count);
+                Fill(bw, m.m_BoneWeights, count);
                 int[] src = m.m_SubMeshes[Mathf.Clamp(ci.subMeshIndex, 0, m.m_SubMeshes.Count - 1)];
                 var idx = new int[src.Length];
                 for (int i = 0; i < src.Length; i++) idx[i] = src[i] + baseIndex;
@@ -112,9 +112,9 @@ namespace UnityEngine
             RecalculateBounds();
         }
         // Adds a source channel (or defaults when the source lacks it) so that channels stay aligned with the vertices.
-        static void Fill<T>(List<T> dst, T[] src, int count, Func<T, T> map)
+        static void Fill<T>(List<T> dst, T[] src, int count)
         {
-            for (int i = 0; i < count; i++) dst.Add(src.Length == count ? map(src[i]) : default(T));
+            for (int i = 0; i < count; i++) dst.Add(src.Length == count ? src[i] : default(T));
         }
 
         internal override Object CloneObject()

@@ -30,11 +30,7 @@ namespace UnityEngine
                 Mesh m = BoundsMesh();
                 if (m == null) return new Bounds(transform.position, Vector3.zero);
                 Bounds lb = m.bounds;
-                Matrix4x4 w = transform.localToWorldMatrix;
-                var b = new Bounds(w.MultiplyPoint3x4(lb.center), Vector3.zero);
-                for (int i = 0; i < 8; i++)
-                    b.Encapsulate(w.MultiplyPoint3x4(lb.center + Vector3.Scale(lb.extents, new Vector3((i & 1) == 0 ? -1 : 1, (i & 2) == 0 ? -1 : 1, (i & 4) == 0 ? -1 : 1))));
-                return b;
+                return Bounds.Transformed(transform.localToWorldMatrix, lb.center, lb.extents);
             }
         }
 

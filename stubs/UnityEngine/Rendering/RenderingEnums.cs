@@ -1,8 +1,4 @@
 // Stand-in for the Unity engine (a host that is not rebuilt): the UnityEngine.Rendering enums, with Unity's values.
-namespace UnityEngine
-{
-}
-
 namespace UnityEngine.Rendering
 {
     public enum ShadowCastingMode { Off = 0, On = 1, TwoSided = 2, ShadowsOnly = 3 }

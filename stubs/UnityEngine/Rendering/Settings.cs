@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine (a host that is not rebuilt): SystemInfo (the host machine's figures), QualitySettings, RenderSettings and LightmapSettings, which keep what is set on them.
+// Stand-in for the Unity engine (a host that is not rebuilt): SystemInfo (the host machine's figures), QualitySettings and LightmapSettings, which keep what is set on them, and RenderSettings, which the Lua side reaches by name only.
 using System;
 
 namespace UnityEngine

@@ -35,9 +35,11 @@ namespace UnityEngine
         /// <summary>The order the canvas is drawn in: its own sortingOrder when root or overriding, otherwise its parent's.</summary>
         internal int effectiveSortingOrder { get { Canvas p = Parent(); return p == null || overrideSorting ? sortingOrder : p.effectiveSortingOrder; } }
 
-        Canvas Parent()
+        Canvas Parent() { return Nearest(transform.parent); }
+        /// <summary>The nearest enabled Canvas at or above <paramref name="from"/>.</summary>
+        internal static Canvas Nearest(Transform from)
         {
-            for (Transform t = transform.parent; t != null; t = t.parent)
+            for (Transform t = from; t != null; t = t.parent)
             {
                 Canvas c = t.GetComponent<Canvas>();
                 if (c != null && c.isActiveAndEnabled) return c;
@@ -122,9 +124,7 @@ namespace UnityEngine
         /// <summary>Tells the UI behaviours here and below (Selectable re-evaluates its state).</summary>
         void Changed()
         {
-            foreach (Transform t in transform.SelfAndDescendants())
-                foreach (Component c in t.gameObject.m_Components.ToArray())
-                    if (c is Behaviour b && b.m_Awoken && b != this) EngineHost.SendMessage(b, "OnCanvasGroupChanged");
+            foreach (Transform t in transform.SelfAndDescendants()) t.gameObject.TellAwoken("OnCanvasGroupChanged", this);
         }
 
         /// <summary>Walks the enabled groups from t upwards (stopping after one that ignores its parents).</summary>

@@ -36,18 +36,7 @@ namespace UnityEngine.UI
         public virtual Texture mainTexture { get { return Texture2D.whiteTexture; } }
         public RectTransform rectTransform { get { return transform as RectTransform; } }
         /// <summary>The nearest enabled Canvas at or above this object.</summary>
-        public Canvas canvas
-        {
-            get
-            {
-                for (Transform t = transform; t != null; t = t.parent)
-                {
-                    Canvas c = t.GetComponent<Canvas>();
-                    if (c != null && c.isActiveAndEnabled) return c;
-                }
-                return null;
-            }
-        }
+        public Canvas canvas { get { return Canvas.Nearest(transform); } }
         public CanvasRenderer canvasRenderer
         {
             get { CanvasRenderer r = GetComponent<CanvasRenderer>(); return r != null ? r : gameObject.AddComponent<CanvasRenderer>(); }

@@ -99,8 +99,7 @@ namespace UnityEngine
         void Resized()
         {
             if (gameObject == null || !gameObject.activeInHierarchy) return;
-            foreach (Component c in gameObject.m_Components.ToArray())
-                if (c is Behaviour b && b.m_Awoken) EngineHost.SendMessage(b, "OnRectTransformDimensionsChange");
+            gameObject.TellAwoken("OnRectTransformDimensionsChange");
             foreach (Transform t in Children())
                 if (t is RectTransform r && r.m_AnchorMin != r.m_AnchorMax) r.Resized();
         }

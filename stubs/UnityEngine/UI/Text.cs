@@ -40,7 +40,7 @@ namespace UnityEngine.UI
         /// <summary>The widest line, nothing wrapped.</summary>
         public virtual float preferredWidth
         {
-            get { float w = 0f; foreach (Line l in Layout(m_FontSize, float.PositiveInfinity, out _)) w = Mathf.Max(w, l.width); return w; }
+            get { return Widest(Layout(m_FontSize, float.PositiveInfinity, out _)); }
         }
         /// <summary>The height of all lines, wrapped at the rect's width.</summary>
         public virtual float preferredHeight { get { Layout(m_FontSize, WrapWidth(), out float h); return h; } }
@@ -91,6 +91,12 @@ namespace UnityEngine.UI
             for (int i = start; i < end; i++) { l.width += m_Glyphs[i].advance; l.height = Mathf.Max(l.height, m_Glyphs[i].height * 1.2f); }
             for (int i = end - 1; i >= start && (m_Glyphs[i].c == ' ' || m_Glyphs[i].c == '\n' || m_Glyphs[i].c == '\r'); i--) l.width -= m_Glyphs[i].advance;
             return l;
+        }
+        static float Widest(List<Line> lines)
+        {
+            float w = 0f;
+            foreach (Line l in lines) w = Mathf.Max(w, l.width);
+            return w;
         }
 
         /// <summary>One glyph a character; tag characters are empty with height -1 (so a '\n' inside a tag breaks nothing).</summary>
@@ -165,9 +171,7 @@ namespace UnityEngine.UI
             while (true)
             {
                 lines = Layout(size, WrapWidth(), out height);
-                float widest = 0f;
-                foreach (Line l in lines) widest = Mathf.Max(widest, l.width);
-                if (!m_BestFit || size <= m_MinSize || (height <= r.height && widest <= r.width)) break;
+                if (!m_BestFit || size <= m_MinSize || (height <= r.height && Widest(lines) <= r.width)) break;
                 size--;
             }
             int a = (int)m_Alignment;
