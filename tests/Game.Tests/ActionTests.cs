@@ -19,18 +19,11 @@ public class ActionTests
         return co;
     }
 
-    static string Action(CreatureObject co) { return co.GetNowAction().GetType().Name; }
-
-    static void Near(Vector3 expected, Vector3 actual, float eps = 0.01f)
-    {
-        Assert.True(Vector3.Distance(expected, actual) < eps, "expected " + expected + " got " + actual);
-    }
-
     [Fact]
     public void ACreatureIdlesMovesTurnsJumpsSlipsIsHitDiesAndRevivesFrameByFrame()
     {
         CreatureObject co = Creature("a_beast", 9201);
-        Assert.Equal("IdleAction", Action(co));
+        Assert.Equal("IdleAction", NowAction(co));
         Assert.Equal("stand1", co.AnimName);
         Assert.True(co.GetAnimation().IsPlaying("stand1"));
 
@@ -38,55 +31,55 @@ public class ActionTests
         LuaManager.Instance.DoString(@"
             local V3 = CS.UnityEngine.Vector3
             __A:MoveFromPath(__co, { V3(0, 0, 0), V3(2, 0, 0), V3(2, 0, 2) }, 3, true)");
-        Assert.Equal("MovementAction", Action(co));
-        GameFixture.RunUntil(() => false, 10);
+        Assert.Equal("MovementAction", NowAction(co));
+        Frames(10);
         Assert.Equal("run", co.AnimName);
         Assert.InRange(co.GetPosition().x, 0.9f, 1.1f);
-        Assert.True(GameFixture.RunUntil(() => Action(co) == "IdleAction", 100) >= 0);
-        Near(new Vector3(2, 0, 2), co.GetPosition());
-        GameFixture.RunUntil(() => false, 6);
-        Near(Vector3.forward, co.GetForward());
+        Assert.True(GameFixture.RunUntil(() => NowAction(co) == "IdleAction", 100) >= 0);
+        Near(new Vector3(2, 0, 2), co.GetPosition(), 0.01f);
+        Frames(6);
+        Near(Vector3.forward, co.GetForward(), 0.01f);
         Assert.Equal("stand1", co.AnimName);
 
         // Turned by the rotate controller over 0.1 s.
         LuaManager.Instance.DoString("CS.Action.Controller.RotateController.Instance:SetObjectForward(__co, CS.UnityEngine.Vector3(1, 0, 0))");
-        GameFixture.RunUntil(() => false, 7);
-        Near(Vector3.right, co.GetForward());
+        Frames(7);
+        Near(Vector3.right, co.GetForward(), 0.01f);
 
         // A jump on an arc: 0.5 s in the air at g = -9.8 peaks about 0.3 high.
         LuaManager.Instance.DoString("__A:JumpTo(__co, CS.UnityEngine.Vector3(4, 0, 2), 0.5)");
         float top = 0;
-        Assert.True(GameFixture.RunUntil(() => { top = Math.Max(top, co.GetPosition().y); return Action(co) == "IdleAction"; }, 100) >= 0);
+        Assert.True(GameFixture.RunUntil(() => { top = Math.Max(top, co.GetPosition().y); return NowAction(co) == "IdleAction"; }, 100) >= 0);
         Assert.InRange(top, 0.25f, 0.35f);
-        Near(new Vector3(4, 0, 2), co.GetPosition());
+        Near(new Vector3(4, 0, 2), co.GetPosition(), 0.01f);
 
         // A slip: up to the line, along it at 8 units a second, down to the ground point.
         LuaManager.Instance.DoString(@"
             local V3 = CS.UnityEngine.Vector3
             __A:SlipTo(__co, V3(4, 3, 2), V3(8, 3, 2), V3(9, 0, 2), 0.3, 0.5, 0.3, 0, 8, 0, 0)");
-        Assert.Equal("SlipAction", Action(co));
-        GameFixture.RunUntil(() => false, 20);
+        Assert.Equal("SlipAction", NowAction(co));
+        Frames(20);
         Assert.Equal("slip", co.AnimName);
         Assert.InRange(co.GetPosition().x, 4.6f, 5.8f);
         Assert.Equal(3f, co.GetPosition().y, 2);
-        Assert.True(GameFixture.RunUntil(() => Action(co) == "IdleAction", 100) >= 0);
-        Near(new Vector3(9, 0, 2), co.GetPosition());
+        Assert.True(GameFixture.RunUntil(() => NowAction(co) == "IdleAction", 100) >= 0);
+        Near(new Vector3(9, 0, 2), co.GetPosition(), 0.01f);
 
         // Beaten back by a hit.
         LuaManager.Instance.DoString("__A:OnDamage(__co, CS.UnityEngine.Vector3(11, 0, 2), true, 0.2, 0, 0, 0, 0, 1)");
-        Assert.Equal("DamageBeatBackAction", Action(co));
+        Assert.Equal("DamageBeatBackAction", NowAction(co));
         Assert.Equal("injured1", co.AnimName);
-        Assert.True(GameFixture.RunUntil(() => Action(co) == "IdleAction", 100) >= 0);
-        Near(new Vector3(11, 0, 2), co.GetPosition());
+        Assert.True(GameFixture.RunUntil(() => NowAction(co) == "IdleAction", 100) >= 0);
+        Near(new Vector3(11, 0, 2), co.GetPosition(), 0.01f);
 
         // Dead until revived: idle waits, revive gets up and stands again.
         LuaManager.Instance.DoString("__A:Die(__co, CS.UnityEngine.Vector3.zero) __A:Idle(__co) __dead = __A:IsDie(__co)");
-        GameFixture.RunUntil(() => false, 5);
+        Frames(5);
         Assert.True(GameFixture.LuaGlobal<bool>("__dead"));
-        Assert.Equal("DieAction", Action(co));
+        Assert.Equal("DieAction", NowAction(co));
         Assert.Equal("death", co.AnimName);
         LuaManager.Instance.DoString("__A:Revive(__co)");
-        Assert.Equal("ReviveAction", Action(co));
+        Assert.Equal("ReviveAction", NowAction(co));
         Assert.Equal("getup", co.AnimName);
         Assert.True(GameFixture.RunUntil(() => co.AnimName == "stand1", 50) >= 0);
         co.Release();
@@ -104,11 +97,11 @@ public class ActionTests
             __A:MoveFromPath(__co, { V3(2, 0, 0), V3(2, 0, 1) }, 2, true)
             __still = __co:GetNowAction() == __jump");
         Assert.True(GameFixture.LuaGlobal<bool>("__still"));
-        Assert.True(GameFixture.RunUntil(() => Action(co) != "JumpAction", 50) >= 0);
+        Assert.True(GameFixture.RunUntil(() => NowAction(co) != "JumpAction", 50) >= 0);
         Near(new Vector3(2, 0, 0), co.GetPosition(), 0.15f);
-        Assert.Equal("MovementAction", Action(co));
-        Assert.True(GameFixture.RunUntil(() => Action(co) == "IdleAction", 50) >= 0);
-        Near(new Vector3(2, 0, 1), co.GetPosition());
+        Assert.Equal("MovementAction", NowAction(co));
+        Assert.True(GameFixture.RunUntil(() => NowAction(co) == "IdleAction", 50) >= 0);
+        Near(new Vector3(2, 0, 1), co.GetPosition(), 0.01f);
         co.Release();
     }
 
@@ -116,12 +109,12 @@ public class ActionTests
     public void AHitThatForcesTheCreatureBackTurnsItToFaceWhereItCameFrom()
     {
         CreatureObject co = Creature("a_target", 9221);
-        Near(Vector3.forward, co.GetForward());
+        Near(Vector3.forward, co.GetForward(), 0.01f);
         LuaManager.Instance.DoString("__A:OnDamage(__co, CS.UnityEngine.Vector3(4, 0, 0), true, 0.2, 0, 0.1, 0, 0, 2, true)");
-        Assert.Equal("DamageFlyAction", Action(co));
-        Near(Vector3.left, co.GetForward());
-        Assert.True(GameFixture.RunUntil(() => Action(co) == "IdleAction", 100) >= 0);
-        Near(new Vector3(4, 0, 0), co.GetPosition());
+        Assert.Equal("DamageFlyAction", NowAction(co));
+        Near(Vector3.left, co.GetForward(), 0.01f);
+        Assert.True(GameFixture.RunUntil(() => NowAction(co) == "IdleAction", 100) >= 0);
+        Near(new Vector3(4, 0, 0), co.GetPosition(), 0.01f);
         co.Release();
     }
 
@@ -134,10 +127,10 @@ public class ActionTests
             local P = CS.Logic.Other.Patrol
             P.PatrolManager.Instance:RegisterPath(8001, 1, 0, CS.EEaseType.linear, P.EPatrolLineType.Line, { V3(400, 0, 0), V3(400, 0, 4), V3(404, 0, 4) })
             __patrol = P.PatrolManager.Instance:PlayPatrol(__co, P.EPatrolLoopType.Once, 'walk', { 8001 })");
-        GameFixture.RunUntil(() => false, 12);
+        Frames(12);
         Near(new Vector3(400, 0, 2), co.GetPosition(), 0.5f);
-        Near(Vector3.forward, co.GetForward());
-        GameFixture.RunUntil(() => false, 40);
+        Near(Vector3.forward, co.GetForward(), 0.01f);
+        Frames(40);
         Near(new Vector3(404, 0, 4), co.GetPosition(), 0.5f);
         LuaManager.Instance.DoString("CS.Logic.Other.Patrol.PatrolManager.Instance:ReleasePatrol(__patrol)");
         co.Release();
@@ -155,7 +148,7 @@ public class ActionTests
         path.Duration = 1;
         path.loopType = Logic.Others.Path.PathLoopType.Once;
         path.BindObject = mover;
-        GameFixture.RunUntil(() => false, 3);
+        Frames(3);
         Assert.InRange(mover.transform.position.x, 500f, 501.5f);
 
         // From Lua through the path manager, ending with its callback on the last node.
@@ -169,7 +162,7 @@ public class ActionTests
             __player:Start(true, raw, nil, 0, 0.4)");
         // A camera shake meanwhile moves the object off its curve and goes on (the path does not end it).
         LuaManager.Instance.DoString("CS.Action.ActionInterface.Instance:CameraShake(0.3, 0.3, 0.5, 1)");
-        GameFixture.RunUntil(() => false, 3);
+        Frames(3);
         Vector3 probe = new Vector3(0, 0, -10);
         Assert.NotEqual(probe, CameraShakeController.Instance.Update(ref probe, new GameObject("a_cam").transform));
         CameraShakeController.Instance.Release();

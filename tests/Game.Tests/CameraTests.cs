@@ -6,17 +6,6 @@ public class CameraTests
 {
     public CameraTests(GameFixture game) { Levels.Start(game); }
 
-    static T G<T>(string name) { return GameFixture.LuaGlobal<T>(name); }
-    static void Lua(string s) { LuaManager.Instance.DoString(s); }
-
-    /// <summary>The level's main camera (a scene object: the next level load destroys it).</summary>
-    static Camera MainCamera()
-    {
-        if (Camera.main != null) return Camera.main;
-        var go = new GameObject("Main Camera") { tag = "MainCamera" };
-        return go.AddComponent<Camera>();
-    }
-
     /// <summary>A renderer of the Standard shader with the given blend mode (as its _Mode records it), on layer "Hide" with a box collider.</summary>
     static GameObject Wall(string name, Vector3 pos, Vector3 size, StandardMaterialBlendMode mode, float modeValue)
     {
@@ -33,28 +22,28 @@ public class CameraTests
     [Fact]
     public void TheCameraFollowsTheLocalPlayerAndLuaShakesItForAWhile()
     {
-        Camera cam = MainCamera();
+        Camera cam = World.MainCamera();
         PlayerObject player = Levels.Player();
         player.SetPosition(new Vector3(3, 0, 4));
-        GameFixture.RunUntil(() => false, 1);
+        Frames(1);
         Vector3 offset = cam.transform.position - player.GetPosition();
         Assert.True(offset.magnitude > 5f, "the camera is not behind the player: " + offset);
         Vector3 look = player.GetPosition() + Vector3.up * 1.25f - cam.transform.position;
         Assert.True(Vector3.Angle(cam.transform.forward, look) < 1f, "the camera does not look at the player");
 
         player.SetPosition(new Vector3(10, 0, -2));
-        GameFixture.RunUntil(() => false, 1);
+        Frames(1);
         Assert.True(Vector3.Distance(cam.transform.position - player.GetPosition(), offset) < 1e-3f, "the camera did not follow");
 
         Lua("CS.Action.ActionInterface.Instance:CameraShake(0.4, 0.3, 0.5, 0.3)");
         var seen = new System.Collections.Generic.HashSet<string>();
         for (int i = 0; i < 10; i++)
         {
-            GameFixture.RunUntil(() => false, 1);
+            Frames(1);
             seen.Add((cam.transform.position - player.GetPosition() - offset).ToString("F3"));
         }
         Assert.True(seen.Count > 3, "the camera did not shake");
-        GameFixture.RunUntil(() => false, 10);
+        Frames(10);
         Assert.True(Vector3.Distance(cam.transform.position - player.GetPosition(), offset) < 1e-3f, "the shake never ended");
     }
 
@@ -65,19 +54,19 @@ public class CameraTests
         try
         {
             Levels.Load(Levels.Town);
-            Camera cam = MainCamera();
+            Camera cam = World.MainCamera();
             PlayerObject player = Levels.Player();
             player.SetPosition(new Vector3(-5, 0, 0));
-            GameFixture.RunUntil(() => false, 30);
+            Frames(30);
             Vector3 offset = cam.transform.position - player.GetPosition();
 
             player.SetPosition(new Vector3(-5, 0, 5));
-            GameFixture.RunUntil(() => false, 15);
+            Frames(15);
             Assert.True(Vector3.Distance(cam.transform.eulerAngles, new Vector3(60, 90, 0)) < 0.01f, "angles " + cam.transform.eulerAngles);
             Assert.Equal(4f, Vector3.Distance(cam.transform.position, player.GetPosition() + Vector3.up), 3);
 
             player.SetPosition(new Vector3(-5, 0, 0));
-            GameFixture.RunUntil(() => false, 15);
+            Frames(15);
             Assert.True(Vector3.Distance(cam.transform.position - player.GetPosition(), offset) < 1e-3f, "the camera did not blend back");
         }
         finally { Levels.Unhook(); }
@@ -86,7 +75,7 @@ public class CameraTests
     [Fact]
     public void ObjectsAreCulledByDistanceAndFrustumOfTheMainCamera()
     {
-        Camera cam = MainCamera();
+        Camera cam = World.MainCamera();
         if (ThirdPersonCamera.Instance != null) ThirdPersonCamera.Instance.Pause();
         try
         {
@@ -101,13 +90,13 @@ public class CameraTests
                 return go;
             }
             GameObject near = Culled("cull_near", 10), far = Culled("cull_far", 80), behind = Culled("cull_behind", -10);
-            GameFixture.RunUntil(() => false, 11);
+            Frames(11);
             Assert.True(near.GetComponentInChildren<Renderer>().enabled);
             Assert.False(far.GetComponentInChildren<Renderer>().enabled, "beyond ShowDistance");
             Assert.False(behind.GetComponentInChildren<Renderer>().enabled, "outside the frustum");
 
             cam.transform.rotation = Quaternion.Euler(0, 180, 0);
-            GameFixture.RunUntil(() => false, 10);
+            Frames(10);
             Assert.False(near.GetComponentInChildren<Renderer>().enabled);
             Assert.True(behind.GetComponentInChildren<Renderer>().enabled);
 
@@ -133,7 +122,7 @@ public class CameraTests
     [Fact]
     public void SceneryHidingThePlayerFadesAndGetsItsOwnMaterialBack()
     {
-        Camera cam = MainCamera();
+        Camera cam = World.MainCamera();
         PlayerObject player = Levels.Player();
         if (ThirdPersonCamera.Instance != null) ThirdPersonCamera.Instance.Pause();
         GameObject wall = Wall("hide_wall", new Vector3(0, 1.5f, -10), new Vector3(30, 5, 1), StandardMaterialBlendMode.Transparent, 3f);
@@ -142,7 +131,7 @@ public class CameraTests
             cam.transform.position = new Vector3(0, 3, -20);
             player.SetPosition(new Vector3(0, 0, 0.5f));
             Lua("__lv_hero.RenderGameObject:AddComponent(typeof(CS.CheckSceneMask))");
-            GameFixture.RunUntil(() => false, 20);
+            Frames(20);
             Material mat = wall.GetComponent<Renderer>().material;
             Assert.Equal(2f, mat.GetFloat("_Mode"));
             Assert.True(mat.color.a < 0.8f, "the wall did not fade: " + mat.color.a);
@@ -192,31 +181,31 @@ public class CameraTests
     [Fact]
     public void LuaFadesTheScreenToGrayAndBackAndShowsAScreenMaterialForItsTime()
     {
-        Camera cam = MainCamera();
+        Camera cam = World.MainCamera();
         Lua("CS.PostGrayEffect.Instance:Applay(0.5, true)");
         PostGrayEffect gray = cam.GetComponent<PostGrayEffect>();
         Assert.NotNull(gray);
-        GameFixture.RunUntil(() => false, 13);
+        Frames(13);
         Material grayMat = Graphics.lastBlitMaterial;
         Assert.Equal("Hidden/PostGraysEffect", grayMat.shader.name);
         float half = grayMat.GetFloat("_Strength");
         Assert.InRange(half, 0.4f, 0.6f);
-        GameFixture.RunUntil(() => false, 15);
+        Frames(15);
         Assert.Equal(1f, grayMat.GetFloat("_Strength"));
 
         Lua("CS.PostGrayEffect.Instance:Applay(0.5, false)");
-        GameFixture.RunUntil(() => false, 13);
+        Frames(13);
         Assert.InRange(grayMat.GetFloat("_Strength"), 0.4f, 0.6f);
         Assert.True(GameFixture.RunUntil(() => gray == null, 20) >= 0, "the effect did not remove itself");
 
         var screen = cam.gameObject.AddComponent<ScreenMaterial>();
-        GameFixture.RunUntil(() => false, 1);
+        Frames(1);
         Lua(@"
             __c_flash = CS.UnityEngine.Material(CS.UnityEngine.Shader.Find('Hidden/Flash'))
             CS.UnityEngine.Camera.main:GetComponent(typeof(CS.ScreenMaterial)):SetMaterial(__c_flash, 0.2)");
-        GameFixture.RunUntil(() => false, 2);
+        Frames(2);
         Assert.Same(G<Material>("__c_flash"), Graphics.lastBlitMaterial);
-        GameFixture.RunUntil(() => false, 12);
+        Frames(12);
         Assert.False(screen.enabled);
         Object.Destroy(screen);
     }

@@ -1,4 +1,3 @@
-using System;
 using System.IO;
 using System.Text;
 using Memory;
@@ -10,17 +9,6 @@ public class CoreScriptTests
 {
     readonly GameFixture m_Game;
     public CoreScriptTests(GameFixture game) { m_Game = game; }
-
-    /// <summary>A buffer from the pool, as downloads get one (its array may be longer than its size).</summary>
-    static MemoryBuffer Buffer(byte[] data)
-    {
-        MemoryAllocator.Instance.RecoverBuffer(MemoryAllocator.Instance.GetBuffer((uint)data.Length + 100));
-        MemoryBuffer b = MemoryAllocator.Instance.GetBuffer((uint)data.Length);
-        Array.Copy(data, b.bytes, data.Length);
-        return b;
-    }
-
-    static string Text(MemoryBuffer b) { return Encoding.UTF8.GetString(b.bytes, 0, (int)b.size); }
 
     [Fact]
     public void HashesAndBase64GiveKnownAnswers()
@@ -52,7 +40,7 @@ public class CoreScriptTests
         Assert.True(packed.Length < text.Length / 4);
 
         MemoryBuffer unpacked = new ZIP.Decompress().DecompressInternal(Buffer(packed));
-        Assert.Equal(text, Text(unpacked));
+        Assert.Equal(text, CoreScript.GetTextFromBuffer(unpacked));
     }
 
     [Fact]

@@ -58,9 +58,9 @@ public class DebugToolsTests
                 CS.GIU.gUpdateMgr:DoOnce(0, function() CS.ProfilerManager.Instance:AddData(name, 'ui/bag.lua', 3, line, 0.25) end, nil, 0, false)
             end
             __sample('OpenBag', 12)");
-        GameFixture.RunUntil(() => false, 2);
+        Frames(2);
         LuaManager.Instance.DoString("__sample('CloseBag', 40)");
-        GameFixture.RunUntil(() => false, 2);
+        Frames(2);
         string[] lines = System.IO.File.ReadAllLines(file);
         Assert.Equal(new[] { "-----------------------------------------------------------------",
             "Name = OpenBag    Count = 3    UseTime = 0.25    SourcePath = ui/bag.lua    Line = 12",

@@ -58,7 +58,7 @@ public class DownloadTests
 
         // Given back, the item is pooled on the next frame and its temp file deleted.
         Assert.True(DownloadManager.Instance.DestoryItem(item));
-        GameFixture.RunUntil(() => false, 1);
+        Frames(1);
         Assert.False(File.Exists(temp));
     }
 

@@ -22,8 +22,6 @@ public class EffectSystemTests
         World.Bundle("fx_hit", ("fx_hit.prefab", "spark"));
     }
 
-    static void Lua(string s) { LuaManager.Instance.DoString(s); }
-    static T G<T>(string name) { return GameFixture.LuaGlobal<T>(name); }
     static MeshRenderer RendererWith(string material)
     {
         return UnityEngine.Object.FindObjectsOfType<MeshRenderer>().FirstOrDefault(r => r.sharedMaterial != null && r.sharedMaterial.name == material);
@@ -48,7 +46,7 @@ public class EffectSystemTests
             __fh = CS.FootHalo.FootHaloSystem.Instance:AddFootHalo(__fh_npc, 'halo', 2, 2, 0.1, true, true, 2, 2)");
         try
         {
-            GameFixture.RunUntil(() => false, 1);
+            Frames(1);
             MeshRenderer halo = RendererWith("fh_mat");
             Assert.NotNull(halo);
             Transform root = halo.transform.parent;
@@ -57,11 +55,11 @@ public class EffectSystemTests
             Assert.Equal(9, halo.GetComponent<MeshFilter>().mesh.vertices.Length);
 
             Lua("__fh_npc:SetPosition(CS.UnityEngine.Vector3(-4, 3, 6))");
-            GameFixture.RunUntil(() => false, 1);
+            Frames(1);
             Assert.True(Near(new Vector3(-4, 1.1f, 6), root.position), root.position.ToString());
 
             Lua("CS.FootHalo.FootHaloSystem.Instance:RemoveHalo(__fh)");
-            GameFixture.RunUntil(() => false, 2);
+            Frames(2);
             Assert.True(halo == null, "a removed halo stays in the scene");
             Assert.Null(RendererWith("fh_mat"));
         }
@@ -86,10 +84,10 @@ public class EffectSystemTests
         Assert.Equal(new Vector3(4, 0, 2), body.GetComponent<MeshFilter>().mesh.vertices[8]);
         Material mat = body.GetComponent<MeshRenderer>().sharedMaterial;
         Assert.Equal(5f, mat.GetFloat("_Glow"));
-        GameFixture.RunUntil(() => false, 5);
+        Frames(5);
         float alpha = mat.GetFloat("_Alpha");
         Assert.InRange(alpha, 0.05f, 0.95f);
-        GameFixture.RunUntil(() => false, 6);
+        Frames(6);
         Assert.Equal(0f, mat.GetFloat("_Alpha"));
 
         // Past its time it ends: the body goes and the root returns to the pool.
@@ -102,7 +100,7 @@ public class EffectSystemTests
         var gm2 = G<GroundMesh.GroundMeshObject>("__gm2");
         Assert.Same(gm, gm2);
         Assert.True(GameFixture.RunUntil(() => gm2.Mat != null, 20) >= 0);
-        GameFixture.RunUntil(() => false, 30);
+        Frames(30);
         Assert.NotNull(gm2.MainBody);
         Assert.Equal(9, gm2.MainBody.GetComponent<MeshFilter>().mesh.vertices.Length);
         Assert.Equal(0f, gm2.MainBody.GetComponent<MeshRenderer>().sharedMaterial.GetFloat("_Glow"));
@@ -120,23 +118,23 @@ public class EffectSystemTests
         Assert.True(GameFixture.RunUntil(() => (line = UnityEngine.Object.FindObjectOfType<LineRenderer>()) != null, 20) >= 0);
 
         // The head runs out at its speed, reaches the end moved on by the offset, and stays there.
-        GameFixture.RunUntil(() => false, 2);
+        Frames(2);
         Assert.Equal(new Vector3(0, 1, 0), line.GetPosition(0));
         Assert.InRange(line.GetPosition(1).x, 0.1f, 11.9f);
-        GameFixture.RunUntil(() => false, 30);
+        Frames(30);
         Assert.True(Near(new Vector3(12, 1, 0), line.GetPosition(1)), line.GetPosition(1).ToString());
         Assert.Equal(0.4f, line.startWidth, 4);
         Assert.True(GameFixture.RunUntil(() => UnityEngine.Object.FindObjectsOfType<Transform>().Any(t => t.name.StartsWith("fx_hit")), 5) >= 0);
 
         // After its time it fades out and everything it made is released.
         Assert.True(GameFixture.RunUntil(() => line == null || !line.gameObject.activeInHierarchy, 40) >= 0);
-        GameFixture.RunUntil(() => false, 20);
+        Frames(20);
         Assert.DoesNotContain(UnityEngine.Object.FindObjectsOfType<LineRenderer>(), l => l.startWidth > 0);
 
         // A beam of another prefab from the pool keeps its own width.
         Lua("__ln2 = CS.LineEffect.LineSystem.Instance:LaunchLine(nil, CS.UnityEngine.Vector3(0, 1, 0), nil, CS.UnityEngine.Vector3(0, 1, 10), 20, '', 'fx_beam_wide', '', '', '', 0.6, 0, 0)");
         Assert.True(GameFixture.RunUntil(() => (line = UnityEngine.Object.FindObjectOfType<LineRenderer>()) != null, 20) >= 0);
-        GameFixture.RunUntil(() => false, 27);
+        Frames(27);
         Assert.Equal(2f, line.startWidth, 4);
         Assert.True(GameFixture.RunUntil(() => UnityEngine.Object.FindObjectOfType<LineRenderer>() == null, 30) >= 0);
     }
@@ -153,7 +151,7 @@ public class EffectSystemTests
         Assert.Equal(3, fc.ItemList.Count);
         Assert.All(fc.ItemList, i => Assert.Equal(1, i.transform.childCount));
         Vector3 start = fc.transform.position;
-        GameFixture.RunUntil(() => false, 30);
+        Frames(30);
         Assert.True(Vector3.Distance(start, fc.transform.position) > 2f);
         Assert.All(fc.ItemList, i => Assert.True(Vector3.Distance(i.transform.position, start) > 0.01f));
         Lua("__fl_found = CS.FlockManager.Instance:GetFlockByID(41)");
@@ -171,7 +169,7 @@ public class EffectSystemTests
         Assert.All(fc2.ItemList, i => Assert.Contains(i, items));
 
         Lua("CS.FlockManager.Instance:DestoryFlock(__fl2) CS.FlockManager.Instance:ClearFlockPoll('bird')");
-        GameFixture.RunUntil(() => false, 1);
+        Frames(1);
         Assert.True(fc2 == null);
         Assert.All(items, i => Assert.True(i == null));
     }

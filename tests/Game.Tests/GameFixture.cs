@@ -1,3 +1,4 @@
+global using static GameFixture;
 using System;
 using System.IO;
 using System.IO.Compression;
@@ -161,6 +162,28 @@ function __OnTableDataGetEntryIndexFromKey(name, key) local _, i = find(name, ke
         return value;
     }
 
+    // The tests' short names (every test file has them through the global using static above).
+    public static T G<T>(string name) { return LuaGlobal<T>(name); }
+    public static void Lua(string chunk) { LuaManager.Instance.DoString(chunk); }
+    public static void Frames(int n) { RunUntil(() => false, n); }
+
+    /// <summary>A buffer from the pool, as downloads get one (its array may be longer than its size).</summary>
+    public static Memory.MemoryBuffer Buffer(byte[] data)
+    {
+        Memory.MemoryAllocator.Instance.RecoverBuffer(Memory.MemoryAllocator.Instance.GetBuffer((uint)data.Length + 100));
+        Memory.MemoryBuffer b = Memory.MemoryAllocator.Instance.GetBuffer((uint)data.Length);
+        Array.Copy(data, b.bytes, data.Length);
+        return b;
+    }
+
+    /// <summary>The creature's current action, by its class name.</summary>
+    public static string NowAction(CreatureObject co) { return co.GetNowAction().GetType().Name; }
+
+    public static void Near(Vector3 expected, Vector3 actual, float eps)
+    {
+        Assert.True(Vector3.Distance(expected, actual) < eps, "expected " + expected + " got " + actual);
+    }
+
     string Dir(string name)
     {
         string d = Path.Combine(Root, name);
@@ -210,11 +233,19 @@ function __OnTableDataGetEntryIndexFromKey(name, key) local _, i = find(name, ke
 [CollectionDefinition("Game")]
 public class GameCollection : ICollectionFixture<GameFixture> { }
 
-/// <summary>Model bundles in the stand-in's zip form under the data folder's scene/ root, whose manifest the login registers.</summary>
+/// <summary>Model bundles in the stand-in's zip form under the data folder's scene/ root, whose manifest the login registers; the main camera.</summary>
 public static class World
 {
     /// <summary>Writes a bundle (zip of entries) as scene/name in the data folder.</summary>
     public static void Bundle(string name, params (string entry, object content)[] entries) { Ui.Bundle("scene/" + name, entries); }
+
+    /// <summary>The level's main camera, made unless there is one (a scene object: the next level load destroys it).</summary>
+    public static Camera MainCamera()
+    {
+        if (Camera.main != null) return Camera.main;
+        var go = new GameObject("Main Camera") { tag = "MainCamera" };
+        return go.AddComponent<Camera>();
+    }
 }
 
 /// <summary>
@@ -245,19 +276,22 @@ public static class Ui
             end
             CS.GameEntry.Base.GameEntryUtils.LoadABToUI('ui/firstbundle/firstbundle1')
             CS.UIMgr.Instance:ParseUiCfg()");
-        GameFixture.RunUntil(() => false, 1);
+        Frames(1);
     }
+
+    /// <summary>Where that UI object is on the screen, as the UI camera shows it.</summary>
+    public static Vector2 OnScreen(Transform ui) { return RectTransformUtility.WorldToScreenPoint(GIU.screenMgr.uiCamera, ui.position); }
 
     /// <summary>A left click of the stand-in's mouse at the middle of that UI object, as the input module reads it.</summary>
     public static void Click(Component ui)
     {
-        GameFixture.RunUntil(() => false, 1);
-        EngineHost.SetMousePosition(RectTransformUtility.WorldToScreenPoint(GIU.screenMgr.uiCamera, ui.transform.position));
-        GameFixture.RunUntil(() => false, 1);
+        Frames(1);
+        EngineHost.SetMousePosition(OnScreen(ui.transform));
+        Frames(1);
         EngineHost.SetMouseButton(0, true);
-        GameFixture.RunUntil(() => false, 1);
+        Frames(1);
         EngineHost.SetMouseButton(0, false);
-        GameFixture.RunUntil(() => false, 1);
+        Frames(1);
     }
 
     /// <summary>Writes a bundle (zip of entries, text or bytes) at that path of the data folder.</summary>

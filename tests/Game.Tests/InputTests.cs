@@ -7,9 +7,7 @@ public class InputTests
 {
     public InputTests(GameFixture game) { }
 
-    static void Lua(string chunk) { LuaManager.Instance.DoString(chunk); }
     static string Log() { return GameFixture.LuaGlobal<string>("__i_log"); }
-    static void Frames(int n) { GameFixture.RunUntil(() => false, n); }
 
     /// <summary>ModelDispatch boots with mouse and keyboard events off; Lua turns them on (and off again) through the wrap.</summary>
     static void UseMouseAndKeys(bool on)

@@ -91,11 +91,9 @@ public class LoggingTests
             + "j3Name=\"two words\"\r\nj3Empty=\r\nj3 no separator\r\n\r\nj3After=1\r\n";
         byte[] bytes = Encoding.UTF8.GetBytes(text);
         // A pooled buffer is longer than the file it holds: only its first size bytes count.
-        Memory.MemoryAllocator.Instance.RecoverBuffer(Memory.MemoryAllocator.Instance.GetBuffer((uint)bytes.Length + 64));
-        Memory.MemoryBuffer buffer = Memory.MemoryAllocator.Instance.GetBuffer((uint)bytes.Length);
+        Memory.MemoryBuffer buffer = Buffer(bytes);
         byte[] junk = Encoding.UTF8.GetBytes("\r\nj3Junk=1\r\n");
-        for (int i = 0; i < buffer.bytes.Length; i++) buffer.bytes[i] = junk[i % junk.Length];
-        Array.Copy(bytes, buffer.bytes, bytes.Length);
+        for (int i = bytes.Length; i < buffer.bytes.Length; i++) buffer.bytes[i] = junk[i % junk.Length];
 
         GameEntryConfig config = GameEntryConfig.Instance;
         config.Parser(buffer);

@@ -9,8 +9,6 @@ public class LuaBridgeTests
 {
     public LuaBridgeTests(GameFixture game) { }
 
-    static void Lua(string chunk) { LuaManager.Instance.DoString(chunk); }
-
     [Fact]
     public void LuaCallsStaticsCreatesObjectsAndPassesEnumsAndVector3s()
     {
@@ -49,13 +47,13 @@ public class LuaBridgeTests
 
             // Each frame ran the loop once: the second DoFrameLoop covered the first (same function, same key).
             int before = GameFixture.LuaGlobal<int>("__b_ticks");
-            GameFixture.RunUntil(() => false, 3);
+            Frames(3);
             Assert.Equal(before + 3, GameFixture.LuaGlobal<int>("__b_ticks"));
 
             // A new delegate of the same function removes the timer.
             Lua("CS.IU.gUpdateMgr:ClearUpdateTimerFunc(__b_tick)");
             before = GameFixture.LuaGlobal<int>("__b_ticks");
-            GameFixture.RunUntil(() => false, 3);
+            Frames(3);
             Assert.Equal(before, GameFixture.LuaGlobal<int>("__b_ticks"));
         }
         finally { Lua("CS.IU.gUpdateMgr:ClearUpdateTimerFunc(__b_tick)"); }

@@ -7,7 +7,6 @@ public class MemoryTests
 {
     public MemoryTests(GameFixture game) { }
 
-    static void Lua(string chunk) { LuaManager.Instance.DoString(chunk); }
     static MemoryAllocator Memory { get { return MemoryAllocator.Instance; } }
     static readonly SimpleObjectPoll<object> s_Pool = new SimpleObjectPoll<object>();
 

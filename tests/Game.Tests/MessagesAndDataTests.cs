@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.Text;
 using GameEntry.Base;
-using Memory;
 using MountPoint;
 using SharpCompress.Compressors.LZMA;
 using UnityEngine;
@@ -29,15 +28,6 @@ public class MessagesAndDataTests
                 { id = 7001, ShowName = 'guard', HP = 120, BirthPosition = CS.UnityEngine.Vector3(1, 0, 2) },
                 { id = 7002, ShowName = 'smith', HP = 80 } }
             __Tables['TableData.NpcannularDataTable'] = { { id = 1, MPName = 'a' }, { id = 2, MPName = 'b' }, { id = 3, MPName = 'c' } }");
-    }
-
-    static void Lua(string chunk) { LuaManager.Instance.DoString(chunk); }
-
-    static MemoryBuffer Buffer(byte[] bytes)
-    {
-        MemoryBuffer buffer = MemoryAllocator.Instance.GetBuffer((uint)bytes.Length);
-        Array.Copy(bytes, buffer.bytes, bytes.Length);
-        return buffer;
     }
 
     [Fact]

@@ -7,7 +7,6 @@ public class NetworkTests
 {
     public NetworkTests(GameFixture game) { }
 
-    static void Lua(string chunk) { LuaManager.Instance.DoString(chunk); }
     static string States() { return GameFixture.LuaGlobal<string>("__n_states"); }
 
     /// <summary>Lua's state listener and a handler for packet group 7 that reads the echoed values back.</summary>
@@ -96,7 +95,7 @@ public class NetworkTests
             // The earlier failed attempt is closed first; then the handshake and the drop.
             Assert.Equal("Close,ConnectOK,CryptOK,OffseLine,", States());
             Lua("CS.NetSystem.Instance:Close()");
-            GameFixture.RunUntil(() => false, 3);
+            Frames(3);
         }
         finally { StopListening(); }
     }

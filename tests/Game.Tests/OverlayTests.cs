@@ -7,14 +7,6 @@ public class OverlayTests
 {
     public OverlayTests(GameFixture game) { Ui.Start(game); GameFixture.Login(); }
 
-    static T G<T>(string name) { return GameFixture.LuaGlobal<T>(name); }
-
-    static Camera MainCamera()
-    {
-        if (Camera.main == null) new GameObject("Main Camera") { tag = "MainCamera" }.AddComponent<Camera>();
-        return Camera.main;
-    }
-
     const string HeadInfoView = @"
 .: UnityEngine.RectTransform UI.MUI.MPanel
 .: UnityEngine.RectTransform.anchorMin = 0,0
@@ -63,12 +55,10 @@ Map/Content/Label: UnityEngine.UI.Text UI.MUI.MText";
         LuaManager.Instance.DoString("CS.HeadInfoManager.Instance:Init()");
     }
 
-    static Vector2 OnScreen(Transform ui) { return RectTransformUtility.WorldToScreenPoint(GIU.screenMgr.uiCamera, ui.position); }
-
     [Fact]
     public void HeadItemsFollowTheirOwnerAndTheMinimapMarksObjectsAndTeamMembers()
     {
-        Camera cam = MainCamera();
+        Camera cam = World.MainCamera();
         World.Bundle("w_hud", ("w_hud.prefab", "body"));
         StartHud();
         Ui.Bundle("ui/hud", ("guild.png", Ui.Png(32, 16)));
@@ -110,7 +100,7 @@ Map/Content/Label: UnityEngine.UI.Text UI.MUI.MText";
             ThirdPersonCamera.Instance.Pause();
             cam.transform.position = new Vector3(500, 10, 480);
             cam.transform.rotation = Quaternion.identity;
-            GameFixture.RunUntil(() => false, 15);
+            Frames(15);
             Assert.True(Ui.Errors.Count == 0, string.Join("\n", Ui.Errors));
 
             // The head text and image stand where the owner's head is on the screen, and follow it.
@@ -118,8 +108,8 @@ Map/Content/Label: UnityEngine.UI.Text UI.MUI.MText";
             var text = view.GetComponentsInChildren<UI.MUI.MText>().First(t => t.text == "Guard");
             var image = view.GetComponentsInChildren<UI.MUI.MImage>().First(i => i.imgUrl == "ui/hud/guild.png");
             Vector2 head = cam.WorldToScreenPoint(npc.GetHeadPosition(true));
-            Assert.True(Vector2.Distance(head, OnScreen(text.transform)) < 1f, head + " " + OnScreen(text.transform));
-            Assert.True(Vector2.Distance(head, OnScreen(image.transform)) < 1f);
+            Assert.True(Vector2.Distance(head, Ui.OnScreen(text.transform)) < 1f, head + " " + Ui.OnScreen(text.transform));
+            Assert.True(Vector2.Distance(head, Ui.OnScreen(image.transform)) < 1f);
             Assert.NotNull(image.sprite);
             // The head effect: its animation asset's frames, a 16x16 quad around the head in its bundle's drawer, stepping through the sheet.
             UI.MUI.MDrawer eft = HeadInfo.HeadDynEftDwItem.m_Drawers["ui/headeft"];
@@ -131,14 +121,14 @@ Map/Content/Label: UnityEngine.UI.Text UI.MUI.MText";
             Assert.True(GameFixture.RunUntil(() => uvs.Add(mesh.uv[0].x) && uvs.Count == 2, 12) >= 0);
             Assert.Equal(new[] { 0f, 0.5f }, uvs.OrderBy(u => u));
             LuaManager.Instance.DoString("__npc:SetPosition(CS.UnityEngine.Vector3(490, 0, 505))");
-            GameFixture.RunUntil(() => false, 2);
+            Frames(2);
             head = cam.WorldToScreenPoint(npc.GetHeadPosition(true));
-            Assert.True(Vector2.Distance(head, OnScreen(text.transform)) < 1f, head + " " + OnScreen(text.transform));
+            Assert.True(Vector2.Distance(head, Ui.OnScreen(text.transform)) < 1f, head + " " + Ui.OnScreen(text.transform));
             Assert.True(Vector2.Distance(head, EftCenter()) < 1f, head + " " + EftCenter());
 
             // The minimap: the player at the content's origin, the other team member and the marked npc around it.
             Transform content = G<UI.MUI.MPanel>("__map").FindChild("Content").transform;
-            GameFixture.RunUntil(() => false, 15);
+            Frames(15);
             Vector3 Mark(string url) => content.GetComponentsInChildren<UI.MUI.MImage>().First(i => i.imgUrl == url).transform.localPosition;
             Assert.Equal(new Vector3(200, -312, 0), Mark("ui/image/MapM/DT_IMG_25.png"));
             Assert.Equal(new Vector2(-200, 312), ((RectTransform)content).anchoredPosition);
@@ -157,7 +147,7 @@ Map/Content/Label: UnityEngine.UI.Text UI.MUI.MText";
     [Fact]
     public void AHiddenHeadTextIsParkedOffScreenAndReleasingItsOwnerHandsItBack()
     {
-        MainCamera();
+        World.MainCamera();
         StartHud();
         World.Bundle("w_hud2", ("w_hud2.prefab", "body"));
         LuaManager.Instance.DoString(@"
@@ -165,14 +155,14 @@ Map/Content/Label: UnityEngine.UI.Text UI.MUI.MText";
             __guardName = CS.HeadInfoManager.Instance:CreateText(__guard, 'name', 'Sentry')
             CS.HeadInfoManager.Instance:SetShowOrHide(__guard, false)");
         var item = G<UI.DynDraw.DynTxtUiItem>("__guardName");
-        GameFixture.RunUntil(() => false, 2);
+        Frames(2);
         Assert.Equal(new Vector3(10000, 1000, 0), item.ui.localPosition);
         LuaManager.Instance.DoString("CS.HeadInfoManager.Instance:SetShowOrHide(__guard, true)");
-        GameFixture.RunUntil(() => false, 2);
+        Frames(2);
         Assert.NotEqual(new Vector3(10000, 1000, 0), item.ui.localPosition);
 
         LuaManager.Instance.DoString("__guard:Release()");
-        GameFixture.RunUntil(() => false, 3);
+        Frames(3);
         Assert.Null(item.itemUrl);
         Assert.DoesNotContain(GIU.screenMgr.uiSceneRoot.GetComponentsInChildren<UI.MUI.MText>(), t => t.text == "Sentry");
         Assert.True(Ui.Errors.Count == 0, string.Join("\n", Ui.Errors));

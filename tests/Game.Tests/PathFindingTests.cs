@@ -6,9 +6,6 @@ public class PathFindingTests
 {
     public PathFindingTests(GameFixture game) { Levels.Start(game); }
 
-    static T G<T>(string name) { return GameFixture.LuaGlobal<T>(name); }
-    static void Lua(string s) { LuaManager.Instance.DoString(s); }
-
     [Fact]
     public void LuaAutoMoveWalksTheLocalPlayerAroundAWallToTheTarget()
     {
@@ -97,7 +94,7 @@ public class PathFindingTests
             Lua(@"
                 __am_result, __am_stop = nil, nil
                 CS.Automation.AutoSceneMove.Instance:Start(9101, 17.5, 2.5, function(ok, params) __am_result = ok end, nil, 0)");
-            GameFixture.RunUntil(() => false, 10);
+            Frames(10);
             Assert.True(Automation.AutoSceneMove.Instance.IsStart());
             Lua("CS.LogicalMessageNotify.Instance:Notify('ClickObject', nil)");
             Assert.False(Automation.AutoSceneMove.Instance.IsStart());

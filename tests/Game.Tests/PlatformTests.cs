@@ -1,3 +1,4 @@
+using System;
 using UnityEngine;
 using Xunit;
 
@@ -7,7 +8,7 @@ using Xunit;
 /// UnitySendMessage, the back key and pauses come to Lua as logical messages.
 /// </summary>
 [Collection("Game")]
-public class PlatformTests
+public class PlatformTests : IDisposable
 {
     public PlatformTests(GameFixture game)
     {
@@ -36,72 +37,64 @@ public class PlatformTests
 
     int m_Rssi = -60;
 
-    static void Lua(string s) { LuaManager.Instance.DoString(s); }
-    static T G<T>(string name) { return GameFixture.LuaGlobal<T>(name); }
+    public void Dispose()
+    {
+        SystemInfo.batteryLevel = -1f;
+        SystemInfo.batteryStatus = BatteryStatus.Unknown;
+        Lua("__OnLogicalMessage = nil");
+        EngineHost.SetAndroidAnswer("com.unity3d.player.UnityPlayer", "currentActivity", a => null);
+    }
+
     static bool Called(string call) { lock (EngineHost.androidCalls) return EngineHost.androidCalls.Contains(call); }
 
     [Fact]
     public void LuaNativeCallsReachTheStandInAndNativeMessagesComeBackAsLogicalMessages()
     {
-        try
-        {
-            Lua(@"
-                local mc = CS.Platform.MobileCommunicator.Instance
-                mc:CallMethod('ShowToast', 'saved')
-                __pf_model = mc:GetDeviceModelName()
-                __pf_wifi = mc:GetWifiLevel()
-                __pf_mem = mc:GetAvailableMemory()
-                __pf_total = CS.SystemSetting.SystemMemory");
-            Assert.True(Called("stand-in.PlatformActivity.ShowToast(saved)"));
-            Assert.Equal("StandIn Phone", G<string>("__pf_model"));
-            Assert.Equal(2, G<int>("__pf_wifi"));
-            Assert.Equal(2097152L, G<long>("__pf_mem"));
-            Assert.Equal(3915364, G<int>("__pf_total"));
+        Lua(@"
+            local mc = CS.Platform.MobileCommunicator.Instance
+            mc:CallMethod('ShowToast', 'saved')
+            __pf_model = mc:GetDeviceModelName()
+            __pf_wifi = mc:GetWifiLevel()
+            __pf_mem = mc:GetAvailableMemory()
+            __pf_total = CS.SystemSetting.SystemMemory");
+        Assert.True(Called("stand-in.PlatformActivity.ShowToast(saved)"));
+        Assert.Equal("StandIn Phone", G<string>("__pf_model"));
+        Assert.Equal(2, G<int>("__pf_wifi"));
+        Assert.Equal(2097152L, G<long>("__pf_mem"));
+        Assert.Equal(3915364, G<int>("__pf_total"));
 
-            // The phone's state is polled each second and told once when it changes.
-            SystemInfo.batteryLevel = 0.57f;
-            SystemInfo.batteryStatus = BatteryStatus.Charging;
-            Lua("__pf_state = nil");
-            Assert.True(GameFixture.RunUntil(() => G<string>("__pf_state") != null, 80) >= 0);
-            Assert.Equal("true,57,true,2", G<string>("__pf_state"));
-            Lua("__pf_state = nil");
-            GameFixture.RunUntil(() => false, 60);
-            Assert.Null(G<string>("__pf_state"));
+        // The phone's state is polled each second and told once when it changes.
+        SystemInfo.batteryLevel = 0.57f;
+        SystemInfo.batteryStatus = BatteryStatus.Charging;
+        Lua("__pf_state = nil");
+        Assert.True(GameFixture.RunUntil(() => G<string>("__pf_state") != null, 80) >= 0);
+        Assert.Equal("true,57,true,2", G<string>("__pf_state"));
+        Lua("__pf_state = nil");
+        Frames(60);
+        Assert.Null(G<string>("__pf_state"));
 
-            // What the native side sends, the back key and a pause.
-            GameObject.Find("MobileCommunicator").SendMessage("OnRecvMobileMsg", "GameSDK|login:ok");
-            EngineHost.SendPause(true);
-            EngineHost.SetKey(KeyCode.Escape, true);
-            GameFixture.RunUntil(() => false, 1);
-            EngineHost.SetKey(KeyCode.Escape, false);
-            EngineHost.SendPause(false);
-            Lua("__pf_all = table.concat(__pf_got, ';')");
-            Assert.Equal("GameSDK=login:ok;OnApplicationPause=true;OnApplicationPause=false", G<string>("__pf_all"));
-            Assert.True(Called("stand-in.PlatformActivity.ExitGame()"));
-        }
-        finally
-        {
-            SystemInfo.batteryLevel = -1f;
-            SystemInfo.batteryStatus = BatteryStatus.Unknown;
-            Lua("__OnLogicalMessage = nil");
-            EngineHost.SetAndroidAnswer("com.unity3d.player.UnityPlayer", "currentActivity", a => null);
-        }
+        // What the native side sends, the back key and a pause.
+        GameObject.Find("MobileCommunicator").SendMessage("OnRecvMobileMsg", "GameSDK|login:ok");
+        EngineHost.SendPause(true);
+        EngineHost.SetKey(KeyCode.Escape, true);
+        Frames(1);
+        EngineHost.SetKey(KeyCode.Escape, false);
+        EngineHost.SendPause(false);
+        Lua("__pf_all = table.concat(__pf_got, ';')");
+        Assert.Equal("GameSDK=login:ok;OnApplicationPause=true;OnApplicationPause=false", G<string>("__pf_all"));
+        Assert.True(Called("stand-in.PlatformActivity.ExitGame()"));
     }
 
     [Fact]
     public void WifiLevelsFollowTheSignalBands()
     {
-        try
+        int[] rssi = { 0, -50, -51, -70, -71, -100, -200, -120 };
+        int[] want = { 3, 3, 2, 2, 1, 1, 0, -120 };
+        for (int i = 0; i < rssi.Length; i++)
         {
-            int[] rssi = { 0, -50, -51, -70, -71, -100, -200, -120 };
-            int[] want = { 3, 3, 2, 2, 1, 1, 0, -120 };
-            for (int i = 0; i < rssi.Length; i++)
-            {
-                m_Rssi = rssi[i];
-                Assert.Equal(want[i], Platform.MobileCommunicator.Instance.GetWifiLevel());
-            }
+            m_Rssi = rssi[i];
+            Assert.Equal(want[i], Platform.MobileCommunicator.Instance.GetWifiLevel());
         }
-        finally { EngineHost.SetAndroidAnswer("com.unity3d.player.UnityPlayer", "currentActivity", a => null); }
     }
 
     [Fact]

@@ -1,6 +1,3 @@
-using System.IO;
-using System.IO.Compression;
-using System.Text;
 using ResourceLoad;
 using UnityEngine;
 using Xunit;
@@ -11,26 +8,14 @@ public class ResourceLoadTests
 {
     public ResourceLoadTests(GameFixture game) { }
 
-    static void Lua(string chunk) { LuaManager.Instance.DoString(chunk); }
-
-    /// <summary>A bundle in the stand-in's zip form, written under the FileSystem data path.</summary>
-    static void WriteBundle(string name, params (string entry, string text)[] entries)
-    {
-        string path = FileSystem.Instance.GetFullPath(name);
-        Directory.CreateDirectory(Path.GetDirectoryName(path));
-        using (var zip = new ZipArchive(File.Create(path), ZipArchiveMode.Create))
-            foreach (var e in entries)
-                using (var s = zip.CreateEntry(e.entry).Open()) s.Write(Encoding.UTF8.GetBytes(e.text));
-    }
-
     static AsyncloadDependentItem Item(string key) { return AsyncLoadDependentManager.Instance.GetAsyncLoadDependentItem(key, false, false, false); }
 
     [Fact]
     public void ABundleAndItsDependencyLoadForLuaAndUnloadWhenTheLastReferenceGoes()
     {
-        WriteBundle("t4ab/t4ab", ("manifest.txt", "t4main: t4dep\nt4dep:\n"));
-        WriteBundle("t4ab/t4main", ("hello.txt", "hello from main"), ("other.txt", "not this one"));
-        WriteBundle("t4ab/t4dep", ("shared.txt", "shared"));
+        Ui.Bundle("t4ab/t4ab", ("manifest.txt", "t4main: t4dep\nt4dep:\n"));
+        Ui.Bundle("t4ab/t4main", ("hello.txt", "hello from main"), ("other.txt", "not this one"));
+        Ui.Bundle("t4ab/t4dep", ("shared.txt", "shared"));
         Lua(@"
             __r_got, __r_err = nil, nil
             CS.ResLoadManifest.RegisterManifestByPath('t4ab/', 't4ab')
@@ -55,12 +40,12 @@ public class ResourceLoadTests
         Assert.Equal("hello from main|t4main|mine", GameFixture.LuaGlobal<string>("__r_got"));
 
         Lua("CS.ResourceLoad.AsyncLoadInterface.Instance:UnLoadResource('t4ab/', 't4main')");
-        GameFixture.RunUntil(() => false, 2);
+        Frames(2);
         Assert.Same(main, Item("t4ab/t4main"));
         Assert.True(text);
 
         Lua("CS.ResourceLoad.AsyncLoadInterface.Instance:UnLoadResource('t4ab/', 't4main')");
-        GameFixture.RunUntil(() => false, 2);
+        Frames(2);
         Assert.Null(Item("t4ab/t4main"));
         Assert.Null(Item("t4ab/t4dep"));
         Assert.False(text);
@@ -68,7 +53,7 @@ public class ResourceLoadTests
         Lua("__r_got = nil __r_load()");
         Assert.True(GameFixture.RunUntil(() => GameFixture.LuaGlobal<string>("__r_got") != null, 100) >= 0);
         Lua("CS.ResourceLoad.AsyncLoadInterface.Instance:UnLoadResource('t4ab/', 't4main')");
-        GameFixture.RunUntil(() => false, 2);
+        Frames(2);
         Assert.Null(Item("t4ab/t4dep"));
         ResourceLoadGlobal.UnRegisterAssetBundleManifest("t4ab/");
     }

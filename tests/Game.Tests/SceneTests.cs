@@ -7,8 +7,6 @@ public class SceneTests
 {
     public SceneTests(GameFixture game) { Levels.Start(game); }
 
-    static T G<T>(string name) { return GameFixture.LuaGlobal<T>(name); }
-
     [Fact]
     public void LuaLoadsALevelWithItsDownloadsBundlesSceneMessagesAndTriggers()
     {
@@ -64,7 +62,7 @@ public class SceneTests
             Assert.True(UnityEngine.SceneManagement.SceneManager.GetSceneByName("town_part").isLoaded);
 
             Levels.Load(Levels.PathB);
-            GameFixture.RunUntil(() => false, 3);
+            Frames(3);
             Assert.True(AdditiveSceneController.Instance.IsAdditiveSceneUnLoadEnd());
             Assert.False(UnityEngine.SceneManagement.SceneManager.GetSceneByName("town_part").isLoaded);
             Assert.DoesNotContain(AssetBundle.GetAllLoadedAssetBundles(), ab => Array.IndexOf(ab.GetAllScenePaths(), "town_part.unity") >= 0);
@@ -85,7 +83,7 @@ public class SceneTests
                 __pt_portal = CS.LogicObjectManager.Instance:CreatePortal(9301, 99302, 'lv_portal')
                 __pt_portal:SetPosition(CS.UnityEngine.Vector3(6.5, 0, 6.5))");
             // Portals ignore the player for half a second after it arrives.
-            GameFixture.RunUntil(() => false, 30);
+            Frames(30);
             LuaManager.Instance.DoString("CS.Action.ActionInterface.Instance:MoveTo(CS.PlayerObject.LocalPlayer, CS.UnityEngine.Vector3(8.5, 0, 8.5), 0, true, false)");
             Assert.True(GameFixture.RunUntil(() => G<object>("__pt_in") != null, 200) >= 0, "the portal was never entered");
             Assert.Equal(9301, G<int>("__pt_in"));

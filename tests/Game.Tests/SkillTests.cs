@@ -7,11 +7,6 @@ public class SkillTests
 {
     public SkillTests(GameFixture game) { GameFixture.Login(); }
 
-    static void Near(Vector3 expected, Vector3 actual, float eps = 0.05f)
-    {
-        Assert.True(Vector3.Distance(expected, actual) < eps, "expected " + expected + " got " + actual);
-    }
-
     /// <summary>Two creatures 10 apart along x, from bundles, with mount point data (as the game's text gives it): a hand on the
     /// first, a chest and a head on the second.</summary>
     static void Duel(string prefix, ulong serverId)
@@ -55,10 +50,10 @@ public class SkillTests
             CS.LogicBaseGlobal.LogicGlobalNotify:AddNotify('TellServerSkill', __onTell)
             CS.Action.ActionInterface.Instance:ReleaseSkill(__sa, 77, 7001, __sb, __sb:GetPosition(), true)");
         var a = GameFixture.LuaGlobal<CreatureObject>("__sa");
-        Assert.Equal("SkillAction", a.GetNowAction().GetType().Name);
+        Assert.Equal("SkillAction", NowAction(a));
         Assert.Equal(77, GameFixture.LuaGlobal<int>("__told"));
 
-        GameFixture.RunUntil(() => false, 2);
+        Frames(2);
         Assert.Equal("attack1", a.AnimName);
 
         // At 0.1 s: the effect on the hand, the sound, the shake and the ammo leave (their models load over a few frames).
@@ -79,11 +74,11 @@ public class SkillTests
         Assert.True(GameFixture.RunUntil(() => GameObject.Find("sk_hit(Clone)") != null, 50) >= 0);
         Near(chest, GameObject.Find("sk_hit(Clone)").transform.position, 0.6f);
         Assert.Null(GameObject.Find("sk_ammo(Clone)"));
-        GameFixture.RunUntil(() => false, 10);
-        Near(new Vector3(205, 0, 0), a.GetPosition());
+        Frames(10);
+        Near(new Vector3(205, 0, 0), a.GetPosition(), 0.05f);
 
         // Done after its last command.
-        Assert.True(GameFixture.RunUntil(() => a.GetNowAction().GetType().Name == "IdleAction", 100) >= 0);
+        Assert.True(GameFixture.RunUntil(() => NowAction(a) == "IdleAction", 100) >= 0);
         LuaManager.Instance.DoString("CS.LogicBaseGlobal.LogicGlobalNotify:RemoveNotify('TellServerSkill', __onTell) __sa:Release() __sb:Release()");
         CameraShakeController.Instance.Release();
     }
@@ -99,7 +94,7 @@ public class SkillTests
             CS.LogicBaseGlobal.LogicGlobalNotify:AddNotify('TellServerSkill', __onTell)
             CS.Action.ActionInterface.Instance:ReleaseSkill(__sa, 78, 7011, __sb, __sb:GetPosition(), true)");
         var a = GameFixture.LuaGlobal<CreatureObject>("__sa");
-        Assert.True(GameFixture.RunUntil(() => a.GetNowAction().GetType().Name == "IdleAction", 50) >= 0);
+        Assert.True(GameFixture.RunUntil(() => NowAction(a) == "IdleAction", 50) >= 0);
         LuaManager.Instance.DoString("CS.LogicBaseGlobal.LogicGlobalNotify:RemoveNotify('TellServerSkill', __onTell) __sa:Release() __sb:Release()");
         Assert.Equal(1, GameFixture.LuaGlobal<int>("__tells"));
     }
@@ -114,16 +109,16 @@ public class SkillTests
             __sa:AddNotify('skillRushEnd', function(v, p) __rushEnds = __rushEnds + 1 end)
             CS.Action.ActionInterface.Instance:ReleaseSkill(__sa, 79, 7021, __sb, __sb:GetPosition(), true)");
         var a = GameFixture.LuaGlobal<CreatureObject>("__sa");
-        GameFixture.RunUntil(() => false, 8);
-        Near(new Vector3(205, 0, 0), a.GetPosition());
+        Frames(8);
+        Near(new Vector3(205, 0, 0), a.GetPosition(), 0.05f);
 
         // Moving during the skill: the skill's move rule takes the releaser along while the skill goes on.
         LuaManager.Instance.DoString("CS.Action.ActionInterface.Instance:MoveTo(__sa, CS.UnityEngine.Vector3(205, 0, 5), 0, false, false)");
-        GameFixture.RunUntil(() => false, 15);
-        Assert.Equal("SkillAction", a.GetNowAction().GetType().Name);
+        Frames(15);
+        Assert.Equal("SkillAction", NowAction(a));
         Assert.InRange(a.GetPosition().z, 1.2f, 1.8f);
         Assert.Equal(1, GameFixture.LuaGlobal<int>("__rushEnds"));
-        GameFixture.RunUntil(() => a.GetNowAction().GetType().Name == "IdleAction", 100);
+        GameFixture.RunUntil(() => NowAction(a) == "IdleAction", 100);
         LuaManager.Instance.DoString("__sa:Release() __sb:Release()");
     }
 
@@ -141,10 +136,10 @@ public class SkillTests
         Assert.True(GameFixture.RunUntil(() => GameObject.Find("s2c_fx(Clone)") != null, 10) >= 0);
         Assert.Null(GameObject.Find("s2c_fx2(Clone)"));
         Transform first = GameObject.Find("s2c_fx(Clone)").transform;
-        Near(new Vector3(200, 0, 4), first.position);
-        Near(Vector3.forward, first.forward);
+        Near(new Vector3(200, 0, 4), first.position, 0.05f);
+        Near(Vector3.forward, first.forward, 0.05f);
         Assert.True(GameFixture.RunUntil(() => GameObject.Find("s2c_fx2(Clone)") != null, 20) >= 0);
-        Near(Vector3.left, GameObject.Find("s2c_fx2(Clone)").transform.forward);
+        Near(Vector3.left, GameObject.Find("s2c_fx2(Clone)").transform.forward, 0.05f);
         LuaManager.Instance.DoString("__sa:Release() __sb:Release()");
     }
 
@@ -170,7 +165,7 @@ public class SkillTests
             __canA = CS.FightManager.Instance:CanAttack(__sa)");
         Vector3 chest = new Vector3(210, 1.3f, 0.2f);
         Assert.True(GameFixture.LuaGlobal<bool>("__use1"));
-        Near(chest, GameFixture.LuaGlobal<Vector3>("__p1"));
+        Near(chest, GameFixture.LuaGlobal<Vector3>("__p1"), 0.05f);
         Assert.False(GameFixture.LuaGlobal<bool>("__use0"));
         Assert.True(GameFixture.LuaGlobal<bool>("__canB"));
         Assert.False(GameFixture.LuaGlobal<bool>("__canA"));
@@ -193,11 +188,11 @@ public class SkillTests
             CS.Action.ActionInterface.Instance:ReleaseSkill(__sa, 81, 7051, __sb, __sb:GetPosition(), true, false)");
         var a = GameFixture.LuaGlobal<CreatureObject>("__sa");
         Assert.True(GameFixture.LuaGlobal<bool>("__inRange"));
-        Near(new Vector3(205, 0, 0), GameFixture.LuaGlobal<Vector3>("__pulled"));
-        Assert.Equal("MoveAttackAction", a.GetNowAction().GetType().Name);
-        Assert.True(GameFixture.RunUntil(() => a.GetNowAction().GetType().Name == "SkillAction", 100) >= 0);
+        Near(new Vector3(205, 0, 0), GameFixture.LuaGlobal<Vector3>("__pulled"), 0.05f);
+        Assert.Equal("MoveAttackAction", NowAction(a));
+        Assert.True(GameFixture.RunUntil(() => NowAction(a) == "SkillAction", 100) >= 0);
         Assert.InRange(a.GetPosition().x, 206.9f, 207.2f);
-        GameFixture.RunUntil(() => false, 1);
+        Frames(1);
         Assert.Equal("attack1", a.AnimName);
         LuaManager.Instance.DoString("__sa:Release() __sb:Release()");
     }

@@ -15,9 +15,6 @@ public class SoundTests
         World.Bundle("snd_shot", ("snd_shot.prefab", "audio: 0.1"));
     }
 
-    static void Lua(string s) { LuaManager.Instance.DoString(s); }
-    static T G<T>(string name) { return GameFixture.LuaGlobal<T>(name); }
-
     [Fact]
     public void LuaSoundsPlayLoopMuteStopAndEndWithTheirCallbacks()
     {
@@ -47,7 +44,7 @@ public class SoundTests
         Assert.True(loopSource.mute);
         Lua("CS.Sound.SoundController.Instance.MuteAllSound = false CS.Sound.SoundController.Instance:ReleaseSound(__snd_loop)");
         Assert.False(loopSource.mute);
-        GameFixture.RunUntil(() => false, 3);
+        Frames(3);
         Assert.False(loopSource.isPlaying);
         Assert.Equal(Logic.Mono.ModelObjectState.None, loop.State);
         Lua("__snd_n = #__snd_ends");

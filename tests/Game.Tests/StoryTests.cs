@@ -52,8 +52,6 @@ public class StoryTests
             end");
     }
 
-    static void Lua(string s) { LuaManager.Instance.DoString(s); }
-    static T G<T>(string name) { return GameFixture.LuaGlobal<T>(name); }
     static string Log() { Lua("__story_all = table.concat(__story_log, ';')"); return G<string>("__story_all"); }
 
     [Fact]
@@ -91,7 +89,7 @@ public class StoryTests
         {
             // Up to the wait step, which pauses the story until its event comes.
             Assert.True(GameFixture.RunUntil(() => Log().EndsWith("StoryPause=Intro"), 100) >= 0, Log());
-            GameFixture.RunUntil(() => false, 30);
+            Frames(30);
             Assert.Equal("StoryStart=Intro;StoryCmdExe=Intro|1;StoryCmdExe=Intro|2;StoryCmdExe=Intro|4;StoryShowUI=StoryDialogueView;"
                 + "StoryDialogueData=Halt;StorySound=9|1;StoryDialogueData=Why;StoryDialogueData=;StoryCmdExe=Intro|5;StoryPause=Intro", Log());
             Lua("__story_all = table.concat(__story_lines, ',')");

@@ -7,8 +7,6 @@ public class UiFrameworkTests
 {
     public UiFrameworkTests(GameFixture game) { Ui.Start(game); }
 
-    static T G<T>(string name) { return GameFixture.LuaGlobal<T>(name); }
-
     const string BagPanel = @"
 .: UI.MUI.MPanel
 Title: UnityEngine.UI.Text UI.MUI.MText
@@ -80,7 +78,7 @@ List: UnityEngine.UI.ScrollRect.content = List/View/Content";
             tl:AddObjData(tod)
             tl:Start()
             GIU.gUpdateMgr:DoOnce(0.1, function(timer, arg) __timerArg = arg end, 'fired')");
-        GameFixture.RunUntil(() => false, 3);
+        Frames(3);
         Assert.InRange(panel.anchoredPositionX, 50f, 350f);
         Assert.Null(G<string>("__timerArg"));
         Assert.True(GameFixture.RunUntil(() => G<bool>("__tweenEnded"), 30) >= 0);
@@ -159,7 +157,7 @@ Tabs/{name}: UI.UGUI.UToggle.m_mToggle = Tabs/{name}"; }
         var star = G<UI.MUI.MFAni>("__star");
         Assert.Equal(4, star.fAniData.frameNum);
         Assert.Equal(128, star.texture.width);
-        GameFixture.RunUntil(() => false, 8);
+        Frames(8);
         Assert.True(star.isPlay);
         Assert.InRange(star.frameIndex, 1, 2);
         Assert.True(GameFixture.RunUntil(() => G<bool>("__starDone"), 30) >= 0);
@@ -198,7 +196,7 @@ Hit: UI.MUI.MFloatCon.m_floatUi = Hit/Num
         var panel = G<UI.MUI.MPanel>("__fnPanel");
         var template = UI.UICtrl.FloatNum.FNumCtrl.instance.GetFNCfg(7).muiTemp;
         Assert.Same(panel.transform, template.transform.parent);
-        GameFixture.RunUntil(() => false, 1);
+        Frames(1);
         var hit = panel.GetComponentsInChildren<UI.MUI.MFloatCon>().Single(c => c != template);
         // The three digits side by side, at half alpha, 30 above the point's place on the screen.
         Mesh mesh = hit.drawer.uDrawer.canvasRenderer.GetMesh();
@@ -257,18 +255,18 @@ Slot: UnityEngine.RectTransform.anchoredPosition = 300,0"));
         Camera ui = GIU.screenMgr.uiCamera;
         Vector2 from = RectTransformUtility.WorldToScreenPoint(ui, item.position), to = RectTransformUtility.WorldToScreenPoint(ui, slot.position);
         EngineHost.SetMousePosition(from);
-        GameFixture.RunUntil(() => false, 1);
+        Frames(1);
         EngineHost.SetMouseButton(0, true);
         for (int i = 1; i <= 5; i++)
         {
-            GameFixture.RunUntil(() => false, 1);
+            Frames(1);
             EngineHost.SetMousePosition(Vector2.Lerp(from, to, i / 5f));
         }
-        GameFixture.RunUntil(() => false, 1);
+        Frames(1);
         Assert.True(G<bool>("__dragBegan"), string.Join("\n", Ui.Errors));
         Assert.Contains(GIU.panelCtrl.GetLayerTf(3).Cast<Transform>(), t => t.name == "Item");
         EngineHost.SetMouseButton(0, false);
-        GameFixture.RunUntil(() => false, 2);
+        Frames(2);
         Assert.True(G<bool>("__dragEnded"));
         Assert.Equal("Item", G<string>("__received"));
         Assert.Equal("Slot", G<string>("__dropOn"));

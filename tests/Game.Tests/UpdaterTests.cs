@@ -16,7 +16,7 @@ public class UpdaterTests
         CoreGlobal.RegisterUpdate(update, "test");
         CoreGlobal.RegisterLateUpdate(late, "test");
 
-        GameFixture.RunUntil(() => false, 3);
+        Frames(3);
         Assert.Equal(3, updates);
         Assert.Equal(3, lates);
         // Registered during the first pass, it starts on the next frame.
@@ -26,7 +26,7 @@ public class UpdaterTests
         UpdaterManager.Instance.UnregisetrUpdater(latecomer);
         UpdaterManager.Instance.UnregisterLateUpdater(late);
         UpdaterManager.Instance.RemoveUnenables();
-        GameFixture.RunUntil(() => false, 2);
+        Frames(2);
         Assert.Equal(3, updates);
         Assert.Equal(3, lates);
     }

@@ -13,27 +13,34 @@ public class VoiceTests : IDisposable
 {
     const int Rate = 16000;
     readonly GameFixture m_Game;
+    static bool s_ConfigLoaded;
 
     public VoiceTests(GameFixture game)
     {
         m_Game = game;
         GameFixture.Login();
-        File.WriteAllText(Path.Combine(game.ServerRoot, "ServerConfig"), "VoiceRootUrl=http://127.0.0.1:" + game.Port + "/\nVoiceUploadUrl=voice/upload\n");
         Lua(@"
-            __v_cfg = nil
-            local url = 'http://' .. CS.GlobalConfig.GetValue('APK_CONFIG_URL') .. '/' .. CS.CoreScript.GetServerConfigName()
-            CS.Download.DownloadManager.Instance:DownloadForURL(url, function(item)
-                CS.GameEntry.SY.GameEntryConfig.Instance:Parser(item.Data.bData)
-                item:Destory()
-                CS.Voice.VoiceRecognizerMgr.Instance:Init()
-                __v_cfg = 'ok'
-            end, function(item, err) __v_cfg = err end, nil, true, 100)
             function __OnLogicalMessage(kind, value)
                 if kind == 'OnVoiceRecognizeRztEnd' then __v_text, __v_local = value[0], value[1] end
                 if kind == 'VoiceUploadSuccess' then __v_url = value[1] end
             end");
-        Assert.True(GameFixture.RunUntil(() => G<string>("__v_cfg") != null, 200) >= 0);
-        Assert.Equal("ok", G<string>("__v_cfg"));
+        // Once: the server config with the voice settings is downloaded and the recognizer set up.
+        if (!s_ConfigLoaded)
+        {
+            s_ConfigLoaded = true;
+            File.WriteAllText(Path.Combine(game.ServerRoot, "ServerConfig"), "VoiceRootUrl=http://127.0.0.1:" + game.Port + "/\nVoiceUploadUrl=voice/upload\n");
+            Lua(@"
+                __v_cfg = nil
+                local url = 'http://' .. CS.GlobalConfig.GetValue('APK_CONFIG_URL') .. '/' .. CS.CoreScript.GetServerConfigName()
+                CS.Download.DownloadManager.Instance:DownloadForURL(url, function(item)
+                    CS.GameEntry.SY.GameEntryConfig.Instance:Parser(item.Data.bData)
+                    item:Destory()
+                    CS.Voice.VoiceRecognizerMgr.Instance:Init()
+                    __v_cfg = 'ok'
+                end, function(item, err) __v_cfg = err end, nil, true, 100)");
+            Assert.True(GameFixture.RunUntil(() => G<string>("__v_cfg") != null, 200) >= 0);
+            Assert.Equal("ok", G<string>("__v_cfg"));
+        }
 
         // The recognizer: the activity records the microphone while recognising, writes msc/iat.wav and answers.
         var activity = new AndroidJavaObject("stand-in.VoiceActivity");
@@ -61,8 +68,6 @@ public class VoiceTests : IDisposable
         Lua("__OnLogicalMessage = nil");
     }
 
-    static void Lua(string s) { LuaManager.Instance.DoString(s); }
-    static T G<T>(string name) { return GameFixture.LuaGlobal<T>(name); }
     static AudioSource Source() { return GameObject.Find("VoiceManager").GetComponent<AudioSource>(); }
 
     static byte[] Wav(float[] samples)
@@ -129,13 +134,13 @@ public class VoiceTests : IDisposable
             local vm = CS.Voice.VoiceManager.Instance
             vm:PlayVoice(__v_local, true, function(p) __v_a[#__v_a + 1] = CS.UnityEngine.Time.time end, nil, 1, false)
             __v_t0 = CS.UnityEngine.Time.time");
-        GameFixture.RunUntil(() => false, 10);
+        Frames(10);
         // The uploaded copy is not cached: it downloads and interrupts the local one, which ends at once.
         Lua(@"CS.Voice.VoiceManager.Instance:PlayVoice(__v_url, false, function(p) __v_b[#__v_b + 1] = CS.UnityEngine.Time.time end, nil, 1, false)");
         Assert.True(GameFixture.RunUntil(() => Source().clip.name == G<string>("__v_url"), 200) >= 0);
         Lua("__v_bt0 = CS.UnityEngine.Time.time __v_na = #__v_a");
         Assert.Equal(1, G<int>("__v_na"));
-        GameFixture.RunUntil(() => false, 80);
+        Frames(80);
         Lua("__v_nb = #__v_b __v_bt = __v_b[1] or -1");
         Assert.Equal(1, G<int>("__v_nb"));
         Assert.True(G<float>("__v_bt") >= G<float>("__v_bt0") + 0.99f, "the new voice's callback came before its end");
@@ -153,7 +158,7 @@ public class VoiceTests : IDisposable
         File.WriteAllBytes(Path.Combine(m_Game.ServerRoot, "uploads", "broken.voice"), new byte[] { 93, 0, 0, 1, 0, 200, 0, 0, 0, 1, 2, 3, 4, 5 });
         string broken = "http://127.0.0.1:" + m_Game.Port + "/uploads/broken.voice";
         Lua("CS.Voice.VoiceManager.Instance:PlayVoice('" + broken + "', false, nil, nil, 1, false)");
-        GameFixture.RunUntil(() => false, 40);
+        Frames(40);
         Assert.NotEqual(broken, Source().clip.name);
 
         string url = G<string>("__v_url");

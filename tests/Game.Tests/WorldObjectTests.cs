@@ -6,8 +6,6 @@ public class WorldObjectTests
 {
     public WorldObjectTests(GameFixture game) { GameFixture.Login(); }
 
-    static T G<T>(string name) { return GameFixture.LuaGlobal<T>(name); }
-
     [Fact]
     public void LuaCreatesFindsMountsEquipsFadesDecoratesAndReleasesObjects()
     {
@@ -67,7 +65,7 @@ public class WorldObjectTests
         Assert.Equal(Color.blue, heroMat.GetColor("_CoverColor"));
         Assert.NotNull(heroMat.GetTexture("_CoverMap"));
         Assert.True(CharacterShader.CharacterShaderUtility.isCoverEnable(heroMat));
-        GameFixture.RunUntil(() => false, 20);
+        Frames(20);
         Material npcMat = npc.MainBody.GetComponent<Renderer>().sharedMaterial;
         Assert.Equal(1f, npcMat.GetFloat("_DissolveIntensity"));
         Assert.True(CharacterShader.CharacterShaderUtility.isDissEnable(npcMat));
@@ -86,7 +84,7 @@ public class WorldObjectTests
         Assert.Equal("stand1", hero.AnimName);
         GameObject heroContainer = hero.RenderGameObject;
         LuaManager.Instance.DoString("__hero:Release() __npc:Release() __item:Release()");
-        GameFixture.RunUntil(() => false, 5);
+        Frames(5);
         Assert.True(heroContainer == null, "the released hero's container is destroyed");
         Assert.Null(LogicObjectManager.Instance.FindObjectFromServerGUID(9002));
         Assert.Equal(Logic.Mono.ModelObjectState.None, horse.State);
@@ -107,7 +105,7 @@ public class WorldObjectTests
 
         // A new clip cross-fades the steed to its own clip; the same clip asked again with a restart is queued on it.
         rider.PlayAnimation("mountattack", 0, WrapMode.Once, false);
-        GameFixture.RunUntil(() => false, 10);
+        Frames(10);
         Assert.True(steed.IsPlaying("attack"));
         Assert.InRange(steed["attack"].time, 0.15f, 0.25f);
         rider.PlayAnimation("mountattack", 0, WrapMode.Once, true);
@@ -134,12 +132,12 @@ public class WorldObjectTests
     public void AnNpcReleasedWithADelayStaysUntilTheDelayHasPassed()
     {
         World.Bundle("w_walker", ("w_walker.prefab", "body"));
-        GameFixture.RunUntil(() => false, 30);
+        Frames(30);
         LuaManager.Instance.DoString("__walker = CS.LogicObjectManager.Instance:CreateNPC(2003, 9031, 'w_walker') __walker:setRelese(false, 0.3)");
         var walker = G<NpcObject>("__walker");
-        GameFixture.RunUntil(() => false, 10);
+        Frames(10);
         Assert.Equal(Logic.Mono.ModelObjectState.Running, walker.State);
-        GameFixture.RunUntil(() => false, 10);
+        Frames(10);
         Assert.Equal(Logic.Mono.ModelObjectState.None, walker.State);
         Assert.False(LogicObjectManager.Instance.ValidateObject(walker));
     }
@@ -160,6 +158,6 @@ public class WorldObjectTests
         Assert.Equal(Logic.Mono.ModelObjectState.Destory, n1.State);
         Assert.Same(n2, LogicObjectManager.Instance.FindObjectFromServerGUID(9042));
         LuaManager.Instance.DoString("__p1:Release() __n2:Release()");
-        GameFixture.RunUntil(() => false, 2);
+        Frames(2);
     }
 }
