@@ -24,10 +24,10 @@ static class Program
         data = Path.GetFullPath(data);
         EngineHost.dataPath = Path.Combine(data, "Data");
         EngineHost.persistentDataPath = Path.Combine(data, "Persistent");
-        EngineHost.streamingAssetsPath = Path.Combine(data, "StreamingAssets");
+        EngineHost.streamingAssetsPath = Path.Combine(AppContext.BaseDirectory, "StreamingAssets"); // shipped with the program
         EngineHost.temporaryCachePath = Path.Combine(data, "Temp");
         EngineHost.resourcesPath = Path.GetFullPath(resources ?? Path.Combine(AppContext.BaseDirectory, "Resources"));
-        foreach (string dir in new[] { EngineHost.dataPath, EngineHost.persistentDataPath, EngineHost.streamingAssetsPath, EngineHost.temporaryCachePath })
+        foreach (string dir in new[] { EngineHost.dataPath, EngineHost.persistentDataPath, EngineHost.temporaryCachePath })
             Directory.CreateDirectory(dir);
 
         new GameObject("LogicalInitialize").AddComponent<LogicalInitialize>();

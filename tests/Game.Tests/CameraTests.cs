@@ -163,6 +163,8 @@ public class CameraTests
             Assert.True(projector.IsActive && projector.go.activeSelf);
             Assert.False(panel.IsActive);
             Assert.True(Vector3.Distance(projector.go.transform.eulerAngles, new Vector3(50, 30, 0)) < 1e-3f);
+            Assert.Equal("my shader/ShadowProjector", projector.projector.material.shader.name); // Resources' Sources/ShadowProjector
+            Assert.NotNull(projector.projector.material.GetTexture("_ShadowTex"));
 
             Lua("CS.ShadowManager.Instance:SetLevel(1)");
             Assert.False(projector.IsActive || projector.go.activeSelf);

@@ -124,7 +124,8 @@ public class EffectSystemTests
         Frames(30);
         Assert.True(Near(new Vector3(12, 1, 0), line.GetPosition(1)), line.GetPosition(1).ToString());
         Assert.Equal(0.4f, line.startWidth, 4);
-        Assert.True(GameFixture.RunUntil(() => UnityEngine.Object.FindObjectsOfType<Transform>().Any(t => t.name.StartsWith("fx_hit")), 5) >= 0);
+        // The hit effect is a copy of its prefab, put at the end.
+        Assert.True(GameFixture.RunUntil(() => UnityEngine.Object.FindObjectsOfType<Transform>().Any(t => t.name.StartsWith("fx_hit") && Near(new Vector3(12, 1, 0), t.position)), 5) >= 0);
 
         // After its time it fades out and everything it made is released.
         Assert.True(GameFixture.RunUntil(() => line == null || !line.gameObject.activeInHierarchy, 40) >= 0);

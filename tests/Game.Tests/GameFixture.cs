@@ -64,7 +64,7 @@ function __OnTableDataGetEntryIndexFromKey(name, key) local _, i = find(name, ke
         EngineHost.printLog = false;
         EngineHost.dataPath = Dir("Data");
         EngineHost.persistentDataPath = Dir("Persistent");
-        EngineHost.streamingAssetsPath = Dir("StreamingAssets");
+        EngineHost.streamingAssetsPath = Path.Combine(AppContext.BaseDirectory, "StreamingAssets"); // the shipped first UI bundle
         EngineHost.temporaryCachePath = Dir("Temp");
         EngineHost.resourcesPath = resources;
 
@@ -263,8 +263,6 @@ public static class Ui
         if (s_Started) { Errors.Clear(); return; }
         s_Started = true;
         Application.logMessageReceived += (c, st, t) => { if (t == LogType.Exception) Errors.Add(c + "\n" + st); };
-        string cfg = File.ReadAllText(Path.Combine(game.RepoRoot, "Resources/ui/firstbundle/firstbundle1/uiCfg.xml"));
-        Bundle("ui/firstbundle/firstbundle1", ("uiCfg.xml", cfg));
         LuaManager.Instance.DoString(@"
             local GIU = CS.GIU
             CS.UIMgr.Instance:Init()

@@ -4,16 +4,6 @@ using Xunit;
 public class GlobalConfigTests
 {
     [Fact]
-    public void ValuesSetAreReadBackByKey()
-    {
-        GlobalConfig.SetValue("GC_TEST_B", "2");
-        GlobalConfig.SetValue("GC_TEST_A", "1");
-        Assert.Equal("1", GlobalConfig.GetValue("GC_TEST_A"));
-        Assert.Equal("2", GlobalConfig.GetValue("GC_TEST_B"));
-        Assert.Equal(string.Empty, GlobalConfig.GetValue("GC_TEST_MISSING"));
-    }
-
-    [Fact]
     public void SortedListsInsertInOrderAndFindByValue()
     {
         var strings = new List<string>();

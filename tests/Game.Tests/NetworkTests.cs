@@ -62,6 +62,17 @@ public class NetworkTests
                 Lua("CS.NetSystem.Instance:Close()");
                 GameFixture.RunUntil(() => States().EndsWith("Close,"), 20);
                 Assert.Equal("ConnectOK,CryptOK,Close,", States());
+
+                // A close is no drop: connecting and closing twenty times in a row reports no OffseLine.
+                Lua("__n_states = ''");
+                for (int i = 0; i < 20; i++)
+                {
+                    Lua("CS.NetSystem.Instance:Connect('::1', " + port + ")");
+                    Assert.True(GameFixture.RunUntil(() => States().EndsWith("CryptOK,"), 200) >= 0, "no handshake: " + States());
+                    Lua("CS.NetSystem.Instance:Close()");
+                    Frames(3);
+                }
+                Assert.DoesNotContain("OffseLine", States());
             }
             finally { StopListening(); }
         }

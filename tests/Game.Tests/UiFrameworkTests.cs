@@ -97,24 +97,29 @@ Tabs/{name}: UI.MUI.MToggle.m_IsOn = {on}
 Tabs/{name}: UI.UGUI.UToggle.m_mToggle = Tabs/{name}"; }
 
     [Fact]
-    public void AToggleGroupKeepsTheSavedToggleOnAndSwitchesToTheClickedOne()
+    public void AToggleGroupKeepsTheSavedToggleOnAndSwitchesToTheClickedOneInEachCopyOfItsPanel()
     {
         Ui.Bundle("ui/tabs", ("TabPanel.prefab", ".: UI.MUI.MPanel\nTabs: UnityEngine.RectTransform UI.MUI.MToggleGroup"
             + Toggle("A", -150, true) + Toggle("B", 0, false) + Toggle("C", 150, false)));
         LuaManager.Instance.DoString(@"
             local GIU = CS.GIU
-            __tabs = GIU.panelCtrl:TryLoadPanel(GIU.resMgr:TryLoadPanelPrefab('ui/tabs', 'TabPanel'), 1):FindChild('Tabs')
+            local function open() return GIU.panelCtrl:TryLoadPanel(GIU.resMgr:TryLoadPanelPrefab('ui/tabs', 'TabPanel'), 1):FindChild('Tabs') end
+            __tabs, __tabs2 = open(), open()
             __picked = {}
             __tabs:AddEventListener(CS.UI.UiEvent.UiEvtEnum.ItemIndexChange, function(e, p) __picked[#__picked + 1] = e.flag end)");
-        var tabs = G<UI.MUI.MToggleGroup>("__tabs");
-        bool On(string flag) => tabs.GetToggleByFlag(flag).isOn;
-        Assert.True(On("a") && !On("b") && !On("c"));
+        UI.MUI.MToggleGroup tabs = G<UI.MUI.MToggleGroup>("__tabs"), tabs2 = G<UI.MUI.MToggleGroup>("__tabs2");
+        string On(UI.MUI.MToggleGroup group) => string.Concat(new[] { "a", "b", "c" }.Where(f => group.GetToggleByFlag(f).isOn));
+        Assert.Equal("a", On(tabs));
+        tabs2.mParentPanel.anchoredPositionY = -200; // the copies side by side, so that each can be clicked
 
         Ui.Click(tabs.GetToggleByFlag("b"));
-        Assert.True(!On("a") && On("b") && !On("c"));
+        Ui.Click(tabs2.GetToggleByFlag("c"));
+        Assert.Equal("b", On(tabs));
         Assert.Equal("b", tabs.ActiveToggleFlag);
+        Assert.Equal("c", On(tabs2));
         Assert.Equal(new[] { "b" }, G<string[]>("__picked"));
         Object.Destroy(tabs.mParentPanel.gameObject);
+        Object.Destroy(tabs2.mParentPanel.gameObject);
     }
 
     [Fact]

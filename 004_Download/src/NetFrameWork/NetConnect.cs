@@ -198,12 +198,15 @@ namespace NetFrameWork
             // The state resets directly, without queuing. A later connect therefore reports even a
             // state equal to an earlier one.
             m_NetState = ENetConnectState.None;
+            // The field is cleared first, so a callback that the shutdown wakes sees another socket.
+            Socket socket = m_ClientSocket;
+            m_ClientSocket = null;
             try
             {
-                if (m_ClientSocket != null)
+                if (socket != null)
                 {
-                    m_ClientSocket.Shutdown(SocketShutdown.Both);
-                    m_ClientSocket.Close();
+                    socket.Shutdown(SocketShutdown.Both);
+                    socket.Close();
                 }
             }
             catch (SocketException)
@@ -212,7 +215,6 @@ namespace NetFrameWork
 
             }
             // The buffers are dropped here, and StartConnect reallocates them.
-            m_ClientSocket = null;
             m_ReceiveBuffer = null;
             m_SendBuffer = null;
         }

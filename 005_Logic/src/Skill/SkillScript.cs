@@ -28,10 +28,10 @@ namespace Skill
 					s_ScriptParamCount[(int)ESkillExecuteFuncType.PlayS2CEffect] = 4;				// time_url_duringtime(0原位RotateType)_postion
 
 
-					s_ScriptParamCount[(int)ESkillExecuteFuncType.PlaySound] = 3;				// objectID_soundPath_url_playTime
+					s_ScriptParamCount[(int)ESkillExecuteFuncType.PlaySound] = 4;				// objectID_soundPath_url_playTime
 
 
-					s_ScriptParamCount[(int)ESkillExecuteFuncType.PreAnimation] = 4;
+					s_ScriptParamCount[(int)ESkillExecuteFuncType.PreAnimation] = 1;
 				}
 				return s_instance;
 				

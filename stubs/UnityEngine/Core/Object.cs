@@ -90,48 +90,57 @@ namespace UnityEngine
             return original is Component ? (Object)map[original] : go;
         }
 
-        /// <summary>Copies every field of src into dst, pointing references into the copied hierarchy at their copies.</summary>
+        /// <summary>Copies the serialized fields of src into dst, pointing references into the copied hierarchy at their copies. The engine's
+        /// own fields stand for its native data and are all copied; a script's are copied as Unity serializes them (public or [SerializeField],
+        /// of a serializable type), and every other field keeps what the copy's constructor gave it.</summary>
         internal static void CopyFields(object src, object dst, Type stopAt, Dictionary<object, object> map)
         {
             for (Type t = src.GetType(); t != null && t != stopAt && t != typeof(object); t = t.BaseType)
             {
+                bool engine = t.Assembly == typeof(Object).Assembly;
                 foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
                     if (f.IsDefined(typeof(NonSerializedAttribute), false)) continue; // as in Unity, the copy keeps its own initial value
-                    object v = f.GetValue(src);
-                    if (v != null && map.TryGetValue(v, out object mapped)) v = mapped;
-                    else if (v is IInstantiateCopy ic) v = ic.InstantiateCopy();
-                    else v = SerializedCopy(v, map);
-                    f.SetValue(dst, v);
+                    if (!engine && (f.IsInitOnly || !f.IsPublic && !f.IsDefined(typeof(SerializeField), false) || !IsSerializedType(f.FieldType))) continue;
+                    f.SetValue(dst, CopyValue(f.GetValue(src), map));
                 }
             }
         }
-        /// <summary>A [Serializable] object of the game's own (or an array or List of them) is copied as Unity copies serialized data,
-        /// its references into the copied hierarchy pointing at their copies; anything else is kept.</summary>
-        static object SerializedCopy(object v, Dictionary<object, object> map)
+        static object CopyValue(object v, Dictionary<object, object> map)
         {
-            Type t = v?.GetType(), et = t == null ? null : t.IsArray ? t.GetElementType() : t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>) ? t.GetGenericArguments()[0] : null;
-            if (et != null && IsSerializedClass(et))
+            if (v == null) return null;
+            if (map.TryGetValue(v, out object mapped)) return mapped;
+            if (v is IInstantiateCopy ic) return ic.InstantiateCopy();
+            Type t = v.GetType();
+            if (t.IsArray && t.GetArrayRank() == 1 || t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>))
             {
+                // A list or array is copied, its elements mapped or copied in turn.
                 var src = (System.Collections.IList)v;
-                var copy = t.IsArray ? Array.CreateInstance(et, src.Count) : (System.Collections.IList)Activator.CreateInstance(t);
+                var copy = t.IsArray ? Array.CreateInstance(t.GetElementType(), src.Count) : (System.Collections.IList)Activator.CreateInstance(t);
                 for (int i = 0; i < src.Count; i++)
                 {
-                    object e = src[i] != null && map.TryGetValue(src[i], out object m) ? m : SerializedCopy(src[i], map);
+                    object e = CopyValue(src[i], map);
                     if (t.IsArray) copy[i] = e; else copy.Add(e);
                 }
                 return copy;
             }
-            if (t == null || !IsSerializedClass(t)) return v;
+            if (!t.IsClass || t == typeof(string) || typeof(Object).IsAssignableFrom(t) || !IsSerializedType(t)) return v;
+            // A [Serializable] object (as AnimationCurve or the game's own) is copied as Unity copies serialized data.
             object c = t.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null
                 ? Activator.CreateInstance(t, true) : System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(t);
             map[v] = c;
             CopyFields(v, c, null, map);
             return c;
         }
-        static bool IsSerializedClass(Type t)
+        /// <summary>Unity's serializable field types: primitives, enums, strings, engine structs and objects, [Serializable] types of the game
+        /// or the engine, and arrays and Lists of these.</summary>
+        static bool IsSerializedType(Type t)
         {
-            return t.IsClass && !typeof(Object).IsAssignableFrom(t) && !typeof(Delegate).IsAssignableFrom(t) && t.IsDefined(typeof(SerializableAttribute), false) && t.Assembly != typeof(object).Assembly;
+            if (t.IsArray) return t.GetArrayRank() == 1 && IsSerializedType(t.GetElementType());
+            if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>)) return IsSerializedType(t.GetGenericArguments()[0]);
+            if (t.IsPrimitive || t.IsEnum || t == typeof(string) || typeof(Object).IsAssignableFrom(t) || typeof(IInstantiateCopy).IsAssignableFrom(t)) return true;
+            if (t.IsValueType && t.Assembly == typeof(Object).Assembly) return true;
+            return t.Assembly != typeof(object).Assembly && !typeof(Delegate).IsAssignableFrom(t) && !t.IsInterface && t.IsDefined(typeof(SerializableAttribute), false);
         }
 
         public static T FindObjectOfType<T>() where T : Object { return (T)FindObjectOfType(typeof(T)); }

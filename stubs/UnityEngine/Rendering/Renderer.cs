@@ -84,7 +84,6 @@ namespace UnityEngine
     public class LineRenderer : Renderer
     {
         Vector3[] m_Positions = new Vector3[2];
-        internal override void AfterClone() { m_Positions = (Vector3[])m_Positions.Clone(); }
 
         public int positionCount { get { return m_Positions.Length; } set { System.Array.Resize(ref m_Positions, value); } }
         public void SetPosition(int index, Vector3 position) { m_Positions[index] = position; }
@@ -98,7 +97,6 @@ namespace UnityEngine
     public class TrailRenderer : Renderer
     {
         List<Vector3> m_Positions = new List<Vector3>();
-        internal override void AfterClone() { m_Positions = new List<Vector3>(m_Positions); }
         public float time { get; set; } = 5f;
         public Vector3 GetPosition(int index) { return m_Positions[index]; }
         public void Clear() { m_Positions.Clear(); }
