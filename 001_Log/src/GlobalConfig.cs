@@ -78,11 +78,16 @@ public class GlobalConfig
     }
 
     /// <summary>
-    /// Always inserts, never replaces: setting a key twice keeps two entries, and lookup returns
-    /// whichever one the search hits.
+    /// Replaces the value of an existing key; otherwise inserts the key in sorted position.
     /// </summary>
     static public void SetValue(string key, string value)
     {
+        int existing = BinaryFind(m_keys, key);
+        if (existing >= 0)
+        {
+            m_values[existing] = value;
+            return;
+        }
         int find = BinaryInsert(m_keys, key);
         m_values.Insert(find, value);
     }
