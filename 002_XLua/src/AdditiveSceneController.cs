@@ -66,6 +66,10 @@ public class AdditiveSceneController : CoreSingleton<AdditiveSceneController>
                 }
                 else if (m_AdditiveSceneLoadList[i].State == AdditiveSceneState.loadEnd || m_AdditiveSceneLoadList[i].State == AdditiveSceneState.UnLoadEnd)
                 {
+                    if (m_AdditiveSceneLoadList[i].State == AdditiveSceneState.loadEnd)
+                    {
+                        m_AdditiveSceneUnLoadList.Add(m_AdditiveSceneLoadList[i]);
+                    }
                     m_AdditiveSceneLoadList[i].Unload();
                 }
                 else if (m_AdditiveSceneLoadList[i].State == AdditiveSceneState.Unloading || m_AdditiveSceneLoadList[i].State == AdditiveSceneState.Stop || m_AdditiveSceneLoadList[i].State == AdditiveSceneState.None)
