@@ -157,7 +157,7 @@ public class BuffTextureObject : IAsynLoadObject
             object tempObj = LoadFunc(texturePath, this);
             if (tempObj != null && tempObj is Texture)
             {
-                m_Texture = tempObj as Texture;
+                m_Texture = GameObject.Instantiate(tempObj as Texture);
             }
         }
 
@@ -269,11 +269,15 @@ public class BuffTextureObject : IAsynLoadObject
                 mat = v.Value[matIndex];
                 if (mat != null)
                 {
+                    string matPrefix = mat.GetInstanceID() + "|";
                     foreach (var dicValue in m_OrginalDataDic)
                     {
-                        if (mat.HasProperty(dicValue.Key))
+                        if (!dicValue.Key.StartsWith(matPrefix, StringComparison.Ordinal))
+                            continue;
+                        string propName = dicValue.Key.Substring(matPrefix.Length);
+                        if (mat.HasProperty(propName))
                         {
-                            mat.SetFloat(dicValue.Key, dicValue.Value);
+                            mat.SetFloat(propName, dicValue.Value);
                         }
                     }
                 }
@@ -303,11 +307,12 @@ public class BuffTextureObject : IAsynLoadObject
                     foreach (var dicValue in m_ToDataDic)
                     {
                         //记录原始值
-                        if (mat.HasProperty(dicValue.Key))
+                        string orginalKey = mat.GetInstanceID() + "|" + dicValue.Key;
+                        if (mat.HasProperty(dicValue.Key) && !m_OrginalDataDic.ContainsKey(orginalKey))
                         {
-                            // The value is recorded before any write so ResetProperty can put it
-                            // back.
-                            m_OrginalDataDic[dicValue.Key] = mat.GetFloat(dicValue.Key);
+                            // The value is recorded per material before any write, and only once
+                            // until ResetProperty puts it back.
+                            m_OrginalDataDic[orginalKey] = mat.GetFloat(dicValue.Key);
                         }
 
                         //设置动态效果
@@ -367,8 +372,7 @@ public class BuffTextureObject : IAsynLoadObject
     /// </summary>
     public void DataTweenFormTo(string dataFromStr, string dataToStr, float time, int tweenType = 0)
     {
-        // -1 differs from the reset rate of 0, so the next Update writes the values even at rate
-        // 0.
+        // -1 differs from any rate, so the next Update writes the values even at rate 0.
         m_tempRate = -1f;
 
         if (string.IsNullOrEmpty(dataToStr) || time < 0f)
@@ -379,7 +383,7 @@ public class BuffTextureObject : IAsynLoadObject
 
         m_DataTweenBeginTime = Time.time;
         m_DataTweenDuration = time;
-        m_dataTweenPassRate = 0.0f;
+        m_dataTweenPassRate = time > 0f ? 0.0f : 1.0f;
         m_tweenType = (EEaseType)tweenType;
 
         m_FromDataDic.Clear();
@@ -436,10 +440,9 @@ public class BuffTextureObject : IAsynLoadObject
 
 
         m_DataTweenPassTime = m_nowTime - m_DataTweenBeginTime;
-        // Outside (0, duration] the rate keeps its last value. For example, 0.5 s into a 2 s tween
-        // gives 0.25 before easing.
-        if (m_DataTweenPassTime > 0f &&
-            m_DataTweenPassTime <= m_DataTweenDuration)
+        // At or before 0 the rate keeps its last value; past the duration it is 1. For example,
+        // 0.5 s into a 2 s tween gives 0.25 before easing.
+        if (m_DataTweenPassTime > 0f)
         {
             if (m_DataTweenPassTime <= m_DataTweenDuration)
             {
