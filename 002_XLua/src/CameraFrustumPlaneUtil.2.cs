@@ -50,7 +50,7 @@ public class CameraFrustumPlaneUtil
     {
         // Combined clip matrix. Each plane below is its fourth row plus or minus one of the first
         // three rows.
-        Matrix4x4 worldToDeviceMatrix = GL.GetGPUProjectionMatrix(camera.projectionMatrix, false) * camera.transform.worldToLocalMatrix;
+        Matrix4x4 worldToDeviceMatrix = GL.GetGPUProjectionMatrix(camera.projectionMatrix, false) * camera.worldToCameraMatrix;
 
         // The array is reallocated when it is missing or too short. That is why it is passed by
         // ref, and callers must keep the returned reference.
@@ -93,9 +93,10 @@ public class CameraFrustumPlaneUtil
             // Moves the centre by r along the normal, then rejects the sphere when that point lies
             // on or behind the plane. With normal (1,0,0), distance 5, centre x -5.5 and r 1, the
             // point lands at x -4.5. Since -4.5 > -5, this plane keeps the sphere.
-            px = frustumPlanes[i].normal.x * r + cx;
-            py = frustumPlanes[i].normal.y * r + cy;
-            pz = frustumPlanes[i].normal.z * r + cz;
+            float rn = r / frustumPlanes[i].normal.magnitude;
+            px = frustumPlanes[i].normal.x * rn + cx;
+            py = frustumPlanes[i].normal.y * rn + cy;
+            pz = frustumPlanes[i].normal.z * rn + cz;
 
             dis = frustumPlanes[i].normal.x * px + frustumPlanes[i].normal.y * py + frustumPlanes[i].normal.z * pz;
 
