@@ -197,7 +197,7 @@ public class CoreScript : CoreSingleton<CoreScript>
 
     public static BinaryReader GetBinaryReaderByMemory(MemoryBuffer buffer)
     {
-        MemoryStream ms = new MemoryStream(buffer.bytes);
+        MemoryStream ms = new MemoryStream(buffer.bytes, 0, (int)buffer.size);
         return new BinaryReader(ms);
     }
 

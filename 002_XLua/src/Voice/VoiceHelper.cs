@@ -80,7 +80,7 @@ namespace Voice
         /// <param name="buffer"></param>
         public static void GetVoiceDataFromBuffer(Memory.MemoryBuffer buffer)
         {
-            BinaryReader r = new BinaryReader(new MemoryStream(buffer.bytes));
+            BinaryReader r = new BinaryReader(new MemoryStream(buffer.bytes, 0, (int)buffer.size));
             int samples = r.ReadInt32();
             int channels = r.ReadInt32();
             int frequency = r.ReadInt32();

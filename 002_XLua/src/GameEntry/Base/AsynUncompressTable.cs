@@ -53,7 +53,7 @@ namespace GameEntry.Base
         /// </summary>
         protected void UnCompression()
         {
-            m_bufferMemoryStream = new MemoryStream(m_buffer.bytes);
+            m_bufferMemoryStream = new MemoryStream(m_buffer.bytes, 0, (int)m_buffer.size);
             BinaryReader reader = new BinaryReader(m_bufferMemoryStream);
             m_BinaryReader = reader;
             int decodeLength = reader.ReadInt32();
@@ -233,7 +233,7 @@ namespace GameEntry.Base
         /// </summary>
         protected void UnCompression()
         {
-            m_bufferMemoryStream = new MemoryStream(m_buffer.bytes);
+            m_bufferMemoryStream = new MemoryStream(m_buffer.bytes, 0, (int)m_buffer.size);
             BinaryReader reader = new BinaryReader(m_bufferMemoryStream);
             int decodeLength = reader.ReadInt32();
             m_decodeBuffer = MemoryAllocator.Instance.GetBuffer((uint)decodeLength);
