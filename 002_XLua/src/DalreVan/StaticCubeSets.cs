@@ -147,7 +147,16 @@ namespace DalreVan
 
         void OnDestroy()
         {
-
+            if (m_DrawMesh != null)
+            {
+                Destroy(m_DrawMesh);
+                m_DrawMesh = null;
+            }
+            if (m_MeshMaterial != null)
+            {
+                Destroy(m_MeshMaterial);
+                m_MeshMaterial = null;
+            }
         }
 
         /// <summary>
