@@ -85,9 +85,9 @@ namespace DebugUI
 		}
 
 		/// <summary>
-		/// Writes the asset into the first slot whose size is smaller and overwrites that slot. The
-		/// list is not shifted, so it is not a strict descending order. For example, slots 100 and
-		/// 50 given a 200 become 200 and 50.
+		/// Writes the asset into the first slot whose size is smaller and shifts the later slots
+		/// down by one, dropping the last. For example, slots 100 and 50 given a 200 become 200
+		/// and 100.
 		/// </summary>
 		protected void CalculateSizeSort(ref long size, string name, string type)
 		{
@@ -95,6 +95,9 @@ namespace DebugUI
 			{
 				if (m_ltSort[i].size < size)
 				{
+					MemorySortData last = m_ltSort[m_iSaveMaxNode - 1];
+					m_ltSort.RemoveAt(m_iSaveMaxNode - 1);
+					m_ltSort.Insert(i, last);
 					m_ltSort[i].size = size;
 
 					m_ltSort[i].name.Length = 0;
@@ -159,20 +162,20 @@ namespace DebugUI
 			}
 
 
-			// Shifting right by 21 divides by 2^21. For example, 4,194,304 bytes becomes 2, which
-			// is half the MiB figure.
-			m_lTextureCount = m_lTextureCount >> 21;
-			m_lMonoCount = m_lMonoCount >> 21;
-			m_lMeshCount = m_lMeshCount >> 21;
-			m_lAnimationCount = m_lAnimationCount >> 21;
-			m_lAudioCount = m_lAudioCount >> 21;
+			// Shifting right by 20 divides by 2^20. For example, 4,194,304 bytes becomes 4, which
+			// is the MiB figure.
+			m_lTextureCount = m_lTextureCount >> 20;
+			m_lMonoCount = m_lMonoCount >> 20;
+			m_lMeshCount = m_lMeshCount >> 20;
+			m_lAnimationCount = m_lAnimationCount >> 20;
+			m_lAudioCount = m_lAudioCount >> 20;
 
 			m_StringBuffer.Length = 0;
 			m_StringBuffer.AppendFormat(m_strModel,
-			Profiler.GetTotalAllocatedMemoryLong() >> 21,
-			Profiler.GetMonoUsedSizeLong() >> 21,
-			Profiler.GetMonoHeapSizeLong() >> 21,
-			Profiler.GetTotalReservedMemoryLong() >> 21,
+			Profiler.GetTotalAllocatedMemoryLong() >> 20,
+			Profiler.GetMonoUsedSizeLong() >> 20,
+			Profiler.GetMonoHeapSizeLong() >> 20,
+			Profiler.GetTotalReservedMemoryLong() >> 20,
 			m_lTextureCount.ToString(),
 			m_lMonoCount.ToString(),
 			m_lMeshCount.ToString(),
