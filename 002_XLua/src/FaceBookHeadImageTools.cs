@@ -12,6 +12,8 @@ public class FaceBookHeadImageTools
 
     private Dictionary<string, Sprite> spriteDic = new Dictionary<string, Sprite>();
 
+    private Dictionary<string, WWW> wwwDic = new Dictionary<string, WWW>();
+
    public FaceBookHeadImageTools()
    { }
 
@@ -66,11 +68,18 @@ public class FaceBookHeadImageTools
             }
         }
 
+        WWW pending;
+        if (isExist && (!wwwDic.TryGetValue(userId, out pending) || pending.isDone))
+        {
+            isExist = false;
+        }
+
         // Every slot is queued, even while a download for this user is pending, so one arriving
         // picture fills all of them.
         mImageDataList.Add(new MIMgaeLoadData(userId, image));
 
-        // Only the first request for a user starts a download; later ones just wait in the list.
+        // A request starts a download unless one for this user is still running; later ones just
+        // wait in the list.
         if(!isExist)
         {
             try
@@ -107,6 +116,7 @@ public class FaceBookHeadImageTools
             + userId
            + "/picture?type=large"
           );
+        wwwDic[userId] = www;
 
         yield return www;
         if (www != null && www.texture)
@@ -139,10 +149,9 @@ public class FaceBookHeadImageTools
                             graphic.material.SetVector("_uvMinMax", new Vector4(0f, 0f, 1f, 1f));
                         }
                         
-                        mImageDataList.Remove(mImageDataList[i]);
                         UnityEngine.Debug.Log("设置结束！！");
                     }
-                    
+                    mImageDataList.Remove(mImageDataList[i]);
                 }
             }
 
@@ -151,6 +160,16 @@ public class FaceBookHeadImageTools
             {
                 spriteDic.Add(userId, sprite);
             }
+        }
+        else
+        {
+            mImageDataList.RemoveAll(d => d.GetUserId() == userId);
+        }
+
+        WWW current;
+        if (wwwDic.TryGetValue(userId, out current) && current == www)
+        {
+            wwwDic.Remove(userId);
         }
     }
 }
