@@ -86,6 +86,7 @@ public class FlockManager
             return;
         }
         // The item count is dropped to zero before the control goes back to the pool.
+        RemoveFromDic(fc);
         fc.SetItemCount(0);
         FlockPool.Instance.RecoveryFlackControl(fc);
     }
@@ -101,7 +102,24 @@ public class FlockManager
             return;
         }
         // The control is released here, not returned to the pool.
+        RemoveFromDic(fc);
         fc.Release();
+    }
+
+    private void RemoveFromDic(FlockControl fc)
+    {
+        List<int> keys = new List<int>();
+        foreach (KeyValuePair<int, FlockControl> pair in m_FlockDic)
+        {
+            if (object.ReferenceEquals(pair.Value, fc))
+            {
+                keys.Add(pair.Key);
+            }
+        }
+        foreach (int key in keys)
+        {
+            m_FlockDic.Remove(key);
+        }
     }
 
     /// <summary>
