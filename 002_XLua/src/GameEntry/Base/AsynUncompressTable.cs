@@ -162,6 +162,7 @@ namespace GameEntry.Base
         public virtual void Start(MemoryBuffer buffer, System.Action<string> callback)
         {
             m_buffer = buffer;
+            archiveIndex = 0;
             UnCompression();
         }
 
