@@ -100,7 +100,7 @@ namespace UnityEngine
             for (int j = 0; j < blockHeight; j++) Array.Copy(colors, j * blockWidth, dst, (y + j) * w + x, blockWidth);
         }
 
-        public void Apply(bool updateMipmaps, bool makeNoLongerReadable) { if (updateMipmaps) m_Mips = null; }
+        public void Apply(bool updateMipmaps = true, bool makeNoLongerReadable = false) { if (updateMipmaps) m_Mips = null; }
         public bool Resize(int width, int height)
         {
             m_Width = width; m_Height = height; m_Pixels = new Color[width * height]; m_Mips = null;

@@ -210,6 +210,7 @@ namespace GameEntry.Base
         {
             Texture2D texture = new Texture2D(width, height);
             texture.LoadRawTextureData(bytes);
+            texture.Apply();
             Sprite sprite = Sprite.Create(texture, new Rect(0, 0, texture.width, texture.height), new Vector2(0.5f, 0.5f));
             return sprite;
         }
