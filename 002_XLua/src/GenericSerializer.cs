@@ -56,8 +56,8 @@ public class GenericSerializer
     {
         m_Dic[typeof(bool)] = new SetValueMethod(SetBoolValue);
         m_Dic[typeof(byte)] = new SetValueMethod(SetByteValue);
-        // short and long go through the unsigned writers; Convert throws OverflowException on
-        // negative values, so -1 as a short cannot be sent this way.
+        // short and long go through the unsigned writers, which keep the bit pattern
+        // of negative values.
         m_Dic[typeof(short)] = new SetValueMethod(SetUShortValue);
         m_Dic[typeof(ushort)] = new SetValueMethod(SetUShortValue);
         m_Dic[typeof(int)] = new SetValueMethod(SetIntValue);
@@ -111,7 +111,7 @@ public class GenericSerializer
     }
     private void SetUShortValue(ISerializer ser, object value)
     {
-        ushort sValue = Convert.ToUInt16(value);
+        ushort sValue = value is short ? unchecked((ushort)(short)value) : Convert.ToUInt16(value);
         ser.Serialize(ref sValue);
 
     }
@@ -122,7 +122,7 @@ public class GenericSerializer
     }
     private void SetULongValue(ISerializer ser, object value)
     {
-        ulong lValue = Convert.ToUInt64(value);
+        ulong lValue = value is long ? unchecked((ulong)(long)value) : Convert.ToUInt64(value);
         ser.Serialize(ref lValue);
     }
     private void SetBoolValue(ISerializer ser, object value)
