@@ -28,8 +28,9 @@ public class KeyboardTest : CoreSingleton<KeyboardTest>
         if(FileSystem.Instance.CreateBinaryWriter("Test/"+index, out bw))
         {
             bw.Write(buffer.bytes, 0, (int)(buffer.size));
+            System.IO.Stream stream = bw.BaseStream;
             bw.Close();
-            FileSystem.Instance.CloseOpeningFile("Test/" + index, bw.BaseStream);
+            FileSystem.Instance.CloseOpeningFile("Test/" + index, stream);
         }
     }
     private void testSocket(string ipStr)
