@@ -232,10 +232,25 @@ namespace Logic.Component
             m_noiseTxtPath = noiseTxtPath;
             m_noiseTxt = noiseTxt;
             m_noiseTxt_tf = disTxt_ST;
+            m_isSetNosieTxt = false;
 
             if (!m_isDissolve)
             {
                 CreateDissolveData();
+            }
+            else
+            {
+                foreach (KeyValuePair<Renderer, Material[]> it in m_OData)
+                {
+                    foreach (Material m in it.Value)
+                    {
+                        if (m != null)
+                        {
+                            m.SetFloat("_DissolveBorderIntensity", m_amountOffset);
+                            m.SetColor("_DissolveBorderColor", m_dissColor);
+                        }
+                    }
+                }
             }
 
             if (m_noiseTxt == null && m_loadNosieFun != null)
@@ -253,8 +268,8 @@ namespace Logic.Component
 
         private void SetNosieTxt()
         {
-            // The texture is set only once per dissolve setup; Recover clears the flag so a later
-            // fade sets it again.
+            // The texture is set only once per dissolve setup; Recover and StartDissolve clear the
+            // flag so a later fade sets it again.
             if (m_isSetNosieTxt || m_noiseTxt == null || !m_isDissolve || m_OData == null) return;
 
             foreach(KeyValuePair<Renderer, Material[]> it in m_OData)
