@@ -243,9 +243,9 @@ public class MapDrawCtrl
         Vector2[] path = CoreSingleton<MapDrawMgr>.Instance.GetAutoMovePath();
         if (drawPathType == 2)
         {
-            if (span.y > 0 && m_pathItems == null)
+            if (span.y > 0 && (m_pathItems == null || m_pathItems.Length < path.Length))
             {
-                m_pathItems = new DynItemBase[MapDrawMgr.autoMoveDrawPathMaxNum];
+                System.Array.Resize(ref m_pathItems, path.Length);
             }
 
             DynItemBase tempItem = null;

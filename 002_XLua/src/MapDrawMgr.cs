@@ -8,8 +8,8 @@ using UnityEngine;
 public class MapDrawMgr : CoreSingleton<MapDrawMgr>
 {
     /// <summary>
-    /// Size of the dot buffer. CalcAutoMovePath writes without a bounds check, so the number of
-    /// dots in a route must stay within this size.
+    /// Initial size of the dot buffer. CalcAutoMovePath enlarges the buffer when a route needs
+    /// more dots than it holds.
     /// </summary>
     public static int autoMoveDrawPathMaxNum = 128;
 
@@ -179,11 +179,13 @@ public class MapDrawMgr : CoreSingleton<MapDrawMgr>
             t_dis = Mathf.Ceil(t_dv.magnitude);
             t_p = pointDis / t_dis;
             t_dv.Set(Mathf.Ceil(t_dv.x * t_p), Mathf.Ceil(t_dv.y * t_p));
+            EnsureAutoMovePathSize(autoMoveDrawPathIndex);
             m_autoMoveDrawPath[autoMoveDrawPathIndex].Set(t_pt.x, t_pt.y);
             autoMoveDrawPathIndex++;
             while(t_dis > pointEndMinDis)
             {
                 t_pt += t_dv;
+                EnsureAutoMovePathSize(autoMoveDrawPathIndex);
                 m_autoMoveDrawPath[autoMoveDrawPathIndex].Set(t_pt.x, t_pt.y);
                 autoMoveDrawPathIndex++;
                 t_dis -= pointDis;
@@ -191,9 +193,18 @@ public class MapDrawMgr : CoreSingleton<MapDrawMgr>
         }
         // pathIndex equals path.Count here, so this adds the route's final point as the target
         // dot.
+        EnsureAutoMovePathSize(autoMoveDrawPathIndex);
         m_autoMoveDrawPath[autoMoveDrawPathIndex].Set(path[pathIndex - 1].x, path[pathIndex - 1].z);
         autoMoveDrawPathIndex++;
         m_autoMoveDrawPathSpan.y = autoMoveDrawPathIndex;
+    }
+
+    private void EnsureAutoMovePathSize(int index)
+    {
+        if (index >= m_autoMoveDrawPath.Length)
+        {
+            System.Array.Resize(ref m_autoMoveDrawPath, Mathf.Max(index + 1, m_autoMoveDrawPath.Length * 2));
+        }
     }
 
     /// <summary>
