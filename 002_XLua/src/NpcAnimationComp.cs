@@ -170,6 +170,10 @@ public class NpcAnimationComp : ActionAnimationComp
     /// </summary>
     private void OnAnimationClipIsNull(object value, object param)
     {
+        if (m_npcObject == null)
+        {
+            return;
+        }
         LogicNotifyData2 evt = value as LogicNotifyData2;
         string clipName = evt.playAnimName;
         if (clipName == "run")
