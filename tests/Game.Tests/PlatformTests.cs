@@ -89,7 +89,7 @@ public class PlatformTests : IDisposable
     public void WifiLevelsFollowTheSignalBands()
     {
         int[] rssi = { 0, -50, -51, -70, -71, -100, -200, -120 };
-        int[] want = { 3, 3, 2, 2, 1, 1, 0, -120 };
+        int[] want = { 3, 3, 2, 2, 1, 1, 0, 0 };
         for (int i = 0; i < rssi.Length; i++)
         {
             m_Rssi = rssi[i];

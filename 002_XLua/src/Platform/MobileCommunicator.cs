@@ -174,7 +174,7 @@ namespace Platform
 
         /// <summary>
         /// Android maps RSSI in dBm to a level: -50..0 gives 3, -70..-51 gives 2, -100..-71 gives
-        /// 1, and -200 gives 0. Any other reading, such as -120, is returned as the raw RSSI.
+        /// 1, and anything below -100, such as -120 or -200, gives 0.
         /// </summary>
         public int GetWifiLevel()
         {
@@ -199,7 +199,7 @@ namespace Platform
                     {
                         m_wifiLevel = 1;
                     }
-                    else if (rssi == -200)
+                    else if (rssi < -100)
                     {
                         m_wifiLevel = 0;
                     }
