@@ -150,7 +150,7 @@ public class SceneObject : CreatureObject {
             // Renderer bounds are in world space, so the center is shifted by the object's
             // position to make it local to the collider.
             bcCollider.center = bou.center - m_RenderObject.transform.position;
-            bcCollider.size = bou.extents;
+            bcCollider.size = bou.size;
         }
     }
 
