@@ -117,11 +117,15 @@ public class SearchPathItem
                     dis = npc.Volume + 1.5f;
                 }
                 ChangeEndPos(ref path, dis);
-                // A path with one point or fewer means the creature is already within talk range.
+                // A path with one point means the creature is already within talk range.
                 // It turns to face the NPC, starts the conversation if it is the local player, and
                 // no movement follows.
                 if (path.Count <= 1)
                 {
+                    if (path.Count == 0)
+                    {
+                        return false;
+                    }
                     Vector3 dir = npc.GetPosition() - path[0];
                     // Height is ignored so that turning toward the NPC stays level.
                     dir.y = 0;
