@@ -62,6 +62,7 @@ public class SceneSearchTransportPath
         sd.tn = tn;
         open.Add(sd);
        
+        m_FinalPath.Clear();
         find(ptend);
 
         return m_FinalPath;
