@@ -239,11 +239,11 @@ public class GameTrrigerManager
                 // startPoint, endPoint and startForward each need at least three comma-separated
                 // numbers.
                 string[] temp = jumpPointTrriger.startPoint.Split(',');
-                jumpTrigger.startPoint = new Vector3(Convert.ToSingle(temp[0]), Convert.ToSingle(temp[1]), Convert.ToSingle(temp[2]));
+                jumpTrigger.startPoint = new Vector3(Convert.ToSingle(temp[0], System.Globalization.CultureInfo.InvariantCulture), Convert.ToSingle(temp[1], System.Globalization.CultureInfo.InvariantCulture), Convert.ToSingle(temp[2], System.Globalization.CultureInfo.InvariantCulture));
                 temp = jumpPointTrriger.endPoint.Split(',');
-                jumpTrigger.endPoint = new Vector3(Convert.ToSingle(temp[0]), Convert.ToSingle(temp[1]), Convert.ToSingle(temp[2]));
+                jumpTrigger.endPoint = new Vector3(Convert.ToSingle(temp[0], System.Globalization.CultureInfo.InvariantCulture), Convert.ToSingle(temp[1], System.Globalization.CultureInfo.InvariantCulture), Convert.ToSingle(temp[2], System.Globalization.CultureInfo.InvariantCulture));
                 temp = jumpPointTrriger.startForward.Split(',');
-                jumpTrigger.startForward = new Vector3(Convert.ToSingle(temp[0]), Convert.ToSingle(temp[1]), Convert.ToSingle(temp[2]));
+                jumpTrigger.startForward = new Vector3(Convert.ToSingle(temp[0], System.Globalization.CultureInfo.InvariantCulture), Convert.ToSingle(temp[1], System.Globalization.CultureInfo.InvariantCulture), Convert.ToSingle(temp[2], System.Globalization.CultureInfo.InvariantCulture));
                 jumpTrigger.totleTime = jumpPointTrriger.totleTime;
                 jumpTrigger.gravity = jumpPointTrriger.gravity;
                 jumpTrigger.detalTime = 0;
@@ -376,9 +376,9 @@ public class GameTrrigerManager
         Vector3 pos = Vector3.zero;
         string[] valueStr;
         valueStr = txt.Split(',');
-        pos.x = Convert.ToSingle(valueStr[0]);
-        pos.y = Convert.ToSingle(valueStr[1]);
-        pos.z = Convert.ToSingle(valueStr[2]);
+        pos.x = Convert.ToSingle(valueStr[0], System.Globalization.CultureInfo.InvariantCulture);
+        pos.y = Convert.ToSingle(valueStr[1], System.Globalization.CultureInfo.InvariantCulture);
+        pos.z = Convert.ToSingle(valueStr[2], System.Globalization.CultureInfo.InvariantCulture);
         return pos;
     }
 

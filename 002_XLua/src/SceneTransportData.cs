@@ -81,10 +81,10 @@ public class SceneTransportData
                 // gives (1.5, 0, -3). Fewer parts throw IndexOutOfRangeException, and non-numbers
                 // throw FormatException.
                 strs = jumpData.startPoint.Split(',');
-                itemData.StartPos = new Vector3(System.Convert.ToSingle(strs[0]), System.Convert.ToSingle(strs[1]), System.Convert.ToSingle(strs[2]));
+                itemData.StartPos = new Vector3(System.Convert.ToSingle(strs[0], System.Globalization.CultureInfo.InvariantCulture), System.Convert.ToSingle(strs[1], System.Globalization.CultureInfo.InvariantCulture), System.Convert.ToSingle(strs[2], System.Globalization.CultureInfo.InvariantCulture));
 
                 strs = jumpData.endPoint.Split(',');
-                itemData.EndPos = new Vector3(System.Convert.ToSingle(strs[0]), System.Convert.ToSingle(strs[1]), System.Convert.ToSingle(strs[2])); 
+                itemData.EndPos = new Vector3(System.Convert.ToSingle(strs[0], System.Globalization.CultureInfo.InvariantCulture), System.Convert.ToSingle(strs[1], System.Globalization.CultureInfo.InvariantCulture), System.Convert.ToSingle(strs[2], System.Globalization.CultureInfo.InvariantCulture)); 
                 
                 m_TransportDataDataList.Add(itemData);
             }
@@ -104,10 +104,10 @@ public class SceneTransportData
                 // Slip points take their start from startLandPos and their end from landPos. They
                 // go into the same list as jump points.
                 strs = jumpSlipData.startLandPos.Split(',');
-                itemData.StartPos = new Vector3(System.Convert.ToSingle(strs[0]), System.Convert.ToSingle(strs[1]), System.Convert.ToSingle(strs[2]));
+                itemData.StartPos = new Vector3(System.Convert.ToSingle(strs[0], System.Globalization.CultureInfo.InvariantCulture), System.Convert.ToSingle(strs[1], System.Globalization.CultureInfo.InvariantCulture), System.Convert.ToSingle(strs[2], System.Globalization.CultureInfo.InvariantCulture));
              
                 strs = jumpSlipData.landPos.Split(',');
-                itemData.EndPos = new Vector3(System.Convert.ToSingle(strs[0]), System.Convert.ToSingle(strs[1]), System.Convert.ToSingle(strs[2])); 
+                itemData.EndPos = new Vector3(System.Convert.ToSingle(strs[0], System.Globalization.CultureInfo.InvariantCulture), System.Convert.ToSingle(strs[1], System.Globalization.CultureInfo.InvariantCulture), System.Convert.ToSingle(strs[2], System.Globalization.CultureInfo.InvariantCulture)); 
 
                 m_TransportDataDataList.Add(itemData);
             }
