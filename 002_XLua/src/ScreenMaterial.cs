@@ -11,15 +11,20 @@ public class ScreenMaterial : MonoBehaviour
     protected float m_fPreTime;
 	public Material m_mtMatrial = null;
     protected float m_fRunTime;
+    private bool m_bMaterialSet = false;
 
     public void Start()
     {
         // Starts disabled so that Update does not run until SetMaterial is called.
-        this.enabled = false;
+        if (!m_bMaterialSet)
+        {
+            this.enabled = false;
+        }
     }
     public void SetMaterial(Material mat, float time)
     {
         this.enabled = true;
+        m_bMaterialSet = true;
 
         m_fPreTime = Time.time;
 
