@@ -133,17 +133,17 @@ public class ShadowManager
                     if (need3Sphere)
                     {
                         spCom.GetSpherePos(ref posStatus_01, ref pos_01, ref posStatus_02, ref pos_02, ref posStatus_03, ref pos_03);
-                        if (posStatus_01)
+                        if (posStatus_01 && curCount < list.Length)
                         {
                             list[curCount] = pos_01;
                             curCount++;
                         }
-                        if (posStatus_02)
+                        if (posStatus_02 && curCount < list.Length)
                         {
                             list[curCount] = pos_02;
                             curCount++;
                         }
-                        if (posStatus_03)
+                        if (posStatus_03 && curCount < list.Length)
                         {
                             list[curCount] = pos_03;
                             curCount++;
@@ -185,9 +185,8 @@ public class ShadowManager
 
     private void OnLoadedScene(object value, object attachParam)
     {
-        // While disabled the level's config is not read and both renderers stay off from
+        // While disabled the level's config is still read, but both renderers stay off from
         // OnLoadSceneBegin.
-        if (!m_enable) return;
         int levelId = CoreSingleton<SceneLoadManager>.Instance.LevelID;
         // Reset first so a level with no LevelShadow entry falls back to NONE rather than keeping
         // the previous level's type.
@@ -201,7 +200,7 @@ public class ShadowManager
         // < SPHEREAO < PROJECTOR; e.g. setting 1 with config 2 gives sphere shadows, and setting 2
         // with no table entry gives NONE.
         m_CurLevel = m_CurSettingLevel > m_CurConfigLevel ? m_CurConfigLevel : m_CurSettingLevel;
-        RefreshData();
+        if (m_enable) RefreshData();
     }
 
     private void RefreshData()
@@ -210,11 +209,11 @@ public class ShadowManager
         if (m_CurLevel == TYPE_PROJECTOR)
         {
             // An empty angle leaves the projector inactive; otherwise the string must hold at
-            // least three comma-separated numbers parsed in the current culture.
+            // least three comma-separated numbers parsed in the invariant culture.
             if (string.IsNullOrEmpty(m_CurData.projectorAngle)) return;
             ShadowProjector.ShadowProjectorController.Instance.IsActive = true;
             var vecStrs = m_CurData.projectorAngle.Split(',');
-            var vec = new UnityEngine.Vector3(System.Convert.ToSingle(vecStrs[0]), System.Convert.ToSingle(vecStrs[1]), System.Convert.ToSingle(vecStrs[2]));
+            var vec = new UnityEngine.Vector3(System.Convert.ToSingle(vecStrs[0], System.Globalization.CultureInfo.InvariantCulture), System.Convert.ToSingle(vecStrs[1], System.Globalization.CultureInfo.InvariantCulture), System.Convert.ToSingle(vecStrs[2], System.Globalization.CultureInfo.InvariantCulture));
             ShadowProjector.ShadowProjectorController.Instance.SetData(vec, m_CurData.factor, m_CurData.bulerWidth);
         }
         else if (m_CurLevel == TYPE_SPHEREAO)
@@ -349,7 +348,7 @@ public class ShadowManager
         // Both renderers go off before RefreshData so only the newly chosen type is left active.
         ShadowProjector.ShadowProjectorController.Instance.IsActive = false;
         ShadowPanel.ShadowPanelController.Instance.IsActive = false;
-        RefreshData();
+        if (m_enable) RefreshData();
     }
 
     public void SetEnable(bool enable)
