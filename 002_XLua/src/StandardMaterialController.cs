@@ -89,8 +89,8 @@ public class StandardMaterialController
             case StandardMaterialBlendMode.Fade:
                 material.SetOverrideTag("RenderType", "Fade");
                 material.SetInt("_SrcBlend", (int)UnityEngine.Rendering.BlendMode.SrcAlpha);
-                // Fade blends with DstAlpha, not OneMinusSrcAlpha, unlike FadeMinus below.
-                material.SetInt("_DstBlend", (int)UnityEngine.Rendering.BlendMode.DstAlpha);
+                // Fade blends with OneMinusSrcAlpha, like FadeMinus below, but without depth write.
+                material.SetInt("_DstBlend", (int)UnityEngine.Rendering.BlendMode.OneMinusSrcAlpha);
                 material.SetInt("_ZWrite", 0);
                 material.DisableKeyword("_ALPHATEST_ON");
                 material.EnableKeyword("_ALPHABLEND_ON");
