@@ -101,6 +101,10 @@ namespace StoryEditor
             {
                 Execute(Time.time - m_StartExeTime);
             }
+            else
+            {
+                End();
+            }
         }
 
         #endregion
@@ -133,9 +137,8 @@ namespace StoryEditor
             string[] strArray = str.Split('|');
             for (int i = 0, len = strArray.Length; i < len; i++)
             {
-                // Split on '_' keeps only the text before a second underscore, so a tips value
-                // containing '_' is cut short on reading.
-                string[] strArray2 = strArray[i].Split('_');
+                // Each field is split at its first '_' only, so a tips value may contain '_'.
+                string[] strArray2 = strArray[i].Split(new char[] { '_' }, 2);
                 if (strArray2[0].Equals("mEditorPos"))
                 {
                     this.mEditorPos = Convert.ToInt32(strArray2[1]);
