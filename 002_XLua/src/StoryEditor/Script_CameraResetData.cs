@@ -28,9 +28,9 @@ namespace StoryEditor
             mIsHaveExecute = true;
             if (Camera.main != null)
             {
-                // A path is used only when both delay and duration are nonzero; otherwise the
+                // A path is used only when the duration is nonzero; otherwise the
                 // reset is applied at once.
-                if (mDelay != 0f && mDuration != 0f)
+                if (mDuration != 0f)
                 {
                     PathPlayer path = PathManager.Instance.RegisterPath(Camera.main.gameObject);
 
