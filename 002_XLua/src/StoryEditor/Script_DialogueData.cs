@@ -86,8 +86,8 @@ namespace StoryEditor
                 return;
             }
             base.Write(writer);
-            // Values are joined by '_' after the key and read back by splitting on '_' and '|', so
-            // a story name holding either character loses its tail on load.
+            // Values are joined by '_' after the key; the story name is read back as everything
+            // between its key and the final mSpaceTime field.
             string field = string.Format("mEDialogueType_{0}|mStoryName_{1}|mSpaceTime_{2}", mEDialogueType, mStoryName, mSpaceTime);
             writer.WriteLine(field);
 
@@ -96,8 +96,8 @@ namespace StoryEditor
             writer.WriteLine(field);
             for (int i = 0; i < list_size; i++)
             {
-                // The dialogue text goes last on its line, but the reader still keeps only the
-                // part before the first '_' or '|'.
+                // The dialogue text goes last on its line, so the reader takes the rest of the
+                // line after its key.
                 field = string.Format("mModelTableID_{0}|mSoundID_{1}|mDelay_{2}|mStrDialogue_{3}", mDialogueList[i].mModelTableID, 
                     mDialogueList[i].mSoundID, mDialogueList[i].mDelay, mDialogueList[i].mStrDialogue);
                 writer.WriteLine(field);
@@ -121,7 +121,10 @@ namespace StoryEditor
                 }
                 else if (items[0].Equals("mStoryName"))
                 {
-                    mStoryName = items[1];
+                    int start = tableData.IndexOf("mStoryName_") + "mStoryName_".Length;
+                    int end = tableData.LastIndexOf("|mSpaceTime_");
+                    mStoryName = end >= start ? tableData.Substring(start, end - start) : tableData.Substring(start);
+                    i += mStoryName.Split('|').Length - 1;
                 }
                 else if (items[0].Equals("mSpaceTime"))
                 {
@@ -163,7 +166,8 @@ namespace StoryEditor
                         }
                         else if (items[0].Equals("mStrDialogue"))
                         {
-                            tmp.mStrDialogue = items[1];
+                            tmp.mStrDialogue = tableData.Substring(tableData.IndexOf("mStrDialogue_") + "mStrDialogue_".Length);
+                            break;
                         }
                     }
                     mDialogueList.Add(tmp);

@@ -78,8 +78,8 @@ namespace StoryEditor
             writer.WriteLine(field);
             for (int i = 0; i < list_size; i++)
             {
-                // The bubble text is the last field, but the reader keeps only the part before the
-                // first '_' or '|', so text with those characters gets cut on load.
+                // The bubble text is the last field, so the reader takes the rest of the line after
+                // its key.
                 field = string.Format("mModelGameID_{0}|mStartTime_{1}|mDuraTime_{2}|mBubbleText_{3}", mStoryModelBubbleDataList[i].mModelGameID,
                     mStoryModelBubbleDataList[i].mStartTime, mStoryModelBubbleDataList[i].mDuraTime, mStoryModelBubbleDataList[i].mBubbleText);
                 writer.WriteLine(field);
@@ -124,7 +124,8 @@ namespace StoryEditor
                         }
                         else if (items[0].Equals("mBubbleText"))
                         {
-                            tmp.mBubbleText = items[1];
+                            tmp.mBubbleText = tableData.Substring(tableData.IndexOf("mBubbleText_") + "mBubbleText_".Length);
+                            break;
                         }
                     }
                     mStoryModelBubbleDataList.Add(tmp);
