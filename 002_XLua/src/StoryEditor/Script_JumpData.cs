@@ -98,7 +98,7 @@ namespace StoryEditor
             string[] fields = tableData.Split('|');
             for (int i = 0, count = fields.Length; i < count; i++)
             {
-                string[] items = fields[i].Split('_');
+                string[] items = fields[i].Split(new char[] { '_' }, 2);
                 if (items[0].Equals("mStoryName"))
                 {
                     mStoryName = items[1];
