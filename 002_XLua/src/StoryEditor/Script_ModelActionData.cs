@@ -180,7 +180,7 @@ namespace StoryEditor
                         }
                         else if (items[0].Equals("mActionName"))
                         {
-                            tmp.mActionName = items[1];
+                            tmp.mActionName = fields[j].Substring(items[0].Length + 1);
                         }
                         else if (items[0].Equals("mFadeTime"))
                         {
