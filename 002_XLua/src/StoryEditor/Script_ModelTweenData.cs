@@ -103,8 +103,8 @@ namespace StoryEditor
             }
             base.Write(writer);
 
-            // Fields use name_value, so a story name that contains '_' is cut at its first '_'
-            // when read back.
+            // Fields use name_value; on read each field is split at its first '_' only, so a
+            // story name may contain '_'.
             string str = string.Format("mModelGameID_{0}|mEStoryModelType_{1}|mStoryName_{2}|mAllTime_{3}", mModelGameID,mEStoryModelType,mStoryName,mAllTime);
             writer.WriteLine(str);
 
@@ -130,7 +130,7 @@ namespace StoryEditor
             string[] subArr = str.Split('|');
             for (int i = 0; i < subArr.Length; i++)
             {
-                string[] sArrSub = subArr[i].Split('_');
+                string[] sArrSub = subArr[i].Split(new char[] { '_' }, 2);
 
                 if (sArrSub[0].Equals("mModelGameID"))
                 {
