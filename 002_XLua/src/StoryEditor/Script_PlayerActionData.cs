@@ -42,8 +42,7 @@ namespace StoryEditor
             str = string.Format("mPos|{0}_{1}_{2}",
                                 mPos.x, mPos.y, mPos.z);
             writer.WriteLine(str);
-            // Fields use name_value, so an action name that contains '_' is cut at its first '_'
-            // when read back.
+            // Fields use name_value; the value is everything after the first '_'.
             str = string.Format("mActionName_{0}|mFadeTime_{1}|mWrapMode_{2}",mActionName,mFadeTime,mWrapMode);
             writer.WriteLine(str);
         }
@@ -71,7 +70,7 @@ namespace StoryEditor
             sArr = str.Split('|');
             for (int i = 0, imax = sArr.Length; i < imax; ++i)
             {
-                string[] sArrSub = sArr[i].Split('_');
+                string[] sArrSub = sArr[i].Split(new char[] { '_' }, 2);
                 if (sArrSub[0].Equals("mActionName"))
                 {
                     mActionName = sArrSub[1];
