@@ -103,6 +103,8 @@ public class StoryTests
 
             // The event continues the story: the player is locked, the effect plays with its sound, and the story ends.
             Lua("CS.LogicalMessageNotify.Instance:Notify('StoryWaitEvent', 'DoorOpen')");
+            // The story's clock goes on from its pause, so the lock step, 0.1 s after the wait, comes within a few frames.
+            Assert.True(GameFixture.RunUntil(() => Log().Contains("StoryCmdExe=Intro|6"), 10) >= 0, Log());
             Assert.True(GameFixture.RunUntil(() => Log().EndsWith("StoryStop=Intro"), 100) >= 0, Log());
             Assert.EndsWith("StoryPause=Intro;StoryContinue=Intro;StoryCmdExe=Intro|6;StoryCmdExe=Intro|7;StoryShowUI=StoryJumpView;StorySound=7|0.5;StoryStop=Intro", Log());
             Assert.True(hero.IsLockAction);

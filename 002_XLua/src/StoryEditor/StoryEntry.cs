@@ -166,13 +166,17 @@ namespace StoryEditor
             string sName = value.ToString();
             if (m_StoryData.mStoryName.Equals(sName))
             {
+                if (false == m_PauseStory)
+                {
+                    m_PauseTime = Time.time;
+                }
                 m_PauseStory = true;
             }
         }
 
         /// <summary>
-        /// Continue sets the time origin back to now. Elapsed time starts again from zero, so
-        /// commands that are not yet started wait their full mSatrtTime from the resume moment.
+        /// Continue moves the time origin forward by the paused duration, so elapsed time resumes
+        /// from where the pause left it.
         /// </summary>
         private void OnStoryContinue(object value, object attach)
         {
@@ -183,8 +187,11 @@ namespace StoryEditor
             string sName = value.ToString();
             if (m_StoryData.mStoryName.Equals(sName))
             {
+                if (m_PauseStory)
+                {
+                    m_StartTime += Time.time - m_PauseTime;
+                }
                 m_PauseStory = false;
-                m_StartTime = Time.time;
             }
         }
 
@@ -267,6 +274,7 @@ namespace StoryEditor
 
         private StoryData m_StoryData;
         private float m_StartTime;
+        private float m_PauseTime;
         private bool m_PauseStory;
         private bool m_IsAllActive;
         private object m_Object;
