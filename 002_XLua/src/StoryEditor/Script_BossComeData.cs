@@ -63,7 +63,7 @@ namespace StoryEditor
             string[] strArray = str.Split('|');
             for (int i = 0, len = strArray.Length; i < len; i++)
             {
-                string[] strArray2 = strArray[i].Split('_');
+                string[] strArray2 = strArray[i].Split(new char[] { '_' }, 2);
                 if (strArray2[0].Equals("mBossChineseName"))
                 {
                     this.mBossChineseName = strArray2[1];

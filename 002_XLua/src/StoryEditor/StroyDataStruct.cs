@@ -48,7 +48,7 @@ namespace StoryEditor
                 return;
 
             string str = reader.ReadLine();
-            string[] strs = str.Split('_');
+            string[] strs = str.Split(new char[] { '_' }, 2);
             if (strs[0].Equals("mStoryName"))
             {
                 mStoryName = strs[1];
@@ -98,7 +98,7 @@ namespace StoryEditor
             string[] strs = str.Split('|');
             for (int i = 0; i < strs.Length; i++)
             {
-                string[] strValues = strs[i].Split('_');
+                string[] strValues = strs[i].Split(new char[] { '_' }, 2);
                 if (strValues[0].Equals("mName"))
                 {
                     mName = strValues[1];
@@ -160,7 +160,7 @@ namespace StoryEditor
             string[] strs = str.Split('|');
             for (int i = 0, iMax = strs.Length; i < iMax; i++)
             {
-                string[] strValues = strs[i].Split('_');
+                string[] strValues = strs[i].Split(new char[] { '_' }, 2);
                 if (strValues[0].Equals("mETrrigerType"))
                 {
                     // The enum is written by name through string.Format, so Enum.Parse reads the
@@ -173,8 +173,7 @@ namespace StoryEditor
                 }
                 else if (strValues[0].Equals("mEventName"))
                 {
-                    // mEventName is cut at its first '_', so event names must not contain '_' or
-                    // '|'.
+                    // mEventName may contain '_' but not '|'.
                     mEventName = strValues[1];
                 }
                 else if (strValues[0].Equals("mSphereRadius"))
@@ -736,7 +735,7 @@ namespace StoryEditor
             string[] strs = str.Split('|');
             for (int i = 0, iMax = strs.Length; i < iMax; i++)
             {
-                string[] strValues = strs[i].Split('_');
+                string[] strValues = strs[i].Split(new char[] { '_' }, 2);
                 if (strValues[0].Equals("mWaitEventName"))
                 {
                     mWaitEventName = strValues[1];
