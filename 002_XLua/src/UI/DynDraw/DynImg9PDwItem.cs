@@ -4,7 +4,8 @@ using UnityEngine.UI;
 namespace UI.DynDraw
 {
 	/// <summary>
-	/// Draws a 9-slice sprite into the text mesh, rebuilding the quads only when the size changes.
+	/// Draws a 9-slice sprite into the text mesh, rebuilding the quads only when the size or sprite
+	/// changes.
 	/// </summary>
 	public class DynImg9PDwItem : DynImgDwItem
 	{
@@ -12,6 +13,7 @@ namespace UI.DynDraw
 		protected Vector2[] m_PosList;
 		
         bool m_sizeChange = false;
+		Sprite m_builtSprite;
 		public DynImg9PDwItem():base()
 		{}
 		
@@ -29,7 +31,7 @@ namespace UI.DynDraw
 			SetPos(x, y);
 			if (!IsShow || m_spriteData == null || m_spriteData.sprite == null)
 				return;
-			if (m_sizeChange)
+			if (m_sizeChange || m_builtSprite != m_spriteData.sprite)
 			{
 				if (m_UVList == null)
 				{
@@ -46,6 +48,7 @@ namespace UI.DynDraw
 				// follows the UI canvas scaling.
 				UIUtil.GenerateSlicedSprite(m_spriteData.sprite, new Rect(Vector2.zero, m_Size), m_PosList, m_UVList, GIU.screenMgr.uiRootMUI.uCanvas);
                 m_sizeChange = false;
+				m_builtSprite = m_spriteData.sprite;
 			}
 			if (m_UVList != null && m_PosList != null)
                 drawer.AddItem(m_PosList, m_UVList, m_Pos);
