@@ -192,9 +192,9 @@ namespace Voice
             {
                 yield return www;
                 m_recordAudioClip = www.GetAudioClip();
-                // The local index becomes the clip name; it is incremented only after a successful
-                // upload, so a failed upload lets the next recording reuse the same name.
-                m_recordAudioClip.name = m_localVoiceIndex.ToString();
+                // The local index becomes the clip name; it is incremented for every recording, so
+                // each clip gets its own name.
+                m_recordAudioClip.name = (m_localVoiceIndex++).ToString();
                 CoreSingleton<VoiceManager>.Instance.AddVoice(m_recordAudioClip);
                 m_notifyStr[0] = m_localRzt;
                 m_notifyStr[1] = m_recordAudioClip.name;
@@ -242,6 +242,7 @@ namespace Voice
                 return;
             }
             UploadManager.Instance.UploadBytes(m_rootUrl + m_uploadUrl, "file", "1.voice", m_buffer, OnUploaded, OnUploadedError);
+            m_buffer = null;
         }
 
         void OnUploaded(UploadItemBase item)
@@ -257,8 +258,8 @@ namespace Voice
             }
 
             LogSystem.Instance.Log("Voice Upload sucecss, use second:" + (Time.time - uploadStartTime));
-            // The upload owns the buffer now; returning it here and clearing m_buffer keeps
-            // SetBuffer from recovering it a second time.
+            // The upload owns the buffer (m_buffer was cleared when it began), so it is returned
+            // here.
             Memory.MemoryAllocator.Instance.RecoverBuffer((item as UploadItemFile).Buffer);
             //为了下次上传重用缓存
             item.Destory();
@@ -267,8 +268,8 @@ namespace Voice
             m_downloadUrl = m_rootUrl + m_downloadUrl;
             m_notifyStr[0] = m_localRzt;
             m_notifyStr[1] = m_downloadUrl;
-            // Index advanced here so it matches the name given to the clip in LoadAudioFile.
-            localVoiceDic.Add(m_localVoiceIndex++, m_downloadUrl);
+            // Keyed by the name given to the clip in LoadAudioFile.
+            localVoiceDic.Add(int.Parse(m_recordAudioClip.name), m_downloadUrl);
             LogicalMessageNotify.Instance.Notify(ELogicalMessageType.VoiceUploadSuccess, m_notifyStr);
             m_recognizing = false;
         }
