@@ -61,7 +61,7 @@ namespace XLua
         public void PushUnityEngineQuaternion(IntPtr L, UnityEngine.Quaternion val) { PushAny(L, val); }
         public void PushUnityEngineVector4(IntPtr L, UnityEngine.Vector4 val) { PushAny(L, val); }
         public void PushUnityEngineBounds(IntPtr L, UnityEngine.Bounds val) { PushAny(L, val); }
-        public void UpdateUnityEngineVector3(IntPtr L, int index, UnityEngine.Vector3 val) { UpdateBoxed(L, index, val); }
+        public void UpdateUnityEngineVector3(IntPtr L, int index, UnityEngine.Vector3 val) { Update(L, index, val); }
 
         private partial class IniterAdderUnityEngineVector2
         {

@@ -311,7 +311,7 @@ return {
         }
 
         /// <summary>Writes a ref/out struct result back into the argument's userdata.</summary>
-        internal void UpdateBoxed(IntPtr L, int idx, object v)
+        public void Update(IntPtr L, int idx, object v)
         {
             LuaTypes lt = LuaAPI.lua_type(L, idx);
             if (lt == LuaTypes.LUA_TTABLE) return;

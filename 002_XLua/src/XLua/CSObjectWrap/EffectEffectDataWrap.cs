@@ -54,6 +54,7 @@ namespace XLua.CSObjectWrap
                 // EffectData is a struct, so target holds a value taken from the Lua object.
                 Effect.EffectData target = (Effect.EffectData)translator.FastGetCSObj(L, 1);
                 target.Reset();
+                translator.Update(L, 1, target);
                 return 0;
             }
             catch (System.Exception e)
