@@ -430,8 +430,8 @@ public class SceneObjectManager
     }
 
     /// <summary>
-    /// Stops at the first object with no ground below it. finish starts true, so the timer is
-    /// removed only if that object is not the first and at least one object was settled this tick.
+    /// Stops at the first object with no ground below it. The timer is removed only once every
+    /// object has ground under it.
     /// </summary>
     private void OnCheckPosition(CustomTimer timer, object param)
     {
@@ -443,14 +443,14 @@ public class SceneObjectManager
             pos.y = PhysicsUtil.GetGroundHeight(pos, ref IsGround);
             if (!IsGround)
             {
+                finish = false;
                 break;
             }
 
-            finish = false;
             m_ltObjects[i].SetPosition(pos);
         }
 
-        if (!finish)
+        if (finish)
         {
             CustomTimerController.Instance.RemoveListener(timer);
         }
