@@ -79,8 +79,7 @@ namespace Download
                 return false;
             }
             m_iPosition += datalength;
-            // A zero content length fails this assert, so servers that send no length are not
-            // expected here.
+            // A zero content length (no Content-Length header) fails this assert, which only logs.
             LogSystem.Instance.Assert(m_lContentLength > 0 && m_iPosition <= m_lContentLength, "Position out of range");
             try
             {
@@ -93,7 +92,7 @@ namespace Download
             }
             // Resources are freed as soon as the last byte arrives rather than waiting for the
             // request to be disposed.
-            if (m_iPosition >= m_lContentLength)
+            if (m_lContentLength > 0 && m_iPosition >= m_lContentLength)
             {
                 Release();
             }
@@ -114,6 +113,14 @@ namespace Download
             { 
                 m_iRealSize = m_lContentLength;
             }
+        }
+
+        /// <summary>
+        /// A response without a content length is closed when the request has it all.
+        /// </summary>
+        protected override void CompleteContent()
+        {
+            Release();
         }
 
         /// <summary>

@@ -89,7 +89,7 @@ namespace Download
             }
             // The writer closes as soon as the announced length has arrived; further data is
             // refused via isRelease.
-            if (m_iPosition >= m_lContentLength )
+            if (m_lContentLength > 0 && m_iPosition >= m_lContentLength )
             {
                 Release();
             }
@@ -104,6 +104,14 @@ namespace Download
             // with 400 on disk gives Content-Length 600.
             LogSystem.Instance.Assert(m_iRealSize <= 0 || (m_iRealSize > 0 && !(m_iRealSize < m_lContentLength)), "Content size not equals." + m_iRealSize.ToString() + " " + m_lContentLength.ToString());
             if (!(m_iRealSize > 0)) m_iRealSize = m_lContentLength;
+        }
+
+        /// <summary>
+        /// A response without a content length is closed when the request has it all.
+        /// </summary>
+        protected override void CompleteContent()
+        {
+            Release();
         }
 
         protected override float GetProgress()
