@@ -99,12 +99,12 @@ namespace NetFrameWork
             {
                 if (m_Encoder != null)
                 {
-                    m_Encoder.Encode(m_StreamBuffers, packSize);
+                    m_Encoder.Encode(buffer, packSize);
                 }
-                bool result = m_RingBuffer.WritePack(m_StreamBuffers, packSize);
+                bool result = m_RingBuffer.WritePack(buffer, packSize);
                 if (result == false)
                 {
-                    AddWaitPacket(m_StreamBuffers, packSize);
+                    AddWaitPacket(buffer, packSize);
                 }
             }
         }
