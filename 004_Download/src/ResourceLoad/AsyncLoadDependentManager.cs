@@ -499,7 +499,7 @@ namespace ResourceLoad
         /// </summary>
         public void UnLoadAllAsset()
         {
-            for (int i = 0; i < m_ltAsyncLoadDependentItems.Count; i++)
+            for (int i = m_ltAsyncLoadDependentItems.Count - 1; i >= 0; i--)
             {
                 m_ltAsyncLoadDependentItems[i].UnLoad(true);
             }
