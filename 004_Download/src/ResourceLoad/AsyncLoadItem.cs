@@ -220,6 +220,12 @@ namespace ResourceLoad
             {
                 return;
             }
+            // A bundle that this load did not ask for (still holding the callback from an earlier
+            // use of this pooled item) does not fail it.
+            if (item.m_StrFileName != m_StrFileName && (m_DependentItemNameList == null || Array.IndexOf(m_DependentItemNameList, item.m_StrFileName) < 0))
+            {
+                return;
+            }
 
             AsyncLoadComplete(EAsyncloadOperate.Error, strErrorInfo);
         }
