@@ -242,6 +242,8 @@ namespace ResourceLoad
                     m_AssetBundleCreateRequest.assetBundle.Unload(true);
                 }
             }
+            m_AssetBundleCreateRequest = null;
+            m_AssetBundleLoadRequest = null;
 
             m_IsBundleCreated = false;
             m_IsAssetLoaded = false;
