@@ -62,7 +62,7 @@ public class StringUtility
     public static string Substring(string p, int iBegin, int iEnd, char charTag, ref int iNextPos)
     {
         int iSubBegin = SkipSpaceChar(p, iBegin, iEnd);
-        int iSubEnd = iSubBegin;
+        int iSubEnd = iEnd;
         for (int i = iSubBegin; i < iEnd; i++)
         {
             if (p[i] == charTag || IsSpaceChar(p[i]))
@@ -71,8 +71,8 @@ public class StringUtility
                 break;
             }
         }
-        // The token stopped on whitespace, so the separator is searched for further on.
-        if (p[iSubEnd] != charTag)
+        // The token stopped on whitespace or at the end, so the separator is searched for further on.
+        if (iSubEnd >= iEnd || p[iSubEnd] != charTag)
         {
             for (int i = iSubEnd; i < iEnd; i++)
             {
@@ -169,7 +169,7 @@ public class StringUtility
         uint result = 0;
 
         int i = SkipSpaceChar(p, iBegin, iEnd);
-        if (p[i] == '0' && (p[i + 1] == 'x' || p[i + 1] == 'X'))
+        if (p[i] == '0' && i + 1 < iEnd && (p[i + 1] == 'x' || p[i + 1] == 'X'))
         {
             i += 2;
         }
@@ -272,8 +272,9 @@ public class StringUtility
         return result;
     }
     /// <summary>
-    /// Reads the digits as a whole number, then divides by 10 once for each character after the
-    /// point. For example "3.25" is read as 325, then divided twice to give 3.25.
+    /// Reads the digits as a whole number, then divides by 10 once for each digit after the
+    /// point, up to the first other character; an exponent moves the point. For example "3.25" is
+    /// read as 325, then divided twice to give 3.25.
     /// </summary>
     public static float ToFloat(string p, int iBegin, int iEnd)
     {
@@ -295,6 +296,15 @@ public class StringUtility
             }
             else
             {
+                if (p[i] < '0' || p[i] > '9')
+                {
+                    if (nPointLength > 0)
+                        nPointLength -= iEnd - i;
+                    int iExp = i + 1 < iEnd && p[i + 1] == '+' ? i + 2 : i + 1;
+                    if ((p[i] == 'e' || p[i] == 'E') && iExp < iEnd)
+                        nPointLength -= ToInt(p, iExp, iEnd);
+                    break;
+                }
                 fResult = fResult * 10 + (p[i] - '0');
             }
         }
@@ -302,6 +312,11 @@ public class StringUtility
         {
             fResult /= 10.0;
             nPointLength--;
+        }
+        while (nPointLength < 0)
+        {
+            fResult *= 10.0;
+            nPointLength++;
         }
         return bNeg ? -(float)fResult : (float)fResult;
     }
@@ -313,7 +328,7 @@ public class StringUtility
     public static string SubstringSafe(string p, int iBegin, int iEnd, char charTag, ref int iNextPos)
     {
         int iSubBegin = SkipSpaceChar(p, iBegin, iEnd);
-        int iSubEnd = iSubBegin;
+        int iSubEnd = iEnd;
         int inSubStr = 0;
         for (int i = iSubBegin; i < iEnd; i++)
         {
@@ -337,7 +352,7 @@ public class StringUtility
                 break;
             }
         }
-        if (p[iSubEnd] != charTag)
+        if (iSubEnd >= iEnd || p[iSubEnd] != charTag)
         {
             inSubStr = 0;
             for (int i = iSubEnd; i < iEnd; i++)
@@ -398,9 +413,9 @@ public class StringUtility
             }
             else if (inOneLineComment)
             {
-                if (strSource[i] == '\r')
+                if (strSource[i] == '\r' || strSource[i] == '\n')
                 {
-                    if (i + 1 < strSource.Length && strSource[i + 1] == '\n')
+                    if (strSource[i] == '\r' && i + 1 < strSource.Length && strSource[i + 1] == '\n')
                         i++;
                     iLastTokenPos = i + 1;
                     inOneLineComment = false;
