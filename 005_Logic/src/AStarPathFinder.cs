@@ -90,13 +90,13 @@ public class AStarPathFinder
             ptRealStart = SearchCloseSpace((int)ptstart.x, (int)ptstart.y, (int)ptend.x, (int)ptend.y);
         }
 
-        // Here m_iPathIndex is not set, so GetPathNodeCount keeps whatever the previous search
-        // left.
+        // Here the open start is already the end, so a two-point path is returned.
         if (ptRealStart == ptend)
         {
             m_SimplePath.Clear();
             m_SimplePath.Add(ptstart);
             m_SimplePath.Add(ptend);
+            m_iPathIndex = 2;
             iSearchPathCount = 2;
             return true;
         }
@@ -108,9 +108,8 @@ public class AStarPathFinder
             ptend = SearchCloseSpace((int)ptend.x, (int)ptend.y, (int)ptstart.x, (int)ptstart.y);
         }
 
-        // The search runs from ptstart, not ptRealStart, so a blocked start is not substituted
-        // here.
-        bool bSucess = InnerSearchPath(ptstart, ptend, iMaxStep);
+        // The search runs from ptRealStart, so a blocked start is substituted here.
+        bool bSucess = InnerSearchPath(ptRealStart, ptend, iMaxStep);
         iSearchPathCount = m_pPath.Count;
 
 
@@ -799,9 +798,10 @@ public class AStarPathFinder
         }
 
         // The loop stops before x2, so the endpoint is added here.
-        if (m_LinePath[m_iLinePathIndex-1] != new Vector2(x2, y2))
+        Vector2 ptLast = ixy == 1 ? new Vector2(y2, x2) : new Vector2(x2, y2);
+        if (m_LinePath[m_iLinePathIndex-1] != ptLast)
         {
-            m_LinePath[m_iLinePathIndex++] = new Vector2(x2, y2);
+            m_LinePath[m_iLinePathIndex++] = ptLast;
         }
         return m_iLinePathIndex;
     }
