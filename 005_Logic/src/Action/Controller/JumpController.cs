@@ -29,14 +29,15 @@ namespace Action.Controller
             }
             float distance = Vector3.Distance(co.GetPosition(), toPos);
             // distanceX equals distance, so the ratio is 1 and 'to' is toPos, with the height
-            // dropped to the ground. A distance of 0 makes the ratio NaN.
+            // dropped to the ground. A distance of 0 keeps the ratio at 1.
             float distanceX = distance;
             //根据玩家跑步速度加上额外速度计算跳跃时间，使跳跃时速度比玩家移动速度稍快
             float time = distanceX / (co.GetMoveSpeed() + JUMP_MOVE_SPEED_ADD);
             Vector3 to;
-            to.x = co.GetPosition().x + (distanceX / distance) * (toPos.x - co.GetPosition().x);
-            to.y = co.GetPosition().y + (distanceX / distance) * (toPos.y - co.GetPosition().y);
-            to.z = co.GetPosition().z + (distanceX / distance) * (toPos.z - co.GetPosition().z);
+            float ratio = distance > 0 ? distanceX / distance : 1;
+            to.x = co.GetPosition().x + ratio * (toPos.x - co.GetPosition().x);
+            to.y = co.GetPosition().y + ratio * (toPos.y - co.GetPosition().y);
+            to.z = co.GetPosition().z + ratio * (toPos.z - co.GetPosition().z);
             to.y = PhysicsUtil.GetGroundHeight(to);
             ActionInterface.Instance.JumpTo(co, to, time, -9.8f);
 
