@@ -65,6 +65,14 @@ public class ActionTests
         Assert.True(GameFixture.RunUntil(() => NowAction(co) == "IdleAction", 100) >= 0);
         Near(new Vector3(9, 0, 2), co.GetPosition(), 0.01f);
 
+        // A jump shorter than its landing clip lands from where it took off.
+        LuaManager.Instance.DoString("__A:JumpTo(__co, CS.UnityEngine.Vector3(10, 0, 2), 0.05)");
+        float far = 0;
+        Assert.True(GameFixture.RunUntil(() => { far = Math.Max(far, Vector3.Distance(new Vector3(9, 0, 2), co.GetPosition())); return NowAction(co) == "IdleAction"; }, 100) >= 0);
+        Assert.InRange(far, 0f, 1.01f);
+        Near(new Vector3(10, 0, 2), co.GetPosition(), 0.01f);
+
+
         // Beaten back by a hit.
         LuaManager.Instance.DoString("__A:OnDamage(__co, CS.UnityEngine.Vector3(11, 0, 2), true, 0.2, 0, 0, 0, 0, 1)");
         Assert.Equal("DamageBeatBackAction", NowAction(co));

@@ -133,6 +133,7 @@ namespace Action.SubAction
 
             lastFrameTime = 0.0f;
             tempPos = m_vStartPos;
+            flyEndPos = m_vStartPos;
         }
 
         /// <summary>

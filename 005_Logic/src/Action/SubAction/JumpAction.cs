@@ -122,6 +122,7 @@ namespace Action.SubAction
             m_fBeginTime = Time.time;
 
             m_vStartPos = m_Owner.GetPosition();
+            flyEndPos = m_vStartPos;
 
             m_vForward = m_toPos - m_vStartPos;
             m_vForward.y = 0;
