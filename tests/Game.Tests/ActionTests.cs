@@ -72,6 +72,9 @@ public class ActionTests
         Assert.InRange(far, 0f, 1.01f);
         Near(new Vector3(10, 0, 2), co.GetPosition(), 0.01f);
 
+        // A slip speed curve from Lua, each key on its own line, holds only the keys it gives.
+        LuaManager.Instance.DoString(@"CS.Curve.SkillAniSpeedCurveManage.Instance:Init('8101\t8\t8\r\n0\t8\t0\t0\t0\r\n1\t8\t0\t0\t0\r\n###\r\n')");
+        Assert.Equal(8f, Curve.SkillAniSpeedCurveManage.Instance.GetACByID(8101).Evaluate(0.5f));
 
         // Beaten back by a hit.
         LuaManager.Instance.DoString("__A:OnDamage(__co, CS.UnityEngine.Vector3(11, 0, 2), true, 0.2, 0, 0, 0, 0, 1)");

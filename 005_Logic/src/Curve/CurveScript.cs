@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using System;
 using System.Text.RegularExpressions;
+using System.Globalization;
 
 namespace Curve
 {
@@ -62,6 +63,7 @@ namespace Curve
                 post = (WrapMode)Convert.ToInt32(firstDataAry[1]);
                 pre = (WrapMode)Convert.ToInt32(firstDataAry[2]);
                 keyAry = new Keyframe[dataLine.Length - 1];
+                int keyCount = 0;
                 for (int j = 0; j < dataLine.Length - 1; j++)
                 {
                     if (dataLine[j + 1] == string.Empty || dataLine[j + 1] == "")
@@ -70,15 +72,16 @@ namespace Curve
                     }
                     string[] keyDataConfig = dataLine[j + 1].Split('\t');
 
-                    float time = Convert.ToSingle(keyDataConfig[0]);
-                    float value = Convert.ToSingle(keyDataConfig[1]);
-                    float inTan = Convert.ToSingle(keyDataConfig[2]);
-                    float outTan = Convert.ToSingle(keyDataConfig[3]);
+                    float time = Convert.ToSingle(keyDataConfig[0], CultureInfo.InvariantCulture);
+                    float value = Convert.ToSingle(keyDataConfig[1], CultureInfo.InvariantCulture);
+                    float inTan = Convert.ToSingle(keyDataConfig[2], CultureInfo.InvariantCulture);
+                    float outTan = Convert.ToSingle(keyDataConfig[3], CultureInfo.InvariantCulture);
                     int tanMode = Convert.ToInt32(keyDataConfig[4]);
                     keyFrame = new Keyframe(time, value, inTan, outTan);
                     keyFrame.tangentMode = tanMode;
-                    keyAry[j] = keyFrame;
+                    keyAry[keyCount++] = keyFrame;
                 }
+                Array.Resize(ref keyAry, keyCount);
 
                 ac = new AnimationCurve(keyAry);
                 ac.preWrapMode = pre;
@@ -109,9 +112,9 @@ namespace Curve
                     for (int i = 0; i < keys.Length; i++)
                     {
                         Keyframe keyFrame = keys[i];
-                        // Floats are written here and parsed in LoadScriptData with the current
+                        // Floats are written here and parsed in LoadScriptData with the invariant
                         // culture's number format.
-                        result = result + ((keyFrame.time + "\t") + (keyFrame.value + "\t") + (keyFrame.inTangent + "\t") + keyFrame.outTangent + "\t" + keyFrame.tangentMode) + "\r\n";
+                        result = result + ((keyFrame.time.ToString(CultureInfo.InvariantCulture) + "\t") + (keyFrame.value.ToString(CultureInfo.InvariantCulture) + "\t") + (keyFrame.inTangent.ToString(CultureInfo.InvariantCulture) + "\t") + keyFrame.outTangent.ToString(CultureInfo.InvariantCulture) + "\t" + keyFrame.tangentMode) + "\r\n";
                     }
                     result = result + "###" + "\r\n";
                 }

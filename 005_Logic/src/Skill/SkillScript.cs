@@ -118,7 +118,7 @@ namespace Skill
 				ScriptDataDic[iScriptID].annot = wordsFirst[1];
 				if (wordsFirst.Length > 2)
 				{
-					ScriptDataDic[iScriptID].distance = System.Convert.ToSingle(wordsFirst[2]);
+					ScriptDataDic[iScriptID].distance = System.Convert.ToSingle(wordsFirst[2], System.Globalization.CultureInfo.InvariantCulture);
 				}
 				if (wordsFirst.Length > 3)
 				{
@@ -167,7 +167,7 @@ namespace Skill
 				rawData = rawData.Substring(0, i + 1);
 
 				tempRawTxt +=   ele.Key.ToString()+"\t"+ ele.Value.annot +"\t" ;
-				tempRawTxt += ( ele.Value.distance ).ToString() + "\t" + ( ele.Value.targetType ).ToString() + "\r\n";
+				tempRawTxt += ( ele.Value.distance ).ToString(System.Globalization.CultureInfo.InvariantCulture) + "\t" + ( ele.Value.targetType ).ToString() + "\r\n";
 				tempRawTxt += rawData + "\r\n";
 				tempRawTxt += "###" + "\r\n";
 			}
