@@ -192,12 +192,17 @@ public class FlockPool
             foreach (string key in keys)
             {
                 ClearFlockControlPool(key);
-                ClearFlockItemPool(key);
             }
 
             m_FCPool = new Dictionary<string, Stack<FlockControl>>();
-            m_FIPool = new Dictionary<string, Stack<FlockItem>>();
         }
+
+        List<string> itemKeys = new List<string>(m_FIPool.Keys);
+        foreach (string key in itemKeys)
+        {
+            ClearFlockItemPool(key);
+        }
+        m_FIPool = new Dictionary<string, Stack<FlockItem>>();
     }
 
 }
