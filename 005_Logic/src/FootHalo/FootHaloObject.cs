@@ -190,6 +190,8 @@ namespace FootHalo
             m_isRotByTarget = false;
 
             m_mat = null;
+            if (m_mesh != null)
+                UnityEngine.Object.Destroy(m_mesh);
             m_mesh = null;
             m_vertices = null;
             GameObject.Destroy(m_renderObject);
