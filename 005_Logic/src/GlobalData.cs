@@ -113,6 +113,8 @@ public class GlobalData
             return;
 
         target.layer = iLayer;
+        foreach (Transform child in target.transform)
+            SetLayerRecursively(child.gameObject, iLayer);
 
         return;
     }
