@@ -75,7 +75,7 @@ namespace GroundMesh
             if (resObj == null)
                 return false;
 
-            if (m_RenderObject == null)
+            if (m_RenderObject == null || m_MainBody == null)
                 return false;
 
             m_mat = resObj as Material;
@@ -199,16 +199,16 @@ namespace GroundMesh
                 return;
             }
 
-            float beginTime = System.Convert.ToSingle(dataSplits[0]);
-            float duration = System.Convert.ToSingle(dataSplits[1]);
+            float beginTime = System.Convert.ToSingle(dataSplits[0], System.Globalization.CultureInfo.InvariantCulture);
+            float duration = System.Convert.ToSingle(dataSplits[1], System.Globalization.CultureInfo.InvariantCulture);
 
             string[] dataSplitInfo = dataSplits[2].Split(':');
             string dataStr = dataSplitInfo[0];
 
             string[] valueInfoSplits = dataSplitInfo[1].Split('-');
 
-            float fromValue = System.Convert.ToSingle(valueInfoSplits[0]);
-            float toValue = System.Convert.ToSingle(valueInfoSplits[1]);
+            float fromValue = System.Convert.ToSingle(valueInfoSplits[0], System.Globalization.CultureInfo.InvariantCulture);
+            float toValue = System.Convert.ToSingle(valueInfoSplits[1], System.Globalization.CultureInfo.InvariantCulture);
 
             GroundMeshObjectTweenStruct gmots = new GroundMeshObjectTweenStruct();
 
@@ -481,9 +481,20 @@ namespace GroundMesh
 
             if (m_meshRenderer != null)
             {
+                foreach (Material instMat in m_meshRenderer.sharedMaterials)
+                {
+                    if (instMat != null && instMat != m_mat)
+                        GameObject.DestroyImmediate(instMat);
+                }
                 m_meshRenderer.material = null;
                 GameObject.DestroyImmediate(m_meshRenderer);
             }
+
+            if (m_mesh != null)
+            {
+                GameObject.DestroyImmediate(m_mesh);
+            }
+            m_mesh = null;
 
             if (m_MainBody != null)
             {
