@@ -248,7 +248,7 @@ namespace Logic.Component
                 partInfos[partName].isMatchMain = isMatchMain;
                 // Only names listed here follow the owner's animation in CrossFade,
                 // CrossFadeQueued and the visibility resync.
-                if (isMatchMain)
+                if (isMatchMain && !matchMainParts.Contains(partName))
                 {
                     matchMainParts.Add(partName);
                 }
@@ -313,8 +313,8 @@ namespace Logic.Component
 
             AnimationObject aniObj = m_lo as AnimationObject;
 
-            string animName = aniObj.AnimName;
-            AnimationState animationState = aniObj.GetAnimation()[animName];
+            string animName = aniObj != null ? aniObj.AnimName : null;
+            AnimationState animationState = aniObj != null ? aniObj.GetAnimation()[animName] : null;
 
             m_MainBodyAniName = string.Empty;
             m_MainBodyAniTime = 0;
@@ -361,7 +361,7 @@ namespace Logic.Component
                 return;
 
             AnimationObject aniObj = m_lo as AnimationObject;
-            Animation pAnim = aniObj.GetAnimation();
+            Animation pAnim = aniObj != null ? aniObj.GetAnimation() : null;
             if (pAnim != null)
             {
                 if (pAnim.GetClip(m_MainBodyAniName) != null)
@@ -508,9 +508,9 @@ namespace Logic.Component
                 partInfos.TryGetValue(partName, out pi);     //判断部件是否来自ExchangePartComponent，partInfos是ExchangePartComponent内的字典
                 if (pi == null)
                 {
-                    // AddPart always passes the default isMatchMain of true. The setting below
-                    // replaces that flag but does not remove the name from matchMainParts.
-                    pi = AddPart(partName);//如果部件不是换装表里的就添加进去
+                    // AddPart receives isMatchMain, so the name is listed in matchMainParts only
+                    // when the part should follow the owner.
+                    pi = AddPart(partName, isMatchMain);//如果部件不是换装表里的就添加进去
                     if (m_Pb != null)
                     {
                         m_Pb.AttachPartModel(partName, pi);
