@@ -214,10 +214,11 @@ namespace Logic.Component
             base.Removed();
             if (m_AllAttachObject != null)
             {
+                UnBindAllModle();
                 for (int i = 0; i < m_AllAttachObject.Count; i++)
                 {
-                    // Attached models are released from this model without being unparented,
-                    // unlike RemoveBind.
+                    // Attached models are unparented above and then released from this model,
+                    // like RemoveBind.
                     m_AllAttachObject[i].RemoveNotify("SelfRelease", m_OnBindObjectReleaseCallBack);
                     m_Mo.RemoveAttach(m_AllAttachObject[i]);
                 }
