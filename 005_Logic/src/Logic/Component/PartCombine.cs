@@ -247,8 +247,8 @@ namespace Logic.Component
 			{
 				// Padding is 0, so neighbouring atlas regions touch.
 				Rect[] maintexRects=m_CombineMainTex.PackTextures(m_MainTexs.ToArray(), 0);
-				Rect[] bumpmapRects=m_CombineBumpMap.PackTextures(m_BumpMaps.ToArray(), 0);
-				Rect[] emssionRects=m_CombineEmssion.PackTextures(m_Emssions.ToArray(),0);
+				Rect[] bumpmapRects=m_BumpMaps.Contains(null)?null:m_CombineBumpMap.PackTextures(m_BumpMaps.ToArray(), 0);
+				Rect[] emssionRects=m_Emssions.Contains(null)?null:m_CombineEmssion.PackTextures(m_Emssions.ToArray(),0);
 				
 				Vector2[] newUV=new Vector2[m_UvCount];
 				
@@ -268,23 +268,29 @@ namespace Logic.Component
 				
 				m_CombineMesh.uv=newUV;
 				m_CombineMaterial.SetTexture(MainTexName,m_CombineMainTex);
-				m_CombineMaterial.SetTexture(BumpMapName,m_CombineBumpMap);
-				m_CombineMaterial.SetTexture(EmssionName,m_CombineEmssion);
+				if(bumpmapRects!=null)
+				{
+					m_CombineMaterial.SetTexture(BumpMapName,m_CombineBumpMap);
+				}
+				if(emssionRects!=null)
+				{
+					m_CombineMaterial.SetTexture(EmssionName,m_CombineEmssion);
+				}
 			}
 			catch(System.Exception e)
 			{
 				if(e!=null)
 				{
+					RecoverPart(m_MainModel);
+					if(m_PartModels!=null)
+					{
+						foreach(KeyValuePair<string,ModelObject> kv in m_PartModels)
+						{
+							RecoverPart(kv.Value);
+						}
+					}
 					if(m_OnCombineException!=null)
 					{
-						RecoverPart(m_MainModel);
-						if(m_PartModels!=null)
-						{
-							foreach(KeyValuePair<string,ModelObject> kv in m_PartModels)
-							{
-								RecoverPart(kv.Value);
-							}
-						}
 						m_OnCombineException();
 					}
 				}
@@ -424,7 +430,7 @@ namespace Logic.Component
 						if(mergeOk)
 						{
 							// A mesh renderer is only disabled, not deactivated; RecoverPart
-							// reactivates objects but does not enable renderers again.
+							// reactivates objects and enables renderers again.
 							kv.Key.enabled=false;
 						}
 					}
@@ -441,6 +447,7 @@ namespace Logic.Component
 				foreach(KeyValuePair<Renderer,Material[]> kv in originalMatData)
 				{
 					kv.Key.gameObject.SetActive(true);
+					kv.Key.enabled=true;
 				}
 			}
 		}
