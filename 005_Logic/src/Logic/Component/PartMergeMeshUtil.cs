@@ -131,8 +131,10 @@ namespace Logic.Component
 					int [] fromTris=fromMesh.GetTriangles(mi);
 					if(fromTris.Length>0)
 					{
-						// A null material is never added, so the lookup on the next line fails for
-						// a null slot.
+						// A null material is never added, so a null slot is skipped before the
+						// lookup.
+						if(fromMaterials[mi]==null)
+							continue;
 						if(fromMaterials[mi]!=null && !subMeshes.ContainsKey(fromMaterials[mi]))
 						{
 							subMeshes.Add(fromMaterials[mi],new List<int>());
