@@ -71,8 +71,13 @@ namespace Logic.Component
         public override void Removed()
         {
             base.Removed();
-            // Removing the component during a slow leaves the reduced speed in place, because no
-            // reset happens here.
+            // Removing the component during a slow puts the speed back to 1 before the instance
+            // returns to the pool.
+            if (m_bIsStart)
+            {
+                (animObj.AnimComp as ActionAnimationComp).SetPlayAnimationSpeed(1f);
+                m_bIsStart = false;
+            }
             Recovery(this);
             animObj = null;
         }
