@@ -148,12 +148,13 @@ namespace Logic.Mono
             GameObject resLoad = resObj as GameObject;
             LogSystem.Instance.Assert(resLoad != null && m_State != ModelObjectState.Destory && m_State != ModelObjectState.None, "ModleObject OnLoadSuccess");
 
-            // The asset's own scale is saved before attaching so it can be restored when the body
-            // is detached.
-            m_modelData.m_ResScale = resLoad.transform.localScale;
+            // The asset's own scale is read before attaching and stored after, so it can be restored
+            // when the body is detached.
+            Vector3 resScale = resLoad.transform.localScale;
             m_modelData.m_bIsLoaded = true;
 
             SetAttachGameObject(resLoad);
+            m_modelData.m_ResScale = resScale;
 
             m_MainBody.transform.localScale = m_modelData.m_ResScale;
 
