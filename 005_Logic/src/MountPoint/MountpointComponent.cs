@@ -197,7 +197,7 @@ namespace MountPoint
 			if (!string.IsNullOrEmpty(data.parent))
 			{
 				string parentname = "";
-				m_ChildPath[m_CurResPath].TryGetValue(data.parent, out parentname);
+				if (!m_ChildPath[m_CurResPath].TryGetValue(data.parent, out parentname)) return;
 				myparent = m_Obj.MainBody.transform.Find(parentname);
 				if (myparent == null)
 				{
@@ -382,6 +382,13 @@ namespace MountPoint
 		public override void Removed()
 		{
 			OnSelfRelease();
+			if (m_Obj != null)
+			{
+				m_Obj.RemoveNotify("MainBodyReplace", OnMainBodyReplace);
+				m_Obj.RemoveNotify("MainBodyAttached", OnMainBodyAttached);
+				m_Obj.RemoveNotify("MainBodyAttached2", OnMainBodyAttached2);
+			}
+			m_Source = null;
 			m_Data = null;
 			m_Obj = null;
 			m_ObjectList = null;
