@@ -140,8 +140,8 @@ namespace Skill
 
 		
 		/// <summary>
-		/// Writes the dictionary back in LoadScriptData's format, but only the first four header
-		/// fields, so isDirectRelease is not written out.
+		/// Writes the dictionary back in LoadScriptData's format: the first four header fields,
+		/// plus isDirectRelease at index 9 when it is set.
 		/// </summary>
 		public string GetScriptText(Dictionary<int, SkillScriptData> data )
 		{
@@ -167,7 +167,12 @@ namespace Skill
 				rawData = rawData.Substring(0, i + 1);
 
 				tempRawTxt +=   ele.Key.ToString()+"\t"+ ele.Value.annot +"\t" ;
-				tempRawTxt += ( ele.Value.distance ).ToString(System.Globalization.CultureInfo.InvariantCulture) + "\t" + ( ele.Value.targetType ).ToString() + "\r\n";
+				tempRawTxt += ( ele.Value.distance ).ToString(System.Globalization.CultureInfo.InvariantCulture) + "\t" + ( ele.Value.targetType ).ToString();
+				if (ele.Value.isDirectRelease != 0)
+				{
+					tempRawTxt += "\t\t\t\t\t\t" + ele.Value.isDirectRelease.ToString();
+				}
+				tempRawTxt += "\r\n";
 				tempRawTxt += rawData + "\r\n";
 				tempRawTxt += "###" + "\r\n";
 			}
