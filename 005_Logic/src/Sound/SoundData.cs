@@ -68,6 +68,7 @@ namespace Sound
             // -1 marks pitch and volume as unset, so the clip's own values are kept.
             rawPlayPitch = -1;
             rawVolume = -1;
+            bMute = false;
         }
 
         protected internal SoundEndCallback SoundEndCallBack = null;
