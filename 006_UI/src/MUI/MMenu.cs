@@ -83,10 +83,11 @@ namespace UI.MUI
             if (m_itemTemplate == null)
                 m_itemTemplate = GetComponentInChildren<MListItem>(true);
 
-            // Forces the template to apply its hidden state. Only m_itemTemplate is hidden here,
-            // not every entry of m_itemTps.
+            // Forces the template to apply its hidden state. m_itemTemplate and every entry of
+            // m_itemTps are hidden here.
             m_itemTemplate.visible = true;
             m_itemTemplate.visible = false;
+            foreach (MListItem tp in m_itemTps) { tp.visible = true; tp.visible = false; }
         }
 
         public virtual int itemNum
