@@ -176,7 +176,7 @@ namespace UI.MUI
             {
                 m_modelRotation = value;
                 if (m_model != null)
-                    m_model.transform.rotation = m_modelRotation;
+                    m_model.transform.localRotation = m_modelRotation;
             }
         }
         public virtual float modelRotationX
