@@ -46,10 +46,9 @@ namespace UI.MUI
                 // object still gets activated.
                 if (m_alphaVisible == value && (!value || gameObjActive))
                     return;
-                // This tests the old value: the GameObject is activated only when it was already
-                // marked visible. At run time, hiding an inactive object activates it and then
-                // fades it out.
-                if (m_alphaVisible && !UIUtil.MUI_EDITOR)
+                // This tests the new value: at run time the GameObject is activated only when it
+                // is being shown.
+                if (value && !UIUtil.MUI_EDITOR)
                     gameObjActive = true;
                 m_alphaVisible = value;
                 RefreshCanvasGroupPro();
@@ -162,19 +161,19 @@ namespace UI.MUI
         protected CanvasGroup m_canvasGroup;
         /// <summary>
         /// A CanvasGroup is added only when some setting differs from the default, which is
-        /// visible, alpha 1, interactable and blocks raycasts. In the editor it is also added only
+        /// visible, alpha 1, interactable, blocks raycasts and outer layer visible. In the editor it is also added only
         /// while the GameObject is active. An existing group is always kept in sync.
         /// </summary>
         public virtual void RefreshCanvasGroupPro()
         {
-            if ((!UIUtil.MUI_EDITOR || gameObjActive) && m_canvasGroup == null && (!m_alphaVisible || mAlpha != 1 || !m_interactable || !m_blocksRaycasts))
+            if ((!UIUtil.MUI_EDITOR || gameObjActive) && m_canvasGroup == null && (!m_alphaVisible || mAlpha != 1 || !m_interactable || !m_blocksRaycasts || !m_finalLayerVisible))
                 m_canvasGroup = GetAddComponent<CanvasGroup>();
             if (m_canvasGroup != null)
             {
                 m_canvasGroup.alpha = m_alphaVisible ? mAlpha : 0;
                 m_canvasGroup.interactable = m_interactable;
                 // A hidden control never blocks raycasts, whatever m_blocksRaycasts says.
-                m_canvasGroup.blocksRaycasts = m_alphaVisible ? m_blocksRaycasts : false;
+                m_canvasGroup.blocksRaycasts = (m_alphaVisible && m_finalLayerVisible) ? m_blocksRaycasts : false;
             }
         }
 
@@ -182,7 +181,7 @@ namespace UI.MUI
         {
             base.OnFinalLayerVisibleChange();
             // 确保更外围的UI隐藏时，里面的UI的可点击也统统失效
-            blocksRaycasts = m_finalLayerVisible;
+            RefreshCanvasGroupPro();
         }
 
         /// <summary>
