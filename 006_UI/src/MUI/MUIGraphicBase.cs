@@ -174,8 +174,13 @@ namespace UI.MUI
 		public virtual void RefreshMaterial() {
 			if (m_graphic==null) 
 				return;
-		  m_graphic.material= CalcMaterial();
+		  Material mat = CalcMaterial();
+		  m_graphic.material= mat;
+		  if (m_dynMat!=null && m_dynMat!=mat)
+			  Destroy(m_dynMat);
+		  m_dynMat = conerRoundRate>0 ? mat : null;
 		}
+		private Material m_dynMat = null;
 		protected virtual Material CalcMaterial() {
 			Material mat = null;
 			// A rounded corner needs per-object values such as uvMinMax, so it gets its own new
