@@ -59,6 +59,22 @@ List: UnityEngine.UI.ScrollRect.content = List/View/Content";
         Ui.Click(panel.FindChild("Ok"));
         Assert.Equal(1, G<int>("__clicks"));
 
+        // A listener that raises another event on its control still leaves a removal made later
+        // in the same click until the click's listeners have all run.
+        LuaManager.Instance.DoString(@"
+            local Evt = CS.UI.UiEvent.UiEvtEnum
+            local ok = __panel:FindChild('Ok')
+            __order = ''
+            local function last(e, p) __order = __order .. 'c' end
+            ok:AddEventListener(Evt.ValueChange, function(e, p) __order = __order .. 'v' end)
+            ok:AddEventListener(Evt.Click, function(e, p) __order = __order .. 'a' ok:DispatchEvent(Evt.ValueChange, nil, false) end)
+            ok:AddEventListener(Evt.Click, function(e, p) __order = __order .. 'b' ok:RemoveEventListener(Evt.Click, last) end)
+            ok:AddEventListener(Evt.Click, last)");
+        Ui.Click(panel.FindChild("Ok"));
+        Ui.Click(panel.FindChild("Ok"));
+        Assert.Equal("avbavb", G<string>("__order"));
+        Assert.Equal(3, G<int>("__clicks"));
+
         // The list made a clone for each row in view (and one more) and Lua filled them.
         var list = G<UI.MUI.MList>("__list");
         Assert.Equal(4, list.visibleItemNum);

@@ -155,6 +155,7 @@ namespace UI.MUI
 			List<UiEvtListener>   evtListenList;
 			uiEvtDic.TryGetValue(uiEvtData.evtType,out evtListenList);
 			if (evtListenList==null ||evtListenList.Count<=0) return;
+			UiEvtEnum prevEvtType = m_curEvtType;
 			m_curEvtType= uiEvtData.evtType;
 			// Count is taken once, so listeners added during dispatch run from the next event on.
 			int evtListenerCount= evtListenList.Count;
@@ -169,7 +170,7 @@ namespace UI.MUI
 				}
 			}
 			evtListenerCount =m_clearListners.Count;
-			if (evtListenerCount>0) {
+			if (evtListenerCount>0 && prevEvtType!=uiEvtData.evtType) {
 				for (int i = 0;i<evtListenerCount;i++) {
 					pendingEvtListener =m_clearListners[i];
 					if (pendingEvtListener!=null && pendingEvtListener.isDisposed ) {
@@ -179,8 +180,8 @@ namespace UI.MUI
 				}
 				m_clearListners.Clear();
 			}
-			// Dispatch of the same type nested inside a listener resets this to None early.
-			m_curEvtType = UI.UiEvent.UiEvtEnum.None;
+			// Restores the type of an enclosing dispatch, if any.
+			m_curEvtType = prevEvtType;
 		}
 
 		protected virtual T GetEvtComp<T>() where T : UiEvtCompBase {
