@@ -29,6 +29,9 @@ namespace UI.UICtrl.Tween
         protected int curIndex;
         protected TweenLite curTweenLite;
 
+        private TweenCallBack tlFuncOnEnd;
+        private object tlAttachParamOnEnd;
+
         public TweenLine()
         {
             this.ResetData();
@@ -42,6 +45,8 @@ namespace UI.UICtrl.Tween
             this.tls.Clear();
             this.curIndex = -1;
             this.curTweenLite = null;
+            this.tlFuncOnEnd = null;
+            this.tlAttachParamOnEnd = null;
         }
 
         public TweenLine AddTweenLite(TweenLite tl)
@@ -62,6 +67,8 @@ namespace UI.UICtrl.Tween
             this.curIndex++;
             if (this.curIndex >= this.tls.Count)
             {
+                if (this.funcOnEnd != null)
+                    this.funcOnEnd(this.curTweenLite, this.attachParamOnEnd);
                 this.Dispose();
                 return;
             }
@@ -78,8 +85,8 @@ namespace UI.UICtrl.Tween
             }
             // The line takes over each tween's end callback for the duration of that tween and
             // hands it back when the tween ends.
-            this.funcOnEnd = this.curTweenLite.funcOnEnd;
-            this.attachParamOnEnd = this.curTweenLite.attachParamOnEnd;
+            this.tlFuncOnEnd = this.curTweenLite.funcOnEnd;
+            this.tlAttachParamOnEnd = this.curTweenLite.attachParamOnEnd;
             this.curTweenLite.funcOnEnd = this.OnTweenLiteEnd;
             this.curTweenLite.attachParamOnEnd = null;
             this.curTweenLite.Start();
@@ -90,10 +97,10 @@ namespace UI.UICtrl.Tween
             int index = this.tls.IndexOf(curTweenLite);
             if (index >= 0)
                 this.tls[index] = null;
-            curTweenLite.funcOnEnd = this.funcOnEnd;
-            curTweenLite.attachParamOnEnd = this.attachParamOnEnd;
-            this.funcOnEnd = null;
-            this.attachParamOnEnd = null;
+            curTweenLite.funcOnEnd = this.tlFuncOnEnd;
+            curTweenLite.attachParamOnEnd = this.tlAttachParamOnEnd;
+            this.tlFuncOnEnd = null;
+            this.tlAttachParamOnEnd = null;
             if (curTweenLite.funcOnEnd != null)
                 curTweenLite.funcOnEnd(curTweenLite, curTweenLite.attachParamOnEnd);
             this.DoNextTL();
@@ -101,6 +108,13 @@ namespace UI.UICtrl.Tween
 
         public virtual void GiveUp()
         {
+            if (this.curTweenLite != null && this.curTweenLite.funcOnEnd == this.OnTweenLiteEnd)
+            {
+                this.curTweenLite.funcOnEnd = this.tlFuncOnEnd;
+                this.curTweenLite.attachParamOnEnd = this.tlAttachParamOnEnd;
+            }
+            this.tlFuncOnEnd = null;
+            this.tlAttachParamOnEnd = null;
             this.funcOnEnd = null;
             this.attachParamOnEnd = null;
             // After GiveUp, tls is null, so Start or Dispose on this instance would throw.
