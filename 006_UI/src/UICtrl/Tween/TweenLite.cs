@@ -227,8 +227,8 @@ namespace UI.UICtrl.Tween
             attachParamOnEnd = null;
             funcOnUpdate = null;
             attachParamOnUpdate = null;
-            // tods is set to null, so ResetData or Dispose on this object afterwards would throw.
-            tods = null;
+            // Dispose returns the data objects to their pools and hands this object back to the manager.
+            if (!isDisposed) Dispose();
         }
         public virtual void Dispose()
         {
