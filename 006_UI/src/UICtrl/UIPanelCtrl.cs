@@ -155,6 +155,7 @@ namespace UI.UICtrl
             // After removal, indices above the old slot shift down by one. When the panel was
             // below other, other's index drops to otherIndex - 1, and inserting at otherIndex puts
             // the panel just above it.
+            int startIndex = Mathf.Min(index, otherIndex);
             list.RemoveAt(index);
             if (index > otherIndex)
                 index = otherIndex + 1;
@@ -162,7 +163,7 @@ namespace UI.UICtrl
                 index = otherIndex;
             list.Insert(index, panel);
             // Renumbering from the lower of the two indices covers every slot that moved.
-            this.ReCalcPanelZ(panel.layerNum, list, Mathf.Min(index, otherIndex));
+            this.ReCalcPanelZ(panel.layerNum, list, startIndex);
         }
 
         /// <summary>
@@ -182,13 +183,14 @@ namespace UI.UICtrl
                 return;
             // The same index shift applies here. When the panel was below other, otherIndex - 1 is
             // other's new slot, and inserting there puts the panel just under it.
+            int startIndex = Mathf.Min(index, otherIndex);
             list.RemoveAt(index);
             if (index > otherIndex)
                 index = otherIndex;
             else
                 index = otherIndex - 1;
             list.Insert(index, panel);
-            this.ReCalcPanelZ(panel.layerNum, list, Mathf.Min(index, otherIndex));
+            this.ReCalcPanelZ(panel.layerNum, list, startIndex);
         }
     }
 }
