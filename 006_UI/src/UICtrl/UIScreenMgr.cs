@@ -244,8 +244,12 @@ namespace UI.UICtrl
             RectTransform t = null;
             if (ui != null)
                 t = ui.rectTransorm;
+            else if (this.uiRootMUI != null && this.uiRootMUI.uCanvas != null)
+                t = this.uiRootMUI.uCanvas.transform as RectTransform;
+            if (t == null)
+                return localPoint;
             // Uses the global screen manager's camera rather than this instance's. A null ui
-            // passes a null rect.
+            // uses the root canvas rect.
             RectTransformUtility.ScreenPointToLocalPointInRectangle(t, screenPoint, IU.screenMgr.uiUCamera, out localPoint);
             return localPoint;
         }
