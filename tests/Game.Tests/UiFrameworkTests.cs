@@ -100,6 +100,15 @@ List: UnityEngine.UI.ScrollRect.content = List/View/Content";
         Assert.True(GameFixture.RunUntil(() => G<bool>("__tweenEnded"), 30) >= 0);
         Assert.Equal(400f, panel.anchoredPositionX);
         Assert.Equal("fired", G<string>("__timerArg"));
+
+        // A loop with no period runs once a frame.
+        LuaManager.Instance.DoString(@"
+            __ticks = 0
+            CS.GIU.gUpdateMgr:DoLoop(0, function(t, a) __ticks = __ticks + 1 if __ticks == 50 then t['repeat'] = false end end)");
+        Frames(2);
+        Assert.Equal(2, G<int>("__ticks"));
+        LuaManager.Instance.DoString("__ticks = 49");
+        Frames(2);
         Assert.True(Ui.Errors.Count == 0, string.Join("\n", Ui.Errors));
         LuaManager.Instance.DoString("CS.GIU.panelCtrl:RemovePanel(__panel) CS.UnityEngine.Object.Destroy(__panel.gameObject)");
     }

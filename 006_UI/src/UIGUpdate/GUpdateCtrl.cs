@@ -65,7 +65,7 @@ namespace UI.UIGUpdate
             _currFrame++;
             _currTimer = Time.time;
 
-            for (int i = 0; i < _hanlerList.Count; i++)
+            for (int i = 0, n = _hanlerList.Count; i < n; i++)
             {
                 tempKey = _hanlerList[i];
                 tempHandler = _handlerDic[tempKey];
@@ -92,6 +92,7 @@ namespace UI.UIGUpdate
                             // 下一次执行的时间不会补时间
                             tempHandler.exeTime += tempHandler.delay;
                             _method(tempHandler, _args);
+                            if (tempHandler.delay <= 0) break;
                         }
                     }
                     else
