@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Globalization;
 using System.Xml;
 using UI;
 using UI.UiCfg;
@@ -103,7 +104,7 @@ public class UIGCfgMgr : UiCfgMgr
         {
             // Every margin attribute must be present and numeric once a device matches;
             // float.Parse throws on an empty string.
-            UIUtil.tV4.Set(float.Parse(xml.GetAttribute("uiMargrinLeft")), float.Parse(xml.GetAttribute("uiMargrinTop")), float.Parse(xml.GetAttribute("uiMargrinRight")), float.Parse(xml.GetAttribute("uiMargrinBottom")));
+            UIUtil.tV4.Set(float.Parse(xml.GetAttribute("uiMargrinLeft"), CultureInfo.InvariantCulture), float.Parse(xml.GetAttribute("uiMargrinTop"), CultureInfo.InvariantCulture), float.Parse(xml.GetAttribute("uiMargrinRight"), CultureInfo.InvariantCulture), float.Parse(xml.GetAttribute("uiMargrinBottom"), CultureInfo.InvariantCulture));
         }
         return UIUtil.tV4;
     }

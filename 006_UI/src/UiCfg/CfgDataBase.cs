@@ -72,7 +72,7 @@ namespace UI.UiCfg
 		protected virtual void SetObjPro(System.Object obj, PropertyInfo pi, string proValue)
 		{
 			// -- Set Property Value --
-			pi.SetValue(obj, Convert.ChangeType(proValue, pi.PropertyType), null);
+			pi.SetValue(obj, Convert.ChangeType(proValue, pi.PropertyType, System.Globalization.CultureInfo.InvariantCulture), null);
 		}
 		
 		/// <summary>

@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Xml;
+using System.Globalization;
 using UnityEngine.UI;
 using UI.MUI;
 
@@ -25,7 +26,8 @@ namespace UI.UiCfg
                 return;
 
 			// parse UiStr-b ---------UiStr-b
-			transition = (Selectable.Transition)int.Parse(xe.GetAttribute("transitionNum"));
+			if (xe.HasAttribute("transitionNum"))
+				transition = (Selectable.Transition)int.Parse(xe.GetAttribute("transitionNum"));
 			switch (transition)
 			{
 				case Selectable.Transition.ColorTint:
@@ -93,7 +95,7 @@ namespace UI.UiCfg
             cb.pressedColor = UIUtil.NewColor(sb.pressedState);
             cb.disabledColor = UIUtil.NewColor(sb.disabledState);
             if (xe != null && xe.HasAttribute("colorMultiplier"))
-                cb.colorMultiplier = float.Parse( xe.GetAttribute("colorMultiplier"));
+                cb.colorMultiplier = float.Parse( xe.GetAttribute("colorMultiplier"), CultureInfo.InvariantCulture);
             return cb;
         }
 
