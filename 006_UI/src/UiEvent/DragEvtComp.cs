@@ -242,7 +242,7 @@ namespace UI.UiEvent
         {
             if (null != eui.mParent)
             {
-                RectTransformUtility.ScreenPointToLocalPointInRectangle(uiRoot.rectTransorm, eui.mParent.transform.position, uiUCamera, out m_ParentPointInCanvas);
+                RectTransformUtility.ScreenPointToLocalPointInRectangle(uiRoot.rectTransorm, RectTransformUtility.WorldToScreenPoint(uiUCamera, eui.mParent.transform.position), uiUCamera, out m_ParentPointInCanvas);
             }
             else
             {
@@ -371,6 +371,14 @@ namespace UI.UiEvent
             // Bounds are cached until a setting, parent or new press invalidates them.
             if (!m_ValidClamp || !m_ValidParentPt)
             {
+                if (!m_ValidParentPt)
+                {
+                    if (null != eui.mParent)
+                        RectTransformUtility.ScreenPointToLocalPointInRectangle(uiRoot.rectTransorm, RectTransformUtility.WorldToScreenPoint(uiUCamera, eui.mParent.transform.position), uiUCamera, out m_ParentPointInCanvas);
+                    else
+                        m_ParentPointInCanvas = Vector2.zero;
+                    m_ValidParentPt = true;
+                }
                 // Bounds are for the pivot: min = left edge + pivot*width, so the whole element
                 // stays inside the logic rect.
                 m_XMin = logicDragableRect.x + dragUI.pivotX * dragUI.rect.width;
