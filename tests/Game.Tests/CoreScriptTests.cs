@@ -3,7 +3,7 @@ using System.Text;
 using Memory;
 using Xunit;
 
-/// <summary>J2: the CoreScript helpers that Lua calls give the right results.</summary>
+/// <summary>The CoreScript helpers that Lua calls give the right results.</summary>
 [Collection("Game")]
 public class CoreScriptTests
 {

@@ -5,7 +5,7 @@ using Download;
 using Memory;
 using Xunit;
 
-/// <summary>J4: downloads from the UpdateServer stand-in into the data folder, versioned files, resume, uploads.</summary>
+/// <summary>Downloads from the UpdateServer stand-in into the data folder, versioned files, resume, uploads.</summary>
 [Collection("Game")]
 public class DownloadTests
 {

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>J7: key and mouse states set on the engine stand-in reach Lua as key callbacks, input events and click messages.</summary>
+/// <summary>Key and mouse states set on the engine stand-in reach Lua as key callbacks, input events and click messages.</summary>
 [Collection("Game")]
 public class InputTests
 {

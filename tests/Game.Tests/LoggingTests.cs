@@ -6,7 +6,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// J3: log lines of the booted game reach LogData/Log.txt through the FileSystem hooks that
+/// Log lines of the booted game reach LogData/Log.txt through the FileSystem hooks that
 /// LogSystemManager plugs in, Unity exceptions reach Lua's __UnityException once login binds it,
 /// and the CodeConfig keys are read through GlobalConfig.
 /// </summary>

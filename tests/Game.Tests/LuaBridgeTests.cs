@@ -3,7 +3,7 @@ using UnityEngine;
 using XLua;
 using Xunit;
 
-/// <summary>J2: Lua scripts of the booted game reach C# and back through LuaManager.</summary>
+/// <summary>Lua scripts of the booted game reach C# and back through LuaManager.</summary>
 [Collection("Game")]
 public class LuaBridgeTests
 {

@@ -1,7 +1,7 @@
 using Memory;
 using Xunit;
 
-/// <summary>J23: MemoryAllocator's pooled buffers, and GCController's low-memory mode as Lua switches it.</summary>
+/// <summary>MemoryAllocator's pooled buffers, and GCController's low-memory mode as Lua switches it.</summary>
 [Collection("Game")]
 public class MemoryTests
 {

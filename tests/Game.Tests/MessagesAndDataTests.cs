@@ -9,7 +9,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// J8: logical and scene messages reach their C# and Lua listeners, table rows come from the Lua
+/// Logical and scene messages reach their C# and Lua listeners, table rows come from the Lua
 /// tables that login binds, packed table, text and tag files parse.
 /// </summary>
 [Collection("Game")]

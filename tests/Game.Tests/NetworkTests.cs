@@ -1,7 +1,7 @@
 using System;
 using Xunit;
 
-/// <summary>J6: the client's NetSystem against the GameServer stand-in, driven from Lua through NetInterface.</summary>
+/// <summary>The client's NetSystem against the GameServer stand-in, driven from Lua through NetInterface.</summary>
 [Collection("Game")]
 public class NetworkTests
 {

@@ -2,7 +2,7 @@ using ResourceLoad;
 using UnityEngine;
 using Xunit;
 
-/// <summary>J5: bundles in the data folder loaded from Lua through AsyncLoadInterface, with their manifest dependencies.</summary>
+/// <summary>Bundles in the data folder loaded from Lua through AsyncLoadInterface, with their manifest dependencies.</summary>
 [Collection("Game")]
 public class ResourceLoadTests
 {
