@@ -94,23 +94,23 @@ namespace XLua.CSObjectWrap {
         if(gen_param_count == 4&& translator.Assignable<UnityEngine.Vector3>(L, 2)&& LuaAPI.lua_type(L, 3) == LuaTypes.LUA_TNUMBER&& LuaAPI.lua_type(L, 4) == LuaTypes.LUA_TNUMBER) 
         {
           UnityEngine.Vector3 _toPos;translator.Get(L, 2, out _toPos);
-          float _jump_height = (float)LuaAPI.lua_tonumber(L, 3);
-          float _jump_time = (float)LuaAPI.lua_tonumber(L, 4);
+          float _time = (float)LuaAPI.lua_tonumber(L, 3);
+          float _g = (float)LuaAPI.lua_tonumber(L, 4);
           
-          gen_to_be_invoked.SetData( _toPos, _jump_height, _jump_time );
+          gen_to_be_invoked.SetData( _toPos, _time, _g );
           
           
           
           return 0;
         }
-        // The shorter form supplies only the height from script. The third C# argument is fixed
-        // here.
+        // The shorter form supplies only the flight time from script; gravity is the default
+        // -9.8 here.
         if(gen_param_count == 3&& translator.Assignable<UnityEngine.Vector3>(L, 2)&& LuaAPI.lua_type(L, 3) == LuaTypes.LUA_TNUMBER) 
         {
           UnityEngine.Vector3 _toPos;translator.Get(L, 2, out _toPos);
-          float _jump_h = (float)LuaAPI.lua_tonumber(L, 3);
+          float _time = (float)LuaAPI.lua_tonumber(L, 3);
           
-          gen_to_be_invoked.SetData( _toPos, _jump_h, -9.8f );
+          gen_to_be_invoked.SetData( _toPos, _time, -9.8f );
           
           
           
