@@ -544,7 +544,7 @@ public class AStarPathFinder
 
         int width = AStarRawData.Instance.m_iMapWidth;
       
-        return m_pBlockData[iy * width + ix] == 0;
+        return m_pBlockData[iy * width + ix] == AStarRawData.SPACE_VALUE;
     }
 
     public int GetPathNodeCount()
@@ -575,8 +575,8 @@ public class AStarPathFinder
 
         // 合并多个直线的节点
         var s = m_pPath[0];
-        var olddir = -10;
-        var dir = -10;
+        var lastDx = -10;
+        var lastDy = -10;
         var k = 0;
         m_CleanPath.Clear();
 
@@ -593,10 +593,10 @@ public class AStarPathFinder
                 var dx = (int)h.x - (int)s.x;
                 var dy = (int)h.y - (int)s.y;
 
-                if (dx != olddir || dy != dir)
+                if (dx != lastDx || dy != lastDy)
                 {
-                    olddir = dx;
-                    dir = dy;
+                    lastDx = dx;
+                    lastDy = dy;
                     m_CleanPath.Add(h);
                     k++;
                 }

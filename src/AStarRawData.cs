@@ -83,7 +83,7 @@ public class AStarRawData {
         {
             return false;
         }
-        return m_pOriginBlockData[iy * m_iMapWidth + ix] == 0;
+        return m_pOriginBlockData[iy * m_iMapWidth + ix] == SPACE_VALUE;
     }
 
     /// <summary>

@@ -639,8 +639,8 @@ public class BinarySerializerWriter : ISerializer
             m_Buffer = new byte[c_iStringLength];
 
         char[] ut16Str = str.ToCharArray();            
-        int wordCount = System.Text.Encoding.UTF8.GetEncoder().GetBytes(ut16Str, 0, str.Length, m_Buffer, 0, false);
-        m_Writer.Write(m_Buffer, 0, wordCount);
+        int byteCount = System.Text.Encoding.UTF8.GetEncoder().GetBytes(ut16Str, 0, str.Length, m_Buffer, 0, false);
+        m_Writer.Write(m_Buffer, 0, byteCount);
 
         byte endOfChar = 0;
         m_Writer.Write(endOfChar);

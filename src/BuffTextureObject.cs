@@ -69,7 +69,7 @@ public class BuffTextureObject : IAsynLoadObject
     }
     void OnMainBodyAttached(object value, object attachParam)
     {
-        Logic.Component.ModelMaterialComponent mmc = ((Logic.Component.ComponentObject)m_Lo).GetComponent<Logic.Component.ModelMaterialComponent>() as Logic.Component.ModelMaterialComponent;
+        Logic.Component.ModelMaterialComponent mmc = m_Lo.GetComponent<Logic.Component.ModelMaterialComponent>() as Logic.Component.ModelMaterialComponent;
         if (mmc != null)
         {
             // Material data may not exist yet at SetData time, so it is fetched again once the
@@ -136,7 +136,7 @@ public class BuffTextureObject : IAsynLoadObject
         m_During = duration;
         m_Color = color;
 
-        Logic.Component.ModelMaterialComponent mmc = ((Logic.Component.ComponentObject)m_Lo).GetComponent<Logic.Component.ModelMaterialComponent>() as Logic.Component.ModelMaterialComponent;
+        Logic.Component.ModelMaterialComponent mmc = m_Lo.GetComponent<Logic.Component.ModelMaterialComponent>() as Logic.Component.ModelMaterialComponent;
         if (mmc != null)
         {
             m_MatDatas = mmc.OrignalMatData;

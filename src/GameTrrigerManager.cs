@@ -233,7 +233,7 @@ public class GameTrrigerManager
             {
                 tempGO.transform.name = "JumpPointTrriger_" + jumpPointTrriger.id;
                 CoreGlobal.SetLayerRecursively(tempGO, LayerMask.NameToLayer("Trriger"));
-                jumpTrigger = tempGO.AddComponent<Trigger.JumpPointTrigger>() as Trigger.JumpPointTrigger;
+                jumpTrigger = tempGO.AddComponent<Trigger.JumpPointTrigger>();
                 jumpTrigger.id = jumpPointTrriger.id;
                 jumpTrigger.SceneID = jumpPointTrriger.sceneID.ToString();
                 // startPoint, endPoint and startForward each need at least three comma-separated
@@ -394,7 +394,7 @@ public class GameTrrigerManager
             return false;
         }
 
-        GameObject go = GameObject.Instantiate(resObj as GameObject) as GameObject;
+        GameObject go = GameObject.Instantiate(resObj as GameObject);
         if (go == null)
         {
             return false;
@@ -413,7 +413,7 @@ public class GameTrrigerManager
             return false;
         }
 
-        GameObject go = GameObject.Instantiate(resObj as GameObject) as GameObject;
+        GameObject go = GameObject.Instantiate(resObj as GameObject);
         if (go == null)
         {
             return false;
@@ -432,7 +432,7 @@ public class GameTrrigerManager
             return false;
         }
 
-        GameObject go = GameObject.Instantiate(resObj as GameObject) as GameObject;
+        GameObject go = GameObject.Instantiate(resObj as GameObject);
         if (go == null)
         {
             return false;
@@ -451,7 +451,7 @@ public class GameTrrigerManager
             return false;
         }
 
-        GameObject go = GameObject.Instantiate(resObj as GameObject) as GameObject;
+        GameObject go = GameObject.Instantiate(resObj as GameObject);
         if (go == null)
         {
             return false;
@@ -756,7 +756,7 @@ public class GameTrrigerManager
         GameObject go = null;
         if (sptt.hookGo != null)
         {
-            go = GameObject.Instantiate(sptt.hookGo) as GameObject;
+            go = GameObject.Instantiate(sptt.hookGo);
         }
 
         Action.ActionInterface.Instance.SlipTo(co, sptt.startPos, sptt.toPos, sptt.landPos, sptt.jumpDuring, sptt.slipTime, sptt.landDuring, 
@@ -889,7 +889,7 @@ public class GameTrrigerManager
                 GameObject go1 = null;
                 if (sptt.hookGo != null)
                 {
-                    go1 = GameObject.Instantiate(sptt.hookGo) as GameObject;
+                    go1 = GameObject.Instantiate(sptt.hookGo);
                 }
 
                 Action.ActionInterface.Instance.SlipTo(PlayerObject.LocalPlayer, sptt.startPos, sptt.toPos, sptt.landPos, sptt.jumpDuring, sptt.slipTime, sptt.landDuring,
@@ -958,7 +958,7 @@ public class GameTrrigerManager
     /// </summary>
     private void LeaveJumpTriggerPoint(int id, string sceneID, Collider other)
     {
-        if (!IsSceneCanbeTriggered(sceneID.ToString()))
+        if (!IsSceneCanbeTriggered(sceneID))
         { return; }
 
         if (LogicObjectManager.Instance.FindLogicFromGameObject(other.gameObject) == PlayerObject.LocalPlayer)
@@ -988,7 +988,7 @@ public class GameTrrigerManager
             GameObject go1 = null;
             if (hook != null)
             {
-                go1 = GameObject.Instantiate(hook) as GameObject;
+                go1 = GameObject.Instantiate(hook);
             }
             Action.ActionInterface.Instance.SlipTo(PlayerObject.LocalPlayer, startPos, toPos, onGroundPos, JumpTime, fSlipTime, groundTime,
                  speedType, uniformSpeed, acceleration, maxSpeed, speedCurveID,

@@ -106,8 +106,8 @@ public class GenericSerializer
     }
     private void SetByteValue(ISerializer ser, object value)
     {
-        byte bType = (byte)Convert.ToByte(value); 
-        ser.Serialize(ref bType);
+        byte bValue = Convert.ToByte(value); 
+        ser.Serialize(ref bValue);
     }
     private void SetUShortValue(ISerializer ser, object value)
     {

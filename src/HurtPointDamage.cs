@@ -254,20 +254,20 @@ public class HurtPointDamage : CoreSingleton<HurtPointDamage>
             if (noTarget != null)
             {
                 //hurtPointType Type  1 为挂点模式  2 碰撞体
-				if ( noTarget.hurtPointType == 1 )
+				if ( noTarget.hurtPointType == (int)EhurtPointType.useMountID )
                 {
                     GetNearestMountID(releaser, target, noTarget.hurtPointIDs, ref hurtPoint);
                     isUseReturn = true;
                 }
-				else if ( noTarget.hurtPointType == 2 )
+				else if ( noTarget.hurtPointType == (int)EhurtPointType.CapsuleCollider )
                 {
                     hurtPoint = GetNearestCapsuleColliderHit(releaser, target, ref isUseReturn);
                 }
-                else if (noTarget.hurtPointType == 3)
+                else if (noTarget.hurtPointType == (int)EhurtPointType.Annular)
                 {
                     hurtPoint = GetAnnularHurtPoint(releaser, target,isMount, ref isUseReturn);
                 }
-				else if (noTarget.hurtPointType == 0)
+				else if (noTarget.hurtPointType == (int)EhurtPointType.normal)
 				{
 					isUseReturn = false;
 				}
@@ -291,7 +291,7 @@ public class HurtPointDamage : CoreSingleton<HurtPointDamage>
             NpcObject noTarget = target as NpcObject;
             if (noTarget != null)
             {
-                if (noTarget.hurtPointType == 3)
+                if (noTarget.hurtPointType == (int)EhurtPointType.Annular)
                 {
                     string index = noTarget.hurtPointIDs;
                     index = index.Trim();
@@ -333,20 +333,20 @@ public class HurtPointDamage : CoreSingleton<HurtPointDamage>
             if (noTarget != null)
             {
                 //hurtPointType Type  1 为挂点模式  2 碰撞体
-                if (noTarget.hurtPointType == 1)
+                if (noTarget.hurtPointType == (int)EhurtPointType.useMountID)
                 {
                     GetNearestMountID(releaser, target, noTarget.hurtPointIDs, ref hurtPoint);
                     isUseReturn = true;
                 }
-                else if (noTarget.hurtPointType == 2)
+                else if (noTarget.hurtPointType == (int)EhurtPointType.CapsuleCollider)
                 {
                     hurtPoint =  GetNearestCapsuleColliderHit(releaser, target, ref isUseReturn);
                 }
-                else if (noTarget.hurtPointType == 3)
+                else if (noTarget.hurtPointType == (int)EhurtPointType.Annular)
                 {
                     hurtPoint = GetAnnularHurtPoint(releaser, target, false, ref isUseReturn);
                 }
-                else if (noTarget.hurtPointType == 0)
+                else if (noTarget.hurtPointType == (int)EhurtPointType.normal)
                 {
                     isUseReturn = false;
                 }

@@ -180,10 +180,10 @@ public class LocalPlayerInput : CoreSingleton<LocalPlayerInput>
         bool checkRes = Physics.Raycast(ray, out hitInfo, 1000, (int)m_rayCastLayerMask);//优先射中 人物 npc怪物 道具这些特殊对象
         if (checkRes)
         {
-            SceneObject channel = LogicObjectManager.Instance.FindLogicFromGameObject(hitInfo.collider.gameObject);
-            if (channel != null)
+            SceneObject hitObject = LogicObjectManager.Instance.FindLogicFromGameObject(hitInfo.collider.gameObject);
+            if (hitObject != null)
             {
-                LogicalMessageNotify.Instance.Notify(ELogicalMessageType.ClickObject, SetClickData(ECursorLevel.SceneObject, channel));
+                LogicalMessageNotify.Instance.Notify(ELogicalMessageType.ClickObject, SetClickData(ECursorLevel.SceneObject, hitObject));
             }
             else
             {
@@ -210,8 +210,7 @@ public class LocalPlayerInput : CoreSingleton<LocalPlayerInput>
     /// <param name="vMousePos"></param>
     private bool OnMouseRightButtonUp(Vector3 vMousePos)
     {
-        bool checkRes = false;
-        return checkRes;
+        return false;
     }
 
     /// <summary>

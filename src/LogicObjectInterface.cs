@@ -38,12 +38,11 @@ public class LogicObjectInterface
 
         if (isDie == false)
         {
-            // Both branches cast to CreatureObject, so the role must be a creature.
-            Action.ActionInterface.Instance.Revive((CreatureObject)role);
+            Action.ActionInterface.Instance.Revive(role);
         }
         else
         {
-            Action.ActionInterface.Instance.Die( (CreatureObject)role, UnityEngine.Vector3.zero );
+            Action.ActionInterface.Instance.Die( role, UnityEngine.Vector3.zero );
             LogicalMessageNotify.Instance.Notify(ELogicalMessageType.ObjectDie, role);
         }
     }

@@ -28,7 +28,7 @@ class LogicalMessageNotify
     {
         // Index i must equal the enum value, because the enum overloads look names up with
         // m_list[(int)type]. The enum is assumed to have 85 values in order from 0.
-        for (int i = 0, iMax = 85; i < iMax; i++)
+        for (int i = 0, iMax = (int)ELogicalMessageType.Count; i < iMax; i++)
         {
             m_list.Add(System.Enum.GetName(typeof(ELogicalMessageType), i));
         }

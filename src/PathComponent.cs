@@ -33,13 +33,13 @@ public class PathComponent : MonoBehaviour
         if (BindObject == null) return;
 
         m_player = new PathPlayer();
-        List<Vector3> nodeTime = new List<Vector3>();
+        List<Vector3> rawPath = new List<Vector3>();
         // nodeCount must not exceed nodes.Count, or indexing throws.
         for (int i = 0; i < nodeCount; ++i)
         {
-            nodeTime.Add(nodes[i]);
+            rawPath.Add(nodes[i]);
         }
-        m_player.Start(Flash, nodeTime , null,Delay,Duration);
+        m_player.Start(Flash, rawPath , null,Delay,Duration);
     }
 
     /// <summary>

@@ -167,7 +167,7 @@ public class SceneBlockData
 
             int len = System.BitConverter.ToInt32(m_TempBytes, 0);
 
-            uint xxx, yyy;
+            uint cellX, cellY;
 
             Vector2[] v2data = new Vector2[len / (2 + 2)];
 
@@ -175,13 +175,13 @@ public class SceneBlockData
             {
                 //长度
                 ReadBlockData(buff, m_int16Size);
-                xxx = System.BitConverter.ToUInt16(m_TempBytes, 0);
+                cellX = System.BitConverter.ToUInt16(m_TempBytes, 0);
 
                 //长度
                 ReadBlockData(buff, m_int16Size);
-                yyy = System.BitConverter.ToUInt16(m_TempBytes, 0);
+                cellY = System.BitConverter.ToUInt16(m_TempBytes, 0);
 
-                v2data[i] = new Vector2(xxx, yyy);
+                v2data[i] = new Vector2(cellX, cellY);
             }
 
             m_DynBlockData[pos_id] = v2data;
@@ -471,7 +471,7 @@ public class SceneBlockData
 
         int x, y;
         bool isCon = false;
-        int minPoint = 0;
+        int distX = 0;
         for (i = 1; i < d; ++i)
         {
             len = Int32.MaxValue;
@@ -481,8 +481,8 @@ public class SceneBlockData
                 // only y = ±i.
                 isCon = (x == -i || x == i);
                 xx = (int)ep.x + x;
-                minPoint = (int)ptcp.x - xx;
-                if (minPoint < 0) { minPoint *= -1; }
+                distX = (int)ptcp.x - xx;
+                if (distX < 0) { distX *= -1; }
 
                 for (y = -i; y <= i; ++y)
                 {
@@ -491,7 +491,7 @@ public class SceneBlockData
                         yy = (int)ep.y + y;
                         dist = (int)ptcp.y - yy;
                         if (dist < 0) { dist *= -1; }
-                        dist = minPoint + dist;
+                        dist = distX + dist;
                         // Strict < keeps the first minimum in scan order (smallest x, then
                         // smallest y) on ties.
                         if (dist < len)

@@ -214,9 +214,9 @@ public class SceneNewManager
         double progressDouble = System.Math.Round(progress / (float)MBytes, 1);
         double totalDouble = System.Math.Round(total / (float)MBytes, 1);
         // If total is 0 this float division gives NaN or infinity rather than throwing.
-        float deom = ((float)progress /(float)total);
-        LogicalMessageNotify.Instance.Notify(ELogicalMessageType.LoadingProgressText, "正在为您下载场景必要资源:" + System.Math.Round(deom*100,2) +"%");
-        LogicalMessageNotify.Instance.Notify(ELogicalMessageType.LoadingProgressValue, deom);
+        float progressRatio = ((float)progress /(float)total);
+        LogicalMessageNotify.Instance.Notify(ELogicalMessageType.LoadingProgressText, "正在为您下载场景必要资源:" + System.Math.Round(progressRatio*100,2) +"%");
+        LogicalMessageNotify.Instance.Notify(ELogicalMessageType.LoadingProgressValue, progressRatio);
     }
 
     // 继续执行后续加载操作( 只有load场景的才会触发 )

@@ -283,7 +283,7 @@ public class SearchPathProcess
         m_curSearchStartCeil = startCell;
 
         // The number passed here is the search limit handed to the finder.
-        return m_Finder.SearchPathCloseEnd(startCell, endCell, 60000, isCheckCanTransport);
+        return m_Finder.SearchPathCloseEnd(startCell, endCell, AStarRawData.MAX_SEARCH_STEP, isCheckCanTransport);
     }
 
     public void GetFinalPath(ref List<Vector3> paths)

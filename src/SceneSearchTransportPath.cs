@@ -123,7 +123,7 @@ public class SceneSearchTransportPath
         int l = 0;
         foreach (SearchData item in open)
         {
-            isCh = m_Finder.SearchPath(item.tn.EndV2Pos, ptend, 60000, out l);
+            isCh = m_Finder.SearchPath(item.tn.EndV2Pos, ptend, AStarRawData.MAX_SEARCH_STEP, out l);
             if (!isCh)
             {
                 tempList.Add(item);
@@ -159,7 +159,7 @@ public class SceneSearchTransportPath
                     tempPos = tnd.EndPos;
                     // A teleport is added only if no open or closed node has the same exit, so no
                     // exit is expanded twice.
-                    if (isNumeric(open) && isNumeric(close))
+                    if (HasNoNodeWithExit(open) && HasNoNodeWithExit(close))
                     {
                         sDataItem = new SearchData();
                         sDataItem.tn = tnd;
@@ -176,7 +176,7 @@ public class SceneSearchTransportPath
         find(ptend);
     }
     private Vector3 tempPos;
-    private bool isNumeric(List<SearchData> l)
+    private bool HasNoNodeWithExit(List<SearchData> l)
     {
         foreach (SearchData sd in l)
         {
@@ -198,7 +198,7 @@ public class SceneSearchTransportPath
         int l = 0;
         for (int i=0; i< transportNodeList.Count;++i)
         {
-            isCh = m_Finder.SearchPath(pos, transportNodeList[i].StartV2Pos, 60000, out l);
+            isCh = m_Finder.SearchPath(pos, transportNodeList[i].StartV2Pos, AStarRawData.MAX_SEARCH_STEP, out l);
             if (isCh)
             {
                 canList.Add(transportNodeList[i]);

@@ -148,10 +148,9 @@ public class SearchPathManager
             return false;
         }
 
-        int i = paths.Count;
         // paths[0] is the start and paths[1] the end. With bFindPath false, the given points are
         // accepted unchanged.
-        if (i < 2)
+        if (paths.Count < 2)
         {
             return false;
         }

@@ -123,9 +123,7 @@ public class ShadowManager
             mmCom = lo.ModelMaterialComp;
             if (mmCom != null) { flag = mmCom.IsRender(); }
 
-            // Every object in the manager must be a CreatureObject here, or the cast throws
-            // InvalidCastException.
-            if (!Action.ActionInterface.Instance.IsDie((CreatureObject)lo) && lo.MainBody != null && flag == true)
+            if (!Action.ActionInterface.Instance.IsDie(lo) && lo.MainBody != null && flag == true)
             {
                 spCom = lo.GetComponent<ShadowPanelSphereCom>() as ShadowPanelSphereCom;
                 if (spCom != null)

@@ -137,12 +137,12 @@ public class StepSpeedComponent : ComponentBase {
         {
             return;
         }
-		float fastSpeed = m_Co.GetMoveSpeed();
-		if (fastSpeed == 0)
+		float moveSpeed = m_Co.GetMoveSpeed();
+		if (moveSpeed == 0)
         {
             return;
         }
-		float targetAnimationSpeed = fastSpeed / stepSpeed;
+		float targetAnimationSpeed = moveSpeed / stepSpeed;
 		(m_Co.AnimComp as ActionAnimationComp).SetPlayAnimationSpeed(targetAnimationSpeed);
 	}
 	

@@ -16,39 +16,39 @@ public class ThirdPersonCameraData
     {
     }
 
-    public static void SetData(ThirdPersonCameraData source,float fDistFactorMin, float fDistFactorMax, float fFollowPitchMin, float fFollowPitchMax, 
+    public static void SetData(ThirdPersonCameraData target,float fDistFactorMin, float fDistFactorMax, float fFollowPitchMin, float fFollowPitchMax, 
         float fFollowOffsetMinY, float fFollowOffsetMaxY, float fFollowEulerY, float fFollowFactor)
     {
         // A null target is ignored.
-        if (null == source)
+        if (null == target)
             return;
 
-        source.fDistFactorMin = fDistFactorMin;
-        source.fDistFactorMax = fDistFactorMax;
-        source.fFollowPitchMin = fFollowPitchMin;
-        source.fFollowPitchMax = fFollowPitchMax;
-        source.fFollowOffsetMinY = fFollowOffsetMinY;
-        source.fFollowOffsetMaxY = fFollowOffsetMaxY;
-        source.fFollowEulerY = fFollowEulerY;
-        source.fFollowFactor = fFollowFactor;
+        target.fDistFactorMin = fDistFactorMin;
+        target.fDistFactorMax = fDistFactorMax;
+        target.fFollowPitchMin = fFollowPitchMin;
+        target.fFollowPitchMax = fFollowPitchMax;
+        target.fFollowOffsetMinY = fFollowOffsetMinY;
+        target.fFollowOffsetMaxY = fFollowOffsetMaxY;
+        target.fFollowEulerY = fFollowEulerY;
+        target.fFollowFactor = fFollowFactor;
     }
 
     /// <summary>
-    /// Copies every field from dest into source and leaves dest unchanged. If either is null,
+    /// Copies every field from src into target and leaves src unchanged. If either is null,
     /// nothing happens.
     /// </summary>
-    public static void SetData(ThirdPersonCameraData source, ThirdPersonCameraData dest)
+    public static void SetData(ThirdPersonCameraData target, ThirdPersonCameraData src)
     {
-        if (null == source || null == dest)
+        if (null == target || null == src)
             return;
-        source.fDistFactorMin        = dest.fDistFactorMin;
-        source.fDistFactorMax        = dest.fDistFactorMax;
-        source.fFollowPitchMin       = dest.fFollowPitchMin;
-        source.fFollowPitchMax       = dest.fFollowPitchMax;
-        source.fFollowOffsetMinY     = dest.fFollowOffsetMinY;
-        source.fFollowOffsetMaxY     = dest.fFollowOffsetMaxY;
-        source.fFollowEulerY         = dest.fFollowEulerY; 
-        source.fFollowFactor         = dest.fFollowFactor;
+        target.fDistFactorMin        = src.fDistFactorMin;
+        target.fDistFactorMax        = src.fDistFactorMax;
+        target.fFollowPitchMin       = src.fFollowPitchMin;
+        target.fFollowPitchMax       = src.fFollowPitchMax;
+        target.fFollowOffsetMinY     = src.fFollowOffsetMinY;
+        target.fFollowOffsetMaxY     = src.fFollowOffsetMaxY;
+        target.fFollowEulerY         = src.fFollowEulerY; 
+        target.fFollowFactor         = src.fFollowFactor;
 
     }
 

@@ -29,7 +29,7 @@ public class UIGPanelCtrl : UIPanelCtrl
         {
             go.transform.SetParent(parent.transform);
         }
-        RectTransform rt = go.AddComponent<RectTransform>() as RectTransform;
+        RectTransform rt = go.AddComponent<RectTransform>();
         rt.localPosition = Vector3.zero;
         rt.localScale = Vector3.one;
         rt.localRotation = Quaternion.identity;

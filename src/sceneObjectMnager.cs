@@ -273,27 +273,27 @@ public class LogicObjectManager : SceneObjectManager
     /// </summary>
     public NpcObject CreateNPC(int iTableID, ulong iServerID, string ModelPath)
     {
-        NpcObject npc1 = FindObjectFromServerIDList(m_ltNpcs, iServerID) as NpcObject;
-        NpcObject npc2 = null;
-        if (npc1 == null || iServerID == 0)
+        NpcObject existingNpc = FindObjectFromServerIDList(m_ltNpcs, iServerID) as NpcObject;
+        NpcObject npc = null;
+        if (existingNpc == null || iServerID == 0)
         {
-            npc2 = new NpcObject();
+            npc = new NpcObject();
         }
         else
         {
-            npc1.setRelese(false, -1);
-            npc2 = new NpcObject();
+            existingNpc.setRelese(false, -1);
+            npc = new NpcObject();
         }
 
-        npc2.Init();
-        npc2.SetID(iTableID, iServerID);
-        npc2.ModelPath = ModelPath;
-        npc2.PostCreate();
+        npc.Init();
+        npc.SetID(iTableID, iServerID);
+        npc.ModelPath = ModelPath;
+        npc.PostCreate();
 
-        m_ltNpcs.Add(npc2);
-        m_ltRoles.Add(npc2);
-        AddObject(npc2);
-        return npc2;
+        m_ltNpcs.Add(npc);
+        m_ltRoles.Add(npc);
+        AddObject(npc);
+        return npc;
     }
 
     public GroundItemObject CreateGroundItem(int iTableID, ulong iServerID, string modelPath)
