@@ -48,10 +48,10 @@ namespace UI.MUI
              // The state must be computed before the loop, because the loop compares each index
              // against it.
              m_curState  = CalcCurState();
-            int i = (int)m_curState;
+            int curStateIndex = (int)m_curState;
             for (int j = 0; j < 5; j++)
             {
-                SetStateUIVisible((MSelectionState)j, j == i);
+                SetStateUIVisible((MSelectionState)j, j == curStateIndex);
             }
         }
 

@@ -110,11 +110,11 @@ namespace UI.MUI
 
 			//目前发现toggle中默认是用Image作为背景，而graphic作为选中状态：如勾的这一项
 
-			var back = mBackground ;
-			if(back != null) back.uiSkin = uiSkin;
-			back = mCheckMark ;
+			var img = mBackground ;
+			if(img != null) img.uiSkin = uiSkin;
+			img = mCheckMark ;
 			// The check mark uses this toggle's skin with the "_ck" suffix flag.
-			if(back != null) back.uiSkin = GetUrlByUiSkin(State_Url_Flag_Check);
+			if(img != null) img.uiSkin = GetUrlByUiSkin(State_Url_Flag_Check);
 		}
 
 		public virtual bool IsInteractable()

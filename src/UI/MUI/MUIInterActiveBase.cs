@@ -63,13 +63,13 @@ namespace UI.MUI
 				uiEvtDic.Add(evtType,evtListenList);
 			}
 			int evtListenerCount= evtListenList.Count;
-			UiEvtListener pendaEvt,pendingEvtListener =null;
+			UiEvtListener evtListener,pendingEvtListener =null;
 			for (int i = 0;i<evtListenerCount;i++) {
-				pendaEvt =evtListenList[i];
+				evtListener =evtListenList[i];
 				// Adding the same callback twice reuses its listener and only updates attachParam,
 				// so a callback runs at most once per event.
-				if (pendaEvt!=null && pendaEvt.func ==func) { 
-					pendingEvtListener =pendaEvt;
+				if (evtListener!=null && evtListener.func ==func) { 
+					pendingEvtListener =evtListener;
 					break;
 				}
 			}

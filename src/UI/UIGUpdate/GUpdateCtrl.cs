@@ -186,22 +186,22 @@ namespace UI.UIGUpdate
         /// </summary>
         protected virtual void DoClearHandler()
         {
-            object tmp;
+            object key;
             TimerHandler handler = null;
             var i = 0;
             var len = _clearedKeys.Count;
             for (; i < len; i++)
             {
-                tmp = _clearedKeys[i];
-                if (tmp == null) continue;
+                key = _clearedKeys[i];
+                if (key == null) continue;
                 handler = null;
-                _handlerDic.TryGetValue(tmp, out handler);
+                _handlerDic.TryGetValue(key, out handler);
                 // Handlers reused by Create after clearing are not disposed and stay registered.
                 if (handler != null && handler.isDisposed)
                 {
-                    _handlerDic.Remove(tmp);
-                    if (!(handler.listIndex >= 0 && handler.listIndex < _hanlerList.Count) || _hanlerList[handler.listIndex] != tmp)
-                        handler.listIndex = _hanlerList.IndexOf(tmp);
+                    _handlerDic.Remove(key);
+                    if (!(handler.listIndex >= 0 && handler.listIndex < _hanlerList.Count) || _hanlerList[handler.listIndex] != key)
+                        handler.listIndex = _hanlerList.IndexOf(key);
                     _hanlerList.RemoveAt(handler.listIndex);
                     _pool.Push(handler);
                 }

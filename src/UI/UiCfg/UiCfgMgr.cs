@@ -214,18 +214,18 @@ namespace UI.UiCfg
 
         public virtual void CheckBundleParentAndChildren(string bn, XmlElement e)
         {
-            string att = e.GetAttribute("parentName");
+            string parentName = e.GetAttribute("parentName");
             // Bundles with no parentName, and repeat declarations of a bundle, are ignored; the
             // first parent declared is kept.
-            if (string.IsNullOrEmpty(att) || m_bundleParentInfo.ContainsKey(bn))
+            if (string.IsNullOrEmpty(parentName) || m_bundleParentInfo.ContainsKey(bn))
                 return;
-            m_bundleParentInfo.Add(bn, att);
+            m_bundleParentInfo.Add(bn, parentName);
             List<string> children = null;
-            m_bundleChildrenInfo.TryGetValue(att, out children);
+            m_bundleChildrenInfo.TryGetValue(parentName, out children);
             if (children == null)
             {
                 children = new List<string>();
-                m_bundleChildrenInfo.Add(att, children);
+                m_bundleChildrenInfo.Add(parentName, children);
             }
             children.Add(bn);
         }

@@ -154,17 +154,17 @@ namespace UI.UGUI.FAnimation
             if (curFrameData == null)
                 return rect;
 
-            // Point 0 is treated as the top-left and point 2 as the bottom-right, as fractions of
+            // Point 0 is the bottom-left (min) corner and point 2 the top-right (max), as fractions of
             // the rect. For example, in a 100x50 rect at (0,0), points (0.1,0.2) and (0.6,0.8)
             // give a rect at (10,10) sized 50x30.
-            FAniFramePointData pdLeftTop = curFrameData.GetPointData(0);
-            FAniFramePointData pdBottomRight = curFrameData.GetPointData(2);
+            FAniFramePointData pdBottomLeft = curFrameData.GetPointData(0);
+            FAniFramePointData pdTopRight = curFrameData.GetPointData(2);
 
             UIUtil.tRect.Set(
-                rect.x + pdLeftTop.pos.x * rect.width,
-                rect.y + pdLeftTop.pos.y * rect.height,
-                rect.width * (pdBottomRight.pos.x - pdLeftTop.pos.x),
-                rect.height * (pdBottomRight.pos.y - pdLeftTop.pos.y)
+                rect.x + pdBottomLeft.pos.x * rect.width,
+                rect.y + pdBottomLeft.pos.y * rect.height,
+                rect.width * (pdTopRight.pos.x - pdBottomLeft.pos.x),
+                rect.height * (pdTopRight.pos.y - pdBottomLeft.pos.y)
                 );
 
             // This returns the shared UIUtil.tRect. Callers get a copy because Rect is a struct,

@@ -25,17 +25,17 @@ namespace UI.UICtrl.Tween
         {
             // A null target gives null, which AddObjData cannot take because it reads tod.key.
             if (obj == null) return null;
-            T tod = freeTods.GetObj<T>() as T;
+            T tod = freeTods.GetObj<T>();
             tod.obj = obj;
             tod.easeType = easeType;
             tod.key = key;
-            return tod as TweenObjData;
+            return tod;
         }
 
         private static ObjTypePool<TwProDataBase> tpdPool = new ObjTypePool<TwProDataBase>(128);
         public static T GetTweenProData<T>() where T : TwProDataBase, new()
         {
-            return tpdPool.GetObj<T>() as T;
+            return tpdPool.GetObj<T>();
         }
         private static void RecycleTweenProData(TwProDataBase tpd)
         {
@@ -210,7 +210,7 @@ namespace UI.UICtrl.Tween
             if(time > 0 && dt >= time)
             {
                 if (funcOnEnd != null)
-                    funcOnEnd(tweenLite, this as TweenObjIndData, attachParamOnEnd);
+                    funcOnEnd(tweenLite, this, attachParamOnEnd);
                 if (tweenLite != null)
                     tweenLite.SetObjDataEnd(this);
             }
