@@ -279,7 +279,7 @@ namespace Action
         /// <param name="sparkRes">火花特效地址</param>
         /// <param name="windRes">自带特效地址</param>
         /// <param name="landRes">落地特效地址</param>
-        /// <param name="speedType">曲线类型 1：speedCurve 2：acceleration 3：uniformSpeed</param>
+        /// <param name="speedType">曲线类型 0：uniformSpeed 1：acceleration 2：speedCurve</param>
         /// <param name="uniformSpeed">匀速</param>
         /// <param name="acceleration">加速度 m/s^2</param>
         /// <param name="maxSpeed">最大速度 m/s</param>
@@ -334,22 +334,22 @@ namespace Action
             }
             Action.Base.IObjectAction damageAction;
 			// Any moveType outside 1 to 4 adds no action.
-			if (moveType == 1)
+			if (moveType == (byte)Skill.EDamageActionType.BeatBack)
 			{
                 damageAction = (Action.SubAction.DamageBeatBackAction)GetActionForType(typeof(Action.SubAction.DamageBeatBackAction));
                 (damageAction as Action.SubAction.DamageBeatBackAction).SetData(isLocal, vPos, tick);
 			}
-			else if(moveType == 2)
+			else if(moveType == (byte)Skill.EDamageActionType.PickFly)
 			{
                 damageAction = (Action.SubAction.DamageFlyAction)GetActionForType(typeof(Action.SubAction.DamageFlyAction));
                 (damageAction as Action.SubAction.DamageFlyAction).SetData(isLocal, vPos, tick, tickOffset, layTick, yAngleOffset, fHeight, isForceBackToTargetPos);
 			}
-			else if(moveType == 3)
+			else if(moveType == (byte)Skill.EDamageActionType.Converge)
 			{
                 damageAction = (Action.SubAction.DamageConvergeAction)GetActionForType(typeof(Action.SubAction.DamageConvergeAction));
                 (damageAction as Action.SubAction.DamageConvergeAction).SetData(isLocal, vPos, tick);
 			}
-            else if (moveType == 4)
+            else if (moveType == (byte)Skill.EDamageActionType.Jump)
             {
                 // Rope jump uses tick as the flight time and the same gravity default as JumpTo.
                 damageAction = (Action.SubAction.JumpAction)GetActionForType(typeof(Action.SubAction.JumpAction));

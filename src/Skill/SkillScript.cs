@@ -21,7 +21,7 @@ namespace Skill
 
 					// The table is filled only on first access to Instance and is indexed by the
 					// enum value, so every ESkillExecuteFuncType value must be below 24.
-					s_ScriptParamCount = new int[ 24 ];
+					s_ScriptParamCount = new int[ (int)ESkillExecuteFuncType.Count ];
 					s_ScriptParamCount[(int)ESkillExecuteFuncType.PlayAnimation] = 4;			// objectID_actionName
 
 					s_ScriptParamCount[(int)ESkillExecuteFuncType.PlayEffect] = 6;				// objectID_helpPointPath_url_playTime

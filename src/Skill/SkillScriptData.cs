@@ -122,13 +122,13 @@ namespace Skill
 						break;
 					
 					ESkillExecuteFuncType funcCode = value.funcCodes[i];
-					SkillCmd.SkillCmdDataBase text = value.paramList[i];
+					SkillCmd.SkillCmdDataBase cmdData = value.paramList[i];
 					
 					value.funcCodes[i] = value.funcCodes[j];
 					value.paramList[i] = value.paramList[j];
 					
 					value.funcCodes[j] = funcCode;
-					value.paramList[j] = text;
+					value.paramList[j] = cmdData;
 				}
 				
 				QuickSort(value, left, i-1);

@@ -30,7 +30,7 @@ namespace SkillCmd
 			m_poolDic = new Dictionary<ESkillExecuteFuncType, Stack<SkillCmdBase>>();
             // Stacks exist only for enum values 0 to 23; other types have no stack and lookup
             // throws.
-            for (int i = 0; i < 24; i++)
+            for (int i = 0; i < (int)ESkillExecuteFuncType.Count; i++)
             {
                 m_poolDic[(ESkillExecuteFuncType)i] = new Stack<SkillCmdBase>();
             }

@@ -31,7 +31,7 @@ namespace SkillComponents
         public SkillCompPool()
         {
             m_poolDic = new Dictionary<ESkillCompType, Stack<SkillCompBase>>();
-            for (int i = 0, iMax = 6; i < iMax; i++)
+            for (int i = 0, iMax = (int)ESkillCompType.Count; i < iMax; i++)
             {
                 m_poolDic[(ESkillCompType) i] = new Stack<SkillCompBase>();
             }
@@ -111,7 +111,7 @@ namespace SkillComponents
         /// </summary>
         public void ClearPool()
         {
-            for (int i = 0, iMax = 6; i < iMax; i++)
+            for (int i = 0, iMax = (int)ESkillCompType.Count; i < iMax; i++)
             {
                 m_poolDic[(ESkillCompType) i] = new Stack<SkillCompBase>();
             }

@@ -39,19 +39,19 @@ namespace StoryEditor
             int count = mCameraShakerDataList.Count;
             // The entries are copied into parallel arrays of equal length, index i for each entry;
             // an empty list passes empty arrays.
-            float[] time1 = new float[count];
+            float[] startTimeList = new float[count];
             float[] offsetXList = new float[count];
             float[] offsetYList = new float[count];
             float[] offsetZList = new float[count];
             for (int i = 0; i < mCameraShakerDataList.Count; i++)
             {
-                time1[i] = mCameraShakerDataList[i].mStartTime;
+                startTimeList[i] = mCameraShakerDataList[i].mStartTime;
                 offsetXList[i] = mCameraShakerDataList[i].mOffsetX;
                 offsetYList[i] = mCameraShakerDataList[i].mOffsetY;
                 offsetZList[i] = mCameraShakerDataList[i].mOffsetZ;
             }
              
-            CameraShakeController.Instance.SetData(time1, offsetXList, offsetYList, offsetZList, mTotalTime);
+            CameraShakeController.Instance.SetData(startTimeList, offsetXList, offsetYList, offsetZList, mTotalTime);
         }
 
         public override void Write(StreamWriter writer)

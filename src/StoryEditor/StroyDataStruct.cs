@@ -348,7 +348,7 @@ namespace StoryEditor
                 {
                     // Before locking, the player is sent a move to the spot where it already
                     // stands, so no earlier movement keeps going while input is locked.
-                    Action.ActionInterface.Instance.MoveTo(PlayerObject.LocalPlayer, (PlayerObject.LocalPlayer as LogicObjectBase).GetPosition(), 0, true, false, null);
+                    Action.ActionInterface.Instance.MoveTo(PlayerObject.LocalPlayer, PlayerObject.LocalPlayer.GetPosition(), 0, true, false, null);
                     PlayerObject.LocalPlayer.LockAction(null);
                 }
                 else

@@ -49,9 +49,9 @@ namespace Action.SubAction
         {
         }
 
-        public void SetData(bool m_bisLocal, Vector3 vPos, float time, float timeOffset, float layTime, float yAngleOffset, float fHeight, bool isForceBackToTargetPos = false)
+        public void SetData(bool isLocal, Vector3 vPos, float time, float timeOffset, float layTime, float yAngleOffset, float fHeight, bool isForceBackToTargetPos = false)
         {
-            base.SetData(m_bisLocal, vPos, time);
+            base.SetData(isLocal, vPos, time);
             // The total timeline is flight (time plus offset) then lying (plus layTime). For
             // example, time 0.5, offset 0.1 and layTime 1 give a flight of 0.6 s and a duration of
             // 1.6 s.

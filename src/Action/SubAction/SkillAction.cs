@@ -48,7 +48,7 @@ namespace Action.SubAction
 
             // Six slots, one per component type, indexed by the enum's int value; each starts as
             // the shared static placeholder so Run can update all six without null checks.
-            for (int i = 0; i < 6; i++)
+            for (int i = 0; i < (int)SkillComponents.ESkillCompType.Count; i++)
             {
                 m_Comps.Add( SkillComponents.SkillCompStatic.Instance);
             }
@@ -268,7 +268,7 @@ namespace Action.SubAction
             }
 
             //更新所有启用的组件
-            for (int i = 0; i < 6; i++)
+            for (int i = 0; i < (int)SkillComponents.ESkillCompType.Count; i++)
             {
                 // Unused slots hold the placeholder, which is still updated every frame.
                 if (m_Comps[i].Update())
@@ -324,7 +324,7 @@ namespace Action.SubAction
 
         public void Recover()
         {
-            for (int i = 0; i < 6; i++)
+            for (int i = 0; i < (int)SkillComponents.ESkillCompType.Count; i++)
             {
                 // Every slot is handed back, including placeholder slots, and is reset to the
                 // placeholder.

@@ -284,28 +284,28 @@ namespace Action.SubAction
 
         private float GetTempSpeed(float time)
         {
-            float t = 0f;
+            float speed = 0f;
             // Type 0 is constant, type 1 is linear acceleration capped at maxSpeed, and type 2
             // reads a curve; an unknown type or a missing curve gives 0.
-            if(m_speedType==0)//匀速
+            if(m_speedType==(int)Trigger.ESlipSpeedType.uniformSpeed)//匀速
             {
-                t = m_uniformSpeed;
-            }else if(m_speedType==1)//加速
+                speed = m_uniformSpeed;
+            }else if(m_speedType==(int)Trigger.ESlipSpeedType.acceleration)//加速
             {
-                t = m_acceleration * time + m_uniformSpeed;
-                if (t > m_maxSpeed)
-                    t = m_maxSpeed;
+                speed = m_acceleration * time + m_uniformSpeed;
+                if (speed > m_maxSpeed)
+                    speed = m_maxSpeed;
             }
-            else if (m_speedType == 2)//曲线
+            else if (m_speedType == (int)Trigger.ESlipSpeedType.curve)//曲线
             {
                 var ac = Curve.SkillAniSpeedCurveManage.Instance.GetACByID(m_slipSpeedCurve);
                 if (ac != null)
                 {
-                    t = ac.Evaluate(time);
+                    speed = ac.Evaluate(time);
                 }
             }
 
-            return t;
+            return speed;
         }
 
         public bool Run()

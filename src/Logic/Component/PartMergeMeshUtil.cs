@@ -32,7 +32,7 @@ namespace Logic.Component
 			Matrix4x4[] newBindPoses=fromMesh.bindposes;
 			List<int> boneIndexMap=new List<int>();
 			Vector3 OrignalPosition=fromTransform.localPosition;
-			Quaternion OriginalUp=fromTransform.localRotation;
+			Quaternion OriginalRotation=fromTransform.localRotation;
 			Vector3 OrignalSale=fromTransform.localScale;
 			bool bSimplyConvert=false;
 			// Skinned meshes are read with a reset local transform, which is restored at the end.
@@ -159,7 +159,7 @@ namespace Logic.Component
 			if(fromBones!=null)
 			{
 				fromTransform.localPosition=OrignalPosition;
-				fromTransform.localRotation=OriginalUp;
+				fromTransform.localRotation=OriginalRotation;
 				fromTransform.localScale=OrignalSale;
 			}
 			return mergeMaterial;

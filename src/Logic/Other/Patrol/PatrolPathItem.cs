@@ -83,7 +83,7 @@ namespace Logic.Other.Patrol
                 {
                     if (rates[i] == rates[i-1])
                         return pts[i-1];
-                    return Vector3.Lerp(pts[i - 1], pts[i], (t - rates[i - 1]) / (float)(rates[i] - rates[i - 1]));
+                    return Vector3.Lerp(pts[i - 1], pts[i], (t - rates[i - 1]) / (rates[i] - rates[i - 1]));
                 }
             }
             return Vector3.zero;

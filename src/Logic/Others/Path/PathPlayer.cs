@@ -97,12 +97,12 @@ namespace Logic.Others.Path
             rate = EaseUtils.Instance.GetValue(0, 1, rate, EaseType);
             if (m_isInvert)
                 rate = 1 - rate;
-            Vector3 offset = PathUtils.Interp(nodes, rate);
+            Vector3 pathPos = PathUtils.Interp(nodes, rate);
             if (LookType == PathLookType.FollowPath)
             {
                 // Faces from the current position toward the new point, which is the direction of
                 // travel.
-                BindObject.transform.forward = offset - BindObject.transform.position;
+                BindObject.transform.forward = pathPos - BindObject.transform.position;
             }
             else if (LookType == PathLookType.LookAt)
             {
@@ -112,8 +112,8 @@ namespace Logic.Others.Path
                 }
             }
             // Shake is applied after facing is set, so it moves the object without turning it.
-            offset = CameraShakeController.Instance.Update(ref offset, BindObject.transform);
-            BindObject.transform.position = offset;
+            pathPos = CameraShakeController.Instance.Update(ref pathPos, BindObject.transform);
+            BindObject.transform.position = pathPos;
         }
 
         public delegate void PathRunCompleted(System.Object attachParam);
