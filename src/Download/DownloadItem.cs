@@ -118,29 +118,29 @@ namespace Download
             isSuccess = false;
             if(m_Data.m_iRangeSize > 0)
             {
-                int m_iStartPos = m_Data.m_iRangeStart;
+                int startPos = m_Data.m_iRangeStart;
                 if (m_Data.m_bIsContinue)
                 {
-                    int m_iResumingPos = m_Data.GetMD5TempFileSize();
-                    m_iStartPos = m_Data.m_iRangeStart + m_iResumingPos;
-                    downloadedSize = m_iResumingPos;
-                    LogSystem.Instance.Assert(m_iResumingPos <= m_Data.m_iRangeSize, DownloadGlobal.s_StringBuffer.Append("LoadError: startpos = ").Append(m_iStartPos).Append(" > endpos = ").Append(m_Data.m_iRangeStart + m_Data.m_iRangeSize - 1).ToString());
+                    int resumingPos = m_Data.GetMD5TempFileSize();
+                    startPos = m_Data.m_iRangeStart + resumingPos;
+                    downloadedSize = resumingPos;
+                    LogSystem.Instance.Assert(resumingPos <= m_Data.m_iRangeSize, DownloadGlobal.s_StringBuffer.Append("LoadError: startpos = ").Append(startPos).Append(" > endpos = ").Append(m_Data.m_iRangeStart + m_Data.m_iRangeSize - 1).ToString());
 
                     // A temp file larger than the range cannot be resumed, so the download
                     // restarts from the range start.
-                    if (m_iResumingPos > m_Data.m_iRangeSize)
+                    if (resumingPos > m_Data.m_iRangeSize)
                     {
-                        m_iStartPos = m_Data.m_iRangeStart;
+                        startPos = m_Data.m_iRangeStart;
                         m_Data.m_bIsContinue = false;
                         downloadedSize = 0;
                     }
-                    else if(m_iResumingPos == m_Data.m_iRangeSize)
+                    else if(resumingPos == m_Data.m_iRangeSize)
                     {
                         LogSystem.Instance.LogError("文件已经下载完了，直接回调成功.");
                         isSuccess = true;
                     }
                 }
-                return DownloadGlobal.s_StringBuffer.Append(m_iStartPos).Append("-").Append(m_Data.m_iRangeStart + m_Data.m_iRangeSize - 1).ToString();
+                return DownloadGlobal.s_StringBuffer.Append(startPos).Append("-").Append(m_Data.m_iRangeStart + m_Data.m_iRangeSize - 1).ToString();
             }
             else
             {

@@ -156,7 +156,6 @@ namespace Download
                 return null;
             }
 
-            string tmpUrl = url;
             bool isDefaultStreamming = false;
             // Only urls starting with the streaming assets path are flagged, and only when the
             // filter is on.
@@ -166,7 +165,7 @@ namespace Download
             }
 
             DownloadItem item   = m_pool.GetNode();
-            item.Data.m_strUrl           = tmpUrl;
+            item.Data.m_strUrl           = url;
             item.Data.isStreamming       = isDefaultStreamming;
             item.Data.OnSuccess          = OnSuccess;
             item.Data.OnError            = OnError;

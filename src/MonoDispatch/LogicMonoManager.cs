@@ -27,13 +27,13 @@ namespace MonoDispatch
         /// Any pending load is cancelled first so a late callback cannot reach an object that has
         /// been destroyed.
         /// </summary>
-        void DestoryMaterialRes(GroundMeshObject fho)
+        void DestoryMaterialRes(GroundMeshObject gmo)
         {
-            AsynLoadMonoPool.Instance.CancelRequestObject(fho.GData.ResPath, typeof(Material), MaterailLoaded, fho);
-            if (fho.GData.IsLoaded)
+            AsynLoadMonoPool.Instance.CancelRequestObject(gmo.GData.ResPath, typeof(Material), MaterailLoaded, gmo);
+            if (gmo.GData.IsLoaded)
             {
-                LogSystem.Instance.Assert(fho.Mat != null, "Destory GroundMeshObject resource");
-                AsynLoadMonoPool.Instance.DestoryObject(fho.GData.ResPath, typeof(Material), fho.Mat, fho.GData.CanPool);
+                LogSystem.Instance.Assert(gmo.Mat != null, "Destory GroundMeshObject resource");
+                AsynLoadMonoPool.Instance.DestoryObject(gmo.GData.ResPath, typeof(Material), gmo.Mat, gmo.GData.CanPool);
             }
         }
         /// <summary>
@@ -56,18 +56,18 @@ namespace MonoDispatch
         /// request is made and the result arrives in MaterailLoaded. In both cases the result is
         /// delivered by callback, not by the return value.
         /// </summary>
-        Material LoadGroundMeshMaterial(GroundMeshObject fho)
+        Material LoadGroundMeshMaterial(GroundMeshObject gmo)
         {
             Material mat = null;
-            UnityEngine.Object obj = Resources.Load(fho.GData.ResPath, typeof(Material));
+            UnityEngine.Object obj = Resources.Load(gmo.GData.ResPath, typeof(Material));
             if (obj != null)
             {
                 mat = new Material(obj as Material);
-                MaterailLoaded(fho.GData.ResPath, mat, fho);
+                MaterailLoaded(gmo.GData.ResPath, mat, gmo);
             }
             else
             { 
-                AsynLoadMonoPool.Instance.RequestObject(fho.GData.ResPath, typeof(Material), MaterailLoaded, fho);
+                AsynLoadMonoPool.Instance.RequestObject(gmo.GData.ResPath, typeof(Material), MaterailLoaded, gmo);
                 return null;
             }
             return null;

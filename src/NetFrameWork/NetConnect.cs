@@ -43,10 +43,10 @@ namespace NetFrameWork
             {
                 try
                 {
-                    IPHostEntry _IpHostEntry = Dns.GetHostEntry(ipAddress);
-                    if (_IpHostEntry.AddressList.Length > 0)
+                    IPHostEntry hostEntry = Dns.GetHostEntry(ipAddress);
+                    if (hostEntry.AddressList.Length > 0)
                     {
-                        m_ipAddress = _IpHostEntry.AddressList[0];
+                        m_ipAddress = hostEntry.AddressList[0];
                     }
                 }
                 catch (Exception er)
@@ -81,10 +81,10 @@ namespace NetFrameWork
         {
             try
             {
-                IPAddress[] _IpHostEntry = Dns.GetHostAddresses(address);
+                IPAddress[] addresses = Dns.GetHostAddresses(address);
                 // Only the first resolved address decides the result. A resolution failure returns
                 // false.
-                return _IpHostEntry[0].AddressFamily == AddressFamily.InterNetworkV6;
+                return addresses[0].AddressFamily == AddressFamily.InterNetworkV6;
             }
             catch (Exception er)
             {

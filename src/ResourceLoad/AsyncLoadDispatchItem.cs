@@ -144,8 +144,7 @@ namespace ResourceLoad
             if (index < 0)
                 return;
 
-            AsyncLoadDispatchSuccCallBack succcall = m_ltSuccess[index];
-            m_SuccCallBuckpool.RecoverNode(succcall);
+            m_SuccCallBuckpool.RecoverNode(m_ltSuccess[index]);
             m_ltSuccess.RemoveAt(index);
 
             if (m_ltSuccess.Count > 0)

@@ -66,8 +66,7 @@ namespace ResourceLoad
                     onError(null, "AsyncLoadManager Error : in func LoadResource fileName is Null !");
                 return null;
             }
-            AsyncLoadItem res = AddAsyncLoadItem(abmRootPath, bundleName, subName, resType, onSuccess, onError);
-            return res;
+            return AddAsyncLoadItem(abmRootPath, bundleName, subName, resType, onSuccess, onError);
         }
 
         private AsyncLoadItem AddAsyncLoadItem(string abmRootPath, string bundleName, string subName, Type resType, OnAsyncLoadSuccess succFunc, OnAsyncLoadError errFunc)

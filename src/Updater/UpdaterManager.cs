@@ -122,10 +122,10 @@ namespace Updater
 
         public void RemoveUnenables()
         {
-            int length = m_listUpdater.Count - 1;
+            int lastIndex = m_listUpdater.Count - 1;
             // Iterating backwards keeps unvisited indices valid while removing, and the three
             // parallel lists must shrink together.
-            for (int i = length; i >= 0; --i)
+            for (int i = lastIndex; i >= 0; --i)
             {
                 if (!m_listUpdaterEnable[i])
                 {
@@ -135,8 +135,8 @@ namespace Updater
                 }
             }
 
-            length = m_listLateUpdater.Count - 1;
-            for (int i = length; i >= 0; --i)
+            lastIndex = m_listLateUpdater.Count - 1;
+            for (int i = lastIndex; i >= 0; --i)
             {
                 if (!m_listLateUpdaterEnable[i])
                 {

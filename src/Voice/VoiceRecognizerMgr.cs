@@ -315,10 +315,10 @@ namespace Voice
             m_downloding = false;
         }
 
-        void OnUncompressComplete(string obj)
+        void OnUncompressComplete(string errStr)
         {
             // On a decompression error m_buffer still holds the previous voice, so it ends here.
-            if (!string.IsNullOrEmpty(obj)) { OnConvert2AudioComplete(obj); return; }
+            if (!string.IsNullOrEmpty(errStr)) { OnConvert2AudioComplete(errStr); return; }
             BufferAsyncConvert.Instance.Start(m_buffer, OnConvert2AudioComplete);
         }
         void OnConvert2AudioComplete(string errStr)

@@ -165,8 +165,7 @@ namespace GameEntry.Base
         /// <param name="path">路径</param>
         public static Sprite LoadRes(string path)
         {
-            Sprite _icon = Resources.Load<Sprite>(path);
-            return _icon;
+            return Resources.Load<Sprite>(path);
         }
 
         public static void SetSprite(string userId, MImage image)

@@ -13,8 +13,8 @@ namespace GameEntry.SY
         {
             if (Application.internetReachability == NetworkReachability.NotReachable)
             {
-                UI.SimpleMesBox m_MessageBox = new UI.SimpleMesBox();
-                m_MessageBox.SetTipsText("连接网络超时！！！").SetOkBtnText("重试").SetCancleBtnText("退出").OkCallBack( Retry).CancleCallBack( Quit);
+                UI.SimpleMesBox messageBox = new UI.SimpleMesBox();
+                messageBox.SetTipsText("连接网络超时！！！").SetOkBtnText("重试").SetCancleBtnText("退出").OkCallBack( Retry).CancleCallBack( Quit);
                 InitImage.Instance.Destory();
                 Platform.MobileCommunicator.Instance.CallStringMethod("HideSplash");
                 return;
@@ -65,8 +65,8 @@ namespace GameEntry.SY
 
         protected void DownloadedError(string strErrorInfo)
         {
-            UI.SimpleMesBox m_MessageBox = new UI.SimpleMesBox();
-            m_MessageBox.SetTipsText("连接网络超时！！！").SetOkBtnText("重试").SetCancleBtnText("退出").OkCallBack( Retry).CancleCallBack( Quit);
+            UI.SimpleMesBox messageBox = new UI.SimpleMesBox();
+            messageBox.SetTipsText("连接网络超时！！！").SetOkBtnText("重试").SetCancleBtnText("退出").OkCallBack( Retry).CancleCallBack( Quit);
             InitImage.Instance.Destory();
             Platform.MobileCommunicator.Instance.CallStringMethod("HideSplash");
         }

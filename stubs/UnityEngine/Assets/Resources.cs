@@ -70,8 +70,7 @@ namespace UnityEngine
                     string[] lines = Lines(data);
                     return new Material(Shader.Find(lines.Length > 0 ? lines[0] : "Standard")) { name = name };
                 case ".wav":
-                    AudioClip clip = AudioClip.FromWav(data, name);
-                    return clip;
+                    return AudioClip.FromWav(data, name);
                 case ".asset": return Scriptable(name, Lines(data));
             }
             return null;
