@@ -21,7 +21,7 @@ public class LoggingTests
     /// <summary>A MonoBehaviour of the scene that throws in Update, as a broken game script does.</summary>
     class Thrower : MonoBehaviour
     {
-        void Update() { throw new InvalidOperationException("j3 update failed"); }
+        void Update() { throw new InvalidOperationException("log update failed"); }
     }
 
     [Fact]
@@ -30,14 +30,14 @@ public class LoggingTests
         GameFixture.Login();
         LuaManager.Instance.DoString(@"
             function __OnUnityException(msg, stack) __LastUnityException = msg end
-            for i = 1, tonumber(CS.GlobalConfig.GetValue('LogSaveNum')) + 1 do CS.LogSystem.Instance:Log('j3 line ' .. i) end");
-        GameObject go = new GameObject("j3 thrower");
+            for i = 1, tonumber(CS.GlobalConfig.GetValue('LogSaveNum')) + 1 do CS.LogSystem.Instance:Log('log line ' .. i) end");
+        GameObject go = new GameObject("log thrower");
         go.AddComponent<Thrower>();
-        string last = "j3 line " + (int.Parse(GlobalConfig.GetValue("LogSaveNum")) + 1) + "\n";
+        string last = "log line " + (int.Parse(GlobalConfig.GetValue("LogSaveNum")) + 1) + "\n";
         int frames = GameFixture.RunUntil(() => LogText().Contains(last) && GameFixture.LuaGlobal<string>("__LastUnityException") != null, 50);
         UnityEngine.Object.DestroyImmediate(go);
         Assert.True(frames >= 0, "log lines or exception missing");
-        Assert.Contains("j3 update failed", GameFixture.LuaGlobal<string>("__LastUnityException"));
+        Assert.Contains("log update failed", GameFixture.LuaGlobal<string>("__LastUnityException"));
     }
 
     [Fact]
@@ -87,24 +87,24 @@ public class LoggingTests
     [Fact]
     public void ConfigLinesAreKeyEqualsValueTrimmedAndUnquotedWithinTheBufferSize()
     {
-        string text = "j3Url = http://127.0.0.1/v?a=b\r\nj3Count=42\nj3On=True\r\n  j3Scale = 1.5  \r\n"
-            + "j3Name=\"two words\"\r\nj3Empty=\r\nj3 no separator\r\n\r\nj3After=1\r\n";
+        string text = "logUrl = http://127.0.0.1/v?a=b\r\nlogCount=42\nlogOn=True\r\n  logScale = 1.5  \r\n"
+            + "logName=\"two words\"\r\nlogEmpty=\r\nlog no separator\r\n\r\nlogAfter=1\r\n";
         byte[] bytes = Encoding.UTF8.GetBytes(text);
         // A pooled buffer is longer than the file it holds: only its first size bytes count.
         Memory.MemoryBuffer buffer = Buffer(bytes);
-        byte[] junk = Encoding.UTF8.GetBytes("\r\nj3Junk=1\r\n");
+        byte[] junk = Encoding.UTF8.GetBytes("\r\nlogJunk=1\r\n");
         for (int i = bytes.Length; i < buffer.bytes.Length; i++) buffer.bytes[i] = junk[i % junk.Length];
 
         GameEntryConfig config = GameEntryConfig.Instance;
         config.Parser(buffer);
-        Assert.Equal("http://127.0.0.1/v?a=b", config.GetString("j3Url"));
-        Assert.Equal(42, config.GetInt("j3Count"));
-        Assert.True(config.GetBool("j3On"));
-        Assert.Equal(1.5f, config.GetFloat("j3Scale"));
-        Assert.Equal("two words", config.GetString("j3Name"));
-        Assert.False(config.HaveKey("j3Empty"));
-        Assert.True(config.HaveKey("j3After"));
-        Assert.False(config.HaveKey("j3Junk"));
+        Assert.Equal("http://127.0.0.1/v?a=b", config.GetString("logUrl"));
+        Assert.Equal(42, config.GetInt("logCount"));
+        Assert.True(config.GetBool("logOn"));
+        Assert.Equal(1.5f, config.GetFloat("logScale"));
+        Assert.Equal("two words", config.GetString("logName"));
+        Assert.False(config.HaveKey("logEmpty"));
+        Assert.True(config.HaveKey("logAfter"));
+        Assert.False(config.HaveKey("logJunk"));
     }
 
     /// <summary>The log tab of the debug window, as its prefab lays it out.</summary>
@@ -133,20 +133,20 @@ public class LoggingTests
         DebugUI.LogView view = new DebugUI.LogView(tab);
         LogSystemManager.Instance.SetLogView(view);
         view.Show();
-        LogSystem.Instance.Log("j3 view info");
-        LogSystem.Instance.LogError("j3 view error 1");
-        LogSystem.Instance.LogError("j3 view error 2");
+        LogSystem.Instance.Log("log view info");
+        LogSystem.Instance.LogError("log view error 1");
+        LogSystem.Instance.LogError("log view error 2");
         UnityEngine.UI.Text text = tab.transform.Find("Scroll View/Content/LogText").GetComponent<UnityEngine.UI.Text>();
-        GameFixture.RunUntil(() => text.text.Contains("j3 view error 2"), 20);
-        Assert.StartsWith("<color=#ff0000>j3 view error 2", text.text);
-        Assert.Contains("j3 view error 1", text.text);
-        Assert.DoesNotContain("j3 view info", text.text);
+        GameFixture.RunUntil(() => text.text.Contains("log view error 2"), 20);
+        Assert.StartsWith("<color=#ff0000>log view error 2", text.text);
+        Assert.Contains("log view error 1", text.text);
+        Assert.DoesNotContain("log view info", text.text);
 
         tab.transform.Find("Error").GetComponent<UnityEngine.UI.Button>().onClick.Invoke();
-        GameFixture.RunUntil(() => text.text.Contains("j3 view info"), 20);
+        GameFixture.RunUntil(() => text.text.Contains("log view info"), 20);
         LogSystemManager.Instance.SetLogView(null);
         view.Hide();
         UnityEngine.Object.DestroyImmediate(tab);
-        Assert.Contains("<color=#00ff00>j3 view info", text.text);
+        Assert.Contains("<color=#00ff00>log view info", text.text);
     }
 }

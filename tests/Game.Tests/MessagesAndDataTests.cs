@@ -44,14 +44,14 @@ public class MessagesAndDataTests
             notify:Notify('LockTarget', 'v2')
             __OnLogicalMessage = nil
             local scene = CS.ScenceEventTriggerNotify.Instance
-            local id = scene:AddNotify2('j8_gate', function(ob, state, attach) got[#got + 1] = 'scene ' .. tostring(state == CS.ESceneEventState.ENTER) .. ' ' .. attach end, 'g')
-            scene:Notify('j8_gate', nil, CS.ESceneEventState.ENTER)
-            scene:RemoveNotify2('j8_gate', id)
-            scene:Notify('j8_gate', nil, CS.ESceneEventState.LEAVE)
-            __j8_messages = table.concat(got, ';')
-            __j8_row = CS.TableCallLua.Instance:GetEntryCS(CS.EDatableType.CreatureNpc, 7002).ShowName");
-        Assert.Equal("cs v1 a1;lua v1;lua v2;scene true g", GameFixture.LuaGlobal<string>("__j8_messages"));
-        Assert.Equal("smith", GameFixture.LuaGlobal<string>("__j8_row"));
+            local id = scene:AddNotify2('msg_gate', function(ob, state, attach) got[#got + 1] = 'scene ' .. tostring(state == CS.ESceneEventState.ENTER) .. ' ' .. attach end, 'g')
+            scene:Notify('msg_gate', nil, CS.ESceneEventState.ENTER)
+            scene:RemoveNotify2('msg_gate', id)
+            scene:Notify('msg_gate', nil, CS.ESceneEventState.LEAVE)
+            __msg_messages = table.concat(got, ';')
+            __msg_row = CS.TableCallLua.Instance:GetEntryCS(CS.EDatableType.CreatureNpc, 7002).ShowName");
+        Assert.Equal("cs v1 a1;lua v1;lua v2;scene true g", GameFixture.LuaGlobal<string>("__msg_messages"));
+        Assert.Equal("smith", GameFixture.LuaGlobal<string>("__msg_row"));
         CreatureNpcEntry row = (CreatureNpcEntry)TableCallLua.Instance.GetEntryCS(EDatableType.CreatureNpc, 7001);
         Assert.Equal("guard", row.ShowName);
         Assert.Equal(120, row.HP);
@@ -89,8 +89,8 @@ public class MessagesAndDataTests
             notify:NotifyCS('UnlockTarget', nil)
             notify:RemoveNotify2('UnlockTarget', id2)
             notify:NotifyCS('UnlockTarget', nil)
-            __j8_order = table.concat(got, ',')");
-        Assert.Equal("b2,b1,a,b2", GameFixture.LuaGlobal<string>("__j8_order"));
+            __msg_order = table.concat(got, ',')");
+        Assert.Equal("b2,b1,a,b2", GameFixture.LuaGlobal<string>("__msg_order"));
     }
 
     [Fact]
@@ -131,13 +131,13 @@ public class MessagesAndDataTests
     public void PackedTablesUnpackIntoTheDataCacheAndABadPackReportsAnError()
     {
         string result = null;
-        AsynUncompressTable.Instance.Start(Buffer(PackTables(("Table\\j8_npc.txt", "id\tname\r\n7001\tguard"), ("Table/j8_名.txt", "二"))), e => result = e);
+        AsynUncompressTable.Instance.Start(Buffer(PackTables(("Table\\msg_npc.txt", "id\tname\r\n7001\tguard"), ("Table/msg_名.txt", "二"))), e => result = e);
         Assert.True(GameFixture.RunUntil(() => result != null, 200) >= 0);
         Assert.Equal(string.Empty, result);
-        Assert.Equal("id\tname\r\n7001\tguard", CoreScript.GetTextFromBuffer(GameDataCache.Instance.GetCache("Table/j8_npc.txt")));
-        Assert.Equal("二", CoreScript.GetTextFromBuffer(GameDataCache.Instance.GetCache("Table/j8_名.txt")));
-        GameDataCache.Instance.DestoryCache("Table/j8_npc.txt");
-        GameDataCache.Instance.DestoryCache("Table/j8_名.txt");
+        Assert.Equal("id\tname\r\n7001\tguard", CoreScript.GetTextFromBuffer(GameDataCache.Instance.GetCache("Table/msg_npc.txt")));
+        Assert.Equal("二", CoreScript.GetTextFromBuffer(GameDataCache.Instance.GetCache("Table/msg_名.txt")));
+        GameDataCache.Instance.DestoryCache("Table/msg_npc.txt");
+        GameDataCache.Instance.DestoryCache("Table/msg_名.txt");
 
         result = null;
         AsynUncompressTable.Instance.Start(Buffer(Encoding.ASCII.GetBytes("not a packed table file")), e => result = e);
@@ -151,13 +151,13 @@ public class MessagesAndDataTests
         List<string> got = new List<string>();
         List<MountPointData> points = null;
         Action<string, Action<string>> parse = (text, callback) => AsynParserTextMrg.Instance.Start(
-            AsynParserTextMrg.EParserType.MountPoint, callback, Buffer(Encoding.UTF8.GetBytes("j8/" + text + "\t_#_\r\n###\r\n")));
-        parse("hero_#_\r\nFalse\tj8_hand\tBip01\tTrue\t1\t2\t3\t0\t90\t0", e => { got.Add("hero" + e); points = MountPointDataMgr.Instance.GetMountPointData("j8/hero"); });
-        parse("bad_#_\r\nmaybe\tj8_foot\tBip01\tTrue\t1\t2\t3\t0\t0\t0", e => got.Add("bad" + (e.Length > 0)));
-        parse("horse_#_\r\nTrue\tj8_back\tBip01\tFalse\t0\t1\t0\t0\t0\t0", e => got.Add("horse" + e));
+            AsynParserTextMrg.EParserType.MountPoint, callback, Buffer(Encoding.UTF8.GetBytes("msg/" + text + "\t_#_\r\n###\r\n")));
+        parse("hero_#_\r\nFalse\tmsg_hand\tBip01\tTrue\t1\t2\t3\t0\t90\t0", e => { got.Add("hero" + e); points = MountPointDataMgr.Instance.GetMountPointData("msg/hero"); });
+        parse("bad_#_\r\nmaybe\tmsg_foot\tBip01\tTrue\t1\t2\t3\t0\t0\t0", e => got.Add("bad" + (e.Length > 0)));
+        parse("horse_#_\r\nTrue\tmsg_back\tBip01\tFalse\t0\t1\t0\t0\t0\t0", e => got.Add("horse" + e));
         Assert.True(GameFixture.RunUntil(() => got.Count == 3, 200) >= 0);
         Assert.Equal(new[] { "hero", "badTrue", "horse" }, got);
-        Assert.Equal("j8_hand", points[0].name);
+        Assert.Equal("msg_hand", points[0].name);
         Assert.Equal(new Vector3(1, 2, 3), points[0].position);
         Assert.Equal(new Vector3(0, 90, 0), points[0].rotation);
     }
@@ -165,7 +165,7 @@ public class MessagesAndDataTests
     [Fact]
     public void ATagFileReadFromTheDataFolderListsItsTagsAndTheFilesOfEachTag()
     {
-        string path = FileSystem.Instance.GetFullPath("j8/tags.bytes");
+        string path = FileSystem.Instance.GetFullPath("msg/tags.bytes");
         Directory.CreateDirectory(Path.GetDirectoryName(path));
         using (BinaryWriter w = new BinaryWriter(File.Create(path)))
         {
@@ -175,14 +175,14 @@ public class MessagesAndDataTests
             w.Write("ui"); w.Write("ui/bag.bundle");
         }
         Lua(@"
-            CS.ModelDispatch.Instance:RequestLoadFile('j8/tags.bytes', function(name, buffer)
+            CS.ModelDispatch.Instance:RequestLoadFile('msg/tags.bytes', function(name, buffer)
                 local tags = CS.GameEntry.Base.TagFileManager.Instance
                 tags:Parser(buffer)
-                __j8_tags = tags:GetAllTags()
-                __j8_ui = tags:GetFileListForTag('ui')
+                __msg_tags = tags:GetAllTags()
+                __msg_ui = tags:GetFileListForTag('ui')
             end)");
-        Assert.True(GameFixture.RunUntil(() => GameFixture.LuaGlobal<List<string>>("__j8_ui") != null, 200) >= 0);
-        Assert.Equal(new[] { "ui", "scene" }, GameFixture.LuaGlobal<List<string>>("__j8_tags"));
-        Assert.Equal(new[] { "ui/login.bundle", "ui/bag.bundle" }, GameFixture.LuaGlobal<List<string>>("__j8_ui"));
+        Assert.True(GameFixture.RunUntil(() => GameFixture.LuaGlobal<List<string>>("__msg_ui") != null, 200) >= 0);
+        Assert.Equal(new[] { "ui", "scene" }, GameFixture.LuaGlobal<List<string>>("__msg_tags"));
+        Assert.Equal(new[] { "ui/login.bundle", "ui/bag.bundle" }, GameFixture.LuaGlobal<List<string>>("__msg_ui"));
     }
 }
