@@ -1,5 +1,5 @@
 /// <summary>
-/// Screen blur image effect registered for Lua (by reflection); the commit uses none of its members.
+/// Screen blur image effect registered for Lua (by reflection); no C# code here uses its members.
 /// </summary>
 public class AFTScreenBlur
 {

@@ -1,5 +1,5 @@
 /// <summary>
-/// Image effect registered for Lua (by reflection); the commit uses none of its members.
+/// Image effect registered for Lua (by reflection); no C# code here uses its members.
 /// </summary>
 public class AFT_UIBHD
 {

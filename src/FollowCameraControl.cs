@@ -1,5 +1,5 @@
 /// <summary>
-/// Registered for Lua (by reflection); the commit uses none of its members.
+/// Registered for Lua (by reflection); no C# code here uses its members.
 /// </summary>
 public class FollowCameraControl
 {

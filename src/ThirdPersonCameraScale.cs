@@ -1,5 +1,5 @@
 /// <summary>
-/// Registered for Lua (by reflection) beside ThirdPersonCamera; the commit uses none of its members.
+/// Registered for Lua (by reflection) beside ThirdPersonCamera; no C# code here uses its members.
 /// </summary>
 public class ThirdPersonCameraScale
 {

@@ -1,7 +1,7 @@
 namespace Anima2D
 {
     /// <summary>
-    /// Registered for Lua (by reflection); the commit uses none of its members.
+    /// Registered for Lua (by reflection); no C# code here uses its members.
     /// </summary>
     public class Anima2DObjControl
     {

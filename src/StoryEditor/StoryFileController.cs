@@ -1,7 +1,7 @@
 namespace StoryEditor
 {
     /// <summary>
-    /// Registered for Lua (by reflection) beside StoryController; the commit uses none of its members.
+    /// Registered for Lua (by reflection) beside StoryController; no C# code here uses its members.
     /// </summary>
     public class StoryFileController
     {

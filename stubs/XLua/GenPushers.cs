@@ -1,4 +1,4 @@
-// Replacement for the xLua runtime written from its callers: the generated-style ObjectTranslator members (typed pushers, type id fields, the IniterAdder's Init) that the wraps call and the commit lacks.
+// Replacement for the xLua runtime written from its callers: the generated-style ObjectTranslator members (typed pushers, type id fields, the IniterAdder's Init) that the wraps call and the generated files do not hold.
 using System;
 
 namespace XLua
