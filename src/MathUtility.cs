@@ -155,8 +155,8 @@ public class MathUtility {
 	public static void MatrixRotationAxis(ref Matrix4x4 m,Vector3 vAxis,float fAngle)
 	{
 		Vector3 v = vAxis.normalized;
-        float s = (float)Mathf.Sin(fAngle);
-        float c = (float)Mathf.Cos(fAngle);
+        float s = Mathf.Sin(fAngle);
+        float c = Mathf.Cos(fAngle);
         float x = v.x;
         float y =  v.y;
         float z = v.z;

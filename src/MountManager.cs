@@ -104,8 +104,7 @@ class MountManager
         {
             return null;
         }
-        var dbc=com.AddDynamicBoneCollider(point);
-        return dbc;
+        return com.AddDynamicBoneCollider(point);
     }
 
 

@@ -324,9 +324,7 @@ public class SearchPathProcess
 
         int blockX;
         int blockY;
-        bool result = IsStraightPath(ptFrom, ptTo, out blockX, out blockY);
-
-        return result;
+        return IsStraightPath(ptFrom, ptTo, out blockX, out blockY);
     }
 
     //从ptFrom到ptTo之间是否有block
