@@ -240,16 +240,8 @@ namespace UI.UiEvent
         /// </summary>
         public virtual void OnDragPointerDown(PointerEventData eventData)
         {
-            if (null != eui.mParent)
-            {
-                RectTransformUtility.ScreenPointToLocalPointInRectangle(uiRoot.rectTransorm, RectTransformUtility.WorldToScreenPoint(uiUCamera, eui.mParent.transform.position), uiUCamera, out m_ParentPointInCanvas);
-            }
-            else
-            {
-                m_ParentPointInCanvas = Vector2.zero;
-            }
+            RefreshParentPoint();
             m_ValidClamp = false;
-            m_ValidParentPt = true;
 
             // 检测高度可拖动
             Vector2 lp = Vector2.zero;
@@ -361,6 +353,22 @@ namespace UI.UiEvent
         }
 
         /// <summary>
+        /// Caches the parent's position as a point in the root canvas (zero without a parent).
+        /// </summary>
+        protected void RefreshParentPoint()
+        {
+            if (null != eui.mParent)
+            {
+                RectTransformUtility.ScreenPointToLocalPointInRectangle(uiRoot.rectTransorm, RectTransformUtility.WorldToScreenPoint(uiUCamera, eui.mParent.transform.position), uiUCamera, out m_ParentPointInCanvas);
+            }
+            else
+            {
+                m_ParentPointInCanvas = Vector2.zero;
+            }
+            m_ValidParentPt = true;
+        }
+
+        /// <summary>
         /// 约束拖拽目标至区域边界
         /// </summary>
         public virtual void Clamp()
@@ -372,13 +380,7 @@ namespace UI.UiEvent
             if (!m_ValidClamp || !m_ValidParentPt)
             {
                 if (!m_ValidParentPt)
-                {
-                    if (null != eui.mParent)
-                        RectTransformUtility.ScreenPointToLocalPointInRectangle(uiRoot.rectTransorm, RectTransformUtility.WorldToScreenPoint(uiUCamera, eui.mParent.transform.position), uiUCamera, out m_ParentPointInCanvas);
-                    else
-                        m_ParentPointInCanvas = Vector2.zero;
-                    m_ValidParentPt = true;
-                }
+                    RefreshParentPoint();
                 // Bounds are for the pivot: min = left edge + pivot*width, so the whole element
                 // stays inside the logic rect.
                 m_XMin = logicDragableRect.x + dragUI.pivotX * dragUI.rect.width;
