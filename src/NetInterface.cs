@@ -289,13 +289,10 @@ class NetInterface
         ulong.TryParse(strAccount, out value);
         NetPacketMessage.Send.Serializer.Serialize(ref value);
     }
-    /// <summary>
-    /// This reads through the Send serializer and not through Receive.
-    /// </summary>
     public static ulong ReadLoginAccount()
     {
         ulong value = 0;
-        NetPacketMessage.Send.Serializer.Serialize(ref value);
+        NetPacketMessage.Receive.Serializer.Serialize(ref value);
         return value;
     }
 

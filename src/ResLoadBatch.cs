@@ -207,9 +207,6 @@ public class ResLoadBatch : CoreSingleton<ResLoadBatch>
 	
 	private void ResLoadError(string strFileName, object attachObject, string strErrorInfo)
 	{
-		// Only the last error text is kept; any non-empty text makes completion call the error
-		// callback instead of the success callback.
-		m_strErrorInfo = strErrorInfo;
 		ResloadBatchData data = attachObject as ResloadBatchData;
 		LogSystem.Instance.Assert(data != null, "ResloadPatch Error: on func ResLoadError attachObject == null");
 		if(data.state == ResloadBatchDataState.waitToClear)
@@ -222,6 +219,9 @@ public class ResLoadBatch : CoreSingleton<ResLoadBatch>
         {
             return ;
         }
+		// Only the last error text is kept; any non-empty text makes completion call the error
+		// callback instead of the success callback.
+		m_strErrorInfo = strErrorInfo;
 		data.isLoaded = true;
 		m_iIndex ++;
 		OnProgress();

@@ -239,7 +239,7 @@ namespace LineEffect
                 temPos = m_vEnd;
             }
 
-            if (m_eEffect != null)
+            if (m_eEffect != null && m_eEffect.RenderGameObject != null)
             {
                 lr = m_eEffect.RenderGameObject.GetComponentInChildren<LineRenderer>();
                 if (lr != null)

@@ -19,11 +19,11 @@ namespace Voice
         /// </summary>
         static int m_maxSize = 120000;
         /// <summary>
-        /// One shared buffer serves both directions: SaveVoiceData fills it for upload,
-        /// GetVoiceDataFromBuffer fills it for playback, so only one conversion may use it at a
-        /// time.
+        /// SaveVoiceData fills this buffer for upload; playback has its own, m_playData, so a
+        /// recording and an incoming voice can be converted at the same time.
         /// </summary>
         static float[] m_clipData = new float[m_maxSize];
+        static float[] m_playData = new float[m_maxSize];
         public VoiceHelper()
         {
 
@@ -35,7 +35,7 @@ namespace Voice
             try
             {
                 // GetData copies from the clip's first sample into the fixed 120000-float buffer;
-                // a clip with more sample values than that is not copied into it.
+                // of a longer clip only the first 120000 values are copied, and ToBuffer keeps those.
                 return 
                 clip.GetData(m_clipData, 0);
             }
@@ -55,6 +55,9 @@ namespace Voice
         /// <returns></returns>
         public static Memory.MemoryBuffer ToBuffer(int samples, int channels, int frequency)
         {
+            // A recording longer than the buffer is cut to the samples that SaveVoiceData kept.
+            if ((long)samples * channels > m_maxSize)
+                samples = m_maxSize / channels;
             // Sample values, not frames: 1000 samples in stereo gives 2000 floats, so the buffer
             // needs (2000+3)*4 = 8012 bytes.
             uint dataSize= (uint)(samples * channels);
@@ -97,10 +100,10 @@ namespace Voice
             m_clipDataSize = (uint)dataSize;
             for (int i=0;i<m_clipDataSize;i++)
             {
-                m_clipData[i]=r.ReadSingle();
+                m_playData[i]=r.ReadSingle();
             }
-            // Zeroes the tail, so no samples of a longer earlier clip stay in the shared buffer.
-            Array.Clear(m_clipData, (int)m_clipDataSize, m_maxSize-(int)m_clipDataSize);
+            // Zeroes the tail, so no samples of a longer earlier clip stay in the buffer.
+            Array.Clear(m_playData, (int)m_clipDataSize, m_maxSize-(int)m_clipDataSize);
             r.Close();
         }
         /// <summary>
@@ -117,7 +120,7 @@ namespace Voice
                 AudioClip c = AudioClip.Create(name, m_samples, m_channels, m_frequency, false);
                 // Only the clip's own values: SetData writes the whole array, wrapping round the clip.
                 float[] data = new float[m_clipDataSize];
-                Array.Copy(m_clipData, data, data.Length);
+                Array.Copy(m_playData, data, data.Length);
                 c.SetData(data, 0);
                 return c;
             }catch(Exception e)

@@ -141,6 +141,20 @@ public class EffectSystemTests
     }
 
     [Fact]
+    public void ABeamWhoseEffectIsClearedAwayLeavesTheNextBeamGrowing()
+    {
+        // The effect pools are cleared (as GCController.ClearMemory does) while a beam still runs.
+        Lua("CS.LineEffect.LineSystem.Instance:LaunchLine(nil, CS.UnityEngine.Vector3(0, 1, 0), nil, CS.UnityEngine.Vector3(10, 1, 0), 20, '', 'fx_beam', '', '', '', 1, 0, 0)");
+        Assert.True(GameFixture.RunUntil(() => UnityEngine.Object.FindObjectOfType<LineRenderer>() != null, 20) >= 0);
+        Lua(@"CS.Effect.EffectController.Instance:ClearPool()
+              CS.LineEffect.LineSystem.Instance:LaunchLine(nil, CS.UnityEngine.Vector3(0, 1, 0), nil, CS.UnityEngine.Vector3(0, 1, 10), 20, '', 'fx_beam', '', '', '', 1, 0, 0)");
+        LineRenderer line = null;
+        Assert.True(GameFixture.RunUntil(() => (line = UnityEngine.Object.FindObjectOfType<LineRenderer>()) != null, 20) >= 0);
+        Assert.True(GameFixture.RunUntil(() => line.GetPosition(1).z > 1f, 10) >= 0, line.GetPosition(1).ToString());
+        Assert.True(GameFixture.RunUntil(() => UnityEngine.Object.FindObjectOfType<LineRenderer>() == null, 80) >= 0);
+    }
+
+    [Fact]
     public void LuaFlockFliesWithItsFollowersAndGoesBackToThePool()
     {
         Lua(@"

@@ -101,6 +101,12 @@ public class NetworkTests
             Lua("CS.NetInterface.SendNetMessage(7, 3, 1, 0.5, CS.NetUTF8String('plain'))");
             Assert.True(GameFixture.RunUntil(() => Got().Length == 1, 200) >= 0, "echo not dispatched: " + States());
             Assert.Contains("plain", Text(server.LastWire));
+            // A login account read by a handler comes from the received packet.
+            Lua(@"CS.NetInterface.Instance:RegisterNetMessage(8, function(group) CS.NetInterface.ReadUByte() __n_account = string.format('%d', CS.NetInterface.ReadLoginAccount()) end)
+                  CS.NetInterface.BeginSend() CS.NetInterface.WriteUByte(8) CS.NetInterface.WriteUByte(1) CS.NetInterface.WriteLoginAccount('4000000001') CS.NetInterface.EndSend()");
+            Assert.True(GameFixture.RunUntil(() => G<string>("__n_account") != null, 200) >= 0, "echo not dispatched: " + States());
+            Assert.Equal("4000000001", G<string>("__n_account"));
+            Lua("CS.NetInterface.Instance:UnregisterNetMessage(8)");
             server.Dispose();
             Assert.True(GameFixture.RunUntil(() => States().Contains("OffseLine"), 200) >= 0, "drop not seen: " + States());
             // The earlier failed attempt is closed first; then the handshake and the drop.

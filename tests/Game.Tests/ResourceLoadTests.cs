@@ -72,4 +72,19 @@ public class ResourceLoadTests
         Assert.True(GameFixture.RunUntil(() => GameFixture.LuaGlobal<string>("__r_errs").Length > 2, 100) >= 0);
         Assert.Equal("x;t4absent/none;", GameFixture.LuaGlobal<string>("__r_errs"));
     }
+
+    [Fact]
+    public void AnItemOfAClearedBatchThatFailsLaterLeavesTheNextBatchSuccessful()
+    {
+        Ui.Bundle("t4batch/t4fine", ("fine.txt", "fine"));
+        Lua(@"
+            __r_batch = nil
+            CS.ResLoadBatch.Instance:Clear():AddResloadName('', 't4absent/gone', '', typeof(CS.UnityEngine.TextAsset), 0):Start()
+            CS.ResLoadBatch.Instance:Clear()");
+        Frames(5);
+        Lua(@"CS.ResLoadBatch.Instance:AddResloadName('', 't4batch/t4fine', 'fine', typeof(CS.UnityEngine.TextAsset), 0)
+              :OnSuccess(function() __r_batch = 'ok' end):OnError(function(e) __r_batch = 'error' end):Start()");
+        Assert.True(GameFixture.RunUntil(() => GameFixture.LuaGlobal<string>("__r_batch") != null, 100) >= 0);
+        Assert.Equal("ok", GameFixture.LuaGlobal<string>("__r_batch"));
+    }
 }

@@ -113,6 +113,25 @@ List: UnityEngine.UI.ScrollRect.content = List/View/Content";
         LuaManager.Instance.DoString("CS.GIU.panelCtrl:RemovePanel(__panel) CS.UnityEngine.Object.Destroy(__panel.gameObject)");
     }
 
+    [Fact]
+    public void AMenuWhoseLastRowIsNotFullShowsOneSlotPerItem()
+    {
+        Ui.Bundle("ui/menu", ("MenuPanel.prefab", @".: UI.MUI.MPanel
+Menu: UnityEngine.UI.Image UI.MUI.MMenu
+Menu: UI.MUI.MMenu.m_staticNum = 2
+Menu/Item: UnityEngine.UI.Image UI.MUI.MListItem
+Menu/Item: UnityEngine.RectTransform.sizeDelta = 100,100"));
+        LuaManager.Instance.DoString(@"
+            __menu = CS.GIU.panelCtrl:TryLoadPanel(CS.GIU.resMgr:TryLoadPanelPrefab('ui/menu', 'MenuPanel'), 1):FindChild('Menu')
+            __shown = {}
+            __menu:AddEventListener(CS.UI.UiEvent.UiEvtEnum.ItemIndexChange, function(e, p) __shown[#__shown + 1] = e.itemIndex end)
+            __menu.itemNum = 3");
+        var menu = G<UI.MUI.MMenu>("__menu");
+        Assert.Equal(3, menu.visibleItemNum);
+        Assert.Equal("0,1,2", string.Join(",", G<int[]>("__shown")));
+        Object.Destroy(menu.mParentPanel.gameObject);
+    }
+
     static string Toggle(string name, int x, bool on) { return $@"
 Tabs/{name}: UnityEngine.UI.Image UI.UGUI.UToggle UI.MUI.MToggle
 Tabs/{name}: UnityEngine.RectTransform.anchoredPosition = {x},0

@@ -167,4 +167,40 @@ public class VoiceTests : IDisposable
         Lua("CS.Voice.VoiceManager.Instance:PlayVoice('" + copy + "', false, nil, nil, 1, false)");
         Assert.True(GameFixture.RunUntil(() => Source().clip.name == copy, 200) >= 0);
     }
+
+    [Fact]
+    public void ARecordingLongerThanTheBufferIsUploadedCutToIt()
+    {
+        float[] tone = Tone(130000, 0.05);
+        Assert.True(Record(tone));
+        Lua("CS.Voice.VoiceManager.Instance:PlayVoice(__v_url, false, nil, nil, 1, false)");
+        Assert.True(GameFixture.RunUntil(() => Source().isPlaying && Source().clip.name == G<string>("__v_url"), 200) >= 0);
+        Assert.Equal(120000, Source().clip.samples);
+    }
+
+    [Fact]
+    public void AnIncomingVoiceConvertedDuringAnUploadLeavesBothTheirOwnSamples()
+    {
+        AudioClip a = AudioClip.Create("a", 100, 1, Rate, false), b = AudioClip.Create("b", 200, 1, Rate, false);
+        a.SetData(Tone(100, 0.1), 0);
+        b.SetData(Tone(200, 0.3), 0);
+        Voice.VoiceHelper.SaveVoiceData(b);
+        Memory.MemoryBuffer incoming = Voice.VoiceHelper.ToBuffer(200, 1, Rate);
+
+        // A recording is saved, then an incoming voice unpacked before the recording is packed.
+        Voice.VoiceHelper.SaveVoiceData(a);
+        Voice.VoiceHelper.GetVoiceDataFromBuffer(incoming);
+        Memory.MemoryBuffer upload = Voice.VoiceHelper.ToBuffer(100, 1, Rate);
+        // An incoming voice is unpacked, then a recording saved before the voice's clip is made.
+        Voice.VoiceHelper.GetVoiceDataFromBuffer(incoming);
+        Voice.VoiceHelper.SaveVoiceData(a);
+        float[] played = new float[200];
+        Voice.VoiceHelper.ToVoice("b").GetData(played, 0);
+        Assert.Equal(Tone(200, 0.3), played);
+
+        Voice.VoiceHelper.GetVoiceDataFromBuffer(upload);
+        float[] sent = new float[100];
+        Voice.VoiceHelper.ToVoice("a").GetData(sent, 0);
+        Assert.Equal(Tone(100, 0.1), sent);
+    }
 }

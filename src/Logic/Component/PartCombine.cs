@@ -173,8 +173,8 @@ namespace Logic.Component
 		
 		List<int> tempNewTris=new List<int>();
 		/// <summary>
-		/// Packs one texture per distinct material into shared atlases and remaps each source
-		/// mesh's UVs into that mesh's atlas rect.
+		/// Packs one texture per distinct material into shared atlases and remaps each vertex's UV
+		/// into the atlas rect of its material.
 		/// </summary>
 		void CombineTexture()
 		{
@@ -251,19 +251,26 @@ namespace Logic.Component
 				Rect[] emssionRects=m_Emssions.Contains(null)?null:m_CombineEmssion.PackTextures(m_Emssions.ToArray(),0);
 				
 				Vector2[] newUV=new Vector2[m_UvCount];
-				
-				// Rect j is applied to m_UvList[j], one UV array per source mesh. This relies on
-				// the source mesh and material orders staying the same.
+				Vector2[] oldUV=new Vector2[m_UvCount];
 				for(int k=0,j=0;j<m_UvList.Count;j++)
 				{
-					foreach(Vector2 uv in m_UvList[j])
+					m_UvList[j].CopyTo(oldUV,k);
+					k+=m_UvList[j].Length;
+				}
+				
+				// Rect j belongs to the j-th material of m_SubMeshes, so each vertex takes the rect
+				// of the material whose triangles use it.
+				int r=0;
+				foreach(KeyValuePair<Material,List<int>> kv in m_SubMeshes)
+				{
+					foreach(int v in kv.Value)
 					{
 						// Lerp maps 0..1 into the rect; for example with xMin 0.5 and xMax 0.75, u
 						// 0.5 becomes 0.625.
-						newUV[k].x=Mathf.Lerp(maintexRects[j].xMin,maintexRects[j].xMax,uv.x);
-						newUV[k].y=Mathf.Lerp(maintexRects[j].yMin,maintexRects[j].yMax,uv.y);
-						k++;
+						newUV[v].x=Mathf.Lerp(maintexRects[r].xMin,maintexRects[r].xMax,oldUV[v].x);
+						newUV[v].y=Mathf.Lerp(maintexRects[r].yMin,maintexRects[r].yMax,oldUV[v].y);
 					}
+					r++;
 				}
 				
 				m_CombineMesh.uv=newUV;

@@ -243,8 +243,8 @@ namespace UI.MUI
 
         /// <summary>
         /// The slot count is the number of whole-or-partial rows the rect holds, times the number
-        /// per row, so it follows the rect rather than itemNum. A 250 high rect with 100 high items
-        /// and 2 per row gives 6 slots.
+        /// per row, and at most itemNum. A 250 high rect with 100 high items and 2 per row gives 6
+        /// slots, or 5 for 5 items.
         /// </summary>
         protected virtual void UpdateItems(bool forceUpdate)
         {
@@ -259,6 +259,7 @@ namespace UI.MUI
                     break;
             }
             itemNum *= m_staticNum;
+            if (itemNum > m_itemNum) itemNum = m_itemNum;
 
             if (itemNum != m_viewItems.Count)
             {
